@@ -1,0 +1,17 @@
+using System.Drawing;
+
+namespace NORROTO.Mock
+{
+	/// <summary>
+	/// One grid row: two text lines and an optional picture, all freely settable.
+	/// </summary>
+	public class GridObject
+	{
+		public string LineFirst
+		{ set; get; }
+		public string LineSecond
+		{ set; get; }
+		public Image Image
+		{ set; get; }
+	}
+}

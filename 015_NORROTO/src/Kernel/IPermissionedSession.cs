@@ -1,0 +1,7 @@
+namespace NORROTO.Kernel
+{
+	public interface IPermissionedSession: ISession
+	{
+		IPermissions Permissions { get; }
+	}
+}

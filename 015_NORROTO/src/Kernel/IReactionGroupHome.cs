@@ -1,0 +1,7 @@
+namespace NORROTO.Kernel
+{
+	public interface IReactionGroupHome
+	{
+		IGroup GetGroupDetails(string id_Group);
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace NORROTO.Kernel
+{
+	public interface IRecipientClientList: IEnumerable<IRecipientClient>
+	{
+		int Count { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace NORROTO.Kernel
+{
+	public interface IServiceDocRecipientList : IEnumerable<IServiceDocRecipient>
+	{
+		int Count { get; }
+	}
+}

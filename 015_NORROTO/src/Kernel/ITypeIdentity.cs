@@ -1,0 +1,7 @@
+ namespace NORROTO.Kernel
+{
+	public interface ITypeIdentity
+	{
+		string Type { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace NORROTO.Kernel
+{
+	public interface IUserBase
+	{
+		string id_User { get; set; }
+	}
+}

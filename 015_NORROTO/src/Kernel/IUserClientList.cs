@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace NORROTO.Kernel
+{
+	public interface IUserClientList: IEnumerable<IUserClientDetails>
+	{
+		int Count { get; }
+	}
+}

@@ -1,0 +1,7 @@
+ namespace NORROTO.Kernel
+{
+	public interface IUserGroup
+	{
+		string[] id_Users { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALRIRIX.BLL
+{
+	public interface ITransactionForCollectionLists
+	{
+		void RegisterList(BLLList list);
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALRIRIX.BLL.Interface
+{
+	public interface IDeleteable
+	{
+		void Delete();
+	}
+}

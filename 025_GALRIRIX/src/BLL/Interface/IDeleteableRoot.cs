@@ -1,0 +1,7 @@
+namespace GALRIRIX.BLL.Interface
+{
+	public interface IDeleteableRoot 
+	{
+		void Delete(ITransaction transaction);
+	}
+}

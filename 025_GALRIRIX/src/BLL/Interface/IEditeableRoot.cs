@@ -1,0 +1,7 @@
+namespace GALRIRIX.BLL.Interface
+{
+	public interface IEditeableRoot 
+	{
+		void StartEdit(ITransaction transaction);
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALRIRIX.BLL.Interface
+{
+	public interface IEntityComparable
+	{
+		bool IsTheSame(IEntityComparable o);
+	}
+}

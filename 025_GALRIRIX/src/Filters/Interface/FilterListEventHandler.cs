@@ -1,0 +1,4 @@
+namespace GALRIRIX.Filters.Interface
+{
+	public delegate void FilterListEventHandler(object sender, FilterListEventArgs e);
+}

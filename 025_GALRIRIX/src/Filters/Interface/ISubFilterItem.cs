@@ -1,0 +1,10 @@
+using System.Collections;
+using GALRIRIX.Common.DataMap;
+
+namespace GALRIRIX.Filters.Interface
+{
+	public interface ISubFilterItem
+	{
+		void GetFromParts(ArrayList parts, int i);
+	}
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+
+using GALRIRIX.Common.DataMap;
+using GALRIRIX.Common.DataFormatter;
+using GALRIRIX.Common.DataSelect;
+using GALRIRIX.Filters.Interface;
+
+namespace GALRIRIX.Filters.InterfaceNhibernate
+{
+    /// <summary>
+    /// Yes/no filter item bound to one column. The table name is copied from the owning specs when
+    /// the item is built, so the item keeps that table after serialization.
+    /// </summary>
+    [Serializable]
+    public class BFNhISpec : BFISpec, IFFilterItemSpec
+    {
+        private string _TableName;
+        private string _SourceColumn;
+        private SqlDbType _DbType;
+
+        /// <summary>
+        /// The base receives null in place of a column name; this class serves the column through
+        /// FieldName instead.
+        /// </summary>
+        public BFNhISpec(FilterItemsNhSpecs specs, string _SourceColumn, string _Title, SqlDbType _DbType)
+            : base(specs, null, _Title)
+        {
+            this._TableName = specs.TableName;
+            this._SourceColumn = _SourceColumn;
+            this._DbType = _DbType;
+        }
+
+        public BFNhISpec(FilterItemsNhSpecs specs, string _SourceColumn, string _Title, SqlDbType _DbType, string separator)
+            : base(specs, null, _Title)
+        {
+            this._TableName = specs.TableName;
+            this._SourceColumn = _SourceColumn;
+            this._DbType = _DbType;
+        }
+
+        /// <summary>
+        /// This overrides the base so the table comes from the copied specs value, not from the
+        /// base class.
+        /// </summary>
+        public override string TableName
+        {
+            get
+            {
+                return _TableName;
+            }
+        }
+
+        public override string FieldName
+        {
+            get
+            {
+                return _SourceColumn;
+            }
+        }
+
+        public SqlDbType DbType
+        {
+            get
+            {
+                return this._DbType;
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            // These three keys must match the names read back in the protected constructor below.
+            info.AddValue("_TableName", this._TableName);
+            info.AddValue("_SourceColumn", this._SourceColumn);
+            info.AddValue("_DbType", this._DbType);
+        }
+
+        protected BFNhISpec(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            this._TableName = info.GetString("_TableName");
+            this._SourceColumn = info.GetString("_SourceColumn");
+            // The SqlDbType enum is stored boxed, so it is read back with GetValue and a cast.
+            this._DbType = (SqlDbType)info.GetValue("_DbType", typeof(SqlDbType));
+        }
+    }
+}
