@@ -28,12 +28,12 @@ namespace NORROTO
 
         /// <summary>
         /// Picks the form from the last digit: 1 gives word_1, 2 to 4 give word_234, anything else
-        /// gives word_other. 11 to 19 always give word_other. For example 21 gives word_1, 14 and 0
+        /// gives word_other. 11 to 19 of each hundred always give word_other. For example 21 gives word_1, 14 and 0
         /// give word_other.
         /// </summary>
         public String numeral(int num)
         {
-            if ((num > 10) && (num < 20))
+            if ((num % 100 > 10) && (num % 100 < 20))
             {
                 return word_other;
             }
