@@ -1,5 +1,4 @@
 using System.Collections;
-using NORROTO.IFlt;
 using QS = GALRIRIX.Filters.Interface;
 using GALRIRIX.Economic.Subjects;
 

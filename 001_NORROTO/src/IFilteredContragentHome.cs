@@ -1,5 +1,4 @@
 using System.Collections;
-using NORROTO.IFlt;
 
 namespace NORROTO
 {

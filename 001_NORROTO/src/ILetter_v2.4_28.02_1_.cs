@@ -1,7 +1,5 @@
 namespace NORROTO
 {
-    using NORROTO.Common.Filter;
-    using NORROTO.DataMap;
     using NORROTO.Mock;
     using NHibernate.Criterion;
     using GALRIRIX.BLL;
@@ -9,9 +7,6 @@ namespace NORROTO
     using GALRIRIX.Common.DataMap;
     using GALRIRIX.Common.USettings;
     using GALRIRIX.Economic.Subjects;
-    using GALRIRIX.Filters.Core.NH;
-    using GALRIRIX.Filters.Impl.NHibernate;
-    using GALRIRIX.Filters.Model;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -398,7 +393,7 @@ namespace NORROTO
     /// <summary>
     /// isOperator has no setter, unlike isAdministrator, so it is derived rather than stored.
     /// </summary>
-    public interface IUser : INaturalPerson, ISubject, INoteable, IPostAddressed, INaturalPersonName, IClientList, IFolderable, IGroupList, IBlocked, IEntityComparable, ILastEdited, IEditable, IDeleteable, ILastSynchronization
+    public interface IUser : GALRIRIX.Economic.Subjects.INaturalPerson, ISubject, INoteable, IPostAddressed, INaturalPersonName, IClientList, IFolderable, IGroupList, IBlocked, IEntityComparable, ILastEdited, IEditable, IDeleteable, ILastSynchronization
     {
         string id_User { set; get; }
 

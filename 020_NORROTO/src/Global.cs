@@ -2,7 +2,6 @@ using log4net;
 using GALRIRIX.UIProcess;
 using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
-using Contact.Interface;
 
 namespace NORROTO
 {
@@ -27,7 +26,7 @@ namespace NORROTO
         public static IPageNavigator PageNavigator = null;
         public static X509Certificate2 certificate = null;
         public static bool OfflineMode = false;
-        public static System.Threading.Mutex m_mutexInitializeHome = new System.Threading.Mutex();
+        public static System.Threading.Mutex m_mutexInitializeHome = new System.Threading.Mutex(false, "NORROTO.InitializeHome");
         public static bool ShowDateInLog = true;
         public static bool ShowPathInLog = true;
 

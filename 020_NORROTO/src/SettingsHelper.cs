@@ -6,7 +6,6 @@ using System.IO;
 using log4net;
 using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
-using Contact.Interface;
 using System.Collections;
 using NORROTO.GridSettings;
 
@@ -280,9 +279,8 @@ namespace NORROTO
         }
 
         /// <summary>
-        /// Builds a document with every known key as an empty element. Because the bool nodes are
-        /// empty, the parsing step in Load is skipped for them only through the null checks that
-        /// follow.
+        /// Builds a document with every known key as an empty element. Load leaves an empty bool
+        /// node at its default, false.
         /// </summary>
         private void RestoreConfig()
         {
@@ -329,7 +327,7 @@ namespace NORROTO
                 m_XmlNodeImportVerboseMode = m_XmlDocument.SelectSingleNode("settings/" + KEY_IMPORT_VERBOSE_MODE);
 
                 string invdbFileName = m_XmlNodeDBFileName != null ? 
-                    m_XmlNodeDBFileName.InnerXml == string.Empty || m_XmlNodeDBFileName.InnerXml == null ? "" : m_XmlNodeDBFileName.InnerXml : "";
+                    m_XmlNodeDBFileName.InnerText == string.Empty || m_XmlNodeDBFileName.InnerText == null ? "" : m_XmlNodeDBFileName.InnerText : "";
 
                 // Paths starting with "." are taken relative to the startup folder. The document
                 // is updated so that Save writes back the absolute form.
@@ -348,7 +346,7 @@ namespace NORROTO
 
                 if (m_XmlNodeCertificate != null)
                 {
-                    Certificate = m_XmlNodeCertificate.InnerXml;
+                    Certificate = m_XmlNodeCertificate.InnerText;
                 }
                 else if (m_XmlNodeCertificate == null)
                 {
@@ -357,36 +355,36 @@ namespace NORROTO
 
                 if (m_XmlNodeUrlNORROTOService != null)
                 {
-                    UrlNORROTOService = m_XmlNodeUrlNORROTOService.InnerXml;
+                    UrlNORROTOService = m_XmlNodeUrlNORROTOService.InnerText;
                 }
                 if (m_XmlNodeUrlNORROTOService == null)
                 {
                     m_XmlNodeUrlNORROTOService = m_XmlDocument.DocumentElement.AppendChild(m_XmlDocument.CreateElement(KEY_URL_NORROTO_SERVICE));
                 }
 
-                if (m_XmlNodeWithCertificate != null)
+                if (m_XmlNodeWithCertificate != null && m_XmlNodeWithCertificate.InnerText != string.Empty)
                 {
-                    // bool.Parse throws on an empty or non-boolean value, so each flag node must
+                    // bool.Parse throws on a non-boolean value, so each non-empty flag node must
                     // hold "True" or "False".
-                    WithCertificate = bool.Parse( m_XmlNodeWithCertificate.InnerXml );
+                    WithCertificate = bool.Parse( m_XmlNodeWithCertificate.InnerText );
                 }
                 if (m_XmlNodeWithCertificate == null)
                 {
                     m_XmlNodeWithCertificate = m_XmlDocument.DocumentElement.AppendChild(m_XmlDocument.CreateElement(KEY_WITH_CERTIFICATE));
                 }
 
-                if (m_XmlNodeAutoAuthenticate != null)
+                if (m_XmlNodeAutoAuthenticate != null && m_XmlNodeAutoAuthenticate.InnerText != string.Empty)
                 {
-                    AutoAuthenticate = bool.Parse(m_XmlNodeAutoAuthenticate.InnerXml);
+                    AutoAuthenticate = bool.Parse(m_XmlNodeAutoAuthenticate.InnerText);
                 }
                 if (m_XmlNodeAutoAuthenticate == null)
                 {
                     m_XmlNodeAutoAuthenticate = m_XmlDocument.DocumentElement.AppendChild(m_XmlDocument.CreateElement(KEY_AUTO_AUTHENTICATE));
                 }
 
-                if (m_XmlNodeImportVerboseMode != null)
+                if (m_XmlNodeImportVerboseMode != null && m_XmlNodeImportVerboseMode.InnerText != string.Empty)
                 {
-                    ImportVerboseMode = bool.Parse(m_XmlNodeImportVerboseMode.InnerXml);
+                    ImportVerboseMode = bool.Parse(m_XmlNodeImportVerboseMode.InnerText);
                 }
                 if (m_XmlNodeImportVerboseMode == null)
                 {
@@ -394,9 +392,10 @@ namespace NORROTO
                 }
             }
 
-            // On every load, deletes files in tmp except .xml files. Any failure is logged and not
-            // rethrown.
-            ClearTmpFolder();
+            // On every load, deletes files in tmp except .xml files; without a database folder
+            // there is no tmp folder to clear. Any failure is logged and not rethrown.
+            if (DBPath != string.Empty)
+                ClearTmpFolder();
         }
 
         void ClearTmpFolder()
@@ -429,17 +428,17 @@ namespace NORROTO
                 return false;
 
             if (m_XmlNodeDBFileName != null)
-                m_XmlNodeDBFileName.InnerXml = DBFileName;
+                m_XmlNodeDBFileName.InnerText = DBFileName;
             if (m_XmlNodeCertificate != null)
-                m_XmlNodeCertificate.InnerXml = WithCertificate == true ? Certificate : string.Empty;
+                m_XmlNodeCertificate.InnerText = WithCertificate == true ? Certificate : string.Empty;
             if (m_XmlNodeUrlNORROTOService != null)
-                m_XmlNodeUrlNORROTOService.InnerXml = UrlNORROTOService;
+                m_XmlNodeUrlNORROTOService.InnerText = UrlNORROTOService;
             if (m_XmlNodeWithCertificate != null)
-                m_XmlNodeWithCertificate.InnerXml = WithCertificate.ToString();
+                m_XmlNodeWithCertificate.InnerText = WithCertificate.ToString();
             if (m_XmlNodeAutoAuthenticate != null)
-                m_XmlNodeAutoAuthenticate.InnerXml = AutoAuthenticate.ToString();
+                m_XmlNodeAutoAuthenticate.InnerText = AutoAuthenticate.ToString();
             if (m_XmlNodeImportVerboseMode != null)
-                m_XmlNodeImportVerboseMode.InnerXml = ImportVerboseMode.ToString();
+                m_XmlNodeImportVerboseMode.InnerText = ImportVerboseMode.ToString();
             
             SaveXML(absolute_CONFIG_FILE_NAME, m_XmlDocument);
 

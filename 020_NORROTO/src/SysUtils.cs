@@ -10,8 +10,8 @@ namespace NORROTO
     public enum InitDBState
     {
         None,
-        NotValidDB,
-        AllOk
+        NoFile,
+        Initialized
     }
 
     public class SysUtils

@@ -1,7 +1,6 @@
 using System;
 
 using NORROTO.Kernel;
-using NORROTO.Filters;
 using GALRIRIX.BLL;
 using GALRIRIX.Economic.Subjects;
 

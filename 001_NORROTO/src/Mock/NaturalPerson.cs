@@ -585,6 +585,18 @@ namespace NORROTO.Mock
 		}
 		#endregion
 
+		#region IBorn, IJob Members
+
+		public DateTime BirthDate { get; set; }
+
+		public string BirthPlace { get; set; }
+
+		public string Organization { get; set; }
+
+		public string Position { get; set; }
+
+		#endregion
+
 		#region IEditable Members
 
 		public virtual void StartEdit(ITransaction t)

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections;
-using Contact.Interface;
 
 namespace NORROTO.GridSettings
 {

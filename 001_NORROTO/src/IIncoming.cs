@@ -1,0 +1,9 @@
+namespace NORROTO
+{
+    /// <summary>
+    /// Входящее сообщение.
+    /// </summary>
+    public interface IIncoming : ILetter
+    {
+    }
+}
