@@ -18,10 +18,10 @@ namespace NORROTO.NHiber
     public class MyDriver : NHibernate.JetDriver.JetDriver
     {
 
-        private System.Data.IDbCommand GenerateCmnd(System.Data.CommandType type, NHibernate.SqlCommand.SqlString sqlString, NHibernate.SqlTypes.SqlType[] parameterTypes)
+        private System.Data.Common.DbCommand GenerateCmnd(System.Data.CommandType type, NHibernate.SqlCommand.SqlString sqlString, NHibernate.SqlTypes.SqlType[] parameterTypes)
         {
-            System.Data.IDbCommand cmnd = base.GenerateCommand(type, sqlString, parameterTypes);
-            NHibernate.Driver.SqlStringFormatter stQueryFormatter = new NHibernate.Driver.SqlStringFormatter(this);
+            System.Data.Common.DbCommand cmnd = base.GenerateCommand(type, sqlString, parameterTypes);
+            NHibernate.Driver.SqlStringFormatter stQueryFormatter = GetSqlStringFormatter();
             // The command text is replaced with the formatted SQL string produced by the driver's
             // formatter.
             stQueryFormatter.Format(sqlString);
@@ -29,9 +29,9 @@ namespace NORROTO.NHiber
             return cmnd;
         }
 
-        public override System.Data.IDbCommand GenerateCommand(System.Data.CommandType type, NHibernate.SqlCommand.SqlString sqlString, NHibernate.SqlTypes.SqlType[] parameterTypes)
+        public override System.Data.Common.DbCommand GenerateCommand(System.Data.CommandType type, NHibernate.SqlCommand.SqlString sqlString, NHibernate.SqlTypes.SqlType[] parameterTypes)
         {
-            System.Data.IDbCommand cmnd = GenerateCmnd(type, sqlString, parameterTypes);
+            System.Data.Common.DbCommand cmnd = GenerateCmnd(type, sqlString, parameterTypes);
             string command = cmnd.CommandText;
             int i = 0;
             string sustr = " left ";
