@@ -63,14 +63,13 @@ namespace ImportExport
 		}
 
 		/// <summary>
-		/// Returns true when the user asked to stop. A stop at the opening message returns false,
-		/// so the letter pass and the file write still run.
+		/// Returns true when the user asked to stop.
 		/// </summary>
 		private bool SaveClientGroups(FoldersData folders, IList groups)
 		{ 
 			bool doStop = false;
 
-			if (ProcessProgress_DoStop(maxCount, add_count, CreateStringMessage("Сохраняем папки абонентов")))
+			if (doStop = ProcessProgress_DoStop(maxCount, add_count, CreateStringMessage("Сохраняем папки абонентов")))
 				return doStop;
 
 			foreach (IClientGroup group in groups)
@@ -144,7 +143,7 @@ namespace ImportExport
 		{
 			bool doStop = false;
 
-			if (ProcessProgress_DoStop(maxCount, add_count, CreateStringMessage("Сохраняем папки писем")))
+			if (doStop = ProcessProgress_DoStop(maxCount, add_count, CreateStringMessage("Сохраняем папки писем")))
 				return doStop;
 
 			foreach (ILetterGroup group in groups)

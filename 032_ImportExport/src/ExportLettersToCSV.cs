@@ -123,8 +123,6 @@ namespace ImportExport
 
 			try
 			{
-				// This result is overwritten by the next DoStop call, so a stop asked at this
-				// point is seen only if the second call also asks.
 				doStop = ProcessProgress_DoStop(maxCount, read_count,
 				                                CreateStringMessage("сохраняем сообщение {0}", letter.id_Message));
 
@@ -134,7 +132,7 @@ namespace ImportExport
 
 				writer.WriteLine();
 
-				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage("сообщение сохранено"));
+				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage("сообщение сохранено")) || doStop;
 				add_count++;
 			}
 			catch (Exception ex)
@@ -148,8 +146,7 @@ namespace ImportExport
 		}
 
 		/// <summary>
-		/// Writes name, INN and KPP; with no sender or client only one separator is written, so
-		/// that row has fewer columns than the header.
+		/// Writes name, INN and KPP; with no sender or client the three columns stay empty.
 		/// </summary>
 		private void WriteCountragent(TextWriter writer, IUser user)
 		{
@@ -160,6 +157,8 @@ namespace ImportExport
 				// KPP uses the closing separator written below instead of its own.
 				writer.Write(user.Client.KPP);
 			}
+			else
+				writer.Write(CSVSplitter + CSVSplitter);
 
 			writer.Write(CSVSplitter);
 		}

@@ -132,8 +132,7 @@ namespace ImportExport
 				string mess = string.Format("{0} папку \"{1}\"", newGroup ? "Добавили" : "Обновили", new_group.GroupName);
 				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage(mess));
 
-				// This overwrites the result of the call just above.
-				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage("обновили успешно"));
+				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage("обновили успешно")) || doStop;
 
 				// Children are imported under the group that was just saved, so they match by name
 				// inside the new parent.
@@ -236,7 +235,7 @@ namespace ImportExport
 				string mess = string.Format("{0} папку \"{1}\"", newGroup ? "Добавили" : "Обновили", new_group.GroupName);
 				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage(mess));
 
-				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage("обновили успешно"));
+				doStop = ProcessProgress_DoStop(maxCount, read_count, CreateStringMessage("обновили успешно")) || doStop;
 
 				foreach (FolderData child_folder in folder.ChildFolders)
 				{
@@ -344,11 +343,11 @@ namespace ImportExport
 		{
 			if (group is IClientGroup)
 			{
-				int groupId = ((IClientGroupProxy)group).ClientGroupId;
+				Guid groupId = ((IClientGroupProxy)group).ClientGroupId;
 			}
 			else
 			{
-				int gropId = ((ILetterGroupProxy)group).LetterGroupId;
+				Guid gropId = ((ILetterGroupProxy)group).LetterGroupId;
 			}
 
 			foreach (FolderData folder in folders)

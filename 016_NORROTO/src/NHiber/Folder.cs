@@ -92,7 +92,7 @@ namespace NORROTO.NHiber
 
         /// <summary>
         /// Any group that is not a ClientGroup is cast to LetterGroup and throws on other kinds.
-        /// Client folders get TypeGroup "c". FilterXml and ChildFolders are not filled in here.
+        /// Client folders get TypeGroup "c". ChildFolders are not filled in here.
         /// </summary>
         public static FolderData PrepareFolderData(IGroupBase group) //Extract data from the group object
         {
@@ -102,6 +102,7 @@ namespace NORROTO.NHiber
                 Note = group.Note,
                 id_Group = group.id_Group,
                 id_System = group.id_System,
+                FilterXml = group.FilterXml,
                 TypeGroup = group is ClientGroup ? "c" : ((LetterGroup)group).TypeGroup,
                 Objects = (group is ClientGroup) ? GetIdClients(((ClientGroup)group).Clients) : GetIdLetters(((LetterGroup)group).Letters)
             };
