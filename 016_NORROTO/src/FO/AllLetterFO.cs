@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using NHibernate.Expression;
 using MessageTypes = GALRIRIX.Commons.MessageTypes;
 using Messages = GALRIRIX.Commons.Messages;
 using String = System.String;
@@ -15,7 +14,6 @@ using System.Collections;
 using System.Xml.Serialization;
 
 using Commons.FilesChooser;
-using NORROTO.Data.Interfaces;
 
 using NORROTO.NHiber;
 using log4net;

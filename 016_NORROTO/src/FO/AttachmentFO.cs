@@ -2,7 +2,6 @@ using NHibernate.Criterion;
 using NHibernate;
 using System;
 using System.Windows.Forms;
-using NHibernate.Expression;
 using MessageTypes = GALRIRIX.Commons.MessageTypes;
 using Messages = GALRIRIX.Commons.Messages;
 using String = System.String;
@@ -12,7 +11,6 @@ using ST = System;
 using System.Xml.Serialization;
 
 using Commons.FilesChooser;
-using NORROTO.Data.Interfaces;
 
 using NORROTO.NHiber;
 using GALRIRIX.Filters;

@@ -18,7 +18,6 @@ using NORROTO.FO.MembersDetail;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 
 namespace NORROTO.FO

@@ -15,7 +15,6 @@ using NORROTO.FO;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 
 namespace NORROTO.FO

@@ -13,7 +13,6 @@ using GALRIRIX.Filters.Interface;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 using NHibernate.Type;
 

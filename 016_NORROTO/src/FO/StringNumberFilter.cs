@@ -10,7 +10,6 @@ using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Bytecode.Lightweight;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 using NHibernate.Driver;
 using NHibernate.Dialect;

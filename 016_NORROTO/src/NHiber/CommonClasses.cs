@@ -34,6 +34,19 @@ namespace NORROTO.NHiber
         Guid CertificateId { get; set; }
     }
 
+    public interface ICountryProxy : ICountry
+    {
+        Guid Id { get; set; }
+    }
+
+    public interface IKLADR : IKLADRBase
+    {
+    }
+
+    public interface ISTREET : IKLADRBase
+    {
+    }
+
     public interface IClientGroupProxy : IClientGroup, IGroupBase, IDeleteable, IEditable, IEntityComparable, IClientGroupable, ILastEdited, IFolderable, IBlocked
     {
         Guid ClientGroupId { get; set; }

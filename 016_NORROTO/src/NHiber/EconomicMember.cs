@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using NORROTO.Data.Interfaces;
 using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using GALRIRIX.Economic.Subjects;

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-using NORROTO.Data.Interfaces;
-using NORROTO.Data.Implementations;
 using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;
@@ -349,7 +347,7 @@ namespace NORROTO.NHiber
                 return null;
             // The incoming object must implement IAddressProxy, or the cast throws; the result is
             // the Address with that id loaded in the current session, or null when no row exists.
-            return get_session.Get(typeof(NORROTO.NHiber.Address), ((NORROTO.Data.Interfaces.IAddressProxy)address).AddressId) as IAddress;
+            return get_session.Get(typeof(NORROTO.NHiber.Address), ((IAddressProxy)address).AddressId) as IAddress;
         }
         #endregion loading of proxies not in session
         #region Эконом. субъекты

@@ -1,5 +1,3 @@
-using NORROTO.Data.Interfaces;
-using NORROTO.Data.Implementations;
 using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;

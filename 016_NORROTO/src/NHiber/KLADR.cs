@@ -1,7 +1,5 @@
 using System;
 
-using NORROTO.Data.Interfaces;
-using NORROTO.Data.Implementations;
 
 namespace NORROTO.NHiber
 {

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using GALRIRIX.BLL;
-using NORROTO.Data.Interfaces;
-using NORROTO.Data.Implementations;
 
 namespace NORROTO.NHiber
 {

@@ -10,7 +10,7 @@ namespace NORROTO.NHiber
     /// A service mailbox record owned by a client. Identity comes from ServiceBoxId.
     /// </summary>
     [Serializable]
-    public class ServiceBox : DeleteableEditable, NORROTO.Data.Interfaces.IServiceBoxProxy, NORROTO.Data.Interfaces.IServiceBox
+    public class ServiceBox : DeleteableEditable, IServiceBoxProxy, IServiceBox
     {
         #region fields
         private Guid _ServiceBoxId;
@@ -121,7 +121,7 @@ namespace NORROTO.NHiber
             if (o == null) return false;
             if (this == null) return false;
 
-            var e = o as NORROTO.Data.Interfaces.IServiceBoxProxy;
+            var e = o as IServiceBoxProxy;
             if (e == null) return false;
 
             return ServiceBoxId == e.ServiceBoxId;

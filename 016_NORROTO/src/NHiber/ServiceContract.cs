@@ -11,12 +11,12 @@ namespace NORROTO.NHiber
     /// comes from ServiceContractId.
     /// </summary>
     [Serializable]
-    public class ServiceContract : DeleteableEditable, NORROTO.Data.Interfaces.IServiceContractProxy,
-                    NORROTO.Data.Interfaces.IServiceContract
+    public class ServiceContract : DeleteableEditable, IServiceContractProxy,
+                    IServiceContract
     {
         #region fields
         private Guid              _ServiceContractId;
-        private NORROTO.Data.Interfaces.IServiceBox       _ServiceBox;
+        private IServiceBox       _ServiceBox;
         private IEconomicMember   _Client;
         /// <summary>
         /// A null DateStart or DateFinish means that end of the contract period is not set.
@@ -33,7 +33,7 @@ namespace NORROTO.NHiber
             get { return _ServiceContractId; }
         }
 
-        public NORROTO.Data.Interfaces.IServiceBox ServiceBox
+        public IServiceBox ServiceBox
         {
             set { _ServiceBox = value; }
             get { return _ServiceBox; }
@@ -81,7 +81,7 @@ namespace NORROTO.NHiber
             if (o == null) return false;
             if (this == null) return false;
 
-            var e = o as NORROTO.Data.Interfaces.IServiceContractProxy;
+            var e = o as IServiceContractProxy;
             if (e == null) return false;
 
             return ServiceContractId == e.ServiceContractId;

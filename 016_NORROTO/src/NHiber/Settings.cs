@@ -1,6 +1,5 @@
 namespace NORROTO.NHiber
 {
-    using NORROTO.Data.Interfaces;
     using NHibernate.Criterion;
     using GALRIRIX.BLL;
     using System;
