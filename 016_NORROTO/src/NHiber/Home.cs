@@ -26,7 +26,7 @@ namespace NORROTO.NHiber
 	/// <summary>
 	/// Summary description for NHiberHome.
 	/// </summary>
-	public class Home : HomeBase
+	public class Home : HomeBase, IHome
 	{
 		/// <summary>
 		/// Static, so every Home instance shares one session factory; constructing a new Home

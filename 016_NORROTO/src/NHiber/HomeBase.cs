@@ -18,6 +18,9 @@ using NORROTO.FO;
 using NHibernate.JetDriver;
 using System.Configuration;
 using System.Security.Cryptography;
+using ITransaction = GALRIRIX.BLL.ITransaction;
+using ISession = NHibernate.ISession;
+using Configuration = NHibernate.Cfg.Configuration;
 
 namespace NORROTO.NHiber
 {
