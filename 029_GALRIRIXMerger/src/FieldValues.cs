@@ -77,15 +77,14 @@ namespace GALRIRIX.Merger
 		/// </summary>
 		public bool DefaultMerge()
 		{
-			// A null or empty Old, equal values, or a New at least as long as Old all take New. A
-			// null or empty New, or a shorter New, keeps Old. Examples: Old "abc", New "abcd"
-			// gives New; Old "abcd", New "ab" gives Old.
-			if (Old == null || (New != null && New.Length >= Old.Length) || New == Old || Old == "")
+			// A null or empty Old, or equal values, take New; a null or empty New keeps Old. Two
+			// different non-empty values are a conflict: false, and the caller picks a side.
+			if (Old == null || New == Old || Old == "")
 			{
 				Merged = New;
 				return true;
 			}
-			if (New == null || Old.Length > New.Length || New == "")
+			if (New == null || New == "")
 			{
 				Merged = Old;
 				return true;

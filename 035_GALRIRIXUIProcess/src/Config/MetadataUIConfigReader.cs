@@ -97,7 +97,7 @@ namespace GALRIRIX.UIProcess.Config
                 }
                 else
                 {
-                    string path = "<section name=\"uiprocess\" type=\"GALRIRIX.UIProcess.UIProcesstConfigurationSectionHandler," + Assembly.GetExecutingAssembly().FullName + "\" />";
+                    string path = "<section name=\"uiprocess\" type=\"GALRIRIX.UIProcess.Config.UIProcessConfigurationSectionHandler," + Assembly.GetExecutingAssembly().FullName + "\" />";
                     log.Error("UIProcess: Failed to parse config file. Is the <configSections> specified as: " + path, ex);
                 }
             }
@@ -368,12 +368,12 @@ namespace GALRIRIX.UIProcess.Config
         /// </summary>
         public ObjectTypeVO GetDefaultLayout()
         {
-            return GetLayoutVO(_defaultLayout);
+            return _defaultLayout == null ? null : GetLayoutVO(_defaultLayout);
         }
 
         public ObjectTypeVO GetDefaultState()
         {
-            return GetStateVO(_defaultState);
+            return _defaultState == null ? null : GetStateVO(_defaultState);
         }
 
         public string GetStartTaskName()

@@ -9,11 +9,6 @@ namespace GALRIRIX.Common.Controls
 
   using GALRIRIX.Common.USettings;
 
-  public enum AddressPickerMode 
-  {
-      TextBoxMode, ComboBoxMode
-  }
-
   /// <summary>
   /// Edit panel for postal code, region, city and address line. The region is shown either as a
   /// combo (cmbRegion) or as a text box (textBoxRegion) at the same spot, and _mode records which

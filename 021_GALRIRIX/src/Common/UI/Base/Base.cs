@@ -1,14 +1,8 @@
 using System;
 using System.Windows.Forms;
-using GALRIRIX.Common.UI.Factory;
 
 namespace GALRIRIX.Common.UI.Base
 {
-	/// <summary>
-	/// Raised when a state changes.
-	/// </summary>
-	public delegate void StateChangedEventHandler(object sender, StateChangedEventArgs e);
-
 	/// <summary>
 	/// State of a view; ActionArgs carries the argument of the last action.
 	/// </summary>

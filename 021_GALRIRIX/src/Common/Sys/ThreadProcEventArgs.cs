@@ -1,0 +1,17 @@
+using System;
+
+namespace GALRIRIX.Common.Sys
+{
+	/// <summary>
+	/// Аргументы ChangeEventHandler: состояние процесса, в котором вызвано событие.
+	/// </summary>
+	public class ThreadProcEventArgs : EventArgs
+	{
+		public readonly State State;
+
+		public ThreadProcEventArgs(State state)
+		{
+			State = state;
+		}
+	}
+}
