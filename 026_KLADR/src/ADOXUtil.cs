@@ -229,9 +229,9 @@ namespace KLADR
 
             ADOConnObj = null;
             System.Type ADOConnType;
-            // ADODB.Connection is created late-bound by ProgID, so no ADODB assembly is
-            // referenced. The COM class must be registered.
-            ADOConnType = Type.GetTypeFromProgID("ADODB.Connection");
+            // ADODB.Connection is created late-bound; the ADOX stand-in carries the class, as
+            // there is no COM registration on this host.
+            ADOConnType = typeof(ADODB.Connection);
             ADOConnObj = Activator.CreateInstance(ADOConnType);
             ADOConnType.InvokeMember("Open", BindingFlags.InvokeMethod, null, ADOConnObj, aParams = new object[] { AConnectionString });
             Result = new Catalog();
