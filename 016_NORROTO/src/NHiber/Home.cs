@@ -848,7 +848,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.ClientGroup),
                                     "ClientGroup"/*tableName*/,
-                                    "ClientGroup"/*koduplevel*/).List();
+                                    "ClientGroupId"/*koduplevel*/).List();
             return res;
         }
 
@@ -880,7 +880,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.LetterGroup),
                                     "LetterGroup"/*tableName*/,
-                                    "LetterGroup"/*koduplevel*/);
+                                    "LetterGroupId"/*koduplevel*/);
             // The order is added to the criteria before listing so groups come back by GroupIndex.
             res.AddOrder(Order.Asc("GroupIndex"));
             return res.List();
@@ -970,7 +970,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.ServiceBox),
                                     "ServiceBox"/*tableName*/,
-                                    "ServiceBox"/*koduplevel*/).List();
+                                    "ServiceBoxId"/*koduplevel*/).List();
             return res;
         }
         #endregion
@@ -1000,7 +1000,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.ServiceContract),
                                     "ServiceContract"/*tableName*/,
-                                    "ServiceContract"/*koduplevel*/).List();
+                                    "ServiceContractId"/*koduplevel*/).List();
             return res;
         }
         #endregion 

@@ -328,21 +328,21 @@ namespace NORROTO.NHiber
                 case CompareNumberVariants.Equal:
                     return Expression.Eq(fieldName, value);
                 // Between includes both bounds: value <= field <= value2.
-                case CompareNumberVariants.Between:
+                case CompareNumberVariants.Interval:
 
                     Conjunction cjan = Restrictions.Conjunction();
                     cjan.Add(Expression.Ge(fieldName, value));
                     cjan.Add(Expression.Le(fieldName, value2));
 
                     return cjan;
-                case CompareNumberVariants.Greater:
-                    return Expression.Lt(fieldName, value);
-                case CompareNumberVariants.GreaterOrEqual:
-                    return Expression.Le(fieldName, value);
-                case CompareNumberVariants.Less:
+                case CompareNumberVariants.More:
                     return Expression.Gt(fieldName, value);
-                case CompareNumberVariants.LessOrEqual:
+                case CompareNumberVariants.MoreOrEqual:
                     return Expression.Ge(fieldName, value);
+                case CompareNumberVariants.Less:
+                    return Expression.Lt(fieldName, value);
+                case CompareNumberVariants.LessOrEqual:
+                    return Expression.Le(fieldName, value);
                 // Any other variant is treated as not-equal.
                 default:
                     return Expression.Not(Expression.Eq(fieldName, value));
@@ -350,7 +350,7 @@ namespace NORROTO.NHiber
         }
 
         /// <summary>
-        /// Only Equal and Between use value2. Less uses &lt;=. Any other variant produces &gt;= on
+        /// Only Equal and Interval use value2. LessEqual uses &lt;=. Any other variant produces &gt;= on
         /// the first date.
         /// </summary>
         private static ICriterion BuildDateTimeExpression(CompareDateVariants compare, string fieldName, DateTime[] values)
@@ -362,9 +362,9 @@ namespace NORROTO.NHiber
             {
                 case CompareDateVariants.Equal:
                     return Expression.Eq(fieldName, value);
-                case CompareDateVariants.Between:
+                case CompareDateVariants.Interval:
                     return Expression.Between(fieldName, value, value2);
-                case CompareDateVariants.Less:
+                case CompareDateVariants.LessEqual:
                     return Expression.Le(fieldName, value);
             }
             return Expression.Ge(fieldName, value);
