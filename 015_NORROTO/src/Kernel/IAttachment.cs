@@ -39,5 +39,9 @@ namespace NORROTO.Kernel
     /// Устанавливать и проверять подписи независимо от подписанности документа.
     /// </summary>
     bool IsSign { get; set; }
+    /// <summary>
+    /// Идентификатор документа в Диадок
+    /// </summary>
+    string id_Diadoc { get; set; }
   }
 }

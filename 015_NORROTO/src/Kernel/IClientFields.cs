@@ -12,5 +12,7 @@ namespace NORROTO.Kernel
     string id_FnsParticipant { get; set; }
     string formIncorporation { get; set; }
     string OKVED { get; set; }
+    string id_Diadoc { get; set; }
+    bool diadocEnabled { get; set; }
   }
 }

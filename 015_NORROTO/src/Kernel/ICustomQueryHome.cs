@@ -33,7 +33,7 @@ namespace NORROTO.Kernel
         /// <summary>
         /// подготовить описание параметров запроса
         /// </summary>
-        IFieldSet PrepareCustomQueryParameters(string query);
+        Extra.Description.IFieldSet PrepareCustomQueryParameters(string query);
 
     }
 }

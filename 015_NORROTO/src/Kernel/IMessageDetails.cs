@@ -19,6 +19,7 @@ namespace NORROTO.Kernel
 		bool CertificateIsValid { get; set; }
 
 		IWorkflowPlan WorkflowPlan { get; set; }
+		string id_Diadoc { get; set; }
 
 		/// <summary>
 		/// Can yield several signatures for one user, for example one per attachment.

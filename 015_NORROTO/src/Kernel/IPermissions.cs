@@ -1,4 +1,3 @@
-using NORROTO.Kernel.Security.Rights;
 using NORROTO.Extra;
 
 namespace NORROTO.Kernel

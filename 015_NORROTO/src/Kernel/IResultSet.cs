@@ -10,6 +10,6 @@ namespace NORROTO.Kernel
 	public interface IResultSet
 	{
 		IRowSet Rows { get; set; }
-		IFieldSet Fields { get; set; }
+		Extra.Description.IFieldSet Fields { get; set; }
 	}
 }

@@ -1,5 +1,4 @@
 using NORROTO.Extra;
-using NORROTO.Extra.Linq;
 using NORROTO.Kernel.CustomFilter;
 
 namespace NORROTO.Kernel

@@ -18,5 +18,6 @@ namespace NORROTO.Kernel
 		/// </summary>
 		bool SignartureIsValid { get; set; }
 		string id_Signature { get; set; }
+		string id_Diadoc { get; set; }
 	}
 }

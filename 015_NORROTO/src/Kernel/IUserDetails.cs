@@ -10,5 +10,10 @@ namespace NORROTO.Kernel
 	{
 		byte[] ActiveCertificateRawData { get; set; }
 		DateTime DateLastEdit { get; set; }
+		string id_Diadoc { get; set; }
+		/// <summary>
+		/// Certificate the user signs with in Diadoc.
+		/// </summary>
+		byte[] DiadocCertificateRawData { get; set; }
     }
 }

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace NORROTO.Extra
+{
+  public interface IIdentities : IEnumerable<IIdentity>
+  {
+  }
+}

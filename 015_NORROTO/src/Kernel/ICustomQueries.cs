@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace NORROTO.Kernel
+{
+	public interface ICustomQueries: IEnumerable<ICustomQuery>
+	{
+	}
+}
