@@ -79,7 +79,7 @@ namespace NORROTO
 
         public static void ClearAuthInfoInRegister()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(txtRegisterAuthPoolPath);
+            Registry.CurrentUser.DeleteSubKeyTree(txtRegisterAuthPoolPath, false);
         }
 
         #endregion authinfo operations
@@ -176,9 +176,7 @@ namespace NORROTO
                 {
                     StreamSignHelper helper = new StreamSignHelper();
                     helper.Encode(signingCert, dataStream, resultStream, true);
-                    // GetBuffer returns the whole backing array, which can be longer than the
-                    // written data, so the trailing bytes past the stream length come back too.
-                    return resultStream.GetBuffer();
+                    return resultStream.ToArray();
                 }
             }
         }
@@ -201,8 +199,7 @@ namespace NORROTO
                 {
                     StreamSignHelper helper = new StreamSignHelper();
                     helper.Encode(signingCert, dataStream, resultStream, dettached);
-                    // Same as above: the array can hold unused capacity past the encoded length.
-                    return resultStream.GetBuffer();
+                    return resultStream.ToArray();
                 }
             }
         }
@@ -919,7 +916,7 @@ namespace NORROTO
         private IntPtr OpenStoreHandle(string name, int flags)
         {
             // CERT_STORE_PROV_SYSTEM_W
-            IntPtr pStore = WinApi.CertOpenStore(new IntPtr(10), 0, IntPtr.Zero, flags, Encoding.Unicode.GetBytes(name));
+            IntPtr pStore = WinApi.CertOpenStore(new IntPtr(10), 0, IntPtr.Zero, flags, Encoding.Unicode.GetBytes(name + "\0"));
 
             if (IntPtr.Zero == pStore)
             {
@@ -1236,8 +1233,7 @@ namespace NORROTO
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine();
-            // The "subject" label holds the issuer name, as written.
-            sb.AppendFormat("    subject: {0}", cert.Issuer);
+            sb.AppendFormat("    subject: {0}", cert.Subject);
             sb.AppendLine();
             sb.AppendFormat("    valid date: {0} - {1}", cert.NotBefore.ToShortDateString(), cert.NotAfter.ToShortDateString());
             sb.AppendLine();

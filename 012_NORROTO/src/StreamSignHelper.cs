@@ -54,8 +54,8 @@ namespace NORROTO {
         chain.Build(cert);
 
         // The array holds one fewer certificate than the chain, so the last chain element is left
-        // out. Element 0 is the certificate being signed with.
-        X509Certificate2[] rawChainCertificates = new X509Certificate2[chain.ChainElements.Count - 1];
+        // out, except for a chain of one. Element 0 is the certificate being signed with.
+        X509Certificate2[] rawChainCertificates = new X509Certificate2[Math.Max(chain.ChainElements.Count - 1, 1)];
         int i = 0;
         foreach (X509ChainElement element in chain.ChainElements) {
           rawChainCertificates[i] = element.Certificate;
