@@ -2,10 +2,8 @@ using NORROTO.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NORROTO.Data;
 using System.Xml.Serialization;
 using System.IO;
-using NORROTO.AuxilliaryTypes;
 
 namespace NORROTO.Kernel
 {
@@ -110,6 +108,20 @@ namespace NORROTO.Kernel
                 writer.Flush();
             }
         }
+    }
+
+    [Serializable]
+    public class UserGroupBaseList : List<UserGroupBase>, IGroupBaseList
+    {
+        IEnumerator<IGroupBase> IEnumerable<IGroupBase>.GetEnumerator() { return this.OfType<IGroupBase>().GetEnumerator(); }
+    }
+
+    [Serializable]
+    public class GroupList : List<Group>, IGroupList
+    {
+        IEnumerator<IGroup> IEnumerable<IGroup>.GetEnumerator() { return this.OfType<IGroup>().GetEnumerator(); }
+        IEnumerator<IGroupBase> IEnumerable<IGroupBase>.GetEnumerator() { return this.OfType<IGroupBase>().GetEnumerator(); }
+        IGroup IGroupList.this[int index] { get { return this[index]; } }
     }
 
     #region AddressList

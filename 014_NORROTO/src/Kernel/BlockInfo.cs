@@ -66,20 +66,20 @@ namespace NORROTO.Kernel
 		{
 			return b.isBlocked ?
 				LogEventType.UserBlocked :
-				LogEventType.UserUnBlocked;
+				LogEventType.UserUnblocked;
 		}
 
 		public static LogEventType GetClientEventType(IBlockInfo b)
 		{
 			return b.isBlocked ?
 				LogEventType.ClientBlocked :
-				LogEventType.ClientUnBlocked;
+				LogEventType.ClientUnblocked;
 		}
 		public static LogEventType GetServiceEventType(IBlockInfo b)
 		{
 			return b.isBlocked ?
 				LogEventType.ServiceBlocked :
-				LogEventType.ServiceUnBlocked;
+				LogEventType.ServiceUnblocked;
 		}
 
 	}

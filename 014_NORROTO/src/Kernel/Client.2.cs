@@ -596,6 +596,12 @@ namespace NORROTO.Kernel
     /// </summary>
     /// 
     [Serializable]
+    public class Certificate : UserBase, ICertificate
+    {
+        public byte[] RawData { get; set; }
+    }
+
+    [Serializable]
     public class CertificateToEncrypt :  Certificate, ICertificateToEncrypt
     {
         public string id_Certificate { get; set; }

@@ -2,7 +2,6 @@ using NORROTO.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NORROTO.Data;
 using System.Xml.Serialization;
 using System.IO;
 

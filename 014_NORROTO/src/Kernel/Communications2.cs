@@ -3,16 +3,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using NORROTO.Data;
 using System.Xml.Serialization;
 using System.IO;
 using System.ComponentModel;
 using System.Security.Cryptography;
 using System.Configuration;
-using NORROTO.BaseLib;
 using log4net;
 using System.Diagnostics;
-using NORROTO.AuxilliaryTypes;
 
 namespace NORROTO.Kernel
 {
@@ -121,6 +118,9 @@ namespace NORROTO.Kernel
 
         public string AttachmentType { get; set; }
 
+        [DefaultValue(null)]
+        public string id_Diadoc { get; set; }
+
         #endregion
 
         public Attachment()
@@ -214,6 +214,7 @@ namespace NORROTO.Kernel
             to.AttachmentType = from.AttachmentType;
             to.IsEncrypt = from.IsEncrypt;
             to.IsSign = from.IsSign;
+            to.id_Diadoc = from.id_Diadoc;
         }
 
         public Attachment(IAttachment a)
@@ -505,7 +506,7 @@ namespace NORROTO.Kernel
     #region Message
 
     [Serializable]
-    public class Message : Envelope, IMessage, NORROTO.Base.ISignable
+    public class Message : Envelope, IMessage, NORROTO.Kernel.ISignable
     {
         #region Fields
 
@@ -606,8 +607,8 @@ namespace NORROTO.Kernel
             to.Activated = from.Activated;
             to.id_SenderMessage = from.id_SenderMessage;
             to.IsWorkflowOwner = from.IsWorkflowOwner;
-            ((NORROTO.Base.ISignable)to).ToSign = ((NORROTO.Base.ISignable)from).ToSign;
-            ((NORROTO.Base.ISignable)to).Signed = ((NORROTO.Base.ISignable)from).Signed;
+            ((NORROTO.Kernel.ISignable)to).ToSign = ((NORROTO.Kernel.ISignable)from).ToSign;
+            ((NORROTO.Kernel.ISignable)to).Signed = ((NORROTO.Kernel.ISignable)from).Signed;
             to.ReportFormName = from.ReportFormName;
             to.ReportIntervalStartDate = from.ReportIntervalStartDate;
             to.ReportIntervalFinishDate = from.ReportIntervalFinishDate;

@@ -4,7 +4,6 @@ using System.Linq;
 
 using NORROTO.Xml;
 using NORROTO.Extra;
-using NORROTO.Extra.Db;
 using NORROTO.Extra.Description;
 
 namespace NORROTO.Kernel
@@ -21,7 +20,7 @@ namespace NORROTO.Kernel
         /// The setter accepts only FieldSetDescr and throws InvalidCastException for any other
         /// IFieldSet.
         /// </summary>
-        IFieldSet ICustomQuery.Parameters { get { return Parameters; } set { Parameters = (FieldSetDescr)value; } }
+        NORROTO.Extra.Description.IFieldSet ICustomQuery.Parameters { get { return Parameters; } set { Parameters = (FieldSetDescr)value; } }
 
     }
 

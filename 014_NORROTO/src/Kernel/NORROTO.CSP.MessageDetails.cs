@@ -271,6 +271,8 @@ namespace NORROTO.Kernel
         
         public string AttachmentType { get; set; }
 
+        public string id_Diadoc { get; set; }
+
         public bool IsEncrypt {
             get;
             set;
@@ -319,6 +321,9 @@ namespace NORROTO.Kernel
             get;
             set;
         }
+
+        [DefaultValue(null)]
+        public string id_Diadoc { get; set; }
 
         public string[] id_Groups
         {
@@ -730,7 +735,7 @@ namespace NORROTO.Kernel
                         rg.id_Users = g.id_Users;
                         foreach (var id_user in g.id_Users)
                         {
-                            var ru = To.Users.FirstOrDefault(uu => { return uu.id_User == id_user; });
+                            var ru = To.Users.FirstOrDefault<IRecipientUser>(uu => { return uu.id_User == id_user; });
                             if (ru == null)
                             {
                                 ru = new RecipientUser()
@@ -748,7 +753,7 @@ namespace NORROTO.Kernel
 
             foreach (var c in route.Certificates)
             {
-                var t = To.Users.FirstOrDefault(uu => { return uu.id_User == c.id_User; });
+                var t = To.Users.FirstOrDefault<IRecipientUser>(uu => { return uu.id_User == c.id_User; });
                 if (t != null)
                 {
                     t.id_Certificate = c.id_Certificate;

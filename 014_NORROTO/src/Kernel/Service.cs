@@ -344,6 +344,16 @@ namespace NORROTO.Kernel
         public String OKVED { get; set; }
 
         /// <summary>
+        /// Идентификатор абонента в Диадок
+        /// </summary>
+        public String id_Diadoc { get; set; }
+
+        /// <summary>
+        /// Абоненту разрешён обмен через Диадок
+        /// </summary>
+        public Boolean diadocEnabled { get; set; }
+
+        /// <summary>
         /// Конструктор по умолчанию
         /// </summary>
         public ClientFields() { }
@@ -370,6 +380,8 @@ namespace NORROTO.Kernel
             to.id_FnsParticipant = from.id_FnsParticipant;
             to.formIncorporation = from.formIncorporation;
             to.OKVED = from.OKVED;
+            to.id_Diadoc = from.id_Diadoc;
+            to.diadocEnabled = from.diadocEnabled;
         }
     }
     /// <summary>

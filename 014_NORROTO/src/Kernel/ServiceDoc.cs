@@ -48,6 +48,7 @@ namespace NORROTO.Kernel
     [System.SerializableAttribute()]
     public class ServiceDocDetails : ServiceDoc, IServiceDocDetails
     {
+        public string id_Diadoc { get; set; }
         #region IServiceDocContent Members
         string IServiceDocContent.Body { get; set; }
         /// <summary>

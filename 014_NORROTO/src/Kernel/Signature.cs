@@ -33,6 +33,10 @@ namespace NORROTO.Kernel
         ///</summary>
         public byte[] RawData{get;  set;}
         ///<summary>
+        ///Идентификатор подписи в Диадок
+        ///</summary>
+        public string id_Diadoc { get; set; }
+        ///<summary>
         ///Отпечаток подписи
         ///</summary>
         public string Thumbprint { get; set; }

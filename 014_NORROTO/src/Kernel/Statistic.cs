@@ -12,7 +12,7 @@ namespace NORROTO.Kernel
 	/// <summary>
 	/// Статистика работающей системы обработки документов
 	/// </summary>
-	public class Statistic : StandardStatistic, NORROTO.IStatistic
+	public class Statistic : StandardStatistic, NORROTO.Kernel.IStatistic
 	{
 		/// <summary>
 		/// Количество пользователей использующих систему
@@ -127,7 +127,7 @@ namespace NORROTO.Kernel
 		/// </summary>
 		public DateTime? MinTimeOfUnfinished { get; set; }
 
-		ITokenSessionTimeUsingPolicy NORROTO.IStatistic.TokenSessionTimeUsingPolicy
+		ITokenSessionTimeUsingPolicy NORROTO.Kernel.IStatistic.TokenSessionTimeUsingPolicy
 		{
 			get {
 				return TokenSessionTimeUsingPolicy;

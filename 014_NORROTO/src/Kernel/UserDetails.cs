@@ -10,6 +10,8 @@ namespace NORROTO.Kernel
     {
         public string[] id_Groups { get; set; }
         public byte[] ActiveCertificateRawData { get; set; }
+        public string id_Diadoc { get; set; }
+        public byte[] DiadocCertificateRawData { get; set; }
         public System.DateTime DateLastEdit { get; set; }
         public CorrespondentAdditionally Additionally { get; set; }
         /// <summary>

@@ -59,7 +59,7 @@ namespace NORROTO.Xml
         /// </summary>
         /// <param name="type"></param>
         /// <param name="tt"></param>
-        public SerializerFabric(Type type, Type[] tt) :
+        public SerializerFabric(Type type, params Type[] tt) :
             this(
             delegate() { using (Tracer(type)) return new XmlSerializer(type, tt); }
             )
