@@ -121,7 +121,7 @@ namespace ZipArchive
             dst.ActiveCertificateTill = user.ActiveCertificateTill;
             // The client is copied into a new object before the record is written, so the written
             // file does not hold the source's client instance.
-            dst.Client = new Client(user.Client);
+            dst.Client = user.Client == null ? null : new Client(user.Client);
             dst.WriteToXmlFile(dirPath);
             if (dst.Client == null)
                 return string.Empty;
@@ -249,6 +249,7 @@ namespace ZipArchive
                 Envelope.CopyFromTo(msg, messageDetails);
                 // Recipient users and groups are copied one by one into the new record's To lists.
                 // msg.To and both of its lists must be non-null here.
+                messageDetails.To = new RecipientsInfo { Users = new RecipientUserList(), Groups = new RecipientGroupList() };
                 foreach (IRecipientUser user in msg.To.Users)
                 {
                     messageDetails.To.Users.Add(new RecipientUser(user));

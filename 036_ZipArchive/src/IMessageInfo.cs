@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using NORROTO.Data;
 using NORROTO.Kernel;
 
 namespace ZipArchive

@@ -328,12 +328,14 @@ namespace ZipArchive
                 return;
             }
             // A group replaces the group of the first recipient with the same group id, or fills
-            // the first recipient that has no group.
+            // the first recipient that has only the group's client.
             foreach (IRecipientInfo info in message.Recipients)
             {
                 if (((info.Group != null) &&
                     (info.Group.id_Group == group.id_Group)) ||
-                    (info.Group == null)
+                    ((info.Group == null) && (info.User == null) &&
+                    (info.Client != null) &&
+                    (info.Client.id_Client == group.Client.id_Client))
                 )
                 {
                     info.Group = group;

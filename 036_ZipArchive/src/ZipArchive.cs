@@ -1,7 +1,6 @@
 using System.IO;
 
 using NORROTO.Kernel;
-using NORROTO.Data;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace ZipArchive
