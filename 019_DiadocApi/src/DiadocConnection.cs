@@ -10,6 +10,8 @@ using Diadoc.Api.Proto.Invoicing;
 using NORROTO;
 using NORROTO.Kernel;
 using Document = Diadoc.Api.Proto.Documents.Document;
+using AttachmentType = Diadoc.Api.Proto.Events.AttachmentType;
+using DocumentType = Diadoc.Api.Proto.Documents.DocumentType;
 using System.Xml;
 using log4net;
 using System.IO;

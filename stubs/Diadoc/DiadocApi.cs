@@ -13,8 +13,6 @@ using Diadoc.Api.Cryptography;
 using Diadoc.Api.Http;
 using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Documents;
-using Diadoc.Api.Proto.Documents.InvoiceDocument;
-using Diadoc.Api.Proto.Documents.NonformalizedDocument;
 using Diadoc.Api.Proto.Events;
 using Diadoc.Api.Proto.Invoicing;
 using Newtonsoft.Json;
@@ -198,15 +196,15 @@ namespace Diadoc.Api
                 doc.NonformalizedDocumentMetadata = new NonformalizedDocumentMetadata
                 {
                     DocumentStatus = outbound
-                        ? (signed ? NonformalizedDocumentStatus.OutboundSigned : NonformalizedDocumentStatus.OutboundWaitingForRecipientSignature)
-                        : (signed ? NonformalizedDocumentStatus.InboundSigned : NonformalizedDocumentStatus.InboundWaitingForRecipientSignature)
+                        ? (signed ? NonformalizedDocument.NonformalizedDocumentStatus.OutboundSigned : NonformalizedDocument.NonformalizedDocumentStatus.OutboundWaitingForRecipientSignature)
+                        : (signed ? NonformalizedDocument.NonformalizedDocumentStatus.InboundSigned : NonformalizedDocument.NonformalizedDocumentStatus.InboundWaitingForRecipientSignature)
                 };
                 return doc;
             }
             bool finished = children.Any(e => e.AttachmentType == AttachmentType.InvoiceReceipt || e.AttachmentType == AttachmentType.InvoiceConfirmation);
             var status = outbound
-                ? (finished ? InvoiceStatus.OutboundFinished : InvoiceStatus.OutboundNotFinished)
-                : (finished ? InvoiceStatus.InboundFinished : InvoiceStatus.InboundNotFinished);
+                ? (finished ? InvoiceDocument.InvoiceStatus.OutboundFinished : InvoiceDocument.InvoiceStatus.OutboundNotFinished)
+                : (finished ? InvoiceDocument.InvoiceStatus.InboundFinished : InvoiceDocument.InvoiceStatus.InboundNotFinished);
             doc.DocumentType = DocumentType.Invoice;
             doc.InvoiceMetadata = new InvoiceMetadata { InvoiceStatus = status };
             return doc;

@@ -139,42 +139,41 @@ namespace Diadoc.Api.Proto.Events
     }
 }
 
-namespace Diadoc.Api.Proto.Documents.InvoiceDocument
+namespace Diadoc.Api.Proto.Documents
 {
-    public enum InvoiceStatus
+    public static class InvoiceDocument
     {
-        UnknownInvoiceStatus,
-        OutboundNotFinished,
-        OutboundFinished,
-        InboundNotFinished,
-        InboundFinished,
+        public enum InvoiceStatus
+        {
+            UnknownInvoiceStatus,
+            OutboundNotFinished,
+            OutboundFinished,
+            InboundNotFinished,
+            InboundFinished,
+        }
     }
 
-    public class InvoiceMetadata { public InvoiceStatus InvoiceStatus { get; set; } }
-    public class InvoiceRevisionMetadata { public InvoiceStatus InvoiceRevisionStatus { get; set; } }
-    public class InvoiceCorrectionMetadata { public InvoiceStatus InvoiceCorrectionStatus { get; set; } }
-    public class InvoiceCorrectionRevisionMetadata { public InvoiceStatus InvoiceCorrectionRevisionStatus { get; set; } }
-}
-
-namespace Diadoc.Api.Proto.Documents.NonformalizedDocument
-{
-    public enum NonformalizedDocumentStatus
+    public static class NonformalizedDocument
     {
-        UnknownNonformalizedDocumentStatus,
-        OutboundWaitingForRecipientSignature,
-        OutboundSigned,
-        InboundWaitingForRecipientSignature,
-        InboundSigned,
+        public enum NonformalizedDocumentStatus
+        {
+            UnknownNonformalizedDocumentStatus,
+            OutboundWaitingForRecipientSignature,
+            OutboundSigned,
+            InboundWaitingForRecipientSignature,
+            InboundSigned,
+        }
     }
 
-    public class NonformalizedDocumentMetadata { public NonformalizedDocumentStatus DocumentStatus { get; set; } }
+    public class InvoiceMetadata { public InvoiceDocument.InvoiceStatus InvoiceStatus { get; set; } }
+    public class InvoiceRevisionMetadata { public InvoiceDocument.InvoiceStatus InvoiceRevisionStatus { get; set; } }
+    public class InvoiceCorrectionMetadata { public InvoiceDocument.InvoiceStatus InvoiceCorrectionStatus { get; set; } }
+    public class InvoiceCorrectionRevisionMetadata { public InvoiceDocument.InvoiceStatus InvoiceCorrectionRevisionStatus { get; set; } }
+    public class NonformalizedDocumentMetadata { public NonformalizedDocument.NonformalizedDocumentStatus DocumentStatus { get; set; } }
 }
 
 namespace Diadoc.Api.Proto.Documents
 {
-    using Diadoc.Api.Proto.Documents.InvoiceDocument;
-    using Diadoc.Api.Proto.Documents.NonformalizedDocument;
-
     public enum DocumentType
     {
         UnknownDocumentType,
