@@ -13,17 +13,13 @@ using ST = System;
 using System.Collections;
 using System.Xml.Serialization;
 
-using Commons.FilesChooser;
 
 using NORROTO.NHiber;
 using log4net;
 using GALRIRIX.Filters.Common;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.InterfaceNhibernate;
-using GALRIRIX.Filters.Nhibernate;
-using GALRIRIX.Filters.NhibernateCore;
 using GALRIRIX.Economic.Subjects;
-using NORROTO.Instruments;
 
 namespace NORROTO.FO
 {

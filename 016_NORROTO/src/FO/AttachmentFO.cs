@@ -10,13 +10,10 @@ using GALRIRIX.Commons;
 using ST = System;
 using System.Xml.Serialization;
 
-using Commons.FilesChooser;
 
 using NORROTO.NHiber;
 using GALRIRIX.Filters;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.Nhibernate;
-using GALRIRIX.Filters.NhibernateCore;
 using GALRIRIX.Filters.InterfaceNhibernate;
 using GALRIRIX.Filters.Common;
 

@@ -8,8 +8,6 @@ using GALRIRIX.Common.DataMap;
 
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.InterfaceNhibernate;
-using GALRIRIX.Filters.NhibernateCore;
-using GALRIRIX.Filters.NhibernateCore.NhCommand;
 using GALRIRIX.Filters.Controls;
 
 using NORROTO.NHiber.FO;

@@ -4,22 +4,15 @@ using System.Windows.Forms;
 using System.Data;
 using System.Runtime.Serialization;
 
-using NORROTO.Kernel.Interface;
 using NORROTO.NHiber;
 using NORROTO.NHiber.FO;
 
 using GALRIRIX.Common;
 using GALRIRIX.Common.DataMap;
 using GALRIRIX.Common.Controls;
-using GALRIRIX.Common.DataMap.Query;
-using GALRIRIX.Common.DataMap.Filters;
-using GALRIRIX.Common.DataMap.Query.Interface;
-using GALRIRIX.Common.DataMap.Query.Parameters;
 
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.InterfaceNhibernate;
-using GALRIRIX.Filters.NhibernateCore;
-using GALRIRIX.Filters.NhibernateCore.NhCommand;
 using GALRIRIX.Filters.Controls;
 
 using NHibernate.Criterion;

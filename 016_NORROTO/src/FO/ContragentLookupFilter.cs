@@ -5,15 +5,12 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using GALRIRIX.Common;
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.Common;
-using GALRIRIX.Filters.Nhibernate.Common;
 using GALRIRIX.Filters.Controls;
 
-using NORROTO.FO.MembersDetail;
 
 using NHibernate;
 using NHibernate.Criterion;

@@ -4,12 +4,10 @@ using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using GALRIRIX.Common;
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.Common;
-using GALRIRIX.Filters.Nhibernate.Common;
 using NORROTO.FO;
 
 using NHibernate;

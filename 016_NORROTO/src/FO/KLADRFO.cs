@@ -1,6 +1,4 @@
-using Contact.IntOrg.Interface;
 using NORROTO.NHiber;
-using NORROTO.NHiber.Filters;
 using GALRIRIX.Common.DataMap;
 using GALRIRIX.Commons;
 using GALRIRIX.Filters.Interface;

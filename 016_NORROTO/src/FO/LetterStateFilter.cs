@@ -3,10 +3,8 @@ using System.Collections;
 using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
-using GALRIRIX.Filters.Nhibernate.Common;
 using GALRIRIX.Filters.Interface;
 
 

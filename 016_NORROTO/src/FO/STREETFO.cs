@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.Declaration;
-using GALRIRIX.Filters.NhibernateCore;
 using GALRIRIX.Filters.Common;
 
 using GALRIRIX.Common.DataMap;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using GALRIRIX.Filters.InterfaceNhibernate;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.NhibernateCore;
 using System.Data;
 
 using NORROTO.NHiber;

@@ -14,17 +14,13 @@ using NHibernate.Engine;
 using NHibernate.Driver;
 using NHibernate.Dialect;
 using NHibernate.Dialect.Function;
-using Iesi.Collections;
 
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.Common;
-using GALRIRIX.Filters.Nhibernate.Common;
 
 using GALRIRIX.Common;
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
-using NORROTO.Data.IClient;
 
 namespace NORROTO.FO
 {

@@ -4,7 +4,6 @@ namespace NORROTO.FO
 {
     using GALRIRIX.Filters.InterfaceNhibernate;
     using GALRIRIX.Filters.Interface;
-    using GALRIRIX.Filters.NhibernateCore;
     using System.Data;
 
     using NORROTO.NHiber;

@@ -1,6 +1,5 @@
 using GALRIRIX.Filters.InterfaceNhibernate;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.NhibernateCore;
 
 using NORROTO.NHiber;
 

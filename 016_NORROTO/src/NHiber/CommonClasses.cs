@@ -1,14 +1,10 @@
 using System;
 using System.Windows.Forms;
-using NORROTO.NHiber.Properties;
 using GALRIRIX.BLL;
 using GALRIRIX.Common.DataMap;
 using NHibernate;
 using NHibernate.Criterion;
 using GALRIRIX.Common;
-using GALRIRIX.Common.Enums;
-using GALRIRIX.Common.FieldAttributesRelated;
-using GALRIRIX.Common.FilterAttributesRelated;
 using GALRIRIX.Common.USettings;
 using NORROTO.FO;
 using GALRIRIX.Economic.Subjects;

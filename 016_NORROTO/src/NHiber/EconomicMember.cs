@@ -5,7 +5,6 @@ using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using GALRIRIX.Economic.Subjects;
 using System.Collections;
-using NORROTO.Logic;
 
 namespace NORROTO.NHiber {
   /// <summary>

@@ -4,16 +4,12 @@ using System.Linq;
 
 using System.Xml.Serialization;
 using GALRIRIX.BLL;
-using NORROTO.NHiber.SubjectsExtension;
 using St = NORROTO.NHiber.NSI;
 using System.Windows.Forms;
 using GALRIRIX.Filters;
 using System.Drawing;
-using NORROTO.Kernel.Attributes;
-using NORROTO.UIBase.Services;
 using NORROTO.UIBase.Icons;
 using NHibernate;
-using GALRIRIX.UIBase;
 
 namespace NORROTO.NHiber
 {

@@ -5,7 +5,6 @@ namespace NORROTO.NHiber
     using NHibernate.SqlCommand;
     using GALRIRIX.Commons;
     using GALRIRIX.Filters.Common;
-    using GALRIRIX.Filters.Core;
     using GALRIRIX.Filters.Interface;
     using GALRIRIX.Filters.InterfaceNhibernate;
     using System;

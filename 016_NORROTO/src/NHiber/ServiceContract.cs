@@ -2,7 +2,6 @@ namespace NORROTO.NHiber
 {
     using NHibernate.Criterion;
     using GALRIRIX.BLL;
-    using GALRIRIX.Economic.BLLProxy;
     using GALRIRIX.Economic.Subjects;
     using System;
 

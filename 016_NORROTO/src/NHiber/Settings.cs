@@ -3,7 +3,6 @@ namespace NORROTO.NHiber
     using NHibernate.Criterion;
     using GALRIRIX.BLL;
     using System;
-    using NORROTO.XmlSerializer;
 
     /// <summary>
     /// Application settings record covering the filter, sort order, synchronization, proxy, view
