@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using NHibernate.Expression;
 using MessageTypes = GALRIRIX.Commons.MessageTypes;
 using Messages = GALRIRIX.Commons.Messages;
 using String = System.String;
@@ -14,18 +13,13 @@ using ST = System;
 using System.Collections;
 using System.Xml.Serialization;
 
-using Commons.FilesChooser;
-using NORROTO.Data.Interfaces;
 
 using NORROTO.NHiber;
 using log4net;
 using GALRIRIX.Filters.Common;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.InterfaceNhibernate;
-using GALRIRIX.Filters.Nhibernate;
-using GALRIRIX.Filters.NhibernateCore;
 using GALRIRIX.Economic.Subjects;
-using NORROTO.Instruments;
 
 namespace NORROTO.FO
 {

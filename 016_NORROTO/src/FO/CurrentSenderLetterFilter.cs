@@ -3,17 +3,14 @@ using System.Collections;
 using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
-using GALRIRIX.Filters.Nhibernate.Common;
 using GALRIRIX.Filters.Interface;
 
 
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 
 namespace NORROTO.FO

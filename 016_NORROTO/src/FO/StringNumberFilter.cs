@@ -10,22 +10,17 @@ using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Bytecode.Lightweight;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 using NHibernate.Driver;
 using NHibernate.Dialect;
 using NHibernate.Dialect.Function;
-using Iesi.Collections;
 
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.Common;
-using GALRIRIX.Filters.Nhibernate.Common;
 
 using GALRIRIX.Common;
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
-using NORROTO.Data.IClient;
 
 namespace NORROTO.FO
 {
