@@ -322,8 +322,8 @@ namespace NORROTO
 				return;
 			}
 			startPeriod = DateTime.Parse(subPeriod);
-			// Adding 10 days gives an 11-day span: starting 01.03, the end is 11.03.
-			endPeriod = startPeriod.Value.AddDays(10);
+			// The decade ends 9 days after its start (01.03 - 10.03), the third at the month's end.
+			endPeriod = startPeriod.Value.Day > 20 ? startPeriod.Value.AddDays(DateTime.DaysInMonth(startPeriod.Value.Year, startPeriod.Value.Month) - startPeriod.Value.Day) : startPeriod.Value.AddDays(9);
 		}
 
 		private static void GetDatasForDay(string subPeriod, ref DateTime? startPeriod, ref DateTime? endPeriod)

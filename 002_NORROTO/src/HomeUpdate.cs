@@ -236,8 +236,9 @@ namespace NORROTO
                         if (!sp.Parse())
                         {
                             log.ErrorFormat("can not parse update script {0}", i);
-                            // This path returns without closing the progress form or restoring the
-                            // backup, and the .bak file is left on disk.
+                            conn.Close();
+                            RestoreDB();
+                            fp.Close();
                             return false;
                         }
                         foreach (string s in sp.Statements)
@@ -252,7 +253,7 @@ namespace NORROTO
 
                         db++;
                     }
-                    catch ( OleDbException ex)
+                    catch (Exception ex)
                     {
                         log.Error("Ошибка при обновлении базы данных", ex);
                         log.Error(string.Format("была попытка выполнения команды: |{0}|", currentSQL));

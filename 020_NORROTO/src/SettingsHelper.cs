@@ -43,7 +43,7 @@ namespace NORROTO
             string appDataFolder = Environment.GetFolderPath(specialFolder);
             if (appDataFolder != string.Empty && Directory.Exists(appDataFolder))
             {
-                return Path.Combine(appDataFolder, @"SelnoRia\NORROTO");
+                return Path.Combine(appDataFolder, "SelnoRia", "NORROTO");
             }
             return string.Empty;
         }
