@@ -9,7 +9,6 @@ using log4net.Appender;
 using log4net.Layout;
 using log4net.Repository;
 
-using NORROTO.Diagnostics;
 
 
 
