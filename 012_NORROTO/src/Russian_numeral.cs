@@ -5,6 +5,11 @@ namespace NORROTO
     public class Russian_numeral
     {
         /// <summary>
+        /// объект / объекта / объектов (счётчики импорта и экспорта контрагентов)
+        /// </summary>
+        public static readonly Russian_numeral objects = new Russian_numeral("объект", "объекта", "объектов");
+
+        /// <summary>
         /// Доллар
         /// </summary>
         public String word_1;

@@ -1,4 +1,5 @@
 using System;
+using NORROTO;
 
 using GALRIRIX.Common;
 

@@ -1,4 +1,5 @@
 using System;
+using NORROTO;
 using System.IO;
 
 using GALRIRIX.Common;

@@ -1,4 +1,5 @@
 using System;
+using NORROTO;
 
 using System.Collections;
 
@@ -8,7 +9,7 @@ using GALRIRIX.BLL;
 using GALRIRIX.Economic.Subjects.Smart;
 
 using GALRIRIX.Economic.Subjects.Merger;
-using GALRIRIX.Economic.Subjects.Merger.Conflict;
+using static GALRIRIX.Economic.Subjects.Merger.Conflict;
 
 namespace GALRIRIX.Economic.Subjects
 {

@@ -40,7 +40,7 @@ namespace GALRIRIX.Economic.Subjects
             void DataLoad(ISubject em);
             void DataSave(ISubject em);
 
-            Type CurrentType { get; }
+            System.Type CurrentType { get; }
             bool ReadOnly { set; }
             ISubject CreateMockSubject();
         }
@@ -332,6 +332,14 @@ namespace GALRIRIX.Economic.Subjects
     }
 
     /// <summary>
+    /// Адрес (индекс, регион, город, адрес в городе); это адрес с произвольным регионом, который
+    /// правит GALRIRIX.Common.Controls.AddressPicker
+    /// </summary>
+    public interface IAddress : GALRIRIX.Common.USettings.IAddressWithCustomProvince
+    {
+    }
+
+    /// <summary>
     /// Почтовый адрес объекта
     /// </summary>
     public interface IPostAddressed
@@ -612,6 +620,14 @@ namespace GALRIRIX.Economic.Subjects
     }
 
     /// <summary>
+    /// Тип контакта
+    /// </summary>
+    public interface IContactType
+    {
+        string Name { get; set; }
+    }
+
+    /// <summary>
     /// Наличие контактов
     /// </summary>
     public interface IContacted
@@ -647,6 +663,20 @@ namespace GALRIRIX.Economic.Subjects
         /// Должность
         /// </summary>
         string Position { get; set; }
+    }
+
+    /// <summary>
+    /// Дополнительные данные юридического лица (налоговая информация, руководитель, банковские счета)
+    /// </summary>
+    public interface IAdditionalDataLegalPerson : IRussianTaxInfoLegalPerson, IManaged, IBankAccounted
+    {
+    }
+
+    /// <summary>
+    /// Дополнительные данные физического лица (рождение, паспорт)
+    /// </summary>
+    public interface IAdditionalDataNaturalPerson : IBorn, INaturalPersonPassported
+    {
     }
 
     /// <summary>

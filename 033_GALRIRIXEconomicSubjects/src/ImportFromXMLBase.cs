@@ -7,7 +7,7 @@ using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using GALRIRIX.Economic.Subjects;
 using GALRIRIX.Economic.Subjects.Smart;
-using GALRIRIX.Economic.Subjects.Merger.Conflict;
+using static GALRIRIX.Economic.Subjects.Merger.Conflict;
 
 namespace GALRIRIX.Economic.Subjects
 {

@@ -1,4 +1,5 @@
 using System;
+using NORROTO;
 using System.Text;
 
 using System.Collections;

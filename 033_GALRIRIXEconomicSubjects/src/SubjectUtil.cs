@@ -169,7 +169,8 @@ namespace GALRIRIX.Economic.Subjects
             {
                 ILegalPerson lp = (ILegalPerson)em;
                 LegalPersonUtil.WriteToXml(writer, lp);
-            } // else
+            }
+            else
             {
                 INaturalPerson np = (INaturalPerson)em;
                 NaturalPersonUtil.WriteToXml(writer, np);
@@ -186,7 +187,10 @@ namespace GALRIRIX.Economic.Subjects
             {
                 writer.Write(NameForList(em));
                 writer.Write(csv_splitter);
-                AddressUtil.WriteToCsv(writer, em.Address, csv_splitter);
+                // The columns hold the legal address, which ImporterFromCSV reads back into the
+                // legal address of a full-addressed subject.
+                IFullAddressed fa = em as IFullAddressed;
+                AddressUtil.WriteToCsv(writer, fa == null ? em.Address : fa.LegalAddress, csv_splitter);
                 writer.WriteLine(em.Email);
             }
         }

@@ -79,9 +79,9 @@ namespace GALRIRIX.Economic.Subjects.Merger
 		public ConflictDecision CalculateDecisionByComparing()
 		{
 			if (AreEqual(m_Old, m_New))
-				return ConflictDecision.MergeByEquals;
+				return ConflictDecision.Equal;
 			else
-				return ConflictDecision.MergeByDifferent;
+				return ConflictDecision.Conflicted;
 		}
 
 		/// <summary>
@@ -154,7 +154,7 @@ namespace GALRIRIX.Economic.Subjects.Merger
 		
 		/// <summary>
 		/// All imports and merges share one transaction, committed once after the loop; decisions
-		/// other than Import and Merge change nothing.
+		/// other than Add and Merge change nothing.
 		/// </summary>
 		public static void Apply(IHome home, IEnumerable conflicts, IResolver cresolver, IList added)
 		{
@@ -166,7 +166,7 @@ namespace GALRIRIX.Economic.Subjects.Merger
 
 				switch (conf.Decision)
 				{
-					case ConflictDecision.Import:
+					case ConflictDecision.Add:
 						// The kind of the new record comes from m_Old's Type, not from the merged
 						// copy.
 						if (typeof(ILegalPerson).IsAssignableFrom(conf.m_Old.Type))

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Resources;
 using GALRIRIX.Economic.Subjects.Merger;
 using GALRIRIX.Economic.Subjects.Smart;
 namespace GALRIRIX.Economic.Subjects.Merger
@@ -12,7 +11,7 @@ namespace GALRIRIX.Economic.Subjects.Merger
 	/// </summary>
 	public class WizardForm : System.Windows.Forms.Form
 	{
-		public WizardForm(IHome Home, LengthFieldsChecker checker)
+		public WizardForm(IHome Home, Smart.LengthFieldsChecker checker)
 		{
 			ucImportWizard = new ImportWizardUC();
 			InitializeComponent();			
@@ -24,7 +23,7 @@ namespace GALRIRIX.Economic.Subjects.Merger
 		/// Used when the import process is already chosen. This constructor configures the wizard
 		/// before InitializeComponent, while the other one does it after.
 		/// </summary>
-		public WizardForm(IHome Home, AbstractImporterBase process, LengthFieldsChecker checker)
+		public WizardForm(IHome Home, AbstractImporterBase process, Smart.LengthFieldsChecker checker)
 		{
 			ucImportWizard = ImportWizardUC.CreateWithoutChoosingSource();
 			ucImportWizard.SetHome(Home, checker);

@@ -5,7 +5,7 @@ namespace GALRIRIX.Economic.Subjects.Mock
     /// <summary>
     /// In-memory legal person; all string fields start empty rather than null.
     /// </summary>
-    public class LegalPerson : Subject, ILegalPerson
+    public class LegalPerson : Subject, ILegalPerson, IAdditionalDataLegalPerson, IUnder
     {
         #region ILegalPerson Members
 

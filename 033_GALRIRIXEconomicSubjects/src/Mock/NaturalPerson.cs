@@ -6,7 +6,7 @@ namespace GALRIRIX.Economic.Subjects.Mock
     /// In-memory natural person; string fields start empty, except BirthPlace, which stays null
     /// until set.
     /// </summary>
-    public class NaturalPerson : Subject, INaturalPerson
+    public class NaturalPerson : Subject, INaturalPerson, IAdditionalDataNaturalPerson, IRussianTaxInfoNaturalPerson, IUnder
     {
         #region INaturalPerson Members
 

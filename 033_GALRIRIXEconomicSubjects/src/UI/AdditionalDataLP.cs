@@ -74,13 +74,12 @@ namespace GALRIRIX.Economic.Subjects.UI
 
 			chiefInfoPicker.DataSave(d.Chief);
 
-			// Only the first account is edited. An empty list first gets a new account owned by
-			// this subject, so index 0 exists below.
-			if (d.BankAccounts == null || d.BankAccounts.Count == 0)
-				d.BankAccounts.Add(new BankAccount(d as ISubject));
-			IBankAccount account = d.BankAccounts[0] as IBankAccount;
+			// Only the first account is edited. A subject without accounts (or without a list)
+			// first gets a new account through its own AddBankAccount.
+			IBankAccount account = (d.BankAccounts == null || d.BankAccounts.Count == 0)
+				? d.AddBankAccount(null) : d.BankAccounts[0] as IBankAccount;
 			if (account.Bank == null)
-				account.Bank = new Bank();
+				account.Bank = new Mock.Bank();
 			bankInfoPicker.DataSave(account.Bank.BankInfo);
 
 			((ILegalPersonName)account.Bank).Name = txtNameBank.Text;

@@ -1,7 +1,5 @@
 using System;
 using GALRIRIX.Common;
-using GALRIRIX.Common.Plugins;
-using GALRIRIX.CommonWindows.UI.Controls;
 using GALRIRIX.Common.UI;
 
 namespace GALRIRIX.Economic.Subjects.UI

@@ -14,7 +14,7 @@ namespace GALRIRIX.Economic.Subjects.UI
         /// <summary>
         /// Тип формы.
         /// </summary>
-        Type CurrentType { get; set; }
+        System.Type CurrentType { get; set; }
         /// <summary>
         /// Событие изменения свойств.
         /// </summary>

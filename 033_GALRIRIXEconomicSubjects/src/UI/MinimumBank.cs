@@ -1,6 +1,4 @@
 using GALRIRIX.Common;
-using GALRIRIX.Common.Plugins;
-using GALRIRIX.CommonWindows.UI.Controls;
 using GALRIRIX.Common.UI;
 
 namespace GALRIRIX.Economic.Subjects.UI

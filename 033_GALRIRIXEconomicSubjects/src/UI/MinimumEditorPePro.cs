@@ -98,7 +98,7 @@ namespace GALRIRIX.Economic.Subjects.UI
             base.Dispose(disposing);
         }
 
-        public Type CurrentType
+        public System.Type CurrentType
         {
             get { return minimumPEPro.CurrentType; }
         }

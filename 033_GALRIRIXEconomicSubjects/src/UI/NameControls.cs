@@ -57,7 +57,7 @@ namespace GALRIRIX.Economic.Subjects.UI
 		{
 			// em must not be null. Both sets are loaded so that either mode shows the subject's
 			// values after a later switch. The mode then follows em.Type.
-			Type type = em.Type;
+			System.Type type = em.Type;
 			ctlsNaturalName.DataLoad( em );
 			// In LabeledNameControl both sets share the same text boxes, so what the legal set
 			// writes here replaces what the natural set wrote.
