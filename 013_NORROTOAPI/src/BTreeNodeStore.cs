@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using CSharpTest.Net.Collections;
 using CSharpTest.Net.Serialization;
-using NORROTO.Kernel.Cryptography;
 using NORROTO.Extra;
 using NORROTO.Kernel;
 using NORROTO.Extra.Description;

@@ -2,6 +2,7 @@ namespace NORROTO.API
 {
 	using System;
 	using System.Linq;
+	using NORROTO.Kernel;
 
 /// <summary> описывает интерфейсы существующие на межкомпонентном уровне - клиенты БЛЛ
 /// </summary>
@@ -26,7 +27,7 @@ namespace NORROTO.API
 		/// <summary>
 		/// Ядро, через которое идут все обращения
 		/// </summary>
-		public NORROTO.Kernel.IKernel kernel;
+		public NORROTO.IKernel kernel;
 
 		protected static log4net.ILog log=log4net.LogManager.GetLogger(typeof(Connection));
 
@@ -305,7 +306,7 @@ namespace NORROTO.API
 		System.Collections.Generic.Dictionary<NORROTO.Extra.ITableIdentity, NORROTO.Extra.Description.ITable> m_ExtraTableCache;
 		/// <summary> Индекс процессов - позволяетк разделять индекс по пользователям и хранить пользовательские процессы в индексе
 		/// </summary>
-		NORROTO_BLL.Process.Hash m_ProcessHash=new NORROTO_BLL.Process.Hash();
+		NORROTO.API.Process.Hash m_ProcessHash=new NORROTO.API.Process.Hash();
 
 		/// <summary>
 		/// Отладка и локальность
@@ -316,7 +317,7 @@ namespace NORROTO.API
 		/// <summary>
 		/// Отладка и локальность
 		/// </summary>
-		public Connection(NORROTO.Kernel.IKernel akernel)
+		public Connection(NORROTO.IKernel akernel)
 		{
 			kernel=akernel;
 		}
@@ -1742,7 +1743,7 @@ namespace NORROTO.API
 				{//подписываем декодированное содержимое
 					slist_enum.MoveNext();
 					var signature=slist_enum.Current;
-					PrepSignature(msg.PrepareEncryptedFields().ToBytes(),rawData,signature);
+					PrepSignature(NORROTO.Kernel.MessageDetails.PrepareEncryptedFields(msg).ToBytes(),rawData,signature);
 				}
 				if (null!=msg.Attachments)
 				{
@@ -1788,7 +1789,7 @@ namespace NORROTO.API
 				{//подписываем декодированное содержимое
 					slist_enum.MoveNext();
 					var signature=slist_enum.Current;
-					PrepSignature(msg.PrepareEncryptedFields().ToBytes(),rawData,signature);
+					PrepSignature(NORROTO.Kernel.MessageDetails.PrepareEncryptedFields(msg).ToBytes(),rawData,signature);
 				}
 				if (null!=msg.Attachments)
 				{
@@ -3362,7 +3363,7 @@ namespace NORROTO.API
 			// between lookups.
 			if (null==m_BTreeForExtraTablesCache)
 			{//Без кеширования
-				var storage=new NORROTO.API.Connection.BTreeNodeStore(this,initiator,table,index,BuildBaseExtraIndexPath(table,index.Name));
+				var storage=new NORROTO.API.BTreeNodeStore(this,initiator,table,index,BuildBaseExtraIndexPath(table,index.Name));
 				return CreateBTree(storage);
 			}
 			//из кеша
@@ -3370,17 +3371,17 @@ namespace NORROTO.API
        		CSharpTest.Net.Collections.BPlusTree<string,string[]> tree;
             if (m_BTreeForExtraTablesCache.TryGetValue(k, out tree))
                 return tree;
-			var nstorage=new NORROTO.API.Connection.BTreeNodeStore(this,initiator,table,index,BuildBaseExtraIndexPath(table,index.Name));
+			var nstorage=new NORROTO.API.BTreeNodeStore(this,initiator,table,index,BuildBaseExtraIndexPath(table,index.Name));
 			tree=CreateBTree(nstorage);
             m_BTreeForExtraTablesCache.Add(k, tree);
             return tree;
         }
 
-		CSharpTest.Net.Collections.BPlusTree<string,string[]> CreateBTree(NORROTO.API.Connection.BTreeNodeStore storage)
+		CSharpTest.Net.Collections.BPlusTree<string,string[]> CreateBTree(NORROTO.API.BTreeNodeStore storage)
 		{
 			using (var tracer=Tracer("CreateBTree"))
 			{
-				var options=NORROTO.API.Connection.BTreeNodeStore.CreateOptions(storage);
+				var options=NORROTO.API.BTreeNodeStore.CreateOptions(storage);
 				return new CSharpTest.Net.Collections.BPlusTree<string,string[]>(options);
 			}
 		}
@@ -3534,7 +3535,7 @@ namespace NORROTO.API
 		{
 			using (var tracer=Tracer("ProcessExtraTableRevisionsForIndexTableCerts"))
 			{
-				var storage=new NORROTO.API.Connection.BTreeNodeStore(this,initiator,table,index,BuildBaseExtraIndexPath(table,index.Name));
+				var storage=new NORROTO.API.BTreeNodeStore(this,initiator,table,index,BuildBaseExtraIndexPath(table,index.Name));
 				var tree=CreateBTree(storage);
 				log.DebugFormat("index.Revision={0}",index.Revision);
 				// The index stores the last revision it covers. With index.Revision=10 and
@@ -3801,7 +3802,7 @@ namespace NORROTO.API
 			// rows[0].
 			if (0==rows.Count)
 				return ProcessInfo.CreateFinished("Список строк на добавление пуст!");
-			var tip=new NORROTO.API.Connection.BatchInsertUpdateProcess(CreateTableIdentity(rows[0].Table),rows);
+			var tip=new NORROTO.API.BatchInsertUpdateProcess(CreateTableIdentity(rows[0].Table),rows);
 	        var pi=StartProcess(tip,milliseconds);
 	        return pi;
 		}
@@ -3816,7 +3817,7 @@ namespace NORROTO.API
 
 		public int SetAutoClearUnnecessaryExtraRowRevisionsMinPause(int seconds)
 		{
-			return ((NORROTO.Kernel.ITimeForExtraTablesHome)anonim_session).SetAutoClearUnnecessaryExtraRowRevisionsMinPause(seconds);
+			return ((NORROTO.ITimeForExtraTablesHome)anonim_session).SetAutoClearUnnecessaryExtraRowRevisionsMinPause(seconds);
 		}
 
 		public void ResetAutoClearUnnecessaryExtraRowRevisionsMinPause()
@@ -3825,7 +3826,7 @@ namespace NORROTO.API
 			{
 				var session=anonim_session;
 				log.DebugFormat("service class:{0}",session.GetType().FullName);
-				((NORROTO.Kernel.ITimeForExtraTablesHome)session).ResetAutoClearUnnecessaryExtraRowRevisionsMinPause();
+				((NORROTO.ITimeForExtraTablesHome)session).ResetAutoClearUnnecessaryExtraRowRevisionsMinPause();
 			}
 		}
 
@@ -3893,7 +3894,7 @@ namespace NORROTO.API
 		/// </summary>
 		/// <param name="p"></param>
 		/// <returns></returns>
-		public ProcessInfo StartProcess(NORROTO_BLL.Process p)
+		public ProcessInfo StartProcess(NORROTO.API.Process p)
 		{
 			return StartProcess(p,0);
 		}
@@ -3916,7 +3917,7 @@ namespace NORROTO.API
 		/// </summary>
 		/// <param name="p"></param>
 		/// <param name="milliseconds"></param>
-		public ProcessInfo StartProcess(NORROTO_BLL.Process p,int milliseconds)
+		public ProcessInfo StartProcess(NORROTO.API.Process p,int milliseconds)
 		{
 			using (var tracer=Tracer("StartProcess"))
 			{
@@ -3946,7 +3947,7 @@ namespace NORROTO.API
 			}
 		}
 
-		void PerformPortionOfTheProcess(NORROTO_BLL.Process p,int milliseconds)
+		void PerformPortionOfTheProcess(NORROTO.API.Process p,int milliseconds)
 		{
 			using (var tracer=Tracer("PerformPortionOfTheProcess"))
 			{
@@ -3997,7 +3998,7 @@ namespace NORROTO.API
 				throw new NORROTOException("Can not get m_LongProcessMutex for {0} milliseconds",PauseToWaitForLongProcessMutex);
 			try
 			{
-				NORROTO_BLL.Process p;
+				NORROTO.API.Process p;
 				if (m_ProcessHash.TryGetValue(id_Process,out p))
 				{
 					// The log is cleared before each portion, so the returned info only holds
@@ -4035,7 +4036,7 @@ namespace NORROTO.API
 				throw new NORROTOException("Can not get m_LongProcessMutex for {0} milliseconds",PauseToWaitForLongProcessMutex);
 			try
 			{
-				NORROTO_BLL.Process p;
+				NORROTO.API.Process p;
 				if (m_ProcessHash.TryGetValue(id_Process,out p))
 				{
 					// The process is disposed before it is removed. Unknown ids are ignored

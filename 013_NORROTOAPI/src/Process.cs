@@ -38,9 +38,10 @@ namespace NORROTO.API
 
             log.Debug(txt);
         }
-        public void WriteToLog(string template, params object[] template_params)
+        public ProcessInfo WriteToLog(string template, params object[] template_params)
         {
             WriteToLog(String.Format(template, template_params));
+            return this;
         }
 
         public static ProcessInfo CreateFinished(string log_msg)
@@ -464,7 +465,7 @@ namespace NORROTO.API
 
         private bool ExecuteExtraRows(Connection connection)
         {
-            IRow row = rowsToExecute.FirstOrDefault();
+            IRow row = rowsToExecute.FirstOrDefault<IRow>();
             if(null == row) return true;
 
             IInitiator initiator = connection.CreateInitiator();

@@ -79,6 +79,8 @@ namespace WEB.Client.API
     [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
     public class Signature : Clr.ISignature
     {
+        public string id_Diadoc { get; set; }
+
         private Signer signerField;
 
         private System.Nullable<System.DateTime> timeField;
@@ -447,6 +449,8 @@ namespace WEB.Client.API
     [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
     public class ServiceDocDetails : ServiceDoc, Clr.IServiceDocDetails
     {
+        public string id_Diadoc { get; set; }
+
         #region ISigned Members
 
         private SignatureList _SignatureList;
@@ -675,6 +679,11 @@ namespace WEB.Client.API
     [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
     public class UserDetails : UserFields, Clr.IUserDetails
     {
+        public string id_Diadoc { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
+        public byte[] DiadocCertificateRawData { get; set; }
+
         private string[] id_GroupsField;
 
         private byte[] activeCertificateRawDataField;

@@ -1,5 +1,4 @@
 using System.Linq;
-using TAdress = NORROTO.Kernel.TAdress;
 namespace WEB.Client.API
 {
     /// <summary>

@@ -4,6 +4,7 @@ namespace WEB.Client.API {
     using System.Web.Services.Protocols;
     using System.ComponentModel;
     using System.Web.Services;
+    using NORROTO.Kernel;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]

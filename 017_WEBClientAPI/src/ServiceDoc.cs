@@ -6,7 +6,6 @@ namespace WEB.Client.API
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Xml.Serialization;
-    using TAdress = NORROTO.Kernel.TAdress;
 
     [Serializable()]
     [DesignerCategory("code")]

@@ -5,7 +5,6 @@ namespace WEB.Client.API
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Xml.Serialization;
-    using TAdress = NORROTO.Kernel.TAdress;
     using NORROTO;
     using NORROTO.Kernel;
 

@@ -12,6 +12,8 @@ using NORROTO.Kernel;
 using Document = Diadoc.Api.Proto.Documents.Document;
 using AttachmentType = Diadoc.Api.Proto.Events.AttachmentType;
 using DocumentType = Diadoc.Api.Proto.Documents.DocumentType;
+using Message = Diadoc.Api.Proto.Events.Message;
+using Signer = Diadoc.Api.Proto.Invoicing.Signer;
 using System.Xml;
 using log4net;
 using System.IO;

@@ -222,6 +222,26 @@ namespace CSharpTest.Net.Collections
             return upper;
         }
 
+        /// <summary>Every value of the tree, in key order.</summary>
+        public IEnumerable<TValue> Values
+        {
+            get
+            {
+                var result = new List<TValue>();
+                CollectValues(Read(root), result);
+                return result;
+            }
+        }
+
+        void CollectValues(Node node, List<TValue> result)
+        {
+            if (node.IsLeaf)
+                result.AddRange(node.Values);
+            else
+                foreach (var child in node.Children)
+                    CollectValues(Read(child), result);
+        }
+
         /// <summary>The entries whose keys lie from start to end, both included, in key order.</summary>
         public IEnumerable<KeyValuePair<TKey, TValue>> EnumerateRange(TKey start, TKey end)
         {

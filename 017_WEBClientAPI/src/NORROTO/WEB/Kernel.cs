@@ -429,7 +429,7 @@ namespace NORROTO.WEB
                 var i = 0;
                 foreach (var a in attachments)
                 {
-                    ret[i++] = API.AttachmentWithContent.Load(a, loadContent);
+                    ret[i++] = API.AttachmentWithContent.Load((NORROTO.Kernel.IAbsAttachment)a, loadContent);
                 }
                 return ret;
 
