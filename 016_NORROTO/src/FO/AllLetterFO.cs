@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using MessageTypes = GALRIRIX.Commons.MessageTypes;
-using Messages = GALRIRIX.Commons.Messages;
 using String = System.String;
 using GALRIRIX.Commons;
 
@@ -66,7 +64,7 @@ namespace NORROTO.FO
         public static GALRIRIX.Filters.InterfaceNhibernate.SFNhISpec ff_reportformname = new SFNhISpec(F, "ReportFormName", "Название формы документа", System.Data.SqlDbType.NVarChar, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.DFNhISpec ff_startdate = new DFNhISpec(F, "ReportIntervalStartDate", "Начало периода отчетности", System.Data.SqlDbType.DateTime, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.DFNhISpec ff_finishdate = new DFNhISpec(F, "ReportIntervalFinishDate", "Окончание периода отчетности", System.Data.SqlDbType.DateTime, ":");
-        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", System.Data.SqlDbType.SmallInt);
+        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", System.Data.SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
         public static GALRIRIX.Filters.InterfaceNhibernate.BFNhISpec ff_tosign = new BFNhISpec(F, "IsLetterToSign", "Требуется подпись", System.Data.SqlDbType.Bit, ":");
         /// <summary>
         /// Has an empty caption because it is hidden. Almost every mailbox filter below adds it
@@ -85,7 +83,7 @@ namespace NORROTO.FO
         public static GALRIRIX.Filters.InterfaceNhibernate.BFNhISpec ff_isarchive = new BFNhISpec(FInvisible, "isArchived", "Отмечено как архивное", System.Data.SqlDbType.Bit, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.SFNhISpec ff_idmessage = new SFNhISpec(FInvisible, "id_Message", "Идентификатор письма", System.Data.SqlDbType.NVarChar, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.SFNhISpec ff_idreplyto = new SFNhISpec(FInvisible, "id_ReplyTo", "Идентификатор исходного письма", System.Data.SqlDbType.NVarChar, ":");
-        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_lettertype = new NFNhISpec(FInvisible, "letterType", "Тип письма", System.Data.SqlDbType.SmallInt);
+        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_lettertype = new NFNhISpec(FInvisible, "letterType", "Тип письма", System.Data.SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
         public static GALRIRIX.Filters.InterfaceNhibernate.BFNhISpec ff_isworkflowowner = new BFNhISpec(FInvisible, "IsWorkflowOwner", "С собственным документооборотом", System.Data.SqlDbType.Bit, ":");
 
         /// <summary>
@@ -164,11 +162,11 @@ namespace NORROTO.FO
             NamedCustomDBFilter f;
 
             f = new NamedCustomDBFilter(F, "Искать по имени получателя…");
-            f.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.CONTAINS, "", false));
+            f.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.Like, "", false));
             m_PredefinedFilters.Add(f);
 
             f = new NamedCustomDBFilter(F, "Искать по имени отправителя…");
-            f.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.CONTAINS, "", false));
+            f.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.Like, "", false));
             m_PredefinedFilters.Add(f);
         }
 
@@ -212,7 +210,7 @@ namespace NORROTO.FO
         /// </summary>
         public static CustomDBFilter GetFilterForIncoming()
         {
-            return new CustomDBFilter(F) { FieldFilters = { ff_lettertype.CreateField(CompareNumberVariants.EQ, NORROTO.NHiber.Letter.letterType_Incoming, true, ":"),
+            return new CustomDBFilter(F) { FieldFilters = { ff_lettertype.CreateField(CompareNumberVariants.Equal, NORROTO.NHiber.Letter.letterType_Incoming, true, ":"),
                                                             ff_report.CreateField(false, true),
                                                             ff_isarchive.CreateField(false, true),
                                                             }
@@ -221,7 +219,7 @@ namespace NORROTO.FO
 
         public static CustomDBFilter GetFilterForOutcoming()
         {
-            return new CustomDBFilter(F) { FieldFilters = { ff_lettertype.CreateField(CompareNumberVariants.EQ, NORROTO.NHiber.Letter.letterType_Outcoming, true, ":"),
+            return new CustomDBFilter(F) { FieldFilters = { ff_lettertype.CreateField(CompareNumberVariants.Equal, NORROTO.NHiber.Letter.letterType_Outcoming, true, ":"),
                                                             ff_report.CreateField(false, true),
                                                             ff_isarchive.CreateField(false, true),
                                                             }
@@ -275,11 +273,11 @@ namespace NORROTO.FO
             f.FieldFilters.Add(ff_isworkflowowner.CreateField(isWorkflowOwner, true));
             if (!string.IsNullOrEmpty(id_Message))
             {
-                f.FieldFilters.Add(ff_idmessage.CreateField(CompareStringVariants.EQUALS, id_Message, true, ":"));
+                f.FieldFilters.Add(ff_idmessage.CreateField(CompareStringVariants.Equal, id_Message, true, ":"));
             }
             if (!string.IsNullOrEmpty(id_ReplyTo))
             {
-                f.FieldFilters.Add(ff_idreplyto.CreateField(CompareStringVariants.EQUALS, id_ReplyTo, true, ":"));
+                f.FieldFilters.Add(ff_idreplyto.CreateField(CompareStringVariants.Equal, id_ReplyTo, true, ":"));
             }
             return f;
         }
@@ -299,11 +297,11 @@ namespace NORROTO.FO
             }
             if (!string.IsNullOrEmpty(id_Message))
             {
-                f.FieldFilters.Add(ff_idmessage.CreateField(CompareStringVariants.EQUALS, id_Message, true, ":"));
+                f.FieldFilters.Add(ff_idmessage.CreateField(CompareStringVariants.Equal, id_Message, true, ":"));
             }
             if (!string.IsNullOrEmpty(id_ReplyTo))
             {
-                f.FieldFilters.Add(ff_idreplyto.CreateField(CompareStringVariants.EQUALS, id_ReplyTo, true, ":"));
+                f.FieldFilters.Add(ff_idreplyto.CreateField(CompareStringVariants.Equal, id_ReplyTo, true, ":"));
             }
             return f;
         }
@@ -359,7 +357,7 @@ namespace NORROTO.FO
         public static GALRIRIX.Filters.InterfaceNhibernate.SFNhISpec ff_namefrom = new SFNhISpec(F, "NameFrom", "Имя отправителя…", System.Data.SqlDbType.NVarChar, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.DFNhISpec ff_dateoutcoming = new DFNhISpec(F, "DateOutcoming", "Дата отправления", System.Data.SqlDbType.DateTime, ":");
 
-        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_lettertype = new NFNhISpec(F, "letterType", "Тип письма", System.Data.SqlDbType.SmallInt);
+        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_lettertype = new NFNhISpec(F, "letterType", "Тип письма", System.Data.SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
         public static GALRIRIX.Filters.InterfaceNhibernate.BFNhISpec ff_isworkflowowner = new BFNhISpec(FInvisible, "IsWorkflowOwner", "С собственным документооборотом", System.Data.SqlDbType.Bit, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.BFNhISpec ff_report = new BFNhISpec(FInvisible, "IsReport", "", System.Data.SqlDbType.Bit, ":");
 
@@ -421,11 +419,11 @@ namespace NORROTO.FO
             NamedCustomDBFilter f;
 
             f = new NamedCustomDBFilter(F, "Искать по имени получателя…");
-            f.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.CONTAINS, "", false));
+            f.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.Like, "", false));
             m_PredefinedFilters.Add(f);
 
             f = new NamedCustomDBFilter(F, "Искать по имени отправителя…");
-            f.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.CONTAINS, "", false));
+            f.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.Like, "", false));
             m_PredefinedFilters.Add(f);
         }
 

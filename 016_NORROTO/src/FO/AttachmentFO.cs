@@ -2,8 +2,6 @@ using NHibernate.Criterion;
 using NHibernate;
 using System;
 using System.Windows.Forms;
-using MessageTypes = GALRIRIX.Commons.MessageTypes;
-using Messages = GALRIRIX.Commons.Messages;
 using String = System.String;
 using GALRIRIX.Commons;
 

@@ -124,7 +124,7 @@ namespace NORROTO.FO
             // below is not used in the query.
             if (user != null && types != null)
             {
-                Guid? uid = user == null ? Guid.Empty : user.UserId;
+                Guid? uid = user == null ? Guid.Empty : ((NORROTO.NHiber.IUserProxy)user).UserId;
 
                 // One "?" placeholder per type, e.g. three types give "?,?,?", each bound as a
                 // string parameter.

@@ -134,7 +134,7 @@ namespace NORROTO.FO
         {
             if (groupToCompareWith != null && groupToCompareWith is IClientGroup)
             {
-                Guid cg = groupToCompareWith != null ? ((IClientGroup)groupToCompareWith).ClientGroupId : Guid.Empty;
+                Guid cg = groupToCompareWith != null ? ((NORROTO.NHiber.IClientGroupProxy)groupToCompareWith).ClientGroupId : Guid.Empty;
 
                 // The Guid uses the default "D" format with no braces, which gives
                 // cg.ClientGroupId='xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx'.
@@ -143,7 +143,7 @@ namespace NORROTO.FO
             }
             else if (groupToCompareWith != null && groupToCompareWith is ILetterGroup)
             {
-                Guid lg = groupToCompareWith != null ? ((ILetterGroup)groupToCompareWith).LetterGroupId : Guid.Empty;
+                Guid lg = groupToCompareWith != null ? ((NORROTO.NHiber.ILetterGroupProxy)groupToCompareWith).LetterGroupId : Guid.Empty;
 
                 criteria.Add(NHibernate.Criterion.Expression.Sql(string.Format("{0} in (SELECT lg.LetterId FROM LetterGroup_Letter lg WHERE lg.LetterGroupId='{1}')",
                     sourceColumn, lg)));                

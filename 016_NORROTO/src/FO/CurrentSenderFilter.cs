@@ -129,7 +129,7 @@ namespace NORROTO.FO
 
             if (sender != null)
             {                
-                Guid senderId = sender != null ? sender.UserId : Guid.Empty;                
+                Guid senderId = sender != null ? ((NORROTO.NHiber.IUserProxy)sender).UserId : Guid.Empty;                
 
                 // propertyName is inserted into raw SQL, so it must be a column expression and not
                 // a mapped property. The braced Guid is quoted, giving col='{guid}'.

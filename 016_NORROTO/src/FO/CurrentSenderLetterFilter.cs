@@ -132,7 +132,7 @@ namespace NORROTO.FO
 
             if (sender != null)
             {                
-                Guid senderId = sender != null ? sender.UserId : Guid.Empty;                
+                Guid senderId = sender != null ? ((NORROTO.NHiber.IUserProxy)sender).UserId : Guid.Empty;                
 
                 // These are raw SQL fragments. letterType and both property names must be column
                 // names exactly as they appear in the generated SQL.

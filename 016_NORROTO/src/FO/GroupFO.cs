@@ -71,7 +71,7 @@ namespace NORROTO.FO
             f.FieldFilters.Add(ff_Client.Wrap(client));
             // Throws NullReferenceException if group is null, since group.id_Group is read
             // unconditionally.
-            f.FieldFilters.Add(ff_idparenrGroup.CreateField(CompareStringVariants.EndsWith, group.id_Group, true, ":"));
+            f.FieldFilters.Add(ff_idparenrGroup.CreateField(CompareStringVariants.EndWith, group.id_Group, true, ":"));
             return f;
         }
 
@@ -84,7 +84,7 @@ namespace NORROTO.FO
             NamedCustomDBFilter f = new NamedCustomDBFilter(F);
             GALRIRIX.Filters.Interface.IFilterItem client = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(client));
-            f.FieldFilters.Add(ff_idparenrGroup.CreateField(CompareStringVariants.EndsWith, string.Empty, true, ":"));
+            f.FieldFilters.Add(ff_idparenrGroup.CreateField(CompareStringVariants.EndWith, string.Empty, true, ":"));
             return f;
         }
 
@@ -96,7 +96,7 @@ namespace NORROTO.FO
         public NamedCustomDBFilter GetFilterForParentGroup(IGroup group)
         {
             NamedCustomDBFilter f = new NamedCustomDBFilter(F);
-            f.FieldFilters.Add(ff_idgroup.CreateField(CompareStringVariants.EndsWith, group.id_ParentGroup, true, ":"));
+            f.FieldFilters.Add(ff_idgroup.CreateField(CompareStringVariants.EndWith, group.id_ParentGroup, true, ":"));
             return f;
         }
 
@@ -105,7 +105,7 @@ namespace NORROTO.FO
             NamedCustomDBFilter f = new NamedCustomDBFilter(F);
             GALRIRIX.Filters.Interface.IFilterItem client = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(client));
-            f.FieldFilters.Add(ff_idserviceboxin.CreateField(CompareStringVariants.EndsWith, id_Service, true, ":"));
+            f.FieldFilters.Add(ff_idserviceboxin.CreateField(CompareStringVariants.EndWith, id_Service, true, ":"));
             return f;
         }
 
@@ -114,7 +114,7 @@ namespace NORROTO.FO
             NamedCustomDBFilter f = new NamedCustomDBFilter(F);
             GALRIRIX.Filters.Interface.IFilterItem client = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(client));
-            f.FieldFilters.Add(ff_idserviceboxout.CreateField(CompareStringVariants.EndsWith, id_Service, true, ":"));
+            f.FieldFilters.Add(ff_idserviceboxout.CreateField(CompareStringVariants.EndWith, id_Service, true, ":"));
             return f;
         }
 

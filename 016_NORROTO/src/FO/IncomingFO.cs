@@ -50,7 +50,7 @@ namespace NORROTO.FO
         public static LookupENhISpec ff_status =               new LookupENhISpec(F, "State", "Статус", System.Data.SqlDbType.NVarChar, CurrentSender == null || (CurrentSender.isAdministrator && CurrentSender.isOperator) ? typeof(LetterStateOperatorType) : typeof(LetterStateType));
         public static BFNhISpec ff_isarchive =                 new BFNhISpec(FInvisible, "isArchived", "Отмечено как архивное", System.Data.SqlDbType.Bit, ":");
         public static BFNhISpec ff_isworkflowowner =           new BFNhISpec(FInvisible, "IsWorkflowOwner", "С собственным документооборотом", System.Data.SqlDbType.Bit, ":");
-        public static NFNhISpec ff_lettertype =                new NFNhISpec(FInvisible, "letterType", "Тип письма", System.Data.SqlDbType.SmallInt);
+        public static NFNhISpec ff_lettertype =                new NFNhISpec(FInvisible, "letterType", "Тип письма", System.Data.SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
         public static BFNhISpec ff_report =                    new BFNhISpec(FInvisible, "IsReport", "", System.Data.SqlDbType.Bit, ":");
         //временные фильтры
         public static ArchivedLetterSpec ff_inarchive = new ArchivedLetterSpec(FInvisible, "Письма отмеченные как архивные");
@@ -146,11 +146,11 @@ namespace NORROTO.FO
             NamedCustomDBFilter nmfilter = new NamedCustomDBFilter(F, "Искать по имени получателя…");
             // Empty start-with text is the placeholder the user fills in; the false flag leaves
             // the field unfilled.
-            nmfilter.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.StartsWith, "", false));
+            nmfilter.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.StartWith, "", false));
             m_PredefinedFilters.Add(nmfilter);
 
             NamedCustomDBFilter nsfilter = new NamedCustomDBFilter(F, "Искать по имени отправителя…");
-            nsfilter.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.StartsWith, "", false));
+            nsfilter.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.StartWith, "", false));
             m_PredefinedFilters.Add(nsfilter);
         }
 

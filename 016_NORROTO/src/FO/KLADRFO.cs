@@ -20,9 +20,9 @@ namespace NORROTO.FO
 	public class KLADRFO : BaseFO
 	{
 		public static TableDList T = new TableDList(Home.theDatabaseDescription, null, "KLADR", "KLADR", "KLADR");
-		public static UFieldD f_code = new UFieldD(T, "Code", SqlDbType.Text);
-		public static UFieldD f_name = new UFieldD(T, "Name", SqlDbType.Text);
-		public static UFieldD f_index = new UFieldD(T, "Index", SqlDbType.Text);
+		public static UFieldD f_code = new UFieldD(T, "Code", SqlDbType.Text, 0);
+		public static UFieldD f_name = new UFieldD(T, "Name", SqlDbType.Text, 0);
+		public static UFieldD f_index = new UFieldD(T, "Index", SqlDbType.Text, 0);
 
 		public static FilterItemsSpecs F
 		{
@@ -63,7 +63,7 @@ namespace NORROTO.FO
 			{
 				NamedCustomDBFilter f = new NamedCustomDBFilter(F, "Регионы");
 				// Matches every code ending in eleven zeros, which is the region level.
-				f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.EndString, "00000000000", true));
+				f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.EndWith, "00000000000", true));
 				// The query result replaces _regions, so regions added earlier by the GetRegionBy*
 				// lookups are discarded and reloaded from this result.
 				_regions = ConvertToKLADRList(Home.Instance.GetKLADRs(Home.PrepareQuerySpecificator(f)));
@@ -206,7 +206,7 @@ namespace NORROTO.FO
 			if (res != null) { return res; }
 			NamedCustomDBFilter f = new NamedCustomDBFilter(F, "");
 			f.FieldFilters.Add(ff_name.CreateField(CompareStringVariants.Equal, name, true));
-			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.BeginString, codeBegin, true));
+			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.StartWith, codeBegin, true));
 			List<IKLADR> list = ConvertToKLADRList(Home.Instance.GetKLADRs(Home.PrepareQuerySpecificator(f)));
 			// Rows returned by the name and prefix query are narrowed to the area level.
 			res = list.Find(FindArea);
@@ -220,7 +220,7 @@ namespace NORROTO.FO
 			IKLADR res = _areas.Find(FindCashedByCode);
 			if (res != null) { return res; }
 			NamedCustomDBFilter f = new NamedCustomDBFilter(F, "");
-			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.BeginString, codeBegin, true));
+			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.StartWith, codeBegin, true));
 			List<IKLADR> list = ConvertToKLADRList(Home.Instance.GetKLADRs(Home.PrepareQuerySpecificator(f)));
 			res = list.Find(FindArea);
 			if (res != null) { _areas.Add(res); }
@@ -260,7 +260,7 @@ namespace NORROTO.FO
 			if (res != null) { return res; }
 			NamedCustomDBFilter f = new NamedCustomDBFilter(F, "");
 			f.FieldFilters.Add(ff_name.CreateField(CompareStringVariants.Equal, name, true));
-            f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.BeginString, codeBegin, true));
+            f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.StartWith, codeBegin, true));
 			List<IKLADR> list = ConvertToKLADRList(Home.Instance.GetKLADRs(Home.PrepareQuerySpecificator(f)));
 			res = list.Find(FindCity);
 			if (res != null)
@@ -321,7 +321,7 @@ namespace NORROTO.FO
 			if (res != null) { return res; }
 			NamedCustomDBFilter f = new NamedCustomDBFilter(F, "");
 			f.FieldFilters.Add(ff_name.CreateField(CompareStringVariants.Equal, name, true));
-			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.BeginString, codeBegin, true));
+			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.StartWith, codeBegin, true));
 			List<IKLADR> list = ConvertToKLADRList(Home.Instance.GetKLADRs(Home.PrepareQuerySpecificator(f)));
 			res = list.Find(FindSettlment);
 			if (res != null)
@@ -371,7 +371,7 @@ namespace NORROTO.FO
 		public static IKLADR GetKLADRByNameCodeStart(string name, string codeBegin)
 		{
 			NamedCustomDBFilter f = new NamedCustomDBFilter(F, "");
-			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.BeginString, codeBegin, true));
+			f.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.StartWith, codeBegin, true));
 			f.FieldFilters.Add(ff_name.CreateField(CompareStringVariants.Equal, name, true));
 			IList list = Home.Instance.GetKLADRs(Home.PrepareQuerySpecificator(f));
 			if (list.Count > 0) { return list[0] as IKLADR; }

@@ -43,7 +43,7 @@ namespace NORROTO.FO
 
         public static BFNhISpec ff_isarchive = new BFNhISpec(FInvisible, "isArchived", "Отмечено как архивное", SqlDbType.Bit, ":");
         public static BFNhISpec ff_isworkflowowner = new BFNhISpec(FInvisible, "IsWorkflowOwner", "С собственным документооборотом", SqlDbType.Bit, ":");
-        public static NFNhISpec ff_lettertype = new NFNhISpec(FInvisible, "letterType", "Тип письма", SqlDbType.SmallInt, NFISpec.NFISubFormat.Normal);
+        public static NFNhISpec ff_lettertype = new NFNhISpec(FInvisible, "letterType", "Тип письма", SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
         public static BFNhISpec ff_report = new BFNhISpec(FInvisible, "IsReport", "", SqlDbType.Bit, ":");
 
         public static ArchivedLetterSpec ff_inarchive= new ArchivedLetterSpec(FInvisible, "Письма отмеченные как архивные");
@@ -61,7 +61,7 @@ namespace NORROTO.FO
             NamedCustomDBFilter f = new NamedCustomDBFilter(F, "Искать по имени получателя…");
             // An empty BeginString value, so the predefined filter is a template for the user to
             // fill in with a recipient name.
-            f.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.BeginString, "", false));
+            f.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.StartWith, "", false));
             m_PredefinedFilters.Add(f);
         }
 
@@ -71,7 +71,7 @@ namespace NORROTO.FO
 
             // The final true argument is passed in the same position as in the other CreateField
             // calls here.
-            StringFieldFilter tf = ff_nameto.CreateField(CompareStringVariants.Contains, valueToCompareWith.ToString(), true, ":");
+            StringFieldFilter tf = ff_nameto.CreateField(CompareStringVariants.Like, valueToCompareWith.ToString(), true, ":");
 
             FilterByTo.FieldFilters.Add(tf);
             return FilterByTo;

@@ -106,7 +106,7 @@ namespace NORROTO.FO
             // not used.
             if (user != null)
             {
-                Guid uid = user.UserId;
+                Guid uid = ((NORROTO.NHiber.IUserProxy)user).UserId;
 
                 // Selects letters whose ErrorSynchronization column is not null, whatever its
                 // value.

@@ -90,7 +90,7 @@ namespace NORROTO.FO
 
             FindBySubject = new NamedCustomDBFilter(F, "Документ…");
             // Starts as a case-insensitive "contains" with an empty text, for the user to fill in.
-            FindBySubject.FieldFilters.Add(ff_subject.CreateField(CompareStringVariants.cmpContains, "", false));
+            FindBySubject.FieldFilters.Add(ff_subject.CreateField(CompareStringVariants.Like, "", false));
             m_PredefinedFilters.Add(FindBySubject);
             
             FilterToSignNotSigned = new NamedCustomDBFilter(F, "На подпись, неподписанное");

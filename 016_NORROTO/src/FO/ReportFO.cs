@@ -51,14 +51,14 @@ namespace NORROTO.FO
         /// <summary>
         /// Shown as "correction number", though the mapped property is ReportType.
         /// </summary>
-        public static NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", SqlDbType.SmallInt, NFISpec.NFISubFormat.nfPlain);
+        public static NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
         public static BFNhISpec ff_tosign = new BFNhISpec(F, "IsLetterToSign", "На подпись", SqlDbType.Bit, ":");
         public static BFNhISpec ff_report = new BFNhISpec(FInvisible, "IsReport", "", SqlDbType.Bit, ":");
         public static BFNhISpec ff_incoming = new BFNhISpec(FInvisible, "IsReportIncoming", "", SqlDbType.Bit, ":");
         // здесь проверка на полномочия оператора
         public  static LookupENhISpec ff_status = new LookupENhISpec(F, "State", "Статус", SqlDbType.NVarChar, ((BaseFO.CurrentSender == null || (BaseFO.CurrentSender.isAdministrator && BaseFO.CurrentSender.isOperator)) ? typeof(ReportStateOperatorType) : typeof(ReportStateType)));
         public  static BFNhISpec ff_isworkflowowner = new BFNhISpec(FInvisible, "IsWorkflowOwner", "С документооборотом", SqlDbType.Bit, ":");
-        public static NFNhISpec ff_lettertype = new NFNhISpec(FInvisible, "letterType", "Тип письма", SqlDbType.SmallInt, NFISpec.NFISubFormat.nfPlain);
+        public static NFNhISpec ff_lettertype = new NFNhISpec(FInvisible, "letterType", "Тип письма", SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
 
         public static ArchivedLetterSpec ff_inarchive = new ArchivedLetterSpec(FInvisible, "Письма отмеченные как архивные");
         public static CurrentFolderSpec ff_lettergroup = new CurrentFolderSpec(FInvisible, "LetterId", "Письма в группе");
@@ -161,10 +161,10 @@ namespace NORROTO.FO
             // Поиск по полям
             NamedCustomDBFilter FindByNameTo = new NamedCustomDBFilter(F, "Искать по имени получателя…");
             // Both name searches start as a case-insensitive "contains" with an empty text.
-            FindByNameTo.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.cmpContains, "", false));
+            FindByNameTo.FieldFilters.Add(ff_nameto.CreateField(CompareStringVariants.Like, "", false));
             m_PredefinedFilters.Add(FindByNameTo);
             NamedCustomDBFilter FindByNameFrom = new NamedCustomDBFilter(F, "Искать по имени отправителя…");
-            FindByNameFrom.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.cmpContains, "", false));
+            FindByNameFrom.FieldFilters.Add(ff_namefrom.CreateField(CompareStringVariants.Like, "", false));
             m_PredefinedFilters.Add(FindByNameFrom);
         }
 
@@ -190,7 +190,7 @@ namespace NORROTO.FO
             // added.
             NamedCustomDBFilter filter = new NamedCustomDBFilter(F, "По текущему отправителю и выбранному получателю");
             // A null valueToCompareWith throws here, because ToString is called on it.
-            StringFieldFilter namesFilter = ff_nameto.CreateField(GALRIRIX.Filters.Common.CompareStringVariants.cmpExact, valueToCompareWith.ToString(), true, ":");
+            StringFieldFilter namesFilter = ff_nameto.CreateField(GALRIRIX.Filters.Common.CompareStringVariants.Equal, valueToCompareWith.ToString(), true, ":");
             filter.FieldFilters.Add(namesFilter);
             return filter;
         }

@@ -129,8 +129,8 @@ namespace NORROTO.FO
             }
 
             NamedCustomDBFilter findFilter = new NamedCustomDBFilter(F, "");
-            findFilter.FieldFilters.Add(ff_name.CreateField(CompareStringVariants.ShortenedString, name, true));
-            findFilter.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.BeginShortenedString, codeBegin, true));
+            findFilter.FieldFilters.Add(ff_name.CreateField(CompareStringVariants.Equal, name, true));
+            findFilter.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.StartWith, codeBegin, true));
             // The name uses a shortened match and the code a begins-with match, for example code
             // prefix "12" matches "123" and "129".
             List<ISTREET> streets = ConvertToSTREETList(Home.Instance.GetSTREETs(Home.PrepareQuerySpecificator(findFilter)));
@@ -149,7 +149,7 @@ namespace NORROTO.FO
         public static List<ISTREET> GetStreetsByCode(string codeBegin)
         {
             NamedCustomDBFilter findFilter = new NamedCustomDBFilter(F, "");
-            findFilter.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.BeginShortenedString, codeBegin, true));
+            findFilter.FieldFilters.Add(ff_code.CreateField(CompareStringVariants.StartWith, codeBegin, true));
             return ConvertToSTREETList(Home.Instance.GetSTREETs(Home.PrepareQuerySpecificator(findFilter)));
         }
 
@@ -159,7 +159,7 @@ namespace NORROTO.FO
         public static ISTREET GetStreetByIndex(string index)
         {
             NamedCustomDBFilter findFilter = new NamedCustomDBFilter(F, "");
-            findFilter.FieldFilters.Add(ff_index.CreateField(CompareStringVariants.ShortenedString, index, true));
+            findFilter.FieldFilters.Add(ff_index.CreateField(CompareStringVariants.Equal, index, true));
             System.Collections.IList data = Home.Instance.GetSTREETs(Home.PrepareQuerySpecificator(findFilter));
             if (data.Count > 0)
             {

@@ -75,7 +75,7 @@ namespace NORROTO.FO
         public NamedCustomDBFilter GetFilterServiceBoxForClient(string id_Client)
         {
             NamedCustomDBFilter f = new NamedCustomDBFilter(F, "Для выбранного абонента");
-            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Exact, id_Client, true);
+            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(ffClient));
             return f;
         }

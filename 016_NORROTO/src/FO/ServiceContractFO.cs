@@ -77,7 +77,7 @@ namespace NORROTO.FO
             NamedCustomDBFilter f = new NamedCustomDBFilter(F, "Для выбранного абонента");
             // Exact match on the client id, unlike the shortened match used for the service box
             // below.
-            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Exact, id_Client, true);
+            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(ffClient));
             return f;
         }
@@ -85,7 +85,7 @@ namespace NORROTO.FO
         public NamedCustomDBFilter GetFilterContractByServiceBox(string id_ServiceBox)
         {
             NamedCustomDBFilter f = new NamedCustomDBFilter(F, "По сервису");
-            IFilterItem ffService = ServiceBoxFO.ff_idservicebox.CreateField(CompareStringVariants.ShortenedString, id_ServiceBox, true);
+            IFilterItem ffService = ServiceBoxFO.ff_idservicebox.CreateField(CompareStringVariants.Equal, id_ServiceBox, true);
             f.FieldFilters.Add(ff_Service.Wrap(ffService));
             return f;
         }
@@ -97,10 +97,10 @@ namespace NORROTO.FO
         public NamedCustomDBFilter GetFilterContractForServiceBoxClient(string id_Client, string id_ServiceBoxClient)
         {
             NamedCustomDBFilter f = new NamedCustomDBFilter(F, "");
-            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Exact, id_Client, true);
+            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(ffClient));
 
-            IFilterItem ffServklientice = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Exact, id_ServiceBoxClient, true);
+            IFilterItem ffServklientice = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_ServiceBoxClient, true);
             // Two levels of wrapping: contract to ServiceBox, then ServiceBox to its Client, then
             // the client id condition.
             f.FieldFilters.Add(ff_Service.Wrap(ServiceBoxFO.ff_Client.Wrap(ffServklientice)));

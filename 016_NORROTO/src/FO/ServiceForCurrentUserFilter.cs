@@ -115,7 +115,7 @@ namespace NORROTO.FO
             IUser user = BaseFO.CurrentSender;
             if (user != null)
             {
-                Guid uid = user.UserId;
+                Guid uid = ((NORROTO.NHiber.IUserProxy)user).UserId;
 
                 // The user id is placed directly into the SQL text in braces, not passed as a
                 // parameter.

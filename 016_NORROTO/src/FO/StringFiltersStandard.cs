@@ -125,7 +125,7 @@ namespace NORROTO.FO
             }
         }
 
-        private CompareStringVariants _CompareStringVariant = CompareStringVariants.EqualBegin;
+        private CompareStringVariants _CompareStringVariant = CompareStringVariants.StartWith;
 
         public CompareStringVariants CompareStringVariant
         {
@@ -199,9 +199,9 @@ namespace NORROTO.FO
             else
             {
                 string value = String.Format("{0}{1}{2}",
-                    CompareStringVariant == CompareStringVariants.EqualBegin ? "" : "%",
+                    CompareStringVariant == CompareStringVariants.StartWith ? "" : "%",
                 _ValueToCompareWith,
-                    CompareStringVariant == CompareStringVariants.EqualEnd ? "" : "%");
+                    CompareStringVariant == CompareStringVariants.EndWith ? "" : "%");
 
                 foreach (string col in FieldSpec.Columns)
                 {

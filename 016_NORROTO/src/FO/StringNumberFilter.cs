@@ -32,7 +32,7 @@ namespace NORROTO.FO
     [Serializable]
     public class StringNumberFilter : CustomFilterItem, IStringFilter, INhibernateFilter
     {
-        CompareStringVariants _CompareStringVariant = CompareStringVariants.StartsWith;
+        CompareStringVariants _CompareStringVariant = CompareStringVariants.StartWith;
 
         public CompareStringVariants CompareStringVariant
         {
@@ -87,7 +87,7 @@ namespace NORROTO.FO
 
         public override void PrepareDescription(StringBuilder text)
         {
-            text.AppendFormat(DataMap.CompareVariant.GetDescription(CompareStringVariant), ValueToCompareWith);
+            text.AppendFormat(GALRIRIX.Common.DataMap.CompareVariant.GetDescription(CompareStringVariant), ValueToCompareWith);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace NORROTO.FO
 
             // The placeholder name is ColumnNumber followed by the filter's position number. It
             // has to equal the name PrepareParameters registers for the same number.
-            text.AppendFormat(DataMap.CompareVariant.GetWhereCondition(CompareStringVariant),
+            text.AppendFormat(GALRIRIX.Common.DataMap.CompareVariant.GetWhereCondition(CompareStringVariant),
                 PrepareFieldName(FieldSpec.ColumnNumber), FieldSpec.ColumnNumber + number.ToString());
 
         }
@@ -121,15 +121,15 @@ namespace NORROTO.FO
         /// </summary>
         public void PrepareCriteria(DetachedCriteria criteria, String parentAlias)
         {
-            if (_CompareStringVariant == CompareStringVariants.EqualsIntoCompareString)
+            if (_CompareStringVariant == CompareStringVariants.Equal)
             {
                 criteria.Add(Restrictions.Like(FieldSpec.ColumnNumber, PrepareValue(ValueToCompareWith), MatchMode.Exact));
             }
-            else if (_CompareStringVariant == CompareStringVariants.EndsWith)
+            else if (_CompareStringVariant == CompareStringVariants.EndWith)
             {
                 criteria.Add(Restrictions.Like(FieldSpec.ColumnNumber, ValueToCompareWith, MatchMode.End));
             }
-            else if (_CompareStringVariant == CompareStringVariants.StartsWith)
+            else if (_CompareStringVariant == CompareStringVariants.StartWith)
             {
                 PrepareStartWithCriteria(criteria);
             }
@@ -189,7 +189,7 @@ namespace NORROTO.FO
         /// </summary>
         public override void PrepareParameters(int number, Hashtable parameters)
         {
-            string Value = string.Format(DataMap.CompareVariant.GetFormatParameterValue(CompareStringVariant), ValueToCompareWith);
+            string Value = string.Format(GALRIRIX.Common.DataMap.CompareVariant.GetFormatParameterValue(CompareStringVariant), ValueToCompareWith);
             string ParamName = string.Format("{0}{1}", FieldSpec.ColumnNumber, number);
 
             parameters.Add(ParamName, Value);
@@ -201,7 +201,7 @@ namespace NORROTO.FO
         /// </summary>
         public override void PrepareParameters(int number, ArrayList parameters)
         {
-            string Value = string.Format(DataMap.CompareVariant.GetFormatParameterValue(CompareStringVariant), ValueToCompareWith);
+            string Value = string.Format(GALRIRIX.Common.DataMap.CompareVariant.GetFormatParameterValue(CompareStringVariant), ValueToCompareWith);
 
             parameters.Add(new SqlParameter(FieldSpec.ColumnNumber + number.ToString(), Value));
         }

@@ -68,7 +68,7 @@ namespace NORROTO.FO
                 {
                     FieldFilters = 
                 { 
-                    ff_Client.Wrap(ContragentFO.ff_idclient.CreateField(CompareStringVariants.ShortenedString, id_client,true)),
+                    ff_Client.Wrap(ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_client,true)),
                     ff_iddiadoc_not_null.CreateField(true, ":")
                 }
                 };

@@ -55,7 +55,7 @@ namespace NORROTO.NHiber
 
         #region variables
 
-        private ITimeProvider _TimeProvider = new SimpleTimeProvider();
+        private GALRIRIX.Common.ITimeProvider _TimeProvider = new GALRIRIX.Common.SimpleTimeProvider();
 
         #endregion
         #region Sessions
@@ -206,7 +206,7 @@ namespace NORROTO.NHiber
 
         protected ICriteria GetList(QuerySpecificator spec,
             ref int count, bool calculateCount, Type type, string tableName,
-            string idProperty, OrderByField[] orderByFields)
+            string idProperty, OrderByField[] orderByFields = null)
         {
             return GetList(spec, ref count, calculateCount, type, tableName, idProperty, orderByFields, new ArrayList());
         }
@@ -270,7 +270,7 @@ namespace NORROTO.NHiber
 
             ICriteria crit = criteria.GetExecutableCriteria(Session);
 
-            IProjectionList rowCount = Projections.ProjectionList().Add(Projections.Count(idProperty));
+            ProjectionList rowCount = Projections.ProjectionList().Add(Projections.Count(idProperty));
 
             ICriteria hbResult = crit.SetProjection(rowCount);
 
@@ -787,7 +787,7 @@ namespace NORROTO.NHiber
         {
             Outcoming out_letter = new Outcoming();
             out_letter.letterType= Letter.letterType_Outcoming;
-            out_letter.To = this.CurrentSender.Sender;
+            out_letter.To = CurrentSender.Sender;
             DateTime now = this.TimeProvider.Now;
             out_letter.DateLastEdit = now;
             get_session.Save(out_letter);
@@ -798,7 +798,7 @@ namespace NORROTO.NHiber
         {
             Incoming inc = new Incoming();
             inc.letterType= Letter.letterType_Incoming;
-            inc.To = this.CurrentSender.Sender;
+            inc.To = CurrentSender.Sender;
             DateTime now = this.TimeProvider.Now;
             inc.DateLastEdit = now;
             get_session.Save(inc);
@@ -1140,7 +1140,7 @@ namespace NORROTO.NHiber
             return null;
         }
 
-        public ITimeProvider TimeProvider
+        public GALRIRIX.Common.ITimeProvider TimeProvider
         {
             get
             {

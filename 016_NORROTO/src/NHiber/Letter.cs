@@ -4,7 +4,6 @@ using System.Linq;
 
 using System.Xml.Serialization;
 using GALRIRIX.BLL;
-using St = NORROTO.NHiber.NSI;
 using System.Windows.Forms;
 using GALRIRIX.Filters;
 using System.Drawing;

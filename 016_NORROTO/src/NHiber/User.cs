@@ -168,6 +168,10 @@ namespace NORROTO.NHiber
                 _lastname = value;
             }
         }
+        public string BirthPlace { get; set; }
+        public DateTime BirthDate { get; set; }
+        public string Organization { get; set; }
+        public string Position { get; set; }
 
         /// <summary>
         /// INN, KPP and OGRN come from the client. The setters ignore their values, and with no
