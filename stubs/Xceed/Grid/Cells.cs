@@ -10,16 +10,28 @@ namespace Xceed.Grid
 {
 	public abstract class Cell : GridElement
 	{
-		private readonly Column m_column;
+		private Column m_column;
+		private string m_fieldName;
 		internal CellRow m_row;
 		private object m_value;
 		private ICellViewer m_cellViewer;
 		private bool m_readOnly;
 		private HorizontalAlignment m_horizontalAlignment = HorizontalAlignment.None;
 
+		protected Cell()
+		{
+		}
+
 		protected Cell(Column parentColumn)
 		{
 			m_column = parentColumn;
+		}
+
+		/// <summary>Links a cell made by the designer to the column of that field name.</summary>
+		public void Initialize(string fieldName)
+		{
+			m_fieldName = fieldName;
+			m_column = null;
 		}
 
 		internal void CopyFrom(Cell template)
@@ -42,7 +54,12 @@ namespace Xceed.Grid
 
 		public Column ParentColumn
 		{
-			get { return m_column; }
+			get
+			{
+				if (m_column == null && m_fieldName != null && m_row != null && m_row.GridControl != null)
+					m_column = m_row.GridControl.Columns[m_fieldName];
+				return m_column;
+			}
 		}
 
 		public CellRow ParentRow
@@ -52,7 +69,7 @@ namespace Xceed.Grid
 
 		public string FieldName
 		{
-			get { return m_column != null ? m_column.FieldName : string.Empty; }
+			get { return this.ParentColumn != null ? this.ParentColumn.FieldName : (m_fieldName ?? string.Empty); }
 		}
 
 		public virtual object Value
@@ -72,7 +89,7 @@ namespace Xceed.Grid
 
 		public bool ReadOnly
 		{
-			get { return m_readOnly || (m_column != null && m_column.ReadOnly); }
+			get { return m_readOnly || (this.ParentColumn != null && this.ParentColumn.ReadOnly); }
 			set { m_readOnly = value; }
 		}
 
@@ -82,7 +99,7 @@ namespace Xceed.Grid
 			{
 				if (m_cellViewer != null)
 					return m_cellViewer;
-				return m_column != null ? m_column.CellViewer : null;
+				return this.ParentColumn != null ? this.ParentColumn.CellViewer : null;
 			}
 			set { m_cellViewer = value; Invalidate(); }
 		}
@@ -93,7 +110,7 @@ namespace Xceed.Grid
 			{
 				if (m_horizontalAlignment != HorizontalAlignment.None)
 					return m_horizontalAlignment;
-				return m_column != null ? m_column.HorizontalAlignment : HorizontalAlignment.None;
+				return this.ParentColumn != null ? this.ParentColumn.HorizontalAlignment : HorizontalAlignment.None;
 			}
 			set { m_horizontalAlignment = value; Invalidate(); }
 		}
@@ -128,7 +145,7 @@ namespace Xceed.Grid
 			object value = this.Value;
 			if (value == null || value == DBNull.Value)
 				return string.Empty;
-			string format = m_column != null ? m_column.FormatSpecifier : null;
+			string format = this.ParentColumn != null ? this.ParentColumn.FormatSpecifier : null;
 			IFormattable formattable = value as IFormattable;
 			if (!string.IsNullOrEmpty(format) && formattable != null)
 				return formattable.ToString(format, CultureInfo.CurrentCulture);
@@ -151,7 +168,7 @@ namespace Xceed.Grid
 			ICellViewer viewer = this.CellViewer;
 			if (viewer != null)
 				return viewer.GetFittedHeight(this, mode);
-			int width = m_column != null ? Math.Max(1, m_column.Width - 4) : 100;
+			int width = this.ParentColumn != null ? Math.Max(1, this.ParentColumn.Width - 4) : 100;
 			TextFormatFlags flags = TextFormatFlags.WordBreak;
 			return TextRenderer.MeasureText(GetTextToPaint(), this.Font, new Size(width, int.MaxValue), flags).Height + 5;
 		}
@@ -165,7 +182,13 @@ namespace Xceed.Grid
 				return;
 			}
 			Rectangle r = Rectangle.Inflate(e.ClientRectangle, -2, 0);
-			TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix;
+			TextFormatFlags flags = TextFormatFlags.NoPrefix;
+			GridControl grid = this.GridControl;
+			StringTrimming trimming = grid != null ? grid.Trimming : StringTrimming.EllipsisCharacter;
+			if (trimming == StringTrimming.EllipsisCharacter || trimming == StringTrimming.EllipsisWord)
+				flags |= TextFormatFlags.EndEllipsis;
+			else if (trimming == StringTrimming.EllipsisPath)
+				flags |= TextFormatFlags.PathEllipsis;
 			if (m_row != null && m_row.AutoHeightMode != AutoHeightMode.None)
 				flags |= TextFormatFlags.WordBreak | TextFormatFlags.Top;
 			else
@@ -188,7 +211,11 @@ namespace Xceed.Grid
 		internal virtual void PaintGridLines(GridPaintEventArgs e)
 		{
 			Rectangle r = e.ClientRectangle;
-			using (Pen pen = new Pen(SystemColors.ControlLight))
+			GridControl grid = this.GridControl;
+			Color color = grid != null ? grid.GridLineColor : SystemColors.ControlLight;
+			if (color.A == 0)
+				return;
+			using (Pen pen = new Pen(color))
 			{
 				e.Graphics.DrawLine(pen, r.Right - 1, r.Top, r.Right - 1, r.Bottom);
 				e.Graphics.DrawLine(pen, r.Left, r.Bottom - 1, r.Right, r.Bottom - 1);
@@ -206,6 +233,10 @@ namespace Xceed.Grid
 
 	public class DataCell : Cell
 	{
+		public DataCell()
+		{
+		}
+
 		public DataCell(Column parentColumn) : base(parentColumn)
 		{
 		}
@@ -252,6 +283,10 @@ namespace Xceed.Grid
 		private ColumnManagerCellMouseState m_mouseState = ColumnManagerCellMouseState.None;
 
 		public event EventHandler VisibleChanged;
+
+		public ColumnManagerCell()
+		{
+		}
 
 		public ColumnManagerCell(Column parentColumn) : base(parentColumn)
 		{

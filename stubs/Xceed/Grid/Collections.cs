@@ -294,6 +294,14 @@ namespace Xceed.Grid.Collections
 			}
 		}
 
+		/// <summary>Adds a cell made by the designer; Cell.Initialize names its column.</summary>
+		public int Add(Cell cell)
+		{
+			cell.m_row = m_row;
+			m_items.Add(cell);
+			return m_items.Count - 1;
+		}
+
 		/// <summary>One cell per column, in the order of the columns.</summary>
 		internal void Sync(ColumnList columns)
 		{
@@ -481,6 +489,69 @@ namespace Xceed.Grid.Collections
 		internal override void ClearItems()
 		{
 			Clear();
+		}
+	}
+
+	/// <summary>The columns the grid sorts by, in order.</summary>
+	public class SortedColumnList : GridList<Column>
+	{
+		private readonly GridControl m_grid;
+
+		internal SortedColumnList(GridControl grid)
+		{
+			m_grid = grid;
+		}
+
+		internal void Refresh()
+		{
+			m_items.Clear();
+			foreach (Column column in m_grid.Columns)
+			{
+				if (column.SortDirection != SortDirection.None)
+					m_items.Add(column);
+			}
+			m_items.Sort(delegate(Column a, Column b) { return a.SortIndex.CompareTo(b.SortIndex); });
+		}
+
+		/// <summary>Sorts also by this column, after the ones already sorted (ascending unless it has a direction).</summary>
+		public int Add(Column column)
+		{
+			if (column == null)
+				return -1;
+			Refresh();
+			if (!m_items.Contains(column))
+			{
+				column.SortIndex = m_items.Count;
+				if (column.SortDirection == SortDirection.None)
+					column.SortDirection = SortDirection.Ascending;
+				Refresh();
+			}
+			return m_items.IndexOf(column);
+		}
+
+		public int Add(string fieldName)
+		{
+			return Add(m_grid.Columns[fieldName]);
+		}
+
+		public void AddRange(Column[] columns)
+		{
+			foreach (Column column in columns)
+				Add(column);
+		}
+
+		public void Remove(Column column)
+		{
+			column.SortDirection = SortDirection.None;
+			Refresh();
+		}
+
+		/// <summary>No column sorts any more.</summary>
+		public void Clear()
+		{
+			foreach (Column column in m_grid.Columns)
+				column.SortDirection = SortDirection.None;
+			m_items.Clear();
 		}
 	}
 

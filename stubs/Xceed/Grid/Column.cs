@@ -45,6 +45,15 @@ namespace Xceed.Grid
 			m_dataType = dataType;
 		}
 
+		/// <summary>Sets the field and type of a column made by the designer.</summary>
+		public void Initialize(string fieldName, Type dataType)
+		{
+			m_fieldName = fieldName;
+			m_dataType = dataType;
+			if (m_grid != null)
+				m_grid.ColumnsChanged();
+		}
+
 		public GridControl GridControl
 		{
 			get { return m_grid; }

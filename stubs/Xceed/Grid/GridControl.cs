@@ -22,6 +22,14 @@ namespace Xceed.Grid
 		private readonly RowList m_fixedFooterRows;
 		private readonly SelectedRowList m_selectedRows;
 		private readonly GroupList m_groupTemplates;
+		private readonly SortedColumnList m_sortedColumns;
+		private BorderStyle m_borderStyle = BorderStyle.Fixed3D;
+		private Color m_gridLineColor = SystemColors.ControlLight;
+		private Color m_gridLineBackColor = SystemColors.Window;
+		private Color m_treeLineColor = SystemColors.ControlDark;
+		private bool m_showTreeLines = true;
+		private StringTrimming m_trimming = StringTrimming.EllipsisCharacter;
+		private string m_title = string.Empty;
 		private readonly RowSelectorPane m_rowSelectorPane;
 		private DataRow m_dataRowTemplate;
 		private object m_dataSource;
@@ -68,6 +76,7 @@ namespace Xceed.Grid
 			m_fixedFooterRows = new RowList(this);
 			m_selectedRows = new SelectedRowList(this);
 			m_groupTemplates = new GroupList(this);
+			m_sortedColumns = new SortedColumnList(this);
 			m_rowSelectorPane = new RowSelectorPane(this);
 			m_dataRowTemplate = new DataRow();
 			m_dataRowTemplate.m_grid = this;
@@ -115,6 +124,60 @@ namespace Xceed.Grid
 		public GroupList GroupTemplates
 		{
 			get { return m_groupTemplates; }
+		}
+
+		public SortedColumnList SortedColumns
+		{
+			get
+			{
+				m_sortedColumns.Refresh();
+				return m_sortedColumns;
+			}
+		}
+
+		public BorderStyle BorderStyle
+		{
+			get { return m_borderStyle; }
+			set { m_borderStyle = value; Invalidate(); }
+		}
+
+		/// <summary>Colour of the lines between cells.</summary>
+		public Color GridLineColor
+		{
+			get { return m_gridLineColor; }
+			set { m_gridLineColor = value; Invalidate(); }
+		}
+
+		/// <summary>Colour painted under the grid lines (and below the last row).</summary>
+		public Color GridLineBackColor
+		{
+			get { return m_gridLineBackColor; }
+			set { m_gridLineBackColor = value; Invalidate(); }
+		}
+
+		public Color TreeLineColor
+		{
+			get { return m_treeLineColor; }
+			set { m_treeLineColor = value; Invalidate(); }
+		}
+
+		public bool ShowTreeLines
+		{
+			get { return m_showTreeLines; }
+			set { m_showTreeLines = value; Invalidate(); }
+		}
+
+		/// <summary>How the cells' text is cut when it does not fit.</summary>
+		public StringTrimming Trimming
+		{
+			get { return m_trimming; }
+			set { m_trimming = value; Invalidate(); }
+		}
+
+		public string Title
+		{
+			get { return m_title; }
+			set { m_title = value ?? string.Empty; }
 		}
 
 		public RowSelectorPane RowSelectorPane
@@ -780,6 +843,8 @@ namespace Xceed.Grid
 		{
 			EnsureBound();
 			Graphics g = e.Graphics;
+			using (SolidBrush back = new SolidBrush(m_gridLineBackColor))
+				g.FillRectangle(back, ClientRectangle);
 			int width = ClientSize.Width - (m_vScroll.Visible ? m_vScroll.Width : 0);
 			int selectorWidth = m_rowSelectorPane.PaintWidth;
 			int y = 0;
@@ -817,8 +882,12 @@ namespace Xceed.Grid
 			if (Focused && m_currentRow != null && !m_currentRow.DisplayBounds.IsEmpty)
 			{
 				Rectangle r = m_currentRow.DisplayBounds;
-				ControlPaint.DrawFocusRectangle(g, new Rectangle(selectorWidth, r.Y, Math.Min(width, TotalColumnsWidth) - selectorWidth + selectorWidth, r.Height));
+				ControlPaint.DrawFocusRectangle(g, new Rectangle(selectorWidth, r.Y, Math.Min(width - selectorWidth, TotalColumnsWidth), r.Height));
 			}
+			if (m_borderStyle == BorderStyle.FixedSingle)
+				ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.WindowFrame, ButtonBorderStyle.Solid);
+			else if (m_borderStyle == BorderStyle.Fixed3D)
+				ControlPaint.DrawBorder3D(g, ClientRectangle, Border3DStyle.Sunken);
 			base.OnPaint(e);
 		}
 

@@ -7,7 +7,7 @@ using Xceed.Grid.Collections;
 
 namespace Xceed.Grid
 {
-	public abstract class Row : GridElement
+	public abstract class Row : GridElement, System.ComponentModel.ISupportInitialize
 	{
 		internal GridControl m_grid;
 		internal int m_index = -1;
@@ -94,6 +94,16 @@ namespace Xceed.Grid
 				if (value != null)
 					value.m_row = this;
 			}
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+			if (m_grid != null)
+				m_grid.LayoutChanged();
 		}
 
 		/// <summary>Scrolls the grid so that the row is shown.</summary>

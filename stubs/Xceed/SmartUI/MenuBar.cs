@@ -9,10 +9,13 @@ namespace Xceed.SmartUI.Controls.MenuBar
 {
 	public class SmartMenuBar : SmartControl
 	{
+		private readonly ShortcutFilter m_shortcutFilter;
+
 		public SmartMenuBar()
 		{
 			this.Dock = DockStyle.Top;
 			this.Height = 24;
+			m_shortcutFilter = new ShortcutFilter(this);
 		}
 
 		public SmartMenuBar(IContainer container)
@@ -20,11 +23,89 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		{
 			this.Dock = DockStyle.Top;
 			this.Height = 24;
+			m_shortcutFilter = new ShortcutFilter(this);
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			Application.AddMessageFilter(m_shortcutFilter);
+		}
+
+		protected override void OnHandleDestroyed(EventArgs e)
+		{
+			Application.RemoveMessageFilter(m_shortcutFilter);
+			base.OnHandleDestroyed(e);
+		}
+
+		/// <summary>Clicks the enabled menu item whose shortcut is the key pressed.</summary>
+		internal bool ProcessShortcut(Keys keys)
+		{
+			MenuItem item = FindShortcut(this.Items, keys);
+			if (item == null)
+				return false;
+			ActivateItem(item);
+			return true;
+		}
+
+		private static MenuItem FindShortcut(SmartItemCollection items, Keys keys)
+		{
+			foreach (SmartItem item in items)
+			{
+				if (!item.Visible || !item.Enabled)
+					continue;
+				MenuItem menuItem = item as MenuItem;
+				if (menuItem != null && menuItem.Shortcut != Shortcut.None && (Keys)menuItem.Shortcut == keys)
+					return menuItem;
+				MenuItem found = FindShortcut(item.Items, keys);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		private sealed class ShortcutFilter : IMessageFilter
+		{
+			private const int WM_KEYDOWN = 0x100;
+			private const int WM_SYSKEYDOWN = 0x104;
+			private readonly SmartMenuBar m_bar;
+
+			internal ShortcutFilter(SmartMenuBar bar)
+			{
+				m_bar = bar;
+			}
+
+			public bool PreFilterMessage(ref Message m)
+			{
+				if (m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN)
+					return false;
+				Form form = m_bar.FindForm();
+				if (form == null || Form.ActiveForm != form || !m_bar.Visible)
+					return false;
+				Keys keys = ((Keys)(int)(long)m.WParam & Keys.KeyCode) | Control.ModifierKeys;
+				return m_bar.ProcessShortcut(keys);
+			}
 		}
 	}
 
 	public class MenuItem : SmartItem
 	{
+		private Shortcut m_shortcut = Shortcut.None;
+		private bool m_showShortcut = true;
+
+		/// <summary>The key that clicks the item while its menu bar's form is active.</summary>
+		public Shortcut Shortcut
+		{
+			get { return m_shortcut; }
+			set { m_shortcut = value; }
+		}
+
+		public bool ShowShortcut
+		{
+			get { return m_showShortcut; }
+			set { m_showShortcut = value; }
+		}
+
 		public MenuItem()
 		{
 		}
@@ -102,14 +183,26 @@ namespace Xceed.SmartUI.Controls.MenuBar
 			}
 		}
 
+		/// <summary>Grouped check items of one menu act as radio items.</summary>
+		public bool Grouped
+		{
+			get { return m_grouped; }
+			set { m_grouped = value; }
+		}
+
 		internal override bool IsChecked
 		{
 			get { return m_checked; }
 		}
 
-		internal override void ToggleOnClick()
+		internal override bool IsCheckItem
 		{
-			this.Checked = !m_checked;
+			get { return true; }
+		}
+
+		internal override void SetCheckedFromClick(bool value)
+		{
+			this.Checked = value;
 		}
 
 		protected override void PaintBackground(SmartItemPaintEventArgs e)

@@ -175,7 +175,7 @@ namespace Xceed.SmartUI
 			try
 			{
 				g.SetClip(item.m_bounds, System.Drawing.Drawing2D.CombineMode.Intersect);
-				item.Paint(g, new SmartPaint(g, this, item));
+				item.Render(g, new SmartPaint(g, this, item));
 			}
 			finally
 			{
@@ -324,6 +324,9 @@ namespace Xceed.SmartUI
 				menuItem.Enabled = sub.Enabled;
 				menuItem.ToolTipText = sub.ToolTipText;
 				menuItem.Checked = sub.IsChecked;
+				Xceed.SmartUI.Controls.MenuBar.MenuItem withShortcut = sub as Xceed.SmartUI.Controls.MenuBar.MenuItem;
+				if (withShortcut != null && withShortcut.ShowShortcut && withShortcut.Shortcut != Shortcut.None)
+					menuItem.ShortcutKeyDisplayString = TypeDescriptor.GetConverter(typeof(Keys)).ConvertToString((Keys)withShortcut.Shortcut);
 				SmartItem current = sub;
 				if (sub.HasDropDown)
 				{

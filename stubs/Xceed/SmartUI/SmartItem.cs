@@ -24,6 +24,8 @@ namespace Xceed.SmartUI
 		}
 	}
 
+	public delegate void SmartItemPaintEventHandler(object sender, SmartItemPaintEventArgs e);
+
 	public class SmartItemPaintEventArgs : EventArgs
 	{
 		private readonly Graphics m_graphics;
@@ -99,12 +101,15 @@ namespace Xceed.SmartUI
 		internal Rectangle m_bounds;
 		internal bool m_hot;
 		private bool m_selected;
+		private string m_accessibleName = string.Empty;
+		internal bool m_grouped;
 		internal bool m_pressed;
 
 		public event SmartItemClickEventHandler Click;
 		public event EventHandler OpeningDropDown;
 		public event EventHandler BoundsChanged;
 		public event EventHandler TextChanged;
+		public event SmartItemPaintEventHandler Paint;
 
 		public SmartItem()
 		{
@@ -185,6 +190,12 @@ namespace Xceed.SmartUI
 				m_visible = value;
 				LayoutChanged();
 			}
+		}
+
+		public string AccessibleName
+		{
+			get { return m_accessibleName; }
+			set { m_accessibleName = value ?? string.Empty; }
 		}
 
 		public string ToolTipText
@@ -285,6 +296,12 @@ namespace Xceed.SmartUI
 			}
 		}
 
+		/// <summary>Where the item is shown, in the coordinates of its control.</summary>
+		public Rectangle DisplayRectangle
+		{
+			get { return this.Bounds; }
+		}
+
 		internal void SetBounds(Rectangle bounds)
 		{
 			if (m_bounds == bounds)
@@ -337,14 +354,39 @@ namespace Xceed.SmartUI
 			return this.OpensDropDown && this.HasDropDown;
 		}
 
-		/// <summary>Check items toggle before their Click is raised.</summary>
-		internal virtual void ToggleOnClick()
-		{
-		}
-
 		internal virtual bool IsChecked
 		{
 			get { return false; }
+		}
+
+		internal virtual bool IsCheckItem
+		{
+			get { return false; }
+		}
+
+		internal virtual void SetCheckedFromClick(bool value)
+		{
+		}
+
+		/// <summary>Check items toggle before their Click is raised; a grouped one is checked and its grouped neighbours unchecked.</summary>
+		internal void ToggleOnClick()
+		{
+			if (!this.IsCheckItem)
+				return;
+			if (!m_grouped)
+			{
+				SetCheckedFromClick(!this.IsChecked);
+				return;
+			}
+			if (m_ownerCollection != null)
+			{
+				foreach (SmartItem other in m_ownerCollection)
+				{
+					if (other != this && other.m_grouped && other.IsCheckItem)
+						other.SetCheckedFromClick(false);
+				}
+			}
+			SetCheckedFromClick(true);
 		}
 
 		public void OpenDropDown()
@@ -443,16 +485,24 @@ namespace Xceed.SmartUI
 			if (!string.IsNullOrEmpty(m_text))
 			{
 				Rectangle tr = new Rectangle(x, r.Y, Math.Max(0, r.Right - x - 2), r.Height);
-				TextRenderer.DrawText(e.Graphics, m_text, this.Font, tr, m_enabled ? this.ForeColor : SystemColors.GrayText,
+				TextRenderer.DrawText(e.Graphics, m_text, this.PaintFont, tr, m_enabled ? this.ForeColor : SystemColors.GrayText,
 					TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
 			}
 		}
 
-		internal void Paint(Graphics graphics, SmartPaint smartPaint)
+		internal void Render(Graphics graphics, SmartPaint smartPaint)
 		{
 			SmartItemPaintEventArgs e = new SmartItemPaintEventArgs(graphics, m_bounds, this, smartPaint);
 			PaintBackground(e);
 			PaintForeground(e);
+			if (Paint != null)
+				Paint(this, e);
+		}
+
+		/// <summary>The font the item's text is drawn with.</summary>
+		internal virtual Font PaintFont
+		{
+			get { return this.Font; }
 		}
 
 		public void Invalidate()

@@ -103,14 +103,26 @@ namespace Xceed.SmartUI.Controls.ToolBar
 			}
 		}
 
+		/// <summary>Grouped check tools of one bar act as radio buttons.</summary>
+		public bool Grouped
+		{
+			get { return m_grouped; }
+			set { m_grouped = value; }
+		}
+
 		internal override bool IsChecked
 		{
 			get { return m_checked; }
 		}
 
-		internal override void ToggleOnClick()
+		internal override bool IsCheckItem
 		{
-			this.Checked = !m_checked;
+			get { return true; }
+		}
+
+		internal override void SetCheckedFromClick(bool value)
+		{
+			this.Checked = value;
 		}
 
 		protected override void PaintBackground(SmartItemPaintEventArgs e)
@@ -218,6 +230,20 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 	public class LabelTool : Tool
 	{
+		private Font m_overFont;
+
+		/// <summary>The font of the text while the mouse is over the label.</summary>
+		public Font OverFont
+		{
+			get { return m_overFont; }
+			set { m_overFont = value; Invalidate(); }
+		}
+
+		internal override Font PaintFont
+		{
+			get { return m_hot && m_overFont != null ? m_overFont : this.Font; }
+		}
+
 		public LabelTool()
 		{
 		}
