@@ -139,6 +139,18 @@ namespace Xceed.Grid
 			get { return m_row != null ? m_row.PaintBackColor : base.DefaultBackColor; }
 		}
 
+		/// <summary>A selected data row shows the grid's selection colour over its cells' own.</summary>
+		internal override Color PaintBackColor
+		{
+			get
+			{
+				GridControl grid = this.GridControl;
+				if (grid != null && m_row is DataRow && m_row.IsSelected)
+					return grid.SelectionBackColor;
+				return this.BackColor;
+			}
+		}
+
 		/// <summary>The text the cell shows: its value formatted by the column's format specifier.</summary>
 		public virtual string GetTextToPaint()
 		{

@@ -294,18 +294,23 @@ namespace Xceed.Grid.Collections
 			}
 		}
 
-		/// <summary>Adds a cell made by the designer; Cell.Initialize names its column.</summary>
+		/// <summary>Adds a cell made by the designer; it takes the place of its column's cell once Cell.Initialize has named the column.</summary>
 		public int Add(Cell cell)
 		{
 			cell.m_row = m_row;
-			m_items.Add(cell);
-			return m_items.Count - 1;
+			m_added.Add(cell);
+			if (m_row.GridControl != null)
+				Sync(m_row.GridControl.Columns);
+			return m_items.Contains(cell) ? m_items.IndexOf(cell) : m_items.Count + m_added.IndexOf(cell);
 		}
+
+		// Cells added by the designer and not yet matched to a column.
+		private readonly List<Cell> m_added = new List<Cell>();
 
 		/// <summary>One cell per column, in the order of the columns.</summary>
 		internal void Sync(ColumnList columns)
 		{
-			bool same = m_items.Count == columns.Count;
+			bool same = m_added.Count == 0 && m_items.Count == columns.Count;
 			for (int i = 0; same && i < columns.Count; i++)
 				same = m_items[i].ParentColumn == columns[i];
 			if (same)
@@ -313,15 +318,11 @@ namespace Xceed.Grid.Collections
 			List<Cell> cells = new List<Cell>();
 			foreach (Column column in columns)
 			{
-				Cell cell = null;
-				foreach (Cell c in m_items)
-				{
-					if (c.ParentColumn == column)
-					{
-						cell = c;
-						break;
-					}
-				}
+				Cell cell = m_added.Find(delegate(Cell c) { return c.ParentColumn == column; });
+				if (cell != null)
+					m_added.Remove(cell);
+				else
+					cell = m_items.Find(delegate(Cell c) { return c.ParentColumn == column; });
 				cells.Add(cell ?? m_row.MakeCell(column));
 			}
 			m_items.Clear();

@@ -113,6 +113,8 @@ namespace Xceed.Grid
 				m_visible = value;
 				if (VisibleChanged != null)
 					VisibleChanged(this, EventArgs.Empty);
+				if (m_grid != null)
+					m_grid.ColumnVisibleChanged(this);
 				Changed();
 			}
 		}

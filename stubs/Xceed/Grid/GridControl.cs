@@ -58,6 +58,9 @@ namespace Xceed.Grid
 		private readonly HScrollBar m_hScroll;
 		private int m_anchorIndex = -1;
 		private GridElement m_pressed;
+		private Column m_resizing;
+		private int m_resizeStartX;
+		private int m_resizeStartWidth;
 
 		public event AddingDataRowEventHandler AddingDataRow;
 		public event EventHandler SelectedRowsChanged;
@@ -539,6 +542,17 @@ namespace Xceed.Grid
 
 		#region Sorting, grouping, layout
 
+		internal void ColumnVisibleChanged(Column column)
+		{
+			foreach (Row row in m_fixedHeaderRows.m_items)
+			{
+				CellRow cellRow = row as CellRow;
+				ColumnManagerCell cell = cellRow != null ? cellRow.Cells[column] as ColumnManagerCell : null;
+				if (cell != null)
+					cell.RaiseVisibleChanged();
+			}
+		}
+
 		internal void ColumnsChanged()
 		{
 			foreach (DataRow row in m_dataRows.m_items)
@@ -969,10 +983,44 @@ namespace Xceed.Grid
 			return new MouseEventArgs(e.Button, e.Clicks, e.X - element.DisplayBounds.X, e.Y - element.DisplayBounds.Y, e.Delta);
 		}
 
+		/// <summary>The column whose header's right edge is under the point (for resizing).</summary>
+		private Column ResizeColumnAt(Point p)
+		{
+			foreach (int dx in new int[] { 0, -4 })
+			{
+				ColumnManagerCell cell = ElementAt(new Point(p.X + dx, p.Y)) as ColumnManagerCell;
+				if (cell != null && Math.Abs(p.X - cell.DisplayBounds.Right) <= 3)
+					return cell.ParentColumn;
+			}
+			return null;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			if (m_resizing != null)
+			{
+				m_resizing.Width = Math.Max(m_resizing.MinWidth, m_resizeStartWidth + e.X - m_resizeStartX);
+				return;
+			}
+			this.Cursor = e.Button == MouseButtons.None && ResizeColumnAt(e.Location) != null ? Cursors.VSplit : Cursors.Default;
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
 			Focus();
+			if (e.Button == MouseButtons.Left)
+			{
+				Column resize = ResizeColumnAt(e.Location);
+				if (resize != null)
+				{
+					m_resizing = resize;
+					m_resizeStartX = e.X;
+					m_resizeStartWidth = resize.Width;
+					return;
+				}
+			}
 			GridElement element = ElementAt(e.Location);
 			m_pressed = element;
 			if (element == null)
@@ -1015,6 +1063,12 @@ namespace Xceed.Grid
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
+			if (m_resizing != null)
+			{
+				m_resizing = null;
+				m_pressed = null;
+				return;
+			}
 			GridElement pressed = m_pressed;
 			m_pressed = null;
 			ColumnManagerCell header = pressed as ColumnManagerCell;
@@ -1031,6 +1085,8 @@ namespace Xceed.Grid
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			base.OnMouseClick(e);
+			if (this.Cursor == Cursors.VSplit)
+				return;
 			GridElement element = ElementAt(e.Location);
 			if (element == null)
 				return;

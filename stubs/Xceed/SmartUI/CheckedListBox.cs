@@ -191,6 +191,16 @@ namespace Xceed.SmartUI.Controls.CheckedListBox
 			get { return m_checked; }
 		}
 
+		internal override bool IsCheckItem
+		{
+			get { return true; }
+		}
+
+		internal override void SetCheckedFromClick(bool value)
+		{
+			this.Checked = value;
+		}
+
 		internal override bool ShowsHotState
 		{
 			get { return false; }

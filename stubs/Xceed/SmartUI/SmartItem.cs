@@ -486,7 +486,7 @@ namespace Xceed.SmartUI
 			{
 				Rectangle tr = new Rectangle(x, r.Y, Math.Max(0, r.Right - x - 2), r.Height);
 				TextRenderer.DrawText(e.Graphics, m_text, this.PaintFont, tr, m_enabled ? this.ForeColor : SystemColors.GrayText,
-					TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
+					TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
 			}
 		}
 

@@ -91,7 +91,7 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
 				group.Expanded = !group.Expanded;
 				return;
 			}
-			ActivateItem(item);
+			base.ClickItem(item, location);
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
