@@ -2,23 +2,16 @@ using NHibernate.Criterion;
 using NHibernate;
 using System;
 using System.Windows.Forms;
-using NHibernate.Expression;
-using MessageTypes = GALRIRIX.Commons.MessageTypes;
-using Messages = GALRIRIX.Commons.Messages;
 using String = System.String;
 using GALRIRIX.Commons;
 
 using ST = System;
 using System.Xml.Serialization;
 
-using Commons.FilesChooser;
-using NORROTO.Data.Interfaces;
 
 using NORROTO.NHiber;
 using GALRIRIX.Filters;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.Nhibernate;
-using GALRIRIX.Filters.NhibernateCore;
 using GALRIRIX.Filters.InterfaceNhibernate;
 using GALRIRIX.Filters.Common;
 

@@ -4,18 +4,15 @@ using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using GALRIRIX.Common;
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.Common;
-using GALRIRIX.Filters.Nhibernate.Common;
 using NORROTO.FO;
 
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 
 namespace NORROTO.FO
@@ -137,7 +134,7 @@ namespace NORROTO.FO
         {
             if (groupToCompareWith != null && groupToCompareWith is IClientGroup)
             {
-                Guid cg = groupToCompareWith != null ? ((IClientGroup)groupToCompareWith).ClientGroupId : Guid.Empty;
+                Guid cg = groupToCompareWith != null ? ((NORROTO.NHiber.IClientGroupProxy)groupToCompareWith).ClientGroupId : Guid.Empty;
 
                 // The Guid uses the default "D" format with no braces, which gives
                 // cg.ClientGroupId='xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx'.
@@ -146,7 +143,7 @@ namespace NORROTO.FO
             }
             else if (groupToCompareWith != null && groupToCompareWith is ILetterGroup)
             {
-                Guid lg = groupToCompareWith != null ? ((ILetterGroup)groupToCompareWith).LetterGroupId : Guid.Empty;
+                Guid lg = groupToCompareWith != null ? ((NORROTO.NHiber.ILetterGroupProxy)groupToCompareWith).LetterGroupId : Guid.Empty;
 
                 criteria.Add(NHibernate.Criterion.Expression.Sql(string.Format("{0} in (SELECT lg.LetterId FROM LetterGroup_Letter lg WHERE lg.LetterGroupId='{1}')",
                     sourceColumn, lg)));                

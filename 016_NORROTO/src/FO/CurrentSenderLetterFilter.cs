@@ -3,17 +3,14 @@ using System.Collections;
 using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using GALRIRIX.Common.Data;
 using GALRIRIX.Common.DataMap;
 
-using GALRIRIX.Filters.Nhibernate.Common;
 using GALRIRIX.Filters.Interface;
 
 
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Cfg;
-using NHibernate.Mapping.Attributes;
 using NHibernate.Engine;
 
 namespace NORROTO.FO
@@ -135,7 +132,7 @@ namespace NORROTO.FO
 
             if (sender != null)
             {                
-                Guid senderId = sender != null ? sender.UserId : Guid.Empty;                
+                Guid senderId = sender != null ? ((NORROTO.NHiber.IUserProxy)sender).UserId : Guid.Empty;                
 
                 // These are raw SQL fragments. letterType and both property names must be column
                 // names exactly as they appear in the generated SQL.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using GALRIRIX.Filters.InterfaceNhibernate;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.NhibernateCore;
 using System.Data;
 
 using NORROTO.NHiber;
@@ -76,7 +75,7 @@ namespace NORROTO.FO
         public NamedCustomDBFilter GetFilterServiceBoxForClient(string id_Client)
         {
             NamedCustomDBFilter f = new NamedCustomDBFilter(F, "Для выбранного абонента");
-            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Exact, id_Client, true);
+            IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(ffClient));
             return f;
         }

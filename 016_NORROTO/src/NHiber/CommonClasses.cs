@@ -1,14 +1,10 @@
 using System;
 using System.Windows.Forms;
-using NORROTO.NHiber.Properties;
 using GALRIRIX.BLL;
 using GALRIRIX.Common.DataMap;
 using NHibernate;
 using NHibernate.Criterion;
 using GALRIRIX.Common;
-using GALRIRIX.Common.Enums;
-using GALRIRIX.Common.FieldAttributesRelated;
-using GALRIRIX.Common.FilterAttributesRelated;
 using GALRIRIX.Common.USettings;
 using NORROTO.FO;
 using GALRIRIX.Economic.Subjects;
@@ -32,6 +28,19 @@ namespace NORROTO.NHiber
     public interface ICertificateProxy : ICertificate, IDeleteable, IEditable
     {
         Guid CertificateId { get; set; }
+    }
+
+    public interface ICountryProxy : ICountry
+    {
+        Guid Id { get; set; }
+    }
+
+    public interface IKLADR : IKLADRBase
+    {
+    }
+
+    public interface ISTREET : IKLADRBase
+    {
     }
 
     public interface IClientGroupProxy : IClientGroup, IGroupBase, IDeleteable, IEditable, IEntityComparable, IClientGroupable, ILastEdited, IFolderable, IBlocked

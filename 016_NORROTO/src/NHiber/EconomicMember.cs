@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using NORROTO.Data.Interfaces;
 using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using GALRIRIX.Economic.Subjects;
 using System.Collections;
-using NORROTO.Logic;
 
 namespace NORROTO.NHiber {
   /// <summary>
