@@ -22,6 +22,14 @@ namespace Xceed.Grid
 		private readonly RowList m_fixedFooterRows;
 		private readonly SelectedRowList m_selectedRows;
 		private readonly GroupList m_groupTemplates;
+		private readonly SortedColumnList m_sortedColumns;
+		private BorderStyle m_borderStyle = BorderStyle.Fixed3D;
+		private Color m_gridLineColor = SystemColors.ControlLight;
+		private Color m_gridLineBackColor = SystemColors.Window;
+		private Color m_treeLineColor = SystemColors.ControlDark;
+		private bool m_showTreeLines = true;
+		private StringTrimming m_trimming = StringTrimming.EllipsisCharacter;
+		private string m_title = string.Empty;
 		private readonly RowSelectorPane m_rowSelectorPane;
 		private DataRow m_dataRowTemplate;
 		private object m_dataSource;
@@ -50,6 +58,9 @@ namespace Xceed.Grid
 		private readonly HScrollBar m_hScroll;
 		private int m_anchorIndex = -1;
 		private GridElement m_pressed;
+		private Column m_resizing;
+		private int m_resizeStartX;
+		private int m_resizeStartWidth;
 
 		public event AddingDataRowEventHandler AddingDataRow;
 		public event EventHandler SelectedRowsChanged;
@@ -68,6 +79,7 @@ namespace Xceed.Grid
 			m_fixedFooterRows = new RowList(this);
 			m_selectedRows = new SelectedRowList(this);
 			m_groupTemplates = new GroupList(this);
+			m_sortedColumns = new SortedColumnList(this);
 			m_rowSelectorPane = new RowSelectorPane(this);
 			m_dataRowTemplate = new DataRow();
 			m_dataRowTemplate.m_grid = this;
@@ -115,6 +127,60 @@ namespace Xceed.Grid
 		public GroupList GroupTemplates
 		{
 			get { return m_groupTemplates; }
+		}
+
+		public SortedColumnList SortedColumns
+		{
+			get
+			{
+				m_sortedColumns.Refresh();
+				return m_sortedColumns;
+			}
+		}
+
+		public BorderStyle BorderStyle
+		{
+			get { return m_borderStyle; }
+			set { m_borderStyle = value; Invalidate(); }
+		}
+
+		/// <summary>Colour of the lines between cells.</summary>
+		public Color GridLineColor
+		{
+			get { return m_gridLineColor; }
+			set { m_gridLineColor = value; Invalidate(); }
+		}
+
+		/// <summary>Colour painted under the grid lines (and below the last row).</summary>
+		public Color GridLineBackColor
+		{
+			get { return m_gridLineBackColor; }
+			set { m_gridLineBackColor = value; Invalidate(); }
+		}
+
+		public Color TreeLineColor
+		{
+			get { return m_treeLineColor; }
+			set { m_treeLineColor = value; Invalidate(); }
+		}
+
+		public bool ShowTreeLines
+		{
+			get { return m_showTreeLines; }
+			set { m_showTreeLines = value; Invalidate(); }
+		}
+
+		/// <summary>How the cells' text is cut when it does not fit.</summary>
+		public StringTrimming Trimming
+		{
+			get { return m_trimming; }
+			set { m_trimming = value; Invalidate(); }
+		}
+
+		public string Title
+		{
+			get { return m_title; }
+			set { m_title = value ?? string.Empty; }
 		}
 
 		public RowSelectorPane RowSelectorPane
@@ -476,6 +542,17 @@ namespace Xceed.Grid
 
 		#region Sorting, grouping, layout
 
+		internal void ColumnVisibleChanged(Column column)
+		{
+			foreach (Row row in m_fixedHeaderRows.m_items)
+			{
+				CellRow cellRow = row as CellRow;
+				ColumnManagerCell cell = cellRow != null ? cellRow.Cells[column] as ColumnManagerCell : null;
+				if (cell != null)
+					cell.RaiseVisibleChanged();
+			}
+		}
+
 		internal void ColumnsChanged()
 		{
 			foreach (DataRow row in m_dataRows.m_items)
@@ -780,6 +857,8 @@ namespace Xceed.Grid
 		{
 			EnsureBound();
 			Graphics g = e.Graphics;
+			using (SolidBrush back = new SolidBrush(m_gridLineBackColor))
+				g.FillRectangle(back, ClientRectangle);
 			int width = ClientSize.Width - (m_vScroll.Visible ? m_vScroll.Width : 0);
 			int selectorWidth = m_rowSelectorPane.PaintWidth;
 			int y = 0;
@@ -817,8 +896,12 @@ namespace Xceed.Grid
 			if (Focused && m_currentRow != null && !m_currentRow.DisplayBounds.IsEmpty)
 			{
 				Rectangle r = m_currentRow.DisplayBounds;
-				ControlPaint.DrawFocusRectangle(g, new Rectangle(selectorWidth, r.Y, Math.Min(width, TotalColumnsWidth) - selectorWidth + selectorWidth, r.Height));
+				ControlPaint.DrawFocusRectangle(g, new Rectangle(selectorWidth, r.Y, Math.Min(width - selectorWidth, TotalColumnsWidth), r.Height));
 			}
+			if (m_borderStyle == BorderStyle.FixedSingle)
+				ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.WindowFrame, ButtonBorderStyle.Solid);
+			else if (m_borderStyle == BorderStyle.Fixed3D)
+				ControlPaint.DrawBorder3D(g, ClientRectangle, Border3DStyle.Sunken);
 			base.OnPaint(e);
 		}
 
@@ -900,10 +983,44 @@ namespace Xceed.Grid
 			return new MouseEventArgs(e.Button, e.Clicks, e.X - element.DisplayBounds.X, e.Y - element.DisplayBounds.Y, e.Delta);
 		}
 
+		/// <summary>The column whose header's right edge is under the point (for resizing).</summary>
+		private Column ResizeColumnAt(Point p)
+		{
+			foreach (int dx in new int[] { 0, -4 })
+			{
+				ColumnManagerCell cell = ElementAt(new Point(p.X + dx, p.Y)) as ColumnManagerCell;
+				if (cell != null && Math.Abs(p.X - cell.DisplayBounds.Right) <= 3)
+					return cell.ParentColumn;
+			}
+			return null;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			if (m_resizing != null)
+			{
+				m_resizing.Width = Math.Max(m_resizing.MinWidth, m_resizeStartWidth + e.X - m_resizeStartX);
+				return;
+			}
+			this.Cursor = e.Button == MouseButtons.None && ResizeColumnAt(e.Location) != null ? Cursors.VSplit : Cursors.Default;
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
 			Focus();
+			if (e.Button == MouseButtons.Left)
+			{
+				Column resize = ResizeColumnAt(e.Location);
+				if (resize != null)
+				{
+					m_resizing = resize;
+					m_resizeStartX = e.X;
+					m_resizeStartWidth = resize.Width;
+					return;
+				}
+			}
 			GridElement element = ElementAt(e.Location);
 			m_pressed = element;
 			if (element == null)
@@ -946,6 +1063,12 @@ namespace Xceed.Grid
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
+			if (m_resizing != null)
+			{
+				m_resizing = null;
+				m_pressed = null;
+				return;
+			}
 			GridElement pressed = m_pressed;
 			m_pressed = null;
 			ColumnManagerCell header = pressed as ColumnManagerCell;
@@ -962,6 +1085,8 @@ namespace Xceed.Grid
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			base.OnMouseClick(e);
+			if (this.Cursor == Cursors.VSplit)
+				return;
 			GridElement element = ElementAt(e.Location);
 			if (element == null)
 				return;
