@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GALRIRIX;
-using Xceed.Grid;
 
 namespace GALRIRIX.Merger
 {

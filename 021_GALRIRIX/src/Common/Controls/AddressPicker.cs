@@ -245,6 +245,7 @@ namespace GALRIRIX.Common.Controls
 		{
       textBoxRegion.Visible = textBoxRegion.Enabled = mode == AddressPickerMode.TextBoxMode;
       cmbRegion.Visible = cmbRegion.Enabled = mode == AddressPickerMode.ComboBoxMode;
+      _mode = mode;
 
       if (address != null)
       {
@@ -261,8 +262,6 @@ namespace GALRIRIX.Common.Controls
             break;
         }
       }
-
-      _mode = mode;
 
       if (provinces != null && _mode == AddressPickerMode.ComboBoxMode)
       {

@@ -173,20 +173,10 @@ namespace GALRIRIX.Common.Controls
 
 		public virtual void Save()
 		{
-      // Top-level pages are saved only once loaded, while child pages are saved regardless of
-      // IsLoaded.
+      // PageBase.DataSave saves the page once loaded and visits its child pages itself.
       foreach (PageBase page in _pages.Values)
       {
-        if (page.IsLoaded)
-        {
-          page.DataSave();
-        }
-
-        if (page.Pages != null)
-          foreach (PageBase propertyPage in page.Pages)
-          {
-            propertyPage.DataSave();
-        }
+        page.DataSave();
       }
 		}
 

@@ -29,10 +29,8 @@ namespace GALRIRIX.Common.Lists {
 
 		public void Reset()
 		{
+			// The next MoveNext finds the first accepted item.
 			_e.Reset();
-			// Reset leaves the enumerator already on the first accepted item, so the next MoveNext
-			// skips it.
-			if (_e.MoveNext()) LookFor();
 		}
 
 		internal bool LookFor()

@@ -55,11 +55,11 @@ namespace GALRIRIX.Common.Lists
 		public int IndexOf(object v)
 		{
 			int i=0;
-			// Items from this enumeration are already wrapped, so Wrap is applied a second time
-			// before the reference comparison with v.
+			// Items from this enumeration are already wrapped, so they are compared with v as they
+			// are.
 			foreach(object cur in this)
 			{
-				if (_w.Wrap(cur) == v) return i;
+				if (Equals(cur, v)) return i;
 				i++;
 			}
 			return -1;
