@@ -1,10 +1,8 @@
 namespace NORROTO.NHiber
 {
-    using NORROTO.Data.Interfaces;
     using NHibernate.Criterion;
     using GALRIRIX.BLL;
     using System;
-    using NORROTO.XmlSerializer;
 
     /// <summary>
     /// Application settings record covering the filter, sort order, synchronization, proxy, view
