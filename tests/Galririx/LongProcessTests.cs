@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Tests.Galririx
 {
+    [Collection("WinForms")]
     public class LongProcessTests
     {
         private class CountingProcess : LongProcess

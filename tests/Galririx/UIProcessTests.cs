@@ -90,6 +90,7 @@ namespace Tests.Galririx
         }
     }
 
+    [Collection("WinForms")]
     public class UIProcessTests
     {
         [Fact]

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Tests.Galririx
 {
+    [Collection("WinForms")]
     public class ValidationContextTests
     {
         [Theory]

@@ -43,12 +43,13 @@ namespace GALRIRIX.Common.UI
         {
             m_ColorTemplate = colorTemplate;
             m_Controller = controller;
+            _type = template._type;
             m_Row = (DataRow) parentRow;
         }
 
         /// <summary>
-        /// Each copy passes on the colour callback and controller, so every row shares them. The
-        /// icon type is not passed, so copies leave it unset.
+        /// Each copy passes on the colour callback, controller and icon type, so every row shares
+        /// them.
         /// </summary>
         protected override Xceed.Grid.RowSelector CreateInstance(Xceed.Grid.Row parentRow)
         {

@@ -77,15 +77,11 @@ namespace GALRIRIX.Common.UI
         public static SmartItem CreateTask(Group group, string title, string imageName, object tag, SmartItemClickEventHandler handler, System.EventHandler handlerOpenMenu)
         {
             SmartItem item = null;
-			// A tag that is a System.Action but not an IAction makes this cast throw. A
-			// non-submenu action leaves item null, and the Tag assignment below then throws.
-			if ((Object)tag is System.Action)
+			// A sub-menu action becomes a drop-down tool; any other action is a plain task below.
+			if ((Object)tag is IAction && ((IAction)tag).IsSubMenu)
             {
-                if(((IAction)tag).IsSubMenu) 
-                {
-                    item = new MixedTool(title);
-                    item.OpeningDropDown += handlerOpenMenu;
-                }
+                item = new MixedTool(title);
+                item.OpeningDropDown += handlerOpenMenu;
             }
             else if (title == "-")
             {

@@ -256,6 +256,14 @@ namespace Xceed.SmartUI
 			}
 		}
 
+		/// <summary>Scrolls the checked list that holds the item so that the item is shown.</summary>
+		public void EnsureVisible()
+		{
+			Xceed.SmartUI.Controls.CheckedListBox.SmartCheckedListBox list = this.ParentSmartControl as Xceed.SmartUI.Controls.CheckedListBox.SmartCheckedListBox;
+			if (list != null)
+				list.EnsureVisible(this);
+		}
+
 		public SmartItem ParentItem
 		{
 			get { return m_ownerCollection != null ? m_ownerCollection.OwnerItem : null; }

@@ -258,12 +258,12 @@ namespace GALRIRIX.Common.USettings
 			m_Columns = new ArrayList();
 
 			//загружаем данные
-			DataRow[] rows = _Table.Select("key_grid='"+EscapeFilterValue(Key)+"'");
+			System.Data.DataRow[] rows = _Table.Select("key_grid='"+EscapeFilterValue(Key)+"'");
 			if(rows == null)
 				return;
 			
 			//контврутем все DataRow в объекты ColumnSettings
-			foreach(DataRow r in rows)
+			foreach(System.Data.DataRow r in rows)
 			{
 				DSSettings.DColumnSettingsRow cr = (DSSettings.DColumnSettingsRow)r;
 				m_Columns.Add(new ColumnSettings(cr));
@@ -298,7 +298,7 @@ namespace GALRIRIX.Common.USettings
 		{
 			// Always builds a new ColumnSettings from the table and does not use the cached list,
 			// so it also finds rows added after loading.
-			DataRow[] rows = _Table.Select("field='" + EscapeFilterValue(name) + "' and key_grid='" + EscapeFilterValue(Key) + "'");
+			System.Data.DataRow[] rows = _Table.Select("field='" + EscapeFilterValue(name) + "' and key_grid='" + EscapeFilterValue(Key) + "'");
 			if(rows.Length>0)
 				return new ColumnSettings((DSSettings.DColumnSettingsRow)rows[0]);
 			return null;

@@ -833,7 +833,7 @@ namespace GALRIRIX.Commons.Grid
 		{
 			lbSettings.Items.Clear();
 			//Зайдём список пользовательских настроек
-			GridSettings[] _ListGridSettings = UserSettings.Instance.GetUserGridSettings(_GridName, _UserName, false);
+			ArrayList _ListGridSettings = UserSettings.Instance.GetUserGridSettings(_GridName, _UserName, false);
 			foreach (GridSettings gs in _ListGridSettings)
 			{
 				gs.DefaultSettings = _DefaultSettings;

@@ -192,8 +192,6 @@ namespace GALRIRIX.Commons.Grid
                         break;
                 }
             }
-            // Nothing adds to m_FoundRows here, so the count sent to listeners depends on it being
-            // filled elsewhere.
             SetCurrentRow();
             if (SearchChangedEvent != null)
                 SearchChangedEvent(m_FoundRows.Count);
@@ -202,6 +200,8 @@ namespace GALRIRIX.Commons.Grid
         private void HighlightRow(DataRow row, bool ishighlight)
         {
             row.BackColor = ishighlight ? SystemColors.Highlight : SystemColors.Window;
+            if (ishighlight)
+                m_FoundRows.Add(row);
         }
 
         private void ClearSearchResult()

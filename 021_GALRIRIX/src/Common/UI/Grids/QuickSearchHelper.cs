@@ -27,7 +27,7 @@ namespace GALRIRIX.Common.UI.Grids
 		public static void QuickSearch(GridControl grid,string text,Color BackColorNormal,Color BackColorHighlight )
 		{
 			//Очищаем цвет.
-			ClearSearchResult(grid, SystemColors.Window);
+			ClearSearchResult(grid, BackColorNormal);
 			//Если есть что искать
 			if (text != string.Empty)
 			{
@@ -43,7 +43,7 @@ namespace GALRIRIX.Common.UI.Grids
                         // the first entry is used for selection.
                         if (cell.GetTextToPaint().ToUpper().IndexOf(text.ToUpper()) != -1)
 						{
-							row.BackColor = SystemColors.Highlight;
+							row.BackColor = BackColorHighlight;
 							m_FoundRows.Add(row);
 						}
 					}

@@ -10,6 +10,7 @@ using Xceed.SmartUI.Controls.ToolBar;
 using Xceed.SmartUI.Controls.ExplorerTaskPane;
 using Xceed.SmartUI.Controls.StatusBar;
 using Xceed.SmartUI;
+using UIStyle = Xceed.SmartUI.UIStyle.UIStyle;
 
 namespace GALRIRIX.Common.UI.Helpers
 {

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using GALRIRIX.Common.USettings;
+using GALRIRIX.Commons.Grid;
+using Xceed.SmartUI.Controls.CheckedListBox;
+using Xunit;
+
+namespace Tests.Galririx
+{
+    [Collection("WinForms")]
+    public class UserSettingsTests
+    {
+        [Fact]
+        public void GridTemplateEditedInTheFormIsStoredInSettingsFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "us-" + Guid.NewGuid().ToString("N"));
+            string oldPath = UserSettings.DefPath;
+            UserSettings.DefPath = dir;
+            try
+            {
+                UserSettings.Instance.Reload();
+                GridSettings def = new GridSettings("Letters", "user", "default", true);
+                string[] fields = { "Subject", "Date", "From" };
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    ColumnSettings cs = def.AddColumnSettings(fields[i]);
+                    cs.Title = fields[i] + " title";
+                    cs.Visible = true;
+                    cs.VisibleIndex = i;
+                }
+                def.DefaultSettings = def;
+                // a user template that knows only one column; the editor completes it from the default
+                UserSettings.Instance.NewGridSettings("Letters", "user", "Мой", false).AddColumnSettings("Subject").Visible = true;
+                UserSettings.Instance.Save();
+
+                using (FormEditGridInfo form = new FormEditGridInfo(def))
+                {
+                    form.Show();
+                    SmartCheckedListBox list = (SmartCheckedListBox)form.Controls.Find("list", true)[0];
+                    Assert.Equal(3, list.Items.Count);
+                    foreach (CheckedListBoxItem item in list.Items)
+                        if (((ColumnSettings)item.Tag).Name == "Date")
+                            item.Checked = false;
+                    form.Close();
+                }
+
+                Assert.True(File.Exists(Path.Combine(dir, "settings.xml.bak")));
+                UserSettings.Instance.Reload();
+                GridSettings stored = UserSettings.Instance.GetGridSettings("Letters", "user", "Мой");
+                Assert.Equal(3, stored.Columns.Count);
+                Assert.False(stored.GetColumnSettings("Date").Visible);
+                Assert.True(stored.GetColumnSettings("From").Visible);
+            }
+            finally
+            {
+                UserSettings.DefPath = oldPath;
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
