@@ -5,22 +5,28 @@ using System.Windows.Forms;
 namespace GALRIRIX.Merger
 {
 	/// <summary>
-	/// Редактор одного конфликта: решение (объединить, добавить, не импортировать) и таблица полей
-	/// "существующее / импортируемое / итог", раскрашенная по решению. Двойной щелчок по полю открывает
-	/// ValueResolver, "Настройки…" - ViewFieldsSettingsForm.
+	/// Таблица полей одного конфликта (старое, новое, окончательное значение) с выбором решения.
+	/// Двойной щелчок по полю открывает ValueResolver; видимые поля и правка ключевых полей
+	/// задаются параметрами (EditParameters).
 	/// </summary>
-	public class ConflictUC : UserControl
+	public class ConflictUC : System.Windows.Forms.UserControl
 	{
-		protected RadioButton rbMerge;
-		protected RadioButton rbAdd;
-		protected RadioButton rbIgnore;
 		protected ListView lvFields;
-		protected DoNotImportMessageUC ucDoNotImport;
+		protected ComboBox cbDecision;
+		protected Label lDecision;
+		protected IObjectValues m_Values;
+		protected ViewFieldsSettings m_Settings = new ViewFieldsSettings();
+		private ConflictDecision m_Decision = ConflictDecision.Merge;
 
-		private ObjectValuesWithFilteredFields m_Values = new ObjectValuesWithFilteredFields();
-		private ViewFieldsSettings m_Settings = new ViewFieldsSettings();
-		private ConflictDecision m_Decision = ConflictDecision.Conflicted;
-		private bool m_HasData;
+		/// <summary>
+		/// Решения, которые можно выбрать в списке (в порядке пунктов списка)
+		/// </summary>
+		private static readonly ConflictDecision[] s_Decisions = { ConflictDecision.Merge, ConflictDecision.Add, ConflictDecision.Ignore };
+
+		/// <summary>
+		/// Пользователь выбрал другое решение
+		/// </summary>
+		public event EventHandler DecisionChanged;
 
 		public ConflictUC()
 		{
@@ -33,26 +39,34 @@ namespace GALRIRIX.Merger
 			set
 			{
 				m_Decision = value;
-				rbMerge.Checked = value == ConflictDecision.Merge;
-				rbAdd.Checked = value == ConflictDecision.Add;
-				rbIgnore.Checked = value == ConflictDecision.Ignore;
+				cbDecision.SelectedIndex = Array.IndexOf(s_Decisions, value);
 				FillFields();
 			}
 		}
 
-		public void SetData(IObjectValues values)
+		public IViewFieldsSettings Settings
 		{
-			m_Values.SetOriginal(values);
-			m_HasData = values != null;
+			get { return m_Settings; }
+		}
+
+		public void SetData(IObjectValues ovalues)
+		{
+			m_Values = ovalues;
+			m_Settings.ShowNewColumn = true;
 			FillFields();
 		}
 
 		public void DefaultMerge()
 		{
+			if (m_Values == null)
+				return;
 			m_Values.DefaultMerge();
 			FillFields();
 		}
 
+		/// <summary>
+		/// Диалог параметров отображения полей
+		/// </summary>
 		public void EditParameters()
 		{
 			using (ViewFieldsSettingsForm form = new ViewFieldsSettingsForm())
@@ -66,139 +80,139 @@ namespace GALRIRIX.Merger
 			}
 		}
 
-		/// <summary>
-		/// Раскраска для текущего решения.
-		/// </summary>
-		protected IFieldsColorer Colorer
+		protected bool IsFieldVisible(FieldValues f)
 		{
-			get
-			{
-				switch (m_Decision)
-				{
-					case ConflictDecision.Merge:
-						return m_Settings.EditKeyFields ? new MergeTableRowColorer() : new ColorForKeyFieldsWithoutEdit();
-					case ConflictDecision.Add:
-						return new AddPathResultColorer();
-					default:
-						return new IgnorePathResultColorer();
-				}
-			}
+			bool oldEmpty = String.IsNullOrEmpty(f.Old);
+			bool newEmpty = String.IsNullOrEmpty(f.New);
+			if (oldEmpty && newEmpty)
+				return m_Settings.ShowEmpty;
+			if (f.Old == f.New)
+				return m_Settings.ShowEqual;
+			if (oldEmpty)
+				return m_Settings.ShowInfill;
+			if (newEmpty)
+				return m_Settings.ShowAbsent;
+			return true;
+		}
+
+		protected IFieldsColorer CreateColorer()
+		{
+			if (m_Decision == ConflictDecision.Add)
+				return new AddPathResultColorer();
+			if (!m_Settings.EditKeyFields)
+				return new ColorForKeyFieldsWithoutEdit();
+			return new MergeTableRowColorer();
 		}
 
 		protected void FillFields()
 		{
-			bool ignored = m_Decision == ConflictDecision.Ignore;
-			ucDoNotImport.Visible = ignored;
-			lvFields.Visible = !ignored;
+			lvFields.BeginUpdate();
 			lvFields.Items.Clear();
-			lvFields.Columns[2].Width = m_Settings.ShowNewColumn ? 130 : 0;
-			// Без исходного объекта (до SetData) полей нет.
-			if (ignored || !m_HasData)
-				return;
-
-			m_Values.m_ShowOldEmpty = m_Settings.ShowInfill;
-			m_Values.m_ShowNewEmpty = m_Settings.ShowAbsent;
-			m_Values.m_ShowBothEmpty = m_Settings.ShowEmpty;
-			m_Values.m_ShowBothEqual = m_Settings.ShowEqual;
-
-			IFieldsColorer colorer = Colorer;
-			foreach (FieldValues fv in m_Values.Fields)
+			colNew.Width = m_Settings.ShowNewColumn ? 120 : 0;
+			if (m_Values != null)
 			{
-				string name = fv.GroupName == "" ? fv.Name : fv.GroupName + "\\" + fv.Name;
-				ListViewItem item = new ListViewItem(name);
-				item.UseItemStyleForSubItems = false;
-				item.BackColor = colorer.NameColor(fv);
-				item.Tag = fv;
-				item.SubItems.Add(fv.Old, colorer.OldColor(fv), lvFields.BackColor, lvFields.Font);
-				item.SubItems.Add(fv.New, colorer.NewColor(fv), lvFields.BackColor, lvFields.Font);
-				item.SubItems.Add("»", colorer.PointerColor(fv), lvFields.BackColor, lvFields.Font);
-				item.SubItems.Add(fv.Merged, colorer.MergedColor(fv), lvFields.BackColor, lvFields.Font);
-				lvFields.Items.Add(item);
+				IFieldsColorer colorer = CreateColorer();
+				foreach (FieldValues f in m_Values.Fields)
+				{
+					if (!IsFieldVisible(f))
+						continue;
+					ListViewItem item = new ListViewItem(f.GroupName == "" ? f.Name : f.GroupName + "\\" + f.Name);
+					item.UseItemStyleForSubItems = false;
+					item.BackColor = colorer.NameColor(f);
+					item.SubItems.Add(f.Old, colorer.OldColor(f), lvFields.BackColor, lvFields.Font);
+					item.SubItems.Add(f.New, colorer.NewColor(f), lvFields.BackColor, lvFields.Font);
+					item.SubItems.Add(f.Merged, colorer.MergedColor(f), lvFields.BackColor, lvFields.Font);
+					item.Tag = f;
+					lvFields.Items.Add(item);
+				}
 			}
+			lvFields.EndUpdate();
 		}
 
-		private void lvFields_DoubleClick(object sender, EventArgs e)
+		/// <summary>
+		/// Правка окончательного значения выбранного поля; ключевые поля - только если это
+		/// разрешено в параметрах.
+		/// </summary>
+		public void EditSelectedField()
 		{
-			if (m_Decision != ConflictDecision.Merge || lvFields.SelectedItems.Count == 0)
+			if (lvFields.SelectedItems.Count == 0)
 				return;
-			FieldValues fv = (FieldValues)lvFields.SelectedItems[0].Tag;
-			// Ключевые поля правятся только с разрешения в настройках.
-			if (fv.IsKeyField() && !m_Settings.EditKeyFields)
+			FieldValues f = (FieldValues)lvFields.SelectedItems[0].Tag;
+			if (f.IsKeyField() && !m_Settings.EditKeyFields)
 				return;
-			using (ValueResolver resolver = new ValueResolver(fv))
+			using (ValueResolver resolver = new ValueResolver(f))
 			{
 				if (resolver.ShowDialog(this) == DialogResult.OK)
 					FillFields();
 			}
 		}
 
-		private void rbDecision_CheckedChanged(object sender, EventArgs e)
+		private void lvFields_DoubleClick(object sender, EventArgs e)
 		{
-			RadioButton rb = (RadioButton)sender;
-			if (!rb.Checked)
-				return;
-			ConflictDecision decision = rb == rbMerge ? ConflictDecision.Merge : rb == rbAdd ? ConflictDecision.Add : ConflictDecision.Ignore;
-			if (decision != m_Decision)
-				Decision = decision;
+			EditSelectedField();
 		}
+
+		private void cbDecision_SelectionChangeCommitted(object sender, EventArgs e)
+		{
+			if (cbDecision.SelectedIndex < 0)
+				return;
+			m_Decision = s_Decisions[cbDecision.SelectedIndex];
+			FillFields();
+			if (DecisionChanged != null)
+				DecisionChanged(this, EventArgs.Empty);
+		}
+
+		private ColumnHeader colName;
+		private ColumnHeader colOld;
+		private ColumnHeader colNew;
+		private ColumnHeader colMerged;
 
 		private void InitializeComponent()
 		{
-			this.rbMerge = new RadioButton();
-			this.rbAdd = new RadioButton();
-			this.rbIgnore = new RadioButton();
 			this.lvFields = new ListView();
-			this.ucDoNotImport = new DoNotImportMessageUC();
+			this.colName = new ColumnHeader();
+			this.colOld = new ColumnHeader();
+			this.colNew = new ColumnHeader();
+			this.colMerged = new ColumnHeader();
+			this.cbDecision = new ComboBox();
+			this.lDecision = new Label();
 			this.SuspendLayout();
-			// 
-			// rbMerge, rbAdd, rbIgnore
-			// 
-			this.rbMerge.Location = new Point(8, 4);
-			this.rbMerge.Size = new Size(120, 20);
-			this.rbMerge.Text = "Объединить";
-			this.rbMerge.CheckedChanged += new EventHandler(this.rbDecision_CheckedChanged);
-			this.rbAdd.Location = new Point(136, 4);
-			this.rbAdd.Size = new Size(140, 20);
-			this.rbAdd.Text = "Добавить как новый";
-			this.rbAdd.CheckedChanged += new EventHandler(this.rbDecision_CheckedChanged);
-			this.rbIgnore.Location = new Point(284, 4);
-			this.rbIgnore.Size = new Size(130, 20);
-			this.rbIgnore.Text = "Не импортировать";
-			this.rbIgnore.CheckedChanged += new EventHandler(this.rbDecision_CheckedChanged);
-			// 
-			// lvFields
-			// 
-			this.lvFields.Name = "lvFields";
+			this.colName.Text = "Поле";
+			this.colName.Width = 140;
+			this.colOld.Text = "Существующее значение";
+			this.colOld.Width = 120;
+			this.colNew.Text = "Импортируемое значение";
+			this.colNew.Width = 120;
+			this.colMerged.Text = "Результат";
+			this.colMerged.Width = 120;
 			this.lvFields.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			this.lvFields.Location = new Point(0, 28);
-			this.lvFields.Size = new Size(this.Width, this.Height - 28);
-			this.lvFields.View = View.Details;
+			this.lvFields.Columns.AddRange(new ColumnHeader[] { this.colName, this.colOld, this.colNew, this.colMerged });
 			this.lvFields.FullRowSelect = true;
-			this.lvFields.GridLines = true;
 			this.lvFields.HideSelection = false;
 			this.lvFields.MultiSelect = false;
-			this.lvFields.Columns.Add("Поле", 140, HorizontalAlignment.Left);
-			this.lvFields.Columns.Add("Существующее", 130, HorizontalAlignment.Left);
-			this.lvFields.Columns.Add("Импортируемое", 130, HorizontalAlignment.Left);
-			this.lvFields.Columns.Add("", 20, HorizontalAlignment.Center);
-			this.lvFields.Columns.Add("Итог", 130, HorizontalAlignment.Left);
+			this.lvFields.Location = new Point(0, 32);
+			this.lvFields.Name = "lvFields";
+			this.lvFields.Size = new Size(536, 336);
+			this.lvFields.TabIndex = 1;
+			this.lvFields.View = View.Details;
 			this.lvFields.DoubleClick += new EventHandler(this.lvFields_DoubleClick);
-			// 
-			// ucDoNotImport
-			// 
-			this.ucDoNotImport.Anchor = this.lvFields.Anchor;
-			this.ucDoNotImport.Location = this.lvFields.Location;
-			this.ucDoNotImport.Size = this.lvFields.Size;
-			this.ucDoNotImport.Visible = false;
-			// 
-			// ConflictUC
-			// 
-			this.Controls.Add(this.ucDoNotImport);
+			this.lDecision.Location = new Point(8, 8);
+			this.lDecision.Name = "lDecision";
+			this.lDecision.Size = new Size(64, 16);
+			this.lDecision.Text = "Решение:";
+			this.cbDecision.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.cbDecision.Items.AddRange(new object[] { "Объединить", "Добавить", "Игнорировать" });
+			this.cbDecision.Location = new Point(80, 4);
+			this.cbDecision.Name = "cbDecision";
+			this.cbDecision.Size = new Size(160, 21);
+			this.cbDecision.TabIndex = 0;
+			this.cbDecision.SelectedIndex = 0;
+			this.cbDecision.SelectionChangeCommitted += new EventHandler(this.cbDecision_SelectionChangeCommitted);
+			this.Controls.Add(this.lDecision);
+			this.Controls.Add(this.cbDecision);
 			this.Controls.Add(this.lvFields);
-			this.Controls.Add(this.rbIgnore);
-			this.Controls.Add(this.rbAdd);
-			this.Controls.Add(this.rbMerge);
 			this.Name = "ConflictUC";
+			this.Size = new Size(536, 368);
 			this.ResumeLayout(false);
 		}
 	}

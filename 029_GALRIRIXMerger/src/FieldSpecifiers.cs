@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GALRIRIX.Merger
 {
 	/// <summary>
-	/// Строковое свойство объекта (по имени, через reflection) с редактором TextBox.
+	/// Строковое поле объекта, доступное как открытое свойство с именем propertyName;
+	/// редактор - однострочный TextBox.
 	/// </summary>
 	public class SimpleStringFieldSpecifier : IFieldSpecifier
 	{
@@ -19,57 +20,51 @@ namespace GALRIRIX.Merger
 			m_PropertyName = propertyName;
 		}
 
-		public string ReadableGroupName { get { return m_Group; } }
-		public string ReadableName { get { return m_Caption; } }
-		public string Name { get { return m_PropertyName; } }
-		public virtual bool IsKeyField { get { return false; } }
-		public virtual bool CanBeEditedInPlace { get { return true; } }
+		public string ReadableGroupName				{ get { return m_Group; } }
+		public string ReadableName					{ get { return m_Caption; } }
+		public string Name							{ get { return m_PropertyName; } }
+		public virtual bool IsKeyField				{ get { return false; } }
+		public virtual bool CanBeEditedInPlace		{ get { return true; } }
 
-		/// <summary>
-		/// null для отсутствующего объекта (например, незаданного адреса).
-		/// </summary>
+		private PropertyInfo GetProperty(object o)
+		{
+			return o.GetType().GetProperty(m_PropertyName, BindingFlags.Public | BindingFlags.Instance);
+		}
+
 		public string GetValue(object o)
 		{
-			if (o == null)
-				return null;
-			return (string)Property(o).GetValue(o, null);
+			return (string)GetProperty(o).GetValue(o, null);
 		}
 
 		public void SetValue(object o, string txt)
 		{
-			if (o != null)
-				Property(o).SetValue(o, txt, null);
+			GetProperty(o).SetValue(o, txt, null);
 		}
 
 		public virtual Control CreateEditor()
 		{
 			return new TextBox();
 		}
-
-		private PropertyInfo Property(object o)
-		{
-			return o.GetType().GetProperty(m_PropertyName);
-		}
 	}
 
 	/// <summary>
-	/// Ключевое строковое поле (участвует в поиске дубликатов).
+	/// Ключевое строковое поле (по нему ищутся дубликаты).
 	/// </summary>
 	public class KeyStringFieldSpecifier : SimpleStringFieldSpecifier
 	{
 		public KeyStringFieldSpecifier(string group, string caption, string propertyName)
-			: base(group, caption, propertyName) {}
+			: base(group, caption, propertyName) { }
 
 		public override bool IsKeyField { get { return true; } }
 	}
 
 	/// <summary>
-	/// Многострочное строковое поле.
+	/// Многострочное строковое поле; редактируется только в отдельном окне.
 	/// </summary>
 	public class MultiLineStringFieldSpecifier : SimpleStringFieldSpecifier
 	{
 		public MultiLineStringFieldSpecifier(string group, string caption, string propertyName)
-			: base(group, caption, propertyName) {}
+			: base(group, caption, propertyName) { }
 
 		public override bool CanBeEditedInPlace { get { return false; } }
 
@@ -78,75 +73,75 @@ namespace GALRIRIX.Merger
 			TextBox txt = new TextBox();
 			txt.Multiline = true;
 			txt.ScrollBars = ScrollBars.Vertical;
-			txt.Size = new System.Drawing.Size(txt.Width, 80);
+			txt.Size = new System.Drawing.Size(txt.Size.Width, 80);
 			return txt;
 		}
 	}
 
 	/// <summary>
-	/// Поле вложенного объекта: значение берётся спецификацией spec из объекта, который возвращает GetChild.
+	/// Спец-ия поля вложенного объекта: значение читается и пишется через спец-ию поля
+	/// дочернего объекта, который наследник выбирает из родительского (GetChild).
 	/// </summary>
 	public abstract class AChildFieldSpecifier : IFieldSpecifier
 	{
 		protected string m_Group;
-		protected IFieldSpecifier m_Spec;
+		protected IFieldSpecifier m_ChildSpecifier;
 
-		protected AChildFieldSpecifier(string group, IFieldSpecifier spec)
+		public AChildFieldSpecifier(string group, IFieldSpecifier spec)
 		{
 			m_Group = group;
-			m_Spec = spec;
+			m_ChildSpecifier = spec;
 		}
 
+		/// <summary>
+		/// Дочерний объект, к полю которого относится спец-ия
+		/// </summary>
 		public abstract object GetChild(object o);
 
-		public string ReadableGroupName { get { return m_Spec.ReadableGroupName; } }
-		public string ReadableName { get { return m_Spec.ReadableName; } }
-		public string Name { get { return m_Group + "." + m_Spec.ReadableGroupName + "." + m_Spec.Name; } }
-		public bool IsKeyField { get { return m_Spec.IsKeyField; } }
-		public bool CanBeEditedInPlace { get { return m_Spec.CanBeEditedInPlace; } }
+		public string ReadableGroupName	{ get { return m_ChildSpecifier.ReadableGroupName; } }
+		public string ReadableName		{ get { return m_ChildSpecifier.ReadableName; } }
+		/// <summary>
+		/// Группа и полное имя поля дочернего объекта, чтобы одноимённые поля разных
+		/// дочерних объектов различались.
+		/// </summary>
+		public string Name				{ get { return m_Group + "." + m_ChildSpecifier.ReadableGroupName + "." + m_ChildSpecifier.Name; } }
+		public bool IsKeyField			{ get { return m_ChildSpecifier.IsKeyField; } }
+		public bool CanBeEditedInPlace	{ get { return m_ChildSpecifier.CanBeEditedInPlace; } }
 
-		public string GetValue(object o)
-		{
-			return o == null ? null : m_Spec.GetValue(GetChild(o));
-		}
-
-		public void SetValue(object o, string txt)
-		{
-			if (o != null)
-				m_Spec.SetValue(GetChild(o), txt);
-		}
-
-		public Control CreateEditor()
-		{
-			return m_Spec.CreateEditor();
-		}
+		public string GetValue(object o)			{ return m_ChildSpecifier.GetValue(GetChild(o)); }
+		public void SetValue(object o, string txt)	{ m_ChildSpecifier.SetValue(GetChild(o), txt); }
+		public Control CreateEditor()				{ return m_ChildSpecifier.CreateEditor(); }
 	}
 
 	/// <summary>
-	/// Буфер значения поля объединённого объекта: правки копятся здесь и попадают в объект только по SaveData.
+	/// Спец-ия поля с буфером для объединённого объекта: значение поля объединённого объекта
+	/// хранится в буфере и записывается в объект только по SaveData (см. ConflictBuffer).
+	/// Значения других объектов читаются и пишутся напрямую.
 	/// </summary>
 	public class BufferedFieldSpecifier : IFieldSpecifier
 	{
-		private IFieldSpecifier m_Spec;
+		private IFieldSpecifier m_Specifier;
 		private object m_Merged;
 		private string m_Value;
 
 		public BufferedFieldSpecifier(IFieldSpecifier spec, object merged)
 		{
-			m_Spec = spec;
+			m_Specifier = spec;
 			m_Merged = merged;
 			m_Value = spec.GetValue(merged);
 		}
 
-		public string ReadableGroupName { get { return m_Spec.ReadableGroupName; } }
-		public string ReadableName { get { return m_Spec.ReadableName; } }
-		public string Name { get { return m_Spec.Name; } }
-		public bool IsKeyField { get { return m_Spec.IsKeyField; } }
-		public bool CanBeEditedInPlace { get { return m_Spec.CanBeEditedInPlace; } }
+		public string ReadableGroupName	{ get { return m_Specifier.ReadableGroupName; } }
+		public string ReadableName		{ get { return m_Specifier.ReadableName; } }
+		public string Name				{ get { return m_Specifier.Name; } }
+		public bool IsKeyField			{ get { return m_Specifier.IsKeyField; } }
+		public bool CanBeEditedInPlace	{ get { return m_Specifier.CanBeEditedInPlace; } }
 
 		public string GetValue(object o)
 		{
-			return o == m_Merged ? m_Value : m_Spec.GetValue(o);
+			if (o == m_Merged)
+				return m_Value;
+			return m_Specifier.GetValue(o);
 		}
 
 		public void SetValue(object o, string txt)
@@ -154,17 +149,20 @@ namespace GALRIRIX.Merger
 			if (o == m_Merged)
 				m_Value = txt;
 			else
-				m_Spec.SetValue(o, txt);
+				m_Specifier.SetValue(o, txt);
 		}
 
 		public Control CreateEditor()
 		{
-			return m_Spec.CreateEditor();
+			return m_Specifier.CreateEditor();
 		}
 
+		/// <summary>
+		/// Записать значение из буфера в объединённый объект
+		/// </summary>
 		public void SaveData()
 		{
-			m_Spec.SetValue(m_Merged, m_Value);
+			m_Specifier.SetValue(m_Merged, m_Value);
 		}
 	}
 }

@@ -52,7 +52,7 @@ namespace Tests.Galririx
                 form.Show();
                 ListView fields = (ListView)form.Controls.Find("lvFields", true)[0];
                 Assert.Equal(2, fields.Items.Count);
-                Assert.Equal("Ромашка", fields.Items[0].SubItems[4].Text);
+                Assert.Equal("Ромашка", fields.Items[0].SubItems[3].Text);
 
                 FieldValues name = (FieldValues)buffer.Fields[0];
                 using (ValueResolver resolver = new ValueResolver(name))
