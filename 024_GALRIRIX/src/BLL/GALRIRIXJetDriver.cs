@@ -21,9 +21,9 @@ namespace GALRIRIX.BLL
         /// LEFT JOIN c ON ..) LEFT JOIN d". This rewrites the generated SQL into that form when
         /// there is more than one " left " join.
         /// </summary>
-        public override IDbCommand GenerateCommand(CommandType type, SqlString sqlString, SqlType[] parameterTypes)
+        public override System.Data.Common.DbCommand GenerateCommand(CommandType type, SqlString sqlString, SqlType[] parameterTypes)
         {
-            IDbCommand cmd = base.GenerateCommand(type, sqlString, parameterTypes);
+            System.Data.Common.DbCommand cmd = base.GenerateCommand(type, sqlString, parameterTypes);
             string command=cmd.CommandText;
             int joinCount = 0;
             string testStr = " left ";

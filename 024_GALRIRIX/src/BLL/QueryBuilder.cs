@@ -63,7 +63,7 @@ namespace GALRIRIX.BLL
         /// Matches "table..field", a component path that stays on the current criteria once the
         /// doubled dot is collapsed.
         /// </summary>
-        static Regex _regexComponent = new Regex(@"((?<table>\S+)\..(?<field>\S+))");
+        static Regex _regexComponent = new Regex(@"((?<table>\S+)\.\.(?<field>\S+))");
 
         /// <summary>
         /// Numbers custom field joins within one build so each gets a distinct alias; it is static,
@@ -357,14 +357,14 @@ namespace GALRIRIX.BLL
 
         private static ICriterion BuildStringExpression(CompareStringVariants compare, string fieldName, string valueStr)
         {
-            if (compare == CompareStringVariants.Eq)
+            if (compare == CompareStringVariants.Equal)
                 return Restrictions.Eq(fieldName, valueStr);
             // Escapes a literal % in the bracket syntax used by SQL Server and Jet LIKE.
             string checkedStr = valueStr.Replace("%", "[%]");
             string value = string.Format("{0}{1}{2}",
-                    (compare == CompareStringVariants.BeginsWith ? string.Empty : "%"),
+                    (compare == CompareStringVariants.StartWith ? string.Empty : "%"),
                     checkedStr,
-                    (compare == CompareStringVariants.EndsWith ? string.Empty : "%"));
+                    (compare == CompareStringVariants.EndWith ? string.Empty : "%"));
             // If the value contains "_", the added wildcards are trimmed, so the pattern is no
             // longer a contains, begins-with or ends-with match.
             if (value.Contains("_"))
@@ -403,20 +403,20 @@ namespace GALRIRIX.BLL
         {
             switch (compare)
             {
-                case CompareNumberVariants.Eq:
+                case CompareNumberVariants.Equal:
                     return Restrictions.Eq(fieldName, n1);
-                case CompareNumberVariants.Between:
+                case CompareNumberVariants.Interval:
                     Conjunction conj = Restrictions.Conjunction();
                     conj.Add(Restrictions.Ge(fieldName, n1));
                     conj.Add(Restrictions.Le(fieldName, n2));
                     return conj;
-                case CompareNumberVariants.Lt:
+                case CompareNumberVariants.Less:
                     return Restrictions.Lt(fieldName, n1);
-                case CompareNumberVariants.Le:
+                case CompareNumberVariants.LessOrEqual:
                     return Restrictions.Le(fieldName, n1);
-                case CompareNumberVariants.Gt:
+                case CompareNumberVariants.More:
                     return Restrictions.Gt(fieldName, n1);
-                case CompareNumberVariants.Ge:
+                case CompareNumberVariants.MoreOrEqual:
                     return Restrictions.Ge(fieldName, n1);
                 default:
                     // Any variant not handled above is treated as "not equal".
@@ -431,12 +431,12 @@ namespace GALRIRIX.BLL
             DateTime? date2 = values[1];
             switch (compare)
             {
-                case CompareDateVariants.Eq:
+                case CompareDateVariants.Equal:
                     return Restrictions.Eq(fieldName, date1);
-                case CompareDateVariants.Between:
+                case CompareDateVariants.Interval:
                     return Restrictions.Between(fieldName, date1, date2);
-                case CompareDateVariants.Lt:
-                    // Lt uses Le and the default uses Ge, so the boundary date itself is included.
+                case CompareDateVariants.LessEqual:
+                    // The default (MoreEqual) uses Ge, so the boundary date itself is included.
                     return Restrictions.Le(fieldName, date1);
                 default:
                     return Restrictions.Ge(fieldName, date1);
@@ -536,11 +536,11 @@ namespace GALRIRIX.BLL
         {
             switch (compareVariant)
             {
-                case CompareStringVariants.Contains:
+                case CompareStringVariants.Like:
                     return string.Format("%{0}%", value);
-                case CompareStringVariants.EndsWith:
+                case CompareStringVariants.EndWith:
                     return string.Format("%{0}", value);
-                case CompareStringVariants.BeginsWith:
+                case CompareStringVariants.StartWith:
                     return string.Format("{0}%", value);
                 default:
                     return value;

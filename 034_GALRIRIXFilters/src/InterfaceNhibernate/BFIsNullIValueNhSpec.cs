@@ -3,8 +3,6 @@ using System.Data;
 using System.Runtime.Serialization;
 
 using GALRIRIX.Common.DataMap;
-using GALRIRIX.Common.DataFormatter;
-using GALRIRIX.Common.DataSelect;
 using GALRIRIX.Filters.Interface;
 
 namespace GALRIRIX.Filters.InterfaceNhibernate
@@ -74,15 +72,15 @@ namespace GALRIRIX.Filters.InterfaceNhibernate
             // These keys must stay in step with the reads in the deserialization constructor.
             info.AddValue("_TableName", this._TableName);
             info.AddValue("_SourceColumn", this._SourceColumn);
-            info.AddValue("_DbType", this._DbType);
+            info.AddValue("_DbType", this._DbType.ToString());
         }
 
         protected BFIsNullIValueNhSpec(SerializationInfo info, StreamingContext context) : base(info, context)
         {
             this._TableName = info.GetString("_TableName");
             this._SourceColumn = info.GetString("_SourceColumn");
-            // The SqlDbType enum is stored boxed, so it is read back with GetValue and a cast.
-            this._DbType = (SqlDbType)info.GetValue("_DbType", typeof(SqlDbType));
+            // The SqlDbType enum is stored by name, as SoapFormatter (Mono) loses boxed enums.
+            this._DbType = (SqlDbType)Enum.Parse(typeof(SqlDbType), info.GetString("_DbType"));
         }
     }
 }

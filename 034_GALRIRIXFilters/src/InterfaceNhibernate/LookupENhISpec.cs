@@ -3,8 +3,6 @@ using System.Data;
 using System.Runtime.Serialization;
 
 using GALRIRIX.Common.DataMap;
-using GALRIRIX.Common.DataFormatter;
-using GALRIRIX.Common.DataSelect;
 using GALRIRIX.Filters.Interface;
 
 namespace GALRIRIX.Filters.InterfaceNhibernate
@@ -77,15 +75,15 @@ namespace GALRIRIX.Filters.InterfaceNhibernate
             // enum type is stored by the base.
             info.AddValue("_TableName", this._TableName);
             info.AddValue("_SourceColumn", this._SourceColumn);
-            info.AddValue("_DbType", this._DbType);
+            info.AddValue("_DbType", this._DbType.ToString());
         }
 
         protected LookupENhISpec(SerializationInfo info, StreamingContext context) : base(info, context)
         {
             this._TableName = info.GetString("_TableName");
             this._SourceColumn = info.GetString("_SourceColumn");
-            // The SqlDbType enum is stored boxed, so it is read back with GetValue and a cast.
-            this._DbType = (SqlDbType)info.GetValue("_DbType", typeof(SqlDbType));
+            // The SqlDbType enum is stored by name, as SoapFormatter (Mono) loses boxed enums.
+            this._DbType = (SqlDbType)Enum.Parse(typeof(SqlDbType), info.GetString("_DbType"));
         }
     }
 }

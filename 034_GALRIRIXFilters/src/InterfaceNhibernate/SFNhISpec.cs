@@ -3,8 +3,6 @@ using System.Data;
 using System.Runtime.Serialization;
 
 using GALRIRIX.Common.DataMap;
-using GALRIRIX.Common.DataFormatter;
-using GALRIRIX.Common.DataSelect;
 using GALRIRIX.Filters.Controls;
 using GALRIRIX.Filters.Interface;
 
@@ -114,7 +112,7 @@ namespace GALRIRIX.Filters.InterfaceNhibernate
 
             info.AddValue("_TableName", this._TableName);
             info.AddValue("_SourceColumn", this._SourceColumn);
-            info.AddValue("_DbType", this._DbType);
+            info.AddValue("_DbType", this._DbType.ToString());
             // This key is required on read. Data saved without it makes GetBoolean throw, and the
             // default of true is not kept.
             info.AddValue("_VisibleCompareVariantEndWith", _VisibleCompareVariantEndWith);
@@ -124,7 +122,7 @@ namespace GALRIRIX.Filters.InterfaceNhibernate
         {
             this._TableName = info.GetString("_TableName");
             this._SourceColumn = info.GetString("_SourceColumn");
-            this._DbType = (SqlDbType)info.GetValue("_DbType", typeof(SqlDbType));
+            this._DbType = (SqlDbType)Enum.Parse(typeof(SqlDbType), info.GetString("_DbType"));
             // This overwrites the field initializer, which also runs in this constructor.
             this._VisibleCompareVariantEndWith = info.GetBoolean("_VisibleCompareVariantEndWith");
         }

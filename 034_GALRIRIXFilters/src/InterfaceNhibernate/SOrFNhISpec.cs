@@ -102,7 +102,7 @@ namespace GALRIRIX.Filters.InterfaceNhibernate
 			// only if the base serializes them.
 			info.AddValue("_TableName", _TableName );			
 			info.AddValue("_SourceColumn", _SourceColumn);			
-			info.AddValue("_DbType", _DbType );		 
+			info.AddValue("_DbType", _DbType.ToString());		 
 		}
 		
 		/// <summary>
@@ -114,7 +114,7 @@ namespace GALRIRIX.Filters.InterfaceNhibernate
 		{
 			_TableName = info.GetString("_TableName");		
 			_SourceColumn = info.GetString("_SourceColumn");			
-			_DbType = (SqlDbType) info.GetValue("_DbType", typeof(SqlDbType));		
+			_DbType = (SqlDbType)Enum.Parse(typeof(SqlDbType), info.GetString("_DbType"));		
 		}
 
 		

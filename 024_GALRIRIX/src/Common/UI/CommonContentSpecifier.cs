@@ -102,7 +102,7 @@ namespace GALRIRIX.Common.UI
         {
             if (filterItem is StringFieldFilter)
             {
-                ((StringFieldFilter)filterItem).CompareStringVariant = GALRIRIX.Filters.Common.CompareStringVariants.Contains;
+                ((StringFieldFilter)filterItem).CompareStringVariant = GALRIRIX.Filters.Common.CompareStringVariants.Like;
                 ((StringFieldFilter)filterItem).ValueToCompareWith = valueToCompareWith.ToString();
             }
             else if (filterItem is SubFilterItem)

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using GALRIRIX.BLL;
-using GALRIRIX.Filters.Core;
 
 namespace GALRIRIX.Common.UI
 {

@@ -89,7 +89,7 @@ namespace GALRIRIX.Filters.Controls
 			this.comboBoxCompareVariants.Name = "comboBoxCompareVariants";
 			this.comboBoxCompareVariants.Size = new System.Drawing.Size(226, 21);
 			this.comboBoxCompareVariants.TabIndex = 1;
-			this.comboBoxCompareVariants.TabIndexChanged += new System.EventHandler(this.comboBoxCompareVariants_TabIndexChanged);
+			this.comboBoxCompareVariants.SelectedIndexChanged += new System.EventHandler(this.comboBoxCompareVariants_TabIndexChanged);
 			this.comboBoxCompareVariants.SelectedIndexChanged += new System.EventHandler(this.comboBoxCompareVariants_SelectedIndexChanged);
 			// 
 			// pkrDate1
@@ -220,7 +220,7 @@ namespace GALRIRIX.Filters.Controls
 					item.Date1IsCurrent = checkBoxDate1Current.Checked;
 					item.Date2IsCurrent = checkBoxDate2Current.Checked;
 				}
-				return item; 
+				return (IFilterItem)item; 
 			}
 			set 
 			{

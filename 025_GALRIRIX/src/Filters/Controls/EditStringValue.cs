@@ -131,7 +131,7 @@ namespace GALRIRIX.Filters.Controls
 					item.CompareStringVariant = (CompareStringVariants)comboBoxCompareVariants.SelectedIndex;
 					item.ValueToCompareWith = txtValue.Text;
 				}
-				return item; 
+				return (IFilterItem)item; 
 			}
 			set 
 			{

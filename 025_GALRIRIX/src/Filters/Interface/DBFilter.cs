@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using GALRIRIX.Commons;
 using GALRIRIX.Common;
 using GALRIRIX.Common.DataMap;
-using GALRIRIX.Interfaces.Filters;
 
 namespace GALRIRIX.Filters.Interface
 {

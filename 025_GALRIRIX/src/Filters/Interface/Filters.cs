@@ -454,9 +454,11 @@ namespace GALRIRIX.Filters.Interface
         {
             base.GetObjectData(info, context);
             info.AddValue("FieldSpec", FieldSpec);
-            info.AddValue("CompareDateVariant", CompareDateVariant);
-            info.AddValue("Date1", Date1);
-            info.AddValue("Date2", Date2);
+            // Enum and dates are stored as text: SoapFormatter (Mono) loses boxed enums and
+            // cannot read dates back.
+            info.AddValue("CompareDateVariant", CompareDateVariant.ToString());
+            info.AddValue("Date1", Date1.ToString("o"));
+            info.AddValue("Date2", Date2.ToString("o"));
             info.AddValue("Date1IsCurrent", Date1IsCurrent);
             info.AddValue("Date2IsCurrent", Date2IsCurrent);
         }
@@ -465,12 +467,11 @@ namespace GALRIRIX.Filters.Interface
             :base(info, context)
         {
             FieldSpec = (DFISpec)info.GetValue("FieldSpec", typeof(DFISpec));
-            // Stored by AddValue of the enum but read as a string and parsed by name.
             CompareDateVariant = 
                 (CompareDateVariants)Enum.Parse(typeof(CompareDateVariants), 
                 info.GetString("CompareDateVariant"));
-            Date1 = info.GetDateTime("Date1");
-            Date2 = info.GetDateTime("Date2");
+            Date1 = DateTime.Parse(info.GetString("Date1"), null, System.Globalization.DateTimeStyles.RoundtripKind);
+            Date2 = DateTime.Parse(info.GetString("Date2"), null, System.Globalization.DateTimeStyles.RoundtripKind);
             Date1IsCurrent = info.GetBoolean("Date1IsCurrent");
             Date2IsCurrent = info.GetBoolean("Date2IsCurrent");
         }

@@ -125,7 +125,7 @@ namespace GALRIRIX.Filters.Interface
 		{
 			base.GetObjectData (info, context);
 			info.AddValue("FieldSpec", FieldSpec);
-			info.AddValue("_CompareStringVariant", _CompareStringVariant);
+			info.AddValue("_CompareStringVariant", _CompareStringVariant.ToString());
 			info.AddValue("_ValueToCompareWith", _ValueToCompareWith);
 		}
 

@@ -23,7 +23,7 @@ namespace GALRIRIX.Filters.Common.Zip
 			{
 			    // A static SharpZipLib setting for the whole process; entry names are encoded with
 			    // code page 866.
-			    ZipConstants.DefaultCodePage = 866; //Windows 2000 RUSSIAN
+			    ZipStrings.CodePage = 866; //Windows 2000 RUSSIAN
 				MemoryStream ms = new MemoryStream();
 				ZipOutputStream zs = new ZipOutputStream(ms);
 				zs.SetLevel(9); // 9 - maximum compression
@@ -75,7 +75,7 @@ namespace GALRIRIX.Filters.Common.Zip
 		    {
                 // Must match the code page used when compressing, or entry names may not compare
                 // equal.
-                ZipConstants.DefaultCodePage = 866; //Windows 2000 RUSSIAN
+                ZipStrings.CodePage = 866; //Windows 2000 RUSSIAN
                 MemoryStream ms = new MemoryStream(buffer);
 
                 ZipInputStream zInputStream = new ZipInputStream(ms);
