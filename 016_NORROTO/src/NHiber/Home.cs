@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-using NORROTO.Data.Interfaces;
-using NORROTO.Data.Implementations;
 using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Tool.hbm2ddl;
@@ -28,7 +26,7 @@ namespace NORROTO.NHiber
 	/// <summary>
 	/// Summary description for NHiberHome.
 	/// </summary>
-	public class Home : HomeBase
+	public class Home : HomeBase, IHome
 	{
 		/// <summary>
 		/// Static, so every Home instance shares one session factory; constructing a new Home
@@ -349,7 +347,7 @@ namespace NORROTO.NHiber
                 return null;
             // The incoming object must implement IAddressProxy, or the cast throws; the result is
             // the Address with that id loaded in the current session, or null when no row exists.
-            return get_session.Get(typeof(NORROTO.NHiber.Address), ((NORROTO.Data.Interfaces.IAddressProxy)address).AddressId) as IAddress;
+            return get_session.Get(typeof(NORROTO.NHiber.Address), ((IAddressProxy)address).AddressId) as IAddress;
         }
         #endregion loading of proxies not in session
         #region Эконом. субъекты
@@ -850,7 +848,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.ClientGroup),
                                     "ClientGroup"/*tableName*/,
-                                    "ClientGroup"/*koduplevel*/).List();
+                                    "ClientGroupId"/*koduplevel*/).List();
             return res;
         }
 
@@ -882,7 +880,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.LetterGroup),
                                     "LetterGroup"/*tableName*/,
-                                    "LetterGroup"/*koduplevel*/);
+                                    "LetterGroupId"/*koduplevel*/);
             // The order is added to the criteria before listing so groups come back by GroupIndex.
             res.AddOrder(Order.Asc("GroupIndex"));
             return res.List();
@@ -972,7 +970,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.ServiceBox),
                                     "ServiceBox"/*tableName*/,
-                                    "ServiceBox"/*koduplevel*/).List();
+                                    "ServiceBoxId"/*koduplevel*/).List();
             return res;
         }
         #endregion
@@ -1002,7 +1000,7 @@ namespace NORROTO.NHiber
                                     calculateCount,
                                     typeof(NORROTO.NHiber.ServiceContract),
                                     "ServiceContract"/*tableName*/,
-                                    "ServiceContract"/*koduplevel*/).List();
+                                    "ServiceContractId"/*koduplevel*/).List();
             return res;
         }
         #endregion 
