@@ -47,7 +47,7 @@ namespace GALRIRIX.Filters.UserDefined
             set
             {
                 if (value.IsEnum) UserFilter.m_UserFilterTypeEnum = value;
-                else GALRIRIX.Common.Alert.Error(UserFilter.FormForAlert, "Не задано перечисление типов пользовательских фильтров");
+                else GALRIRIX.Common.Alert.Error(UserFilter.FormForAlert, "Не задано перечисление типов пользовательских фильтров", null);
             }
         }
 
@@ -356,7 +356,7 @@ namespace GALRIRIX.Filters.UserDefined
         {
             if (m_UserFilterTypeEnum == null)
             {
-                GALRIRIX.Common.Alert.Error(UserFilter.FormForAlert, "Не задано перечисление типов пользовательских фильтров");
+                GALRIRIX.Common.Alert.Error(UserFilter.FormForAlert, "Не задано перечисление типов пользовательских фильтров", null);
                 return;
             }
             m_UserFilters.Clear();
