@@ -270,7 +270,7 @@ namespace GALRIRIX.Filters.Controls
 		    // beforehand by DataLoad.
 		    ArrayList UserFilters = UserFilter.GetNamedCustomDBFilters(UserFilterType);
 		    // Фильтры не загружены
-		    if(UserFilters == null  &&  m_StandartFilters == null)
+		    if((UserFilters == null || UserFilters.Count == 0)  &&  (m_StandartFilters == null || m_StandartFilters.Count == 0))
 		    {  ChangeFilterButton.Enabled = false;
 		       DeleteFilterButton.Enabled = false;
 		       FilterListSelectEvent(this,
