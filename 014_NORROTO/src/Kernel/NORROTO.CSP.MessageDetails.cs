@@ -522,7 +522,7 @@ namespace NORROTO.Kernel
 
                 try
                 {
-                    cms.Decrypt();
+                    cms.Decrypt(new X509Certificate2Collection(cert));
                 }
                 catch 
                 {
