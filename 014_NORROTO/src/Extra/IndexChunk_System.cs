@@ -149,8 +149,6 @@ namespace NORROTO.Extra
         /// </summary>
         public static new void CopyFromTo(IIndexChunk from, IIndexChunk to)
         {
-            // id_CertificatesHash and TimeLastEncryption are not copied. A target object keeps its
-            // own values for them.
             IndexChunkIdentity.CopyFromTo(from, to);
             to.Revision = from.Revision;
             // The byte array is shared by reference, so changing its contents through one chunk is
@@ -158,6 +156,8 @@ namespace NORROTO.Extra
             to.RawData = from.RawData;
             to.isDeleted = from.isDeleted;
             to.isNew = from.isNew;
+            to.id_CertificatesHash = from.id_CertificatesHash;
+            to.TimeLastEncryption = from.TimeLastEncryption;
         }
         /// <summary>
         /// Содержимое блока индекса
