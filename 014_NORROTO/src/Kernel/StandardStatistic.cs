@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace NORROTO.Kernel
 {
@@ -24,44 +23,18 @@ namespace NORROTO.Kernel
     }
 
     /// <summary>
-    /// Memory of the machine in Mb, from GlobalMemoryStatusEx.
+    /// Memory of the machine in Mb (ComputerInfo reads it with GlobalMemoryStatusEx on Windows).
     /// </summary>
     public static class StandardStatisticHelper
     {
-        [StructLayout(LayoutKind.Sequential)]
-        private class MEMORYSTATUSEX
-        {
-            public uint dwLength = (uint)Marshal.SizeOf(typeof(MEMORYSTATUSEX));
-            public uint dwMemoryLoad;
-            public ulong ullTotalPhys;
-            public ulong ullAvailPhys;
-            public ulong ullTotalPageFile;
-            public ulong ullAvailPageFile;
-            public ulong ullTotalVirtual;
-            public ulong ullAvailVirtual;
-            public ulong ullAvailExtendedVirtual;
-        }
-
-        [DllImport("kernel32.dll", SetLastError = true)]
-        [return: MarshalAs(UnmanagedType.Bool)]
-        private static extern bool GlobalMemoryStatusEx([In, Out] MEMORYSTATUSEX lpBuffer);
-
-        private static MEMORYSTATUSEX GetMemoryStatus()
-        {
-            MEMORYSTATUSEX status = new MEMORYSTATUSEX();
-            if (!GlobalMemoryStatusEx(status))
-                throw new System.ComponentModel.Win32Exception();
-            return status;
-        }
-
         public static ulong GetTotalMemory()
         {
-            return GetMemoryStatus().ullTotalPhys / 1024 / 1024;
+            return new Microsoft.VisualBasic.Devices.ComputerInfo().TotalPhysicalMemory / 1024 / 1024;
         }
 
         public static ulong GetAvailableMemory()
         {
-            return GetMemoryStatus().ullAvailPhys / 1024 / 1024;
+            return new Microsoft.VisualBasic.Devices.ComputerInfo().AvailablePhysicalMemory / 1024 / 1024;
         }
     }
 
