@@ -197,7 +197,7 @@ namespace NORROTO.Kernel
             {
                 i -= 3;
                 st = st.Insert(i, "\\");
-            } while (i > 2);
+            } while (i > 3);
 
             return baseDir.CreateSubdirectory(st);
         }

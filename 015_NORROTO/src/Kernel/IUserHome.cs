@@ -11,11 +11,11 @@ namespace NORROTO.Kernel
 		IUserConditions CreateUserConditions();
 		IUserList GetUsers(IUserConditions conditions);
 		IUserList GetUsersCount(IUserConditions conditions, out int maxCount);
-		IUserDetails GetUserDetails(string id_ViewerClient, string ViewerClientType, string id_User);
+		IUserDetails GetUserDetails(string id_User, string id_ViewerClient, string ViewerClientType);
 		/// <summary>
 		/// Returns user details only when they changed after dt.
 		/// </summary>
-		IUserDetails GetUserDetailsIfChangedSince(string id_ViewerClient, string ViewerClientType, string id_User, DateTime dt);
+		IUserDetails GetUserDetailsIfChangedSince(string id_User, string id_ViewerClient, string ViewerClientType, DateTime dt);
 
 		bool AddUser(IUserFields usr);
 		bool DeleteUser(string id_Client, string id_User);
