@@ -24,11 +24,6 @@ namespace NORROTO
         /// </summary>
         public String word_other;
 
-        /// <summary>
-        /// Объект, объекта, объектов
-        /// </summary>
-        public static readonly Russian_numeral objects = new Russian_numeral("объект", "объекта", "объектов");
-
         public Russian_numeral(String word_1, String word_234, String word_other)
         {
             this.word_1 = word_1;
