@@ -19,6 +19,7 @@ namespace Tests.Kernel
     public class MessageCryptoTests : IDisposable
     {
         readonly string dir = TestCertificates.TempDir();
+        readonly string basePathOnClient = Attachment.BasePathOnClient;
         readonly X509Certificate2 sender, recipient, stranger;
 
         public MessageCryptoTests()
@@ -28,7 +29,11 @@ namespace Tests.Kernel
             stranger = TestCertificates.Make(dir, "Stranger");
         }
 
-        public void Dispose() { Directory.Delete(dir, true); }
+        public void Dispose()
+        {
+            Attachment.BasePathOnClient = basePathOnClient;
+            Directory.Delete(dir, true);
+        }
 
         [Fact]
         public void PreparedMessageIsReadBackWithTheRecipientKey()
@@ -40,11 +45,15 @@ namespace Tests.Kernel
             var certsTo = new X509Certificate2Collection(recipient);
             certsTo.Add(sender);
 
+            Attachment.BasePathOnClient = dir;
+            string folder = Attachment.CreateDirectoryForNewMessage();
+            Assert.Equal(Path.Combine(dir, "new0"), folder);
+
             msg.EncryptMessageFields(sender, certsTo);
             msg.ClearDecryptedFields();
-            string packed = Path.Combine(dir, "акт.txt" + Attachment.EncryptedFileExtension);
+            string packed = Path.Combine(folder, "акт.txt" + Attachment.EncryptedFileExtension);
             int size = Cryptography.Instance.SignAndEncryptFile(source, packed, sender, certsTo);
-            string xml = Path.Combine(dir, "$$message.xml");
+            string xml = Path.Combine(folder, "$$message.xml");
             msg.WriteToXmlFile(xml);
 
             Assert.Equal(new FileInfo(packed).Length, size);

@@ -314,7 +314,7 @@ namespace NORROTO.Kernel
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(BasePathOnClient);
-            sb.Append("\\");
+            sb.Append(Path.DirectorySeparatorChar);
             sb.Append(prefixNewMessage);
             Int32 BaseEnd = sb.Length;
 
