@@ -197,7 +197,7 @@ namespace NORROTO.Kernel
             {
                 i -= 3;
                 st = st.Insert(i, "\\");
-            } while (i > 2);
+            } while (i > 3);
 
             return baseDir.CreateSubdirectory(st);
         }
@@ -314,7 +314,7 @@ namespace NORROTO.Kernel
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(BasePathOnClient);
-            sb.Append("\\");
+            sb.Append(Path.DirectorySeparatorChar);
             sb.Append(prefixNewMessage);
             Int32 BaseEnd = sb.Length;
 
