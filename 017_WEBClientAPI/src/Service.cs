@@ -3758,12 +3758,12 @@ namespace WEB.Client.API {
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetRecipientsToPostTo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        public NORROTO.Kernel.RecipientsToPostTo GetRecipientsToPostTo(string authToken, string[] id_Users, string[] id_Groups) {
+        public RecipientsToPostTo GetRecipientsToPostTo(string authToken, string[] id_Users, string[] id_Groups) {
             object[] results = this.Invoke("GetRecipientsToPostTo", new object[] {
                         authToken,
                         id_Users,
                         id_Groups});
-            return ((NORROTO.Kernel.RecipientsToPostTo)(results[0]));
+            return ((RecipientsToPostTo)(results[0]));
         }
         
         public void GetRecipientsToPostToAsync(string authToken, string[] id_Users, string[] id_Groups) {
@@ -6978,10 +6978,10 @@ namespace WEB.Client.API {
             this.results = results;
         }
         
-        public NORROTO.Kernel.RecipientsToPostTo Result {
+        public RecipientsToPostTo Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((NORROTO.Kernel.RecipientsToPostTo)(this.results[0]));
+                return ((RecipientsToPostTo)(this.results[0]));
             }
         }
     }

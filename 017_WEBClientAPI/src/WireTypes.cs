@@ -29,12 +29,43 @@ namespace WEB.Client.API {
         }
     }
 
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(MessageConditions))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ServiceDocConditions))]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    public class Condition : NORROTO.Kernel.CustomFilter.Condition {
+    public class EnvelopeConditions : FilteredListQueryConditions, IEnvelopeConditions {
+        public EnvelopeConditions() { NORROTO.Kernel.EnvelopeConditions.Init(this); }
+
+        public string id_User_Viewer { get; set; }
+
+        public string id_Client_Viewer { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.DateTime? ChangedLaterThan { get; set; }
+
+        public bool OrderByChangedAsc { get; set; }
+
+        public bool OrderByChangedDesc { get; set; }
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public class Condition : NORROTO.Kernel.CustomFilter.ICondition {
         public Condition() { }
 
-        public Condition(NORROTO.Kernel.CustomFilter.ICondition c) : base(c) { }
+        public Condition(NORROTO.Kernel.CustomFilter.ICondition c) {
+            Name = c.Name;
+            Comparisions = new NORROTO.Kernel.CustomFilter.Condition(c).Comparisions;
+        }
+
+        public string Name { get; set; }
+
+        public NORROTO.Kernel.CustomFilter.ComparisionList Comparisions { get; set; }
+
+        NORROTO.Kernel.CustomFilter.IComparisionList NORROTO.Kernel.CustomFilter.ICondition.Comparisions {
+            get { return Comparisions; }
+            set { Comparisions = (NORROTO.Kernel.CustomFilter.ComparisionList)value; }
+        }
     }
 
     public class ConditionList : NORROTO.Kernel.CustomFilter.IConditionList {
@@ -92,6 +123,30 @@ namespace WEB.Client.API {
         public System.Collections.Generic.IEnumerator<ICertificateToEncrypt> GetEnumerator() { return m_Certificates.OfType<ICertificateToEncrypt>().GetEnumerator(); }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public class RecipientsToPostTo : IRecipientsToPostTo {
+        public CertificateToEncrypt[] Certificates { get; set; }
+
+        public NORROTO.Kernel.GroupContent[] Groups { get; set; }
+
+        ICertificatesToEncrypt IRecipientsToPostTo.Certificates {
+            get { return Certificates == null ? null : new CertificatesToEncryptArray { m_Certificates = Certificates }; }
+            set { }
+        }
+
+        IGroupsContent IRecipientsToPostTo.Groups {
+            get {
+                if (Groups == null)
+                    return null;
+                var res = new NORROTO.Kernel.GroupsContent();
+                res.AddRange(Groups);
+                return res;
+            }
+            set { }
+        }
     }
 
     [System.SerializableAttribute()]
