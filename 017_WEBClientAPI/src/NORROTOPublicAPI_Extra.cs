@@ -71,7 +71,7 @@ namespace WEB.Client.API {
         public IndexChunk()
         {}
 
-        public IndexChunk( NORROTO.Extra.IIndexChunk i )    { NORROTO.Extra.IndexChunk.CopyFromTo(i, this); }
+        public IndexChunk( NORROTO.Extra.IIndexChunk i )    { NORROTO.Extra.IndexChunk.CopyFromTo(i, this); id_CertificatesHash = i.id_CertificatesHash; TimeLastEncryption = i.TimeLastEncryption; }
 
         public long Revision { get { return this.revisionField; } set { this.revisionField = value; } }
 

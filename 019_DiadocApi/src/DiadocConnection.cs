@@ -739,11 +739,10 @@ namespace Diadoc.Api
             {
                 state = documentInfo.NonformalizedDocumentMetadata.DocumentStatus.ToString();
                 // A nonformalized document counts as finished unless it is still waiting for the
-                // recipient's signature. Outgoing documents are compared against the Inbound
-                // waiting status and incoming ones against the Outbound waiting status.
+                // recipient's signature.
                 return isOutcoming
-                    ? documentInfo.NonformalizedDocumentMetadata.DocumentStatus != NonformalizedDocument.NonformalizedDocumentStatus.InboundWaitingForRecipientSignature
-                    : documentInfo.NonformalizedDocumentMetadata.DocumentStatus != NonformalizedDocument.NonformalizedDocumentStatus.OutboundWaitingForRecipientSignature;
+                    ? documentInfo.NonformalizedDocumentMetadata.DocumentStatus != NonformalizedDocument.NonformalizedDocumentStatus.OutboundWaitingForRecipientSignature
+                    : documentInfo.NonformalizedDocumentMetadata.DocumentStatus != NonformalizedDocument.NonformalizedDocumentStatus.InboundWaitingForRecipientSignature;
             }
 
             // Unknown types, and known types whose metadata is missing, leave state unchanged and
