@@ -2149,6 +2149,38 @@ namespace NORROTO.API
 		/// </summary>
 		/// <param name="client"></param>
 		/// <returns></returns>
+		/// <summary>
+		/// Записывает поля клиента вместе с его идентификатором в Диадоке и признаком работы с ним
+		/// </summary>
+		public bool ChangeClientFieldsDiadoc(NORROTO.Kernel.IClientFields client)
+		{
+			return ChangeClientFields(client);
+		}
+
+		/// <summary>
+		/// Подписывает служебный документ сертификатом, зарегистрированным в Диадоке (rawData), и записывает подпись
+		/// </summary>
+		public bool PostDiadocSignature(NORROTO.Kernel.IServiceDocDetails sdoc,byte[] rawData,ref NORROTO.Kernel.ISignature signature)
+		{
+			return PostSignature(sdoc,rawData,ref signature);
+		}
+
+		/// <summary>
+		/// Запоминает на сервере идентификаторы письма, его вложений и подписей в Диадоке и состояние письма там
+		/// </summary>
+		public bool StoreDiadocData(string id_Message,string id_DiadocMessage,string status,string[] id_DiadocAttachments,string[] id_DiadocSignatures,System.DateTime[] signatureDates)
+		{
+			return ((WEB.Kernel)kernel).StoreDiadocData(m_AuthorizedToken,id_Message,id_DiadocMessage,status,id_DiadocAttachments,id_DiadocSignatures,signatureDates);
+		}
+
+		/// <summary>
+		/// Запоминает на сервере идентификаторы служебного документа и его подписей в Диадоке
+		/// </summary>
+		public bool StoreDiadocDataForServiceDoc(string id_ServiceDoc,string id_Diadoc,string[] id_DiadocSignatures,string[] id_Signers)
+		{
+			return ((WEB.Kernel)kernel).StoreDiadocDataForServiceDoc(m_AuthorizedToken,id_ServiceDoc,id_Diadoc,id_DiadocSignatures,id_Signers);
+		}
+
 		public bool ChangeClientFields(NORROTO.Kernel.IClientFields client)
 		{
 			return ((NORROTO.Kernel.IClientHome)session).ChangeClientFields(client);

@@ -4733,6 +4733,30 @@ namespace WEB.Client.API {
             }
         }
         
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreDiadocData", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool StoreDiadocData(string authToken, string id_Message, string id_DiadocMessage, string status, string[] id_DiadocAttachments, string[] id_DiadocSignatures, System.DateTime[] signatureDates) {
+            object[] results = this.Invoke("StoreDiadocData", new object[] {
+                        authToken,
+                        id_Message,
+                        id_DiadocMessage,
+                        status,
+                        id_DiadocAttachments,
+                        id_DiadocSignatures,
+                        signatureDates});
+            return ((bool)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreDiadocDataForServiceDoc", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool StoreDiadocDataForServiceDoc(string authToken, string id_ServiceDoc, string id_Diadoc, string[] id_DiadocSignatures, string[] id_Signers) {
+            object[] results = this.Invoke("StoreDiadocDataForServiceDoc", new object[] {
+                        authToken,
+                        id_ServiceDoc,
+                        id_Diadoc,
+                        id_DiadocSignatures,
+                        id_Signers});
+            return ((bool)(results[0]));
+        }
+        
         private bool IsLocalFileSystemWebService(string url) {
             if (((url == null) 
                         || (url == string.Empty))) {

@@ -287,6 +287,16 @@ namespace NORROTO.WEB
             return new API.LogRecordList { m_Records = records };
         }
 
+        public bool StoreDiadocData(byte[] authToken, string id_Message, string id_DiadocMessage, string status, string[] id_DiadocAttachments, string[] id_DiadocSignatures, DateTime[] signatureDates)
+        {
+            return service.StoreDiadocData(Convert.ToBase64String(authToken), id_Message, id_DiadocMessage, status, id_DiadocAttachments, id_DiadocSignatures, signatureDates);
+        }
+
+        public bool StoreDiadocDataForServiceDoc(byte[] authToken, string id_ServiceDoc, string id_Diadoc, string[] id_DiadocSignatures, string[] id_Signers)
+        {
+            return service.StoreDiadocDataForServiceDoc(Convert.ToBase64String(authToken), id_ServiceDoc, id_Diadoc, id_DiadocSignatures, id_Signers);
+        }
+
         /// <summary>
         /// A per-login view of the service. Every call forwards the base64 token with its arguments
         /// to the Kernel's shared proxy and wraps returned arrays in the API list types. The
