@@ -159,9 +159,7 @@ namespace NORROTO.API
                 using (MemoryStream m = new MemoryStream())
                 {
                     serializer.WriteTo(node, m);
-                    // GetBuffer returns the whole underlying array, which can be longer than the
-                    // written length. The extra bytes go into the chunk along with the node.
-                    this.m_NodeBuffer[handle] = m.GetBuffer();
+                    this.m_NodeBuffer[handle] = m.ToArray();
                     return;
                 }
             }
