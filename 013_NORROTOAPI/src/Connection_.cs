@@ -1899,7 +1899,7 @@ namespace NORROTO.API
 		/// <returns></returns>
 		public NORROTO.Kernel.IClientDetails GetClientDetailsIfChangedSince(string id_ClientViewer,string id_UserViewer,string id_Client,System.DateTime dt)
 		{
-			return ((NORROTO.Kernel.IClientHome)session).GetClientDetailsIfChangedSince(id_ClientViewer,id_UserViewer,null,id_Client,dt);
+			return ((NORROTO.Kernel.IClientHome)session).GetClientDetailsIfChangedSince(id_ClientViewer,null,id_UserViewer,id_Client,dt);
 		}
 
 		/// <summary>
@@ -1909,7 +1909,7 @@ namespace NORROTO.API
 		/// <returns></returns>
 		public NORROTO.Kernel.IClientDetails GetClientDetailsIfChangedSince(string id_ClientViewer,string ViewerClientType,string id_UserViewer,string id_Client,System.DateTime dt)
 		{
-			return ((NORROTO.Kernel.IClientHome)session).GetClientDetailsIfChangedSince(id_ClientViewer,id_UserViewer,ViewerClientType,id_Client,dt);
+			return ((NORROTO.Kernel.IClientHome)session).GetClientDetailsIfChangedSince(id_ClientViewer,ViewerClientType,id_UserViewer,id_Client,dt);
 		}
 
 		/// <summary>
