@@ -41,8 +41,8 @@ namespace Tests.Service
             return t;
         }
 
-        [Fact]
-        public void SessionCallSendsTokenAndReadsResultAndOutValue()
+        /// <summary>Runs the calls against a listener that answers with the given body; returns the SOAPAction and the request.</summary>
+        static string[] Call(string responseBody, Action<NORROTO.WEB.Kernel> calls)
         {
             int port = FreePort();
             var listener = new HttpListener();
@@ -51,25 +51,14 @@ namespace Tests.Service
             try
             {
                 var seen = new string[2];
-                var t = Serve(listener, "<GetMessagesCountResponse xmlns=\"http://tempuri.org/\"><GetMessagesCountResult><Message><id_Message>m-1</id_Message></Message></GetMessagesCountResult><maxCount>7</maxCount></GetMessagesCountResponse>", seen);
+                var t = Serve(listener, responseBody, seen);
                 using (var kernel = new NORROTO.WEB.Kernel())
                 {
                     kernel.service.Url = "http://127.0.0.1:" + port + "/NORROTO/Service.asmx";
-                    var session = kernel.GetSession(new byte[] { 1, 2, 3 });
-                    var cond = session.CreateMessageConditions();
-                    cond.id_User_Viewer = "u-1";
-                    int maxCount;
-                    var list = session.GetMessagesCount(cond, out maxCount);
-                    t.Join(10000);
-
-                    Assert.Equal("\"http://tempuri.org/GetMessagesCount\"", seen[0]);
-                    Assert.Contains("<authToken>AQID</authToken>", seen[1]);
-                    Assert.Contains("<id_User_Viewer>u-1</id_User_Viewer>", seen[1]);
-                    Assert.Equal(7, maxCount);
-                    Assert.Equal(1, list.Count);
-                    foreach (var m in list)
-                        Assert.Equal("m-1", m.id_Message);
+                    calls(kernel);
                 }
+                t.Join(10000);
+                return seen;
             }
             finally
             {
@@ -78,29 +67,50 @@ namespace Tests.Service
         }
 
         [Fact]
+        public void SessionCallSendsTokenAndReadsResultAndOutValue()
+        {
+            int maxCount = 0;
+            NORROTO.Kernel.IMessageList list = null;
+            var seen = Call("<GetMessagesCountResponse xmlns=\"http://tempuri.org/\"><GetMessagesCountResult><Message><id_Message>m-1</id_Message></Message></GetMessagesCountResult><maxCount>7</maxCount></GetMessagesCountResponse>", kernel =>
+            {
+                var session = kernel.GetSession(new byte[] { 1, 2, 3 });
+                var cond = session.CreateMessageConditions();
+                cond.id_User_Viewer = "u-1";
+                list = session.GetMessagesCount(cond, out maxCount);
+            });
+            Assert.Equal("\"http://tempuri.org/GetMessagesCount\"", seen[0]);
+            Assert.Contains("<authToken>AQID</authToken>", seen[1]);
+            Assert.Contains("<id_User_Viewer>u-1</id_User_Viewer>", seen[1]);
+            Assert.Equal(7, maxCount);
+            Assert.Equal(1, list.Count);
+            foreach (var m in list)
+                Assert.Equal("m-1", m.id_Message);
+        }
+
+        [Fact]
         public void ServerFaultComesBackAsSoapException()
         {
-            int port = FreePort();
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            try
+            System.Web.Services.Protocols.SoapException ex = null;
+            var seen = Call("<soap:Fault><faultcode>soap:Server</faultcode><faultstring>token expired</faultstring></soap:Fault>", kernel =>
+                ex = Assert.ThrowsAny<System.Web.Services.Protocols.SoapException>(() => kernel.GetSession(new byte[] { 9 }).WhoAmI()));
+            Assert.Contains("token expired", ex.Message);
+            Assert.Equal("\"http://tempuri.org/WhoAmI\"", seen[0]);
+        }
+
+        [Fact]
+        public void IndexChunksTravelWithCertificateHashAndEncryptionTime()
+        {
+            bool saved = false;
+            var seen = Call("<SaveExtraIndexChunksResponse xmlns=\"http://tempuri.org/\"><SaveExtraIndexChunksResult>true</SaveExtraIndexChunksResult></SaveExtraIndexChunksResponse>", kernel =>
             {
-                var seen = new string[2];
-                var t = Serve(listener, "<soap:Fault><faultcode>soap:Server</faultcode><faultstring>token expired</faultstring></soap:Fault>", seen);
-                using (var kernel = new NORROTO.WEB.Kernel())
-                {
-                    kernel.service.Url = "http://127.0.0.1:" + port + "/NORROTO/Service.asmx";
-                    var ex = Assert.ThrowsAny<System.Web.Services.Protocols.SoapException>(() => kernel.GetSession(new byte[] { 9 }).WhoAmI());
-                    t.Join(10000);
-                    Assert.Contains("token expired", ex.Message);
-                    Assert.Equal("\"http://tempuri.org/WhoAmI\"", seen[0]);
-                }
-            }
-            finally
-            {
-                listener.Close();
-            }
+                var home = (NORROTO.Extra.ITableHome)kernel.GetSession(new byte[] { 1 });
+                var cset = new NORROTO.Extra.IndexChangeSet { id_Index = "i-1", Chunks = new NORROTO.Extra.IndexChunks() };
+                cset.Chunks.Add(new NORROTO.Extra.IndexChunk { id_Chunk = "0", RawData = new byte[] { 1 }, id_CertificatesHash = "ab12cd34ef", TimeLastEncryption = new DateTime(2024, 5, 6, 7, 8, 9) });
+                saved = home.SaveExtraIndexChunks(home.CreateInitiator(), cset);
+            });
+            Assert.True(saved);
+            Assert.Contains("<id_CertificatesHash>ab12cd34ef</id_CertificatesHash>", seen[1]);
+            Assert.Contains("<TimeLastEncryption>2024-05-06T07:08:09", seen[1]);
         }
     }
 }
