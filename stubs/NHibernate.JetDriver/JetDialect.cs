@@ -10,6 +10,9 @@ namespace NHibernate.JetDriver
 		public JetDialect()
 		{
 			RegisterFunction("len", new StandardSQLFunction("len", NHibernateUtil.Int32));
+			// Associations are read by their own selects, not joined in: Jet's SQL names the given
+			// conditions' columns without a table, which a joined table would make ambiguous.
+			DefaultProperties[NHibernate.Cfg.Environment.MaxFetchDepth] = "0";
 		}
 	}
 }

@@ -96,8 +96,8 @@ namespace NORROTO.FO
             FilterToSignNotSigned = new NamedCustomDBFilter(F, "На подпись, неподписанное");
             // Requires both ToSign true and Signed false, so a notice matches only while it waits
             // for a signature.
-            FilterToSignNotSigned.FieldFilters.Add(ff_tosign.CreateField(true, true, ":"));
-            FilterToSignNotSigned.FieldFilters.Add(ff_signed.CreateField(false, true, ":"));
+            FilterToSignNotSigned.FieldFilters.Add(ff_tosign.CreateField(true, true));
+            FilterToSignNotSigned.FieldFilters.Add(ff_signed.CreateField(false, true));
             m_PredefinedFilters.Add(FilterToSignNotSigned);
         }
 
