@@ -493,7 +493,7 @@ namespace NORROTO.NHiber
             int count = 0;
             if (f != null)
             {
-                GALRIRIX.Filters.Interface.CustomDBFilter lf = new GALRIRIX.Filters.Interface.CustomDBFilter(f);
+                GALRIRIX.Filters.Interface.CustomDBFilter lf = new GALRIRIX.Filters.Interface.NamedCustomDBFilter(f);
                 lf.FieldFilters.Add(NORROTO.FO.AllLetterFO.ff_update.CreateField(true, true));
 
                 QuerySpecificator spec = new QuerySpecificator(lf);
