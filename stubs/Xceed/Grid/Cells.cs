@@ -14,7 +14,6 @@ namespace Xceed.Grid
 		private string m_fieldName;
 		internal CellRow m_row;
 		private object m_value;
-		private ICellViewer m_cellViewer;
 		private bool m_readOnly;
 		private HorizontalAlignment m_horizontalAlignment = HorizontalAlignment.None;
 
@@ -42,7 +41,6 @@ namespace Xceed.Grid
 		internal virtual void CopyTemplate(Cell template)
 		{
 			GridElementCopier.Copy(template, this);
-			m_cellViewer = template.m_cellViewer;
 			m_readOnly = template.m_readOnly;
 			m_horizontalAlignment = template.m_horizontalAlignment;
 		}
@@ -91,17 +89,6 @@ namespace Xceed.Grid
 		{
 			get { return m_readOnly || (this.ParentColumn != null && this.ParentColumn.ReadOnly); }
 			set { m_readOnly = value; }
-		}
-
-		public ICellViewer CellViewer
-		{
-			get
-			{
-				if (m_cellViewer != null)
-					return m_cellViewer;
-				return this.ParentColumn != null ? this.ParentColumn.CellViewer : null;
-			}
-			set { m_cellViewer = value; Invalidate(); }
 		}
 
 		public HorizontalAlignment HorizontalAlignment
@@ -168,18 +155,11 @@ namespace Xceed.Grid
 
 		public int GetFittedWidth()
 		{
-			ICellViewer viewer = this.CellViewer;
-			if (viewer != null)
-				return viewer.GetFittedWidth(this);
 			return TextRenderer.MeasureText(GetTextToPaint(), this.Font).Width + 6;
 		}
 
 		public int GetFittedHeight()
 		{
-			AutoHeightMode mode = m_row != null ? m_row.AutoHeightMode : AutoHeightMode.None;
-			ICellViewer viewer = this.CellViewer;
-			if (viewer != null)
-				return viewer.GetFittedHeight(this, mode);
 			int width = this.ParentColumn != null ? Math.Max(1, this.ParentColumn.Width - 4) : 100;
 			TextFormatFlags flags = TextFormatFlags.WordBreak;
 			return TextRenderer.MeasureText(GetTextToPaint(), this.Font, new Size(width, int.MaxValue), flags).Height + 5;
@@ -187,12 +167,6 @@ namespace Xceed.Grid
 
 		protected override void PaintForeground(GridPaintEventArgs e)
 		{
-			ICellViewer viewer = this.CellViewer;
-			if (viewer != null && viewer.PaintCellValue(e, this))
-			{
-				PaintGridLines(e);
-				return;
-			}
 			Rectangle r = Rectangle.Inflate(e.ClientRectangle, -2, 0);
 			TextFormatFlags flags = TextFormatFlags.NoPrefix;
 			GridControl grid = this.GridControl;

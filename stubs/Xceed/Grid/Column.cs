@@ -22,7 +22,6 @@ namespace Xceed.Grid
 		private int m_sortIndex = -1;
 		private HorizontalAlignment m_horizontalAlignment = HorizontalAlignment.None;
 		private string m_formatSpecifier = string.Empty;
-		private ICellViewer m_cellViewer;
 		private object m_tag;
 
 		public event EventHandler WidthChanged;
@@ -194,12 +193,6 @@ namespace Xceed.Grid
 		{
 			get { return m_formatSpecifier; }
 			set { m_formatSpecifier = value; Invalidate(); }
-		}
-
-		public ICellViewer CellViewer
-		{
-			get { return m_cellViewer; }
-			set { m_cellViewer = value; Invalidate(); }
 		}
 
 		public object Tag

@@ -19,7 +19,6 @@ namespace Xceed.Grid
 		private readonly ColumnList m_columns;
 		private readonly DataRowList m_dataRows;
 		private readonly RowList m_fixedHeaderRows;
-		private readonly RowList m_fixedFooterRows;
 		private readonly SelectedRowList m_selectedRows;
 		private readonly GroupList m_groupTemplates;
 		private readonly SortedColumnList m_sortedColumns;
@@ -33,7 +32,6 @@ namespace Xceed.Grid
 		private readonly RowSelectorPane m_rowSelectorPane;
 		private DataRow m_dataRowTemplate;
 		private object m_dataSource;
-		private string m_dataMember = string.Empty;
 		private IBindingList m_boundList;
 		private Row m_currentRow;
 		private Column m_currentColumn;
@@ -63,11 +61,8 @@ namespace Xceed.Grid
 		private int m_resizeStartWidth;
 
 		public event AddingDataRowEventHandler AddingDataRow;
-		public event EventHandler SelectedRowsChanged;
 		public event EventHandler CurrentRowChanged;
-		public event EventHandler CurrentCellChanged;
 		public event EventHandler FirstVisibleColumnChanged;
-		public event EventHandler DataSourceChanged;
 
 		public GridControl()
 		{
@@ -76,7 +71,6 @@ namespace Xceed.Grid
 			m_columns = new ColumnList(this);
 			m_dataRows = new DataRowList(this);
 			m_fixedHeaderRows = new RowList(this);
-			m_fixedFooterRows = new RowList(this);
 			m_selectedRows = new SelectedRowList(this);
 			m_groupTemplates = new GroupList(this);
 			m_sortedColumns = new SortedColumnList(this);
@@ -112,11 +106,6 @@ namespace Xceed.Grid
 		public RowList FixedHeaderRows
 		{
 			get { return m_fixedHeaderRows; }
-		}
-
-		public RowList FixedFooterRows
-		{
-			get { return m_fixedFooterRows; }
 		}
 
 		public SelectedRowList SelectedRows
@@ -212,18 +201,6 @@ namespace Xceed.Grid
 				}
 				m_dataSource = value;
 				RequestBind();
-				if (DataSourceChanged != null)
-					DataSourceChanged(this, EventArgs.Empty);
-			}
-		}
-
-		public string DataMember
-		{
-			get { return m_dataMember; }
-			set
-			{
-				m_dataMember = value ?? string.Empty;
-				RequestBind();
 			}
 		}
 
@@ -238,8 +215,6 @@ namespace Xceed.Grid
 				Invalidate();
 				if (CurrentRowChanged != null)
 					CurrentRowChanged(this, EventArgs.Empty);
-				if (CurrentCellChanged != null)
-					CurrentCellChanged(this, EventArgs.Empty);
 			}
 		}
 
@@ -252,19 +227,6 @@ namespace Xceed.Grid
 					return;
 				m_currentColumn = value;
 				Invalidate();
-				if (CurrentCellChanged != null)
-					CurrentCellChanged(this, EventArgs.Empty);
-			}
-		}
-
-		public Cell CurrentCell
-		{
-			get
-			{
-				CellRow row = m_currentRow as CellRow;
-				if (row == null || m_currentColumn == null)
-					return null;
-				return row.Cells[m_currentColumn];
 			}
 		}
 
@@ -287,7 +249,7 @@ namespace Xceed.Grid
 			}
 		}
 
-		public Column FirstVisibleColumn
+		internal Column FirstVisibleColumn
 		{
 			get
 			{
@@ -344,7 +306,7 @@ namespace Xceed.Grid
 			}
 		}
 
-		public Color SelectionBackColor
+		internal Color SelectionBackColor
 		{
 			get { return m_selectionBackColor; }
 			set { m_selectionBackColor = value; Invalidate(); }
@@ -421,10 +383,10 @@ namespace Xceed.Grid
 					column.m_property = null;
 				return;
 			}
-			IList list = ListBindingHelper.GetList(m_dataSource, m_dataMember) as IList;
+			IList list = ListBindingHelper.GetList(m_dataSource, string.Empty) as IList;
 			if (list == null)
 			{
-				IEnumerable enumerable = ListBindingHelper.GetList(m_dataSource, m_dataMember) as IEnumerable;
+				IEnumerable enumerable = ListBindingHelper.GetList(m_dataSource, string.Empty) as IEnumerable;
 				list = new ArrayList();
 				if (enumerable != null)
 				{
@@ -528,8 +490,8 @@ namespace Xceed.Grid
 			m_firstDisplayIndex = 0;
 			if (m_currentRow is DataRow || m_currentRow is GroupManagerRow)
 				this.CurrentRow = null;
-			if (hadSelection && SelectedRowsChanged != null)
-				SelectedRowsChanged(this, EventArgs.Empty);
+			if (hadSelection)
+				Invalidate();
 		}
 
 		internal void ClearDataRows()
@@ -753,23 +715,9 @@ namespace Xceed.Grid
 			}
 		}
 
-		private int FooterHeight
-		{
-			get
-			{
-				int h = 0;
-				foreach (Row row in m_fixedFooterRows.m_items)
-				{
-					if (row.Visible)
-						h += row.Height;
-				}
-				return h;
-			}
-		}
-
 		private int DataAreaHeight
 		{
-			get { return Math.Max(0, ClientSize.Height - HeaderHeight - FooterHeight - (m_hScroll.Visible ? m_hScroll.Height : 0)); }
+			get { return Math.Max(0, ClientSize.Height - HeaderHeight - (m_hScroll.Visible ? m_hScroll.Height : 0)); }
 		}
 
 		/// <summary>How many display rows fit from the given one downwards.</summary>
@@ -794,7 +742,7 @@ namespace Xceed.Grid
 			int totalHeight = 0;
 			foreach (Row row in m_display)
 				totalHeight += row.Height;
-			bool needV = vAllowed && totalHeight > Math.Max(0, ClientSize.Height - HeaderHeight - FooterHeight);
+			bool needV = vAllowed && totalHeight > Math.Max(0, ClientSize.Height - HeaderHeight);
 			m_vScroll.Visible = needV;
 			bool needH = hAllowed && TotalColumnsWidth > DataAreaWidth;
 			m_hScroll.Visible = needH;
@@ -873,7 +821,7 @@ namespace Xceed.Grid
 				PaintRowAt(g, row, new Rectangle(0, y, width, h), sel, true);
 				y += h;
 			}
-			int bottom = ClientSize.Height - FooterHeight - (m_hScroll.Visible ? m_hScroll.Height : 0);
+			int bottom = ClientSize.Height - (m_hScroll.Visible ? m_hScroll.Height : 0);
 			for (int i = m_firstDisplayIndex; i < m_display.Count && y < bottom; i++)
 			{
 				Row row = m_display[i];
@@ -884,15 +832,6 @@ namespace Xceed.Grid
 			}
 			for (int i = m_firstDisplayIndex + CountPainted(y); i < m_display.Count; i++)
 				m_display[i].DisplayBounds = Rectangle.Empty;
-			int fy = bottom;
-			foreach (Row row in m_fixedFooterRows.m_items)
-			{
-				if (!row.Visible)
-					continue;
-				int h = row.Height;
-				PaintRowAt(g, row, new Rectangle(0, fy, width, h), row is CellRow ? selectorWidth : 0, true);
-				fy += h;
-			}
 			if (Focused && m_currentRow != null && !m_currentRow.DisplayBounds.IsEmpty)
 			{
 				Rectangle r = m_currentRow.DisplayBounds;
@@ -933,11 +872,6 @@ namespace Xceed.Grid
 		private Row RowAt(Point p)
 		{
 			foreach (Row row in m_fixedHeaderRows.m_items)
-			{
-				if (row.Visible && RowArea(row).Contains(p))
-					return row;
-			}
-			foreach (Row row in m_fixedFooterRows.m_items)
 			{
 				if (row.Visible && RowArea(row).Contains(p))
 					return row;
@@ -1168,8 +1102,6 @@ namespace Xceed.Grid
 		internal void SelectionChanged()
 		{
 			Invalidate();
-			if (SelectedRowsChanged != null)
-				SelectedRowsChanged(this, EventArgs.Empty);
 		}
 
 		protected override bool IsInputKey(Keys keyData)

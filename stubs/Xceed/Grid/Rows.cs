@@ -326,12 +326,6 @@ namespace Xceed.Grid
 			get { return true; }
 		}
 
-		/// <summary>The source object the row shows when the grid is bound.</summary>
-		public object SourceObject
-		{
-			get { return m_dataItem; }
-		}
-
 		internal override Color PaintBackColor
 		{
 			get
@@ -355,11 +349,6 @@ namespace Xceed.Grid
 
 		public void BeginEdit()
 		{
-		}
-
-		public void CancelEdit()
-		{
-			m_pending = false;
 		}
 
 		public void Remove()

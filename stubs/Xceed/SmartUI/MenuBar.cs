@@ -115,15 +115,6 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		{
 		}
 
-		public MenuItem(string text, Image image)
-			: base(text, image)
-		{
-		}
-
-		public MenuItem(string text, Image image, object tag)
-			: base(text, image, tag)
-		{
-		}
 	}
 
 	/// <summary>A menu item that opens the drop-down list of its items.</summary>
@@ -135,11 +126,6 @@ namespace Xceed.SmartUI.Controls.MenuBar
 
 		public PopupMenuItem(string text)
 			: base(text)
-		{
-		}
-
-		public PopupMenuItem(string text, Image image)
-			: base(text, image)
 		{
 		}
 
@@ -161,11 +147,6 @@ namespace Xceed.SmartUI.Controls.MenuBar
 
 		public CheckMenuItem(string text)
 			: base(text)
-		{
-		}
-
-		public CheckMenuItem(string text, Image image)
-			: base(text, image)
 		{
 		}
 

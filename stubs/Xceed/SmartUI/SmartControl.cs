@@ -23,8 +23,6 @@ namespace Xceed.SmartUI
 		private static ContextMenuStrip s_dropDown;
 		private static readonly Bitmap s_measureBitmap = new Bitmap(1, 1);
 
-		public event SmartItemClickEventHandler ItemClick;
-
 		protected SmartControl()
 		{
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
@@ -274,8 +272,6 @@ namespace Xceed.SmartUI
 		{
 			item.ToggleOnClick();
 			item.DoClick();
-			if (ItemClick != null)
-				ItemClick(this, new SmartItemClickEventArgs(item));
 		}
 
 		#endregion

@@ -122,18 +122,6 @@ namespace Xceed.SmartUI
 			m_text = text ?? string.Empty;
 		}
 
-		public SmartItem(string text, Image image)
-			: this(text)
-		{
-			m_image = image;
-		}
-
-		public SmartItem(string text, Image image, object tag)
-			: this(text, image)
-		{
-			m_tag = tag;
-		}
-
 		public SmartItemCollection Items
 		{
 			get { return m_items; }

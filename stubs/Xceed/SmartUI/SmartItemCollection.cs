@@ -36,8 +36,8 @@ namespace Xceed.SmartUI
 		private readonly List<SmartItem> m_list = new List<SmartItem>();
 		private readonly SmartItem m_ownerItem;
 		private readonly SmartControl m_ownerControl;
-		private readonly Margins m_margins = new Margins(2, 2, 2, 2);
-		private readonly Margins m_innerMargins = new Margins(0, 0, 0, 0);
+		private Margins m_margins = new Margins(2, 2, 2, 2);
+		private Margins m_innerMargins = new Margins(0, 0, 0, 0);
 
 		internal SmartItemCollection(SmartItem owner)
 		{
@@ -63,12 +63,22 @@ namespace Xceed.SmartUI
 		public Margins Margins
 		{
 			get { return m_margins; }
+			set
+			{
+				m_margins = value ?? new Margins();
+				Changed();
+			}
 		}
 
 		/// <summary>Space between the items.</summary>
 		public Margins InnerMargins
 		{
 			get { return m_innerMargins; }
+			set
+			{
+				m_innerMargins = value ?? new Margins();
+				Changed();
+			}
 		}
 
 		public int Count
@@ -100,7 +110,7 @@ namespace Xceed.SmartUI
 			return m_list.IndexOf(item);
 		}
 
-		public void AddRange(SmartItem[] items)
+		public void AddRange(object[] items)
 		{
 			foreach (SmartItem item in items)
 				Insert(m_list.Count, item);

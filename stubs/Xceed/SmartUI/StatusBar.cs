@@ -65,11 +65,6 @@ namespace Xceed.SmartUI.Controls.StatusBar
 		{
 		}
 
-		public Panel(string text, Image image)
-			: base(text, image)
-		{
-		}
-
 		internal override bool ShowsHotState
 		{
 			get { return false; }

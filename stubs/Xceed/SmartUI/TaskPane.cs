@@ -136,11 +136,6 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
 		{
 		}
 
-		public Group(string text, Image image)
-			: base(text, image)
-		{
-		}
-
 		public bool Expanded
 		{
 			get { return m_expanded; }
@@ -210,27 +205,8 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
 		{
 		}
 
-		public Task(string text, Image image)
-			: base(text, image)
-		{
-		}
 
-		public Task(string text, Image image, object tag)
-			: base(text, image, tag)
-		{
-		}
 
-		public Task(string text, object tag)
-			: base(text, null, tag)
-		{
-		}
-
-		public Task(string text, Image image, SmartItemClickEventHandler clickHandler)
-			: base(text, image)
-		{
-			if (clickHandler != null)
-				this.Click += clickHandler;
-		}
 	}
 }
 

@@ -41,15 +41,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public Tool(string text, Image image)
-			: base(text, image)
-		{
-		}
-
-		public Tool(Image image)
-			: base(string.Empty, image)
-		{
-		}
 	}
 
 	public class ButtonTool : Tool
@@ -63,10 +54,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public ButtonTool(string text, Image image)
-			: base(text, image)
-		{
-		}
 	}
 
 	public class CheckTool : Tool
@@ -81,11 +68,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 		public CheckTool(string text)
 			: base(text)
-		{
-		}
-
-		public CheckTool(string text, Image image)
-			: base(text, image)
 		{
 		}
 
@@ -145,11 +127,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public MenuTool(string text, Image image)
-			: base(text, image)
-		{
-		}
-
 		internal override bool OpensDropDown
 		{
 			get { return true; }
@@ -178,11 +155,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 		public MixedTool(string text)
 			: base(text)
-		{
-		}
-
-		public MixedTool(string text, Image image)
-			: base(text, image)
 		{
 		}
 
@@ -250,11 +222,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 		public LabelTool(string text)
 			: base(text)
-		{
-		}
-
-		public LabelTool(string text, Image image)
-			: base(text, image)
 		{
 		}
 
@@ -368,10 +335,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public ComboBoxItem(string text, Image image)
-			: base(text, image)
-		{
-		}
 	}
 
 	/// <summary>A tool that shows a real combo box listing its items.</summary>
