@@ -153,9 +153,11 @@ namespace Xceed.SmartUI.Controls.CheckedListBox
 
 	public class CheckedListBoxItem : SmartItem
 	{
-		private bool m_checked;
-
-		public event EventHandler CheckedChanged;
+		public event EventHandler CheckedChanged
+		{
+			add { m_checkedChanged += value; }
+			remove { m_checkedChanged -= value; }
+		}
 
 		public CheckedListBoxItem()
 		{
@@ -166,39 +168,15 @@ namespace Xceed.SmartUI.Controls.CheckedListBox
 		{
 		}
 
-		public CheckedListBoxItem(string text, bool isChecked)
-			: base(text)
-		{
-			m_checked = isChecked;
-		}
-
 		public bool Checked
 		{
 			get { return m_checked; }
-			set
-			{
-				if (m_checked == value)
-					return;
-				m_checked = value;
-				Invalidate();
-				if (CheckedChanged != null)
-					CheckedChanged(this, EventArgs.Empty);
-			}
-		}
-
-		internal override bool IsChecked
-		{
-			get { return m_checked; }
+			set { SetChecked(value); }
 		}
 
 		internal override bool IsCheckItem
 		{
 			get { return true; }
-		}
-
-		internal override void SetCheckedFromClick(bool value)
-		{
-			this.Checked = value;
 		}
 
 		internal override bool ShowsHotState

@@ -137,9 +137,11 @@ namespace Xceed.SmartUI.Controls.MenuBar
 
 	public class CheckMenuItem : MenuItem
 	{
-		private bool m_checked;
-
-		public event EventHandler CheckedChanged;
+		public event EventHandler CheckedChanged
+		{
+			add { m_checkedChanged += value; }
+			remove { m_checkedChanged -= value; }
+		}
 
 		public CheckMenuItem()
 		{
@@ -153,15 +155,7 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		public bool Checked
 		{
 			get { return m_checked; }
-			set
-			{
-				if (m_checked == value)
-					return;
-				m_checked = value;
-				Invalidate();
-				if (CheckedChanged != null)
-					CheckedChanged(this, EventArgs.Empty);
-			}
+			set { SetChecked(value); }
 		}
 
 		/// <summary>Grouped check items of one menu act as radio items.</summary>
@@ -171,27 +165,11 @@ namespace Xceed.SmartUI.Controls.MenuBar
 			set { m_grouped = value; }
 		}
 
-		internal override bool IsChecked
-		{
-			get { return m_checked; }
-		}
-
 		internal override bool IsCheckItem
 		{
 			get { return true; }
 		}
 
-		internal override void SetCheckedFromClick(bool value)
-		{
-			this.Checked = value;
-		}
-
-		protected override void PaintBackground(SmartItemPaintEventArgs e)
-		{
-			base.PaintBackground(e);
-			if (m_checked)
-				e.SmartPaint.DrawHot(e.Bounds, true);
-		}
 	}
 
 	public class SeparatorMenuItem : MenuItem

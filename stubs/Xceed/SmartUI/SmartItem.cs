@@ -103,6 +103,8 @@ namespace Xceed.SmartUI
 		private bool m_selected;
 		private string m_accessibleName = string.Empty;
 		internal bool m_grouped;
+		internal bool m_checked;
+		internal EventHandler m_checkedChanged;
 		internal bool m_pressed;
 
 		public event SmartItemClickEventHandler Click;
@@ -342,9 +344,9 @@ namespace Xceed.SmartUI
 			return this.OpensDropDown && this.HasDropDown;
 		}
 
-		internal virtual bool IsChecked
+		internal bool IsChecked
 		{
-			get { return false; }
+			get { return m_checked; }
 		}
 
 		internal virtual bool IsCheckItem
@@ -352,8 +354,15 @@ namespace Xceed.SmartUI
 			get { return false; }
 		}
 
-		internal virtual void SetCheckedFromClick(bool value)
+		/// <summary>The Checked of check tools, check menu items and checked list items.</summary>
+		internal void SetChecked(bool value)
 		{
+			if (m_checked == value)
+				return;
+			m_checked = value;
+			Invalidate();
+			if (m_checkedChanged != null)
+				m_checkedChanged(this, EventArgs.Empty);
 		}
 
 		/// <summary>Check items toggle before their Click is raised; a grouped one is checked and its grouped neighbours unchecked.</summary>
@@ -363,7 +372,7 @@ namespace Xceed.SmartUI
 				return;
 			if (!m_grouped)
 			{
-				SetCheckedFromClick(!this.IsChecked);
+				SetChecked(!this.IsChecked);
 				return;
 			}
 			if (m_ownerCollection != null)
@@ -371,10 +380,10 @@ namespace Xceed.SmartUI
 				foreach (SmartItem other in m_ownerCollection)
 				{
 					if (other != this && other.m_grouped && other.IsCheckItem)
-						other.SetCheckedFromClick(false);
+						other.SetChecked(false);
 				}
 			}
-			SetCheckedFromClick(true);
+			SetChecked(true);
 		}
 
 		public void OpenDropDown()
@@ -449,6 +458,8 @@ namespace Xceed.SmartUI
 			}
 			if (m_enabled && (m_hot || m_pressed) && this.ShowsHotState)
 				e.SmartPaint.DrawHot(e.Bounds, m_pressed);
+			if (m_checked && this.ShowsHotState)
+				e.SmartPaint.DrawHot(e.Bounds, true);
 		}
 
 		internal virtual bool ShowsHotState

@@ -58,9 +58,11 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 	public class CheckTool : Tool
 	{
-		private bool m_checked;
-
-		public event EventHandler CheckedChanged;
+		public event EventHandler CheckedChanged
+		{
+			add { m_checkedChanged += value; }
+			remove { m_checkedChanged -= value; }
+		}
 
 		public CheckTool()
 		{
@@ -74,15 +76,7 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		public bool Checked
 		{
 			get { return m_checked; }
-			set
-			{
-				if (m_checked == value)
-					return;
-				m_checked = value;
-				Invalidate();
-				if (CheckedChanged != null)
-					CheckedChanged(this, EventArgs.Empty);
-			}
+			set { SetChecked(value); }
 		}
 
 		/// <summary>Grouped check tools of one bar act as radio buttons.</summary>
@@ -92,27 +86,11 @@ namespace Xceed.SmartUI.Controls.ToolBar
 			set { m_grouped = value; }
 		}
 
-		internal override bool IsChecked
-		{
-			get { return m_checked; }
-		}
-
 		internal override bool IsCheckItem
 		{
 			get { return true; }
 		}
 
-		internal override void SetCheckedFromClick(bool value)
-		{
-			this.Checked = value;
-		}
-
-		protected override void PaintBackground(SmartItemPaintEventArgs e)
-		{
-			base.PaintBackground(e);
-			if (m_checked)
-				e.SmartPaint.DrawHot(e.Bounds, true);
-		}
 	}
 
 	/// <summary>A tool that opens the drop-down list of its items.</summary>
