@@ -3758,12 +3758,12 @@ namespace WEB.Client.API {
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetRecipientsToPostTo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        public NORROTO.Kernel.RecipientsToPostTo GetRecipientsToPostTo(string authToken, string[] id_Users, string[] id_Groups) {
+        public RecipientsToPostTo GetRecipientsToPostTo(string authToken, string[] id_Users, string[] id_Groups) {
             object[] results = this.Invoke("GetRecipientsToPostTo", new object[] {
                         authToken,
                         id_Users,
                         id_Groups});
-            return ((NORROTO.Kernel.RecipientsToPostTo)(results[0]));
+            return ((RecipientsToPostTo)(results[0]));
         }
         
         public void GetRecipientsToPostToAsync(string authToken, string[] id_Users, string[] id_Groups) {
@@ -4731,6 +4731,30 @@ namespace WEB.Client.API {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 this.StoreContragentAddressCompleted(this, new StoreContragentAddressCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreDiadocData", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool StoreDiadocData(string authToken, string id_Message, string id_DiadocMessage, string status, string[] id_DiadocAttachments, string[] id_DiadocSignatures, System.DateTime[] signatureDates) {
+            object[] results = this.Invoke("StoreDiadocData", new object[] {
+                        authToken,
+                        id_Message,
+                        id_DiadocMessage,
+                        status,
+                        id_DiadocAttachments,
+                        id_DiadocSignatures,
+                        signatureDates});
+            return ((bool)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreDiadocDataForServiceDoc", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool StoreDiadocDataForServiceDoc(string authToken, string id_ServiceDoc, string id_Diadoc, string[] id_DiadocSignatures, string[] id_Signers) {
+            object[] results = this.Invoke("StoreDiadocDataForServiceDoc", new object[] {
+                        authToken,
+                        id_ServiceDoc,
+                        id_Diadoc,
+                        id_DiadocSignatures,
+                        id_Signers});
+            return ((bool)(results[0]));
         }
         
         private bool IsLocalFileSystemWebService(string url) {
@@ -6978,10 +7002,10 @@ namespace WEB.Client.API {
             this.results = results;
         }
         
-        public NORROTO.Kernel.RecipientsToPostTo Result {
+        public RecipientsToPostTo Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((NORROTO.Kernel.RecipientsToPostTo)(this.results[0]));
+                return ((RecipientsToPostTo)(this.results[0]));
             }
         }
     }
