@@ -3,9 +3,10 @@ using System.Collections.Generic;
 namespace GALRIRIX.Common.UI
 {
     /// <summary>
-    /// Gives the menu and row helpers command state and command execution.
+    /// Gives the menu and row helpers command state and command execution; as a UIProcess
+    /// controller it also has its page navigator.
     /// </summary>
-    public interface IController
+    public interface IController : GALRIRIX.UIProcess.IController
     {
         bool IsCommandChecked(string command);
         bool IsCommandEnabled(string command);
