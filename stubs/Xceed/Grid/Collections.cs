@@ -294,10 +294,23 @@ namespace Xceed.Grid.Collections
 			}
 		}
 
+		/// <summary>Adds a cell made by the designer; it takes the place of its column's cell once Cell.Initialize has named the column.</summary>
+		public int Add(Cell cell)
+		{
+			cell.m_row = m_row;
+			m_added.Add(cell);
+			if (m_row.GridControl != null)
+				Sync(m_row.GridControl.Columns);
+			return m_items.Contains(cell) ? m_items.IndexOf(cell) : m_items.Count + m_added.IndexOf(cell);
+		}
+
+		// Cells added by the designer and not yet matched to a column.
+		private readonly List<Cell> m_added = new List<Cell>();
+
 		/// <summary>One cell per column, in the order of the columns.</summary>
 		internal void Sync(ColumnList columns)
 		{
-			bool same = m_items.Count == columns.Count;
+			bool same = m_added.Count == 0 && m_items.Count == columns.Count;
 			for (int i = 0; same && i < columns.Count; i++)
 				same = m_items[i].ParentColumn == columns[i];
 			if (same)
@@ -305,15 +318,11 @@ namespace Xceed.Grid.Collections
 			List<Cell> cells = new List<Cell>();
 			foreach (Column column in columns)
 			{
-				Cell cell = null;
-				foreach (Cell c in m_items)
-				{
-					if (c.ParentColumn == column)
-					{
-						cell = c;
-						break;
-					}
-				}
+				Cell cell = m_added.Find(delegate(Cell c) { return c.ParentColumn == column; });
+				if (cell != null)
+					m_added.Remove(cell);
+				else
+					cell = m_items.Find(delegate(Cell c) { return c.ParentColumn == column; });
 				cells.Add(cell ?? m_row.MakeCell(column));
 			}
 			m_items.Clear();
@@ -481,6 +490,69 @@ namespace Xceed.Grid.Collections
 		internal override void ClearItems()
 		{
 			Clear();
+		}
+	}
+
+	/// <summary>The columns the grid sorts by, in order.</summary>
+	public class SortedColumnList : GridList<Column>
+	{
+		private readonly GridControl m_grid;
+
+		internal SortedColumnList(GridControl grid)
+		{
+			m_grid = grid;
+		}
+
+		internal void Refresh()
+		{
+			m_items.Clear();
+			foreach (Column column in m_grid.Columns)
+			{
+				if (column.SortDirection != SortDirection.None)
+					m_items.Add(column);
+			}
+			m_items.Sort(delegate(Column a, Column b) { return a.SortIndex.CompareTo(b.SortIndex); });
+		}
+
+		/// <summary>Sorts also by this column, after the ones already sorted (ascending unless it has a direction).</summary>
+		public int Add(Column column)
+		{
+			if (column == null)
+				return -1;
+			Refresh();
+			if (!m_items.Contains(column))
+			{
+				column.SortIndex = m_items.Count;
+				if (column.SortDirection == SortDirection.None)
+					column.SortDirection = SortDirection.Ascending;
+				Refresh();
+			}
+			return m_items.IndexOf(column);
+		}
+
+		public int Add(string fieldName)
+		{
+			return Add(m_grid.Columns[fieldName]);
+		}
+
+		public void AddRange(Column[] columns)
+		{
+			foreach (Column column in columns)
+				Add(column);
+		}
+
+		public void Remove(Column column)
+		{
+			column.SortDirection = SortDirection.None;
+			Refresh();
+		}
+
+		/// <summary>No column sorts any more.</summary>
+		public void Clear()
+		{
+			foreach (Column column in m_grid.Columns)
+				column.SortDirection = SortDirection.None;
+			m_items.Clear();
 		}
 	}
 
