@@ -1,5 +1,4 @@
 using NORROTO.API;
-using NORROTO.Base;
 using NORROTO.Kernel;
 using NORROTO.WEB;
 using GALRIRIX.Common;
@@ -267,7 +266,7 @@ namespace Client
             }
         }
 
-        public ITimeProvider TimeProvider
+        public NORROTO.ITimeProvider TimeProvider
         {
             get
             {

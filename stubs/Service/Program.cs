@@ -1,0 +1,43 @@
+// Stand-in for the correspondence web service: a program that answers the SOAP 1.1 operations of 017's
+// proxy on http://127.0.0.1:<port>/ from a storage folder.
+// Start:    mono NORROTO.ServiceStandIn.exe <port> <storage folder> [token age in seconds]
+// Register: mono NORROTO.ServiceStandIn.exe register <storage folder> <id_Client> <client type> <id_User> <user name> <certificate .cer>
+using System;
+using System.IO;
+using WEB.Client.API;
+
+namespace NORROTO.ServiceStandIn
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length == 7 && args[0] == "register")
+            {
+                var storage = new Storage(args[1]);
+                storage.Save("users", args[4], new UserDetails
+                {
+                    id_User = args[4],
+                    Name = args[5],
+                    Client = new Client { id_Client = args[2], Name = args[5], Type = args[3] },
+                    ActiveCertificateRawData = new System.Security.Cryptography.X509Certificates.X509Certificate2(args[6]).RawData,
+                    DateLastEdit = DateTime.Now
+                });
+                return 0;
+            }
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: NORROTO.ServiceStandIn.exe <port> <storage folder> [token age in seconds]");
+                return 1;
+            }
+            var age = TimeSpan.FromSeconds(args.Length > 2 ? int.Parse(args[2]) : 3600);
+            using (var server = new SoapServer(int.Parse(args[0]), new Operations(new Storage(args[1]), age)))
+            {
+                server.Start();
+                Console.WriteLine("listening on http://127.0.0.1:" + args[0] + "/");
+                Console.In.ReadLine();
+            }
+            return 0;
+        }
+    }
+}

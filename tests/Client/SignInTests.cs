@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Security.Cryptography.Pkcs;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading;
+using Xunit;
+
+namespace Tests.Client
+{
+    /// <summary>Sign-in with a certificate against the service stand-in, through the program's own connection code.</summary>
+    public class SignInTests
+    {
+        static byte[] DecryptWith(X509Certificate2 cert, byte[] encrypted)
+        {
+            // What crypt32's CryptDecryptMessage does for Cryptography.Decrypt: open the enveloped token with the certificate's key.
+            var env = new EnvelopedCms();
+            env.Decode(encrypted);
+            env.Decrypt(new X509Certificate2Collection(cert));
+            return env.ContentInfo.Content;
+        }
+
+        [Fact]
+        public void TokenEncryptedToTheCertificateAuthorizesItsUser()
+        {
+            var dir = Tests.Kernel.TestCertificates.TempDir();
+            var cert = Tests.Kernel.TestCertificates.Make(dir, "signer");
+            using (var service = new ServiceStandIn(dir))
+            using (var kernel = new NORROTO.WEB.Kernel())
+            {
+                service.Register("c-1", "a", "u-1", "Иванов", cert);
+                kernel.service.Url = service.Url;
+                var connection = new NORROTO.API.Connection(kernel);
+                Assert.True(connection.CheckCertificate(cert));
+
+                var token = DecryptWith(cert, kernel.Authenticate(cert));
+                var perms = kernel.Authorize(token);
+                Assert.Equal("u-1", perms.id_User);
+                Assert.Equal("c-1", perms.id_Client);
+                Assert.Equal("a", perms.ClientType);
+                Assert.Equal("u-1", kernel.GetSession(token).WhoAmI());
+
+                var stranger = Tests.Kernel.TestCertificates.Make(dir, "stranger");
+                Assert.False(connection.CheckCertificate(stranger));
+                Assert.Null(kernel.Authenticate(stranger));
+            }
+        }
+
+        [Fact]
+        public void ExpiredTokenIsRefusedWithTheTextTheClientReadsAsNeedToSignInAgain()
+        {
+            var dir = Tests.Kernel.TestCertificates.TempDir();
+            var cert = Tests.Kernel.TestCertificates.Make(dir, "signer");
+            using (var service = new ServiceStandIn(dir, tokenSeconds: 1))
+            using (var kernel = new NORROTO.WEB.Kernel())
+            {
+                service.Register("c-1", "a", "u-1", "Иванов", cert);
+                kernel.service.Url = service.Url;
+                var token = DecryptWith(cert, kernel.Authenticate(cert));
+                Assert.Equal("u-1", kernel.GetSession(token).WhoAmI());
+                Thread.Sleep(1500);
+                var ex = Assert.ThrowsAny<Exception>(() => kernel.GetSession(token).WhoAmI());
+                Assert.Contains("NORROTO.NeedAuthenticateAgainException", ex.Message);
+                Assert.Contains("expired token", ex.Message);
+            }
+        }
+
+        [Fact]
+        public void UnreachableServiceTurnsOfflineModeOn()
+        {
+            var dir = Tests.Kernel.TestCertificates.TempDir();
+            var cert = Tests.Kernel.TestCertificates.Make(dir, "signer");
+            var url = global::Client.Client.ConnectionUrl;
+            try
+            {
+                global::Client.Client.ConnectionUrl = "http://127.0.0.1:1/NORROTO/Service.asmx";
+                bool offline = false;
+                Assert.False(global::Client.Client.AuthenticateOnline(cert, null, ref offline));
+                Assert.True(offline);
+                Assert.NotEmpty(global::Client.Client.exceptionClient);
+            }
+            finally
+            {
+                global::Client.Client.ConnectionUrl = url;
+            }
+        }
+    }
+}
