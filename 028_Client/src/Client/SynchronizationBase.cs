@@ -3231,7 +3231,7 @@ namespace Client
 					if (userInSynch == null)
 					{
 						string mess = string.Format("не найден пользователь с идентификатором {0}",
-								userInSynch.id_User);
+								user.id_User);
 						DoStop = ProcessProgressDoStop(CreateStringMessage(mess));
 						MoveToErrors(path);
 						DoStop = ProcessProgressDoStop(CreateStringMessage("сообщение не отправлено"));
@@ -3248,7 +3248,7 @@ namespace Client
 					if (groupInSynch == null)
 					{
 						string mess = string.Format("не найдена группа с идентификатором {0}",
-								groupInSynch.id_Group);
+								group.id_Group);
 						DoStop = ProcessProgressDoStop(CreateStringMessage(mess));
 						MoveToErrors(path);
 						DoStop = ProcessProgressDoStop(CreateStringMessage("сообщение не отправлено"));
@@ -3313,7 +3313,9 @@ namespace Client
 			}
 			else
 			{
-				MoveToErrors(path);
+				// The checks may have moved the package to "Ошибки" already.
+				if (Directory.Exists(path))
+					MoveToErrors(path);
 				DoStop = ProcessProgressDoStop(CreateStringMessage("данные не отправлены"));
 			}
 			return DoStop;

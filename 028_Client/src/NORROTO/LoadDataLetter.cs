@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Windows.Forms;
-using Contact.Interface;
 using log4net;
 
 namespace NORROTO
@@ -140,11 +139,11 @@ namespace NORROTO
         private static string LoadMessage(Kernel.MessageDetails msg, string signaturesXml, string filesFolderPath, IWin32Window owner)
         {
             // добавлем информацию о подписях для сообщения
-            NORROTO.Mock.ISignatureList mockSignatures = NORROTO.Mock.SignatureList.ParseXmlString(signaturesXml);
+            NORROTO.ISignatureList mockSignatures = NORROTO.Mock.SignatureList.ParseXmlString(signaturesXml);
             if (mockSignatures.Signatures.Count > 0)
             {
                 msg.Signatures = new Kernel.SignatureList();
-                foreach (NORROTO.Mock.ISignature mockSign in mockSignatures.Signatures)
+                foreach (NORROTO.ISignature mockSign in mockSignatures.Signatures)
                 {
                     NORROTO.IUser user = ((NORROTO.IGetInSessionHome)NORROTO.NHiber.Home.Instance).GetUserInSession(mockSign.UserId);
                     Kernel.Signature sign = Kernel.Signature.CreateForUser();
@@ -188,7 +187,7 @@ namespace NORROTO
         #region Save content, attachments etc. in files
 
         // Метод, загружающий текст письма в папку
-        public static string LoadContent(Contact.Interface.ILetter lett, string filesFolderPath, IWin32Window owner)
+        public static string LoadContent(NORROTO.ILetter lett, string filesFolderPath, IWin32Window owner)
         {
             string contentFullFileName = Path.Combine(filesFolderPath, string.Format("Текст_письма_{0}.txt", lett.id_Message));
             if (FileNotExistOrReplace(contentFullFileName, owner))
@@ -203,7 +202,7 @@ namespace NORROTO
         }
 
         // Метод, загружающий вложение письма в папку
-        public static string LoadAttachment(Contact.Interface.IAttachment attach, string filesFolderPath, IWin32Window owner)
+        public static string LoadAttachment(NORROTO.IAttachment attach, string filesFolderPath, IWin32Window owner)
         {
             // An existing target is reported and left as is; an empty result means nothing was
             // copied.
@@ -223,7 +222,7 @@ namespace NORROTO
         }
 
         // Метод, загружающий Документ
-        public static string LoadDocument(Contact.Interface.IDocument doc, string filesFolderPath, IWin32Window owner)
+        public static string LoadDocument(NORROTO.IDocument doc, string filesFolderPath, IWin32Window owner)
         {
             string docFileName = string.Format("{0}_{1}.txt", doc.ReadableType.Replace(" ", "_"), doc.id_ServiceDoc);
             string docFileFullName = Path.Combine(filesFolderPath, docFileName);
@@ -239,7 +238,7 @@ namespace NORROTO
         }
 
         // Метод, загружающий сигнатуру
-        public static string LoadSignature(NORROTO.Mock.ISignature sign, string filesFolderPath, object doc, IWin32Window owner)
+        public static string LoadSignature(NORROTO.ISignature sign, string filesFolderPath, object doc, IWin32Window owner)
         {
             NORROTO.IUser user = ((NORROTO.IGetInSessionHome)NORROTO.NHiber.Home.Instance).GetUserInSession(sign.UserId);
             // A missing user gives a fixed name; a user with an empty first or middle name makes
@@ -250,21 +249,21 @@ namespace NORROTO
             // folder itself.
             string signFileName = string.Empty;
             // формат имени файла для документа
-            if (doc is Contact.Interface.IDocument)
+            if (doc is NORROTO.IDocument)
             {
-                Contact.Interface.IDocument docIn = doc as Contact.Interface.IDocument;
+                NORROTO.IDocument docIn = doc as NORROTO.IDocument;
                 signFileName = string.Format("{0}_{1}_{2}.txt.sig", docIn.ReadableType.Replace(" ", "_"), docIn.id_ServiceDoc, userName);
             }
             // формат имени файла для вложения
-            else if (doc is Contact.Interface.IAttachment)
+            else if (doc is NORROTO.IAttachment)
             {
-                Contact.Interface.IAttachment attachIn = doc as Contact.Interface.IAttachment;
+                NORROTO.IAttachment attachIn = doc as NORROTO.IAttachment;
                 signFileName = string.Format("{0}_{1}.txt.sig", attachIn.Name.Replace(" ", "_"), userName);
             }
             // формат имени файла для вложения письма
-            else if (doc is Contact.Interface.ILetter)
+            else if (doc is NORROTO.ILetter)
             {
-                Contact.Interface.ILetter letter = doc as Contact.Interface.ILetter;
+                NORROTO.ILetter letter = doc as NORROTO.ILetter;
                 signFileName = string.Format("Текст_письма_{0}_{1}.txt.sig", letter.id_Message, userName);
             }
             string signFileFullName = Path.Combine(filesFolderPath, signFileName);
@@ -284,13 +283,13 @@ namespace NORROTO
         public static string LoadAttachments(NORROTO.ILetter lett, string filesFolderPath, IWin32Window owner)
         {
             int numAttachment = 0;
-            foreach (Contact.Interface.IAttachment attach in lett.Attachments)
+            foreach (NORROTO.IAttachment attach in lett.Attachments)
             {
                 // загружаем вложениеe
                 LoadAttachment(attach, filesFolderPath, owner);
                 // добавлем информацию о подписях вложения письма
-                NORROTO.Mock.ISignatureList signatures = NORROTO.Mock.SignatureList.ParseXmlString(lett.SignaturesXml);
-                foreach (NORROTO.Mock.ISignature sign in signatures.Signatures)
+                NORROTO.ISignatureList signatures = NORROTO.Mock.SignatureList.ParseXmlString(lett.SignaturesXml);
+                foreach (NORROTO.ISignature sign in signatures.Signatures)
                 {
                     if (sign.NumberAttachment == numAttachment)
                     {
@@ -305,13 +304,13 @@ namespace NORROTO
         // Метод, загружающий документы письма в папку
         public static string LoadDocuments(NORROTO.ILetter lett, string filesFolderPath, IWin32Window owner)
         {
-            foreach (Contact.Interface.IDocument doc in lett.Documents)
+            foreach (NORROTO.IDocument doc in lett.Documents)
             {
                 // загружаем документ
                 LoadDocument(doc, filesFolderPath, owner);
                 // добавлем информацию о подписях для служебного документа
-                NORROTO.Mock.ISignatureList signatures = NORROTO.Mock.SignatureList.ParseXmlString(doc.SignaturesXml);
-                foreach (NORROTO.Mock.ISignature sign in signatures.Signatures)
+                NORROTO.ISignatureList signatures = NORROTO.Mock.SignatureList.ParseXmlString(doc.SignaturesXml);
+                foreach (NORROTO.ISignature sign in signatures.Signatures)
                 {
                     LoadSignature(sign, filesFolderPath, doc, owner);
                 }

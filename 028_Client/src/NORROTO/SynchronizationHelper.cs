@@ -53,7 +53,7 @@ namespace NORROTO
 		private bool _LastProcessWithError = false;
 		private IUser _WhoAmI = null;
 		protected bool _ReplaceCarriageReturn = false;
-		protected NORROTO.Client.SynchronizationBase.ProcessPortionOfReaction _ProcessPortionOfReaction = null;
+		protected global::Client.SynchronizationBase.ProcessPortionOfReaction _ProcessPortionOfReaction = null;
 
 		#endregion Поля
 
@@ -64,7 +64,7 @@ namespace NORROTO
 			get { return _DoAutoSynchronization; }
 			set
 			{
-				_DoAutoSynchronization = false;
+				_DoAutoSynchronization = value;
 				string s = String.Format("{0} автоматическую синхронизацию", value ? "Включаем" : "Отключаем");
 				this.WriteToLogFile(s);
 				log.Error(s);
@@ -105,7 +105,7 @@ namespace NORROTO
 		{
 			set { _ReplaceCarriageReturn = value; }
 		}
-		public NORROTO.Client.SynchronizationBase.ProcessPortionOfReaction ProcessPortionOfReaction
+		public global::Client.SynchronizationBase.ProcessPortionOfReaction ProcessPortionOfReaction
 		{
 			set { _ProcessPortionOfReaction = value; }
 		}
@@ -314,7 +314,7 @@ namespace NORROTO
 			// paired.
 			NORROTOProcessWriter aw = writer;	//сохраняем переменную writer
 			NORROTO.LoadDataLetter.Writer = aw;
-			NORROTO.Client.Converter.Writer = aw;
+			global::Client.Converter.Writer = aw;
 			writer.StartWriteToBuffer();
 
 			if (handlerToInformAboutSynchronization != null)
@@ -326,7 +326,7 @@ namespace NORROTO
 			WriteToLogFile("-------- Конец синхронизации --------");
 			writer.StopWriteToBuffer();
 			NORROTO.LoadDataLetter.Writer = null;
-			NORROTO.Client.Converter.Writer = null;
+			global::Client.Converter.Writer = null;
 
 			UpdateSettings();
 
