@@ -128,7 +128,7 @@ namespace NORROTO.ServiceStandIn
             catch (Exception e)
             {
                 var inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-                Console.Error.WriteLine(action + ": " + inner);
+                Console.Error.WriteLine(action + ": " + inner.GetType().FullName + ": " + inner.Message);
                 status = 500;
                 body = "<soap:Fault><faultcode>soap:Server</faultcode><faultstring>" + SecurityElementEscape(inner.GetType().FullName + ": " + inner.Message) + "</faultstring></soap:Fault>";
             }
