@@ -319,5 +319,78 @@ namespace NORROTO.ServiceStandIn
                     .Select(u => new CertificateToEncrypt { id_User = u.id_User, id_Certificate = u.id_User, RawData = u.ActiveCertificateRawData }).ToArray()
             };
         }
+    
+
+        // Service documents: one record per recipient.
+
+        /// <summary>A service document as its recipient sees it.</summary>
+        public class StoredServiceDoc
+        {
+            public string id_User;
+            public ServiceDocDetails Doc;
+        }
+
+        public ReactionServiceDoc CreateServiceDoc(string authToken, string type, string title, string text, bool SignedBySTO, string RawData, string id_Workflow, string id_Message, ServiceDocRecipient[] recipients, string id_User, string creationDate)
+        {
+            UserOf(authToken);
+            var id = Guid.NewGuid().ToString();
+            foreach (var r in recipients ?? new ServiceDocRecipient[0])
+                storage.Save("servicedocs", id + "." + r.id_User, new StoredServiceDoc
+                {
+                    id_User = r.id_User,
+                    Doc = new ServiceDocDetails { id_ServiceDoc = id, ServiceDocType = type, Subject = title, Body = text, id_Workflow = id_Workflow, id_Message = id_Message, ToSign = r.ToSign, DateSent = DateTime.Now, DateLastEdit = DateTime.Now, Signatures = new Signature[0] }
+                });
+            return new ReactionServiceDoc { id_ServiceDoc = id, ServiceDocType = type, Subject = title, id_Message = id_Message, id_Workflow = id_Workflow, Signatures = new Signature[0] };
+        }
+
+        public ServiceDoc[] GetServiceDocsCount(string authToken, ServiceDocConditions cond, out int maxCount)
+        {
+            var user = UserOf(authToken);
+            var found = storage.All<StoredServiceDoc>("servicedocs").Where(d => d.id_User == user.id_User).Select(d => d.Doc)
+                .Where(d => (string.IsNullOrEmpty(cond.id_Message) || d.id_Message == cond.id_Message)
+                    && (string.IsNullOrEmpty(cond.ServiceDocType) || d.ServiceDocType == cond.ServiceDocType)
+                    && (!cond.toSignAndNotSignedOnly || d.ToSign && !d.Signed)
+                    && (cond.ChangedLaterThan == null || d.DateLastEdit > cond.ChangedLaterThan.Value));
+            found = cond.OrderByChangedDesc ? found.OrderByDescending(d => d.DateLastEdit) : found.OrderBy(d => d.DateLastEdit);
+            var list = found.ToList();
+            maxCount = list.Count;
+            return list.Skip(cond.position).Take(cond.maxSize > 0 ? cond.maxSize : int.MaxValue).Select(d => Copy<ServiceDoc>(d)).ToArray();
+        }
+
+        public ServiceDoc[] GetServiceDocs(string authToken, ServiceDocConditions cond)
+        {
+            int maxCount;
+            return GetServiceDocsCount(authToken, cond, out maxCount);
+        }
+
+        public ServiceDocDetails GetServiceDocDetails(string authToken, string id_ServiceDoc, string id_User)
+        {
+            var user = UserOf(authToken);
+            var d = storage.Load<StoredServiceDoc>("servicedocs", id_ServiceDoc + "." + (id_User ?? user.id_User));
+            if (d == null || d.id_User != user.id_User)
+                throw new NORROTO.InsufficientRightsException();
+            return d.Doc;
+        }
+
+        /// <summary>The recipient's signature of the document's body: checked against the body and the user's active certificate, then kept.</summary>
+        public bool PostSignature(string authToken, string id_Workflow, string id_Message, string id_ServiceDoc, Signature signature)
+        {
+            var user = UserOf(authToken);
+            var d = storage.Load<StoredServiceDoc>("servicedocs", id_ServiceDoc + "." + user.id_User);
+            if (d == null || signature == null || signature.RawData == null)
+                return false;
+            var cms = new SignedCms(new ContentInfo(System.Text.Encoding.UTF8.GetBytes(d.Doc.Body ?? "")), true);
+            cms.Decode(signature.RawData);
+            cms.CheckSignature(true);
+            if (!cms.SignerInfos[0].Certificate.RawData.SequenceEqual(user.ActiveCertificateRawData))
+                return false;
+            signature.Time = DateTime.Now;
+            signature.Thumbprint = cms.SignerInfos[0].Certificate.Thumbprint;
+            d.Doc.Signatures = (d.Doc.Signatures ?? new Signature[0]).Concat(new[] { signature }).ToArray();
+            d.Doc.Signed = true;
+            d.Doc.DateLastEdit = DateTime.Now;
+            storage.Save("servicedocs", id_ServiceDoc + "." + user.id_User, d);
+            return true;
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace Tests.Client
         }
 
         /// <summary>Signs in as the program does, with the token opened by the certificate's key (crypt32's part).</summary>
-        static NORROTO.API.Connection SignIn(ServiceStandIn service, X509Certificate2 cert)
+        internal static NORROTO.API.Connection SignIn(ServiceStandIn service, X509Certificate2 cert)
         {
             var kernel = new NORROTO.WEB.Kernel();
             kernel.service.Url = service.Url;

@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Tests.Client
+{
+    /// <summary>A service document to sign: created for its recipient, signed through 013's PostSignature, kept as signed by the service stand-in.</summary>
+    public class ServiceDocTests
+    {
+        [Fact]
+        public void RecipientSignsTheServiceDocumentAndItLeavesTheListToSign()
+        {
+            var dir = Tests.Kernel.TestCertificates.TempDir();
+            var sender = Tests.Kernel.TestCertificates.Make(dir, "sender");
+            var recipient = Tests.Kernel.TestCertificates.Make(dir, "recipient");
+            using (var service = new ServiceStandIn(dir))
+            {
+                service.Register("c-1", "a", "u-s", "Отправитель", sender);
+                service.Register("c-2", "a", "u-r", "Получатель", recipient);
+                var from = PostLetterTests.SignIn(service, sender);
+                var recipients = from.CreateServiceDocRecipientList(1);
+                foreach (var r in recipients)
+                {
+                    r.id_User = "u-r";
+                    r.ToSign = true;
+                }
+                var created = from.CreateServiceDoc("receipt", "Извещение", "Письмо получено", false, null, "w-1", "m-1", recipients, "u-s", DateTime.Now.ToString("s"));
+
+                var to = PostLetterTests.SignIn(service, recipient);
+                var toSign = to.GetServiceDocsToSignAndNotSigned();
+                Assert.Equal(new[] { created.id_ServiceDoc }, toSign.Select(d => d.id_ServiceDoc).ToArray());
+                var sdoc = to.GetServiceDocDetails(created.id_ServiceDoc);
+                Assert.Equal("Письмо получено", sdoc.Body);
+
+                // A signature by another key than the recipient's active certificate is refused.
+                var forged = to.CreateSignature();
+                from.PrepSignature(System.Text.Encoding.UTF8.GetBytes(sdoc.Body), null, forged);
+                Assert.False(to.PostSignature(sdoc.id_Workflow, sdoc.id_Message, sdoc.id_ServiceDoc, forged));
+                Assert.Equal(1, to.GetServiceDocsToSignAndNotSigned().Count);
+
+                NORROTO.Kernel.ISignature signature = null;
+                Assert.True(to.PostSignature(sdoc, ref signature));
+                Assert.Equal(recipient.Thumbprint, signature.Thumbprint);
+                Assert.Equal(0, to.GetServiceDocsToSignAndNotSigned().Count);
+                Assert.True(to.GetServiceDocDetails(created.id_ServiceDoc).Signed);
+            }
+        }
+    }
+}
