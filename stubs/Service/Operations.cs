@@ -232,9 +232,11 @@ namespace NORROTO.ServiceStandIn
         public Message[] GetMessagesCount(string authToken, MessageConditions cond, out int maxCount)
         {
             var user = UserOf(authToken);
+            var inFolder = string.IsNullOrEmpty(cond.id_MessageGroup) ? null : storage.Load<Members>("messagegroupitems", cond.id_MessageGroup) ?? new Members();
             var found = storage.All<MessageDetails>("messages").Where(m => Sees(user, m)
                     && m.State != NORROTO.Kernel.MessageState.Uploading
-                    && (cond.ShowIncoming && IsRecipient(user, m) || cond.ShowOutcoming && IsSender(user, m))
+                    && (!cond.ShowIncoming && !cond.ShowOutcoming || cond.ShowIncoming && IsRecipient(user, m) || cond.ShowOutcoming && IsSender(user, m))
+                    && (inFolder == null || inFolder.ids.Contains(m.id_Message))
                     && (string.IsNullOrEmpty(cond.id_Message) || m.id_Message == cond.id_Message)
                     && (cond.ChangedLaterThan == null || m.DateLastEdit > cond.ChangedLaterThan.Value));
             found = cond.OrderByChangedDesc ? found.OrderByDescending(m => m.DateLastEdit) : found.OrderBy(m => m.DateLastEdit);
@@ -391,6 +393,258 @@ namespace NORROTO.ServiceStandIn
             d.Doc.DateLastEdit = DateTime.Now;
             storage.Save("servicedocs", id_ServiceDoc + "." + user.id_User, d);
             return true;
+        }
+    
+
+        // Contragents and users: the clients are those of the registered users.
+
+        /// <summary>The ids a folder holds.</summary>
+        public class Members
+        {
+            public List<string> ids = new List<string>();
+        }
+
+        static IEnumerable<T> Page<T>(List<T> list, int position, int maxSize)
+        {
+            return list.Skip(position).Take(maxSize > 0 ? maxSize : int.MaxValue);
+        }
+
+        ClientDetails Details(string id_ClientViewer, string id_client)
+        {
+            var users = storage.All<UserDetails>("users").Where(u => u.Client != null && u.Client.id_Client == id_client).ToList();
+            if (users.Count == 0)
+                return null;
+            var note = storage.Load<Members>("clientnotes", id_ClientViewer + "." + id_client);
+            return new ClientDetails
+            {
+                id_Client = id_client,
+                Name = users[0].Client.Name,
+                ShortName = users[0].Client.ShortName,
+                Type = users[0].Client.Type,
+                Inn = users[0].Client.Inn,
+                DateLastEdit = users.Max(u => u.DateLastEdit),
+                Note = note == null ? null : note.ids.FirstOrDefault(),
+                Users = users.Select(u => new UserClientDetails { id_User = u.id_User, Name = u.Name, Type = u.Type, isAdministrator = u.isAdministrator, isManager = u.isManager }).ToArray()
+            };
+        }
+
+        public ClientDetails GetClientDetails(string authToken, string id_ClientViewer, string id_client)
+        {
+            UserOf(authToken);
+            return Details(id_ClientViewer, id_client);
+        }
+
+        public ClientDetails GetClientDetailsIfChangedSince(string authToken, string id_ClientViewer, string id_client, DateTime dt)
+        {
+            var d = GetClientDetails(authToken, id_ClientViewer, id_client);
+            return d != null && d.DateLastEdit > dt ? d : null;
+        }
+
+        public void StoreNoteForClient(string authToken, string id_ClientNoter, string id_Client, string note)
+        {
+            UserOf(authToken);
+            var m = new Members();
+            m.ids.Add(note);
+            storage.Save("clientnotes", id_ClientNoter + "." + id_Client, m);
+        }
+
+        public Client[] GetClientsCount(string authToken, ClientConditions conditions, out int maxCount)
+        {
+            UserOf(authToken);
+            var inFolder = string.IsNullOrEmpty(conditions.id_ContragentGroup) ? null : storage.Load<Members>("contragentgroupitems", conditions.id_ContragentGroup) ?? new Members();
+            var list = storage.All<UserDetails>("users").Where(u => u.Client != null).GroupBy(u => u.Client.id_Client).Select(g => g.First().Client)
+                .Where(c => (string.IsNullOrEmpty(conditions.id_Client) || c.id_Client == conditions.id_Client)
+                    && (string.IsNullOrEmpty(conditions.Type) || c.Type == conditions.Type)
+                    && (string.IsNullOrEmpty(conditions.NamePrefix) || (c.Name ?? "").StartsWith(conditions.NamePrefix, StringComparison.CurrentCultureIgnoreCase))
+                    && (string.IsNullOrEmpty(conditions.TextPattern) || (c.Name ?? "").IndexOf(conditions.TextPattern, StringComparison.CurrentCultureIgnoreCase) >= 0)
+                    && (inFolder == null || inFolder.ids.Contains(c.id_Client)))
+                .OrderBy(c => c.Name).ToList();
+            maxCount = list.Count;
+            return Page(list, conditions.position, conditions.maxSize).ToArray();
+        }
+
+        public Client[] GetClients(string authToken, ClientConditions conditions)
+        {
+            int maxCount;
+            return GetClientsCount(authToken, conditions, out maxCount);
+        }
+
+        public User[] GetUsersCount(string authToken, UserConditions conditions, out int maxCount)
+        {
+            UserOf(authToken);
+            var list = storage.All<UserDetails>("users")
+                .Where(u => (string.IsNullOrEmpty(conditions.id_User) || u.id_User == conditions.id_User)
+                    && (string.IsNullOrEmpty(conditions.id_Group) || u.id_Groups != null && u.id_Groups.Contains(conditions.id_Group))
+                    && (string.IsNullOrEmpty(conditions.NamePrefix) || (u.Name ?? "").StartsWith(conditions.NamePrefix, StringComparison.CurrentCultureIgnoreCase))
+                    && (!conditions.NotShowBlocked || !u.isBlocked))
+                .Select(u => new User { id_User = u.id_User, Name = u.Name, Type = u.Type, isAdministrator = u.isAdministrator, isManager = u.isManager, Client = u.Client })
+                .OrderBy(u => u.Name).ToList();
+            maxCount = list.Count;
+            return Page(list, conditions.position, conditions.maxSize).ToArray();
+        }
+
+        public User[] GetUsers(string authToken, UserConditions conditions)
+        {
+            int maxCount;
+            return GetUsersCount(authToken, conditions, out maxCount);
+        }
+
+        public Group[] GetGroupsCount(string authToken, GroupConditions conditions, out int maxCount)
+        {
+            UserOf(authToken);
+            var list = storage.All<Group>("groups")
+                .Where(g => (string.IsNullOrEmpty(conditions.id_Group) || g.id_Group == conditions.id_Group)
+                    && (string.IsNullOrEmpty(conditions.id_Client) || g.Client != null && g.Client.id_Client == conditions.id_Client)
+                    && (string.IsNullOrEmpty(conditions.id_ParentGroup) || g.id_ParentGroup == conditions.id_ParentGroup))
+                .OrderBy(g => g.Name).ToList();
+            maxCount = list.Count;
+            return Page(list, conditions.position, conditions.maxSize).ToArray();
+        }
+
+        public Group[] GetGroups(string authToken, GroupConditions conditions)
+        {
+            int maxCount;
+            return GetGroupsCount(authToken, conditions, out maxCount);
+        }
+
+        public string AddUserGroup(string authToken, Group g)
+        {
+            UserOf(authToken);
+            g.id_Group = Guid.NewGuid().ToString();
+            storage.Save("groups", g.id_Group, g);
+            return g.id_Group;
+        }
+
+        public bool SetUserGroups(string authToken, string id_Client, string id_User, string[] id_Groups)
+        {
+            UserOf(authToken);
+            var u = storage.Load<UserDetails>("users", id_User);
+            if (u == null)
+                return false;
+            u.id_Groups = id_Groups;
+            u.DateLastEdit = DateTime.Now;
+            storage.Save("users", id_User, u);
+            return true;
+        }
+
+        // Folders of letters and of contragents, each user's own, with the ids they hold.
+
+        public MessageGroup[] GetMessageGroups(string authToken, string id_User)
+        {
+            var user = UserOf(authToken);
+            return storage.All<MessageGroup>("messagegroups").Where(g => g.id_User == user.id_User).ToArray();
+        }
+
+        public string AddMessageGroup(string authToken, MessageGroup group)
+        {
+            group.id_User = UserOf(authToken).id_User;
+            group.id_Group = Guid.NewGuid().ToString();
+            storage.Save("messagegroups", group.id_Group, group);
+            return group.id_Group;
+        }
+
+        public bool ChangeMessageGroup(string authToken, MessageGroup group)
+        {
+            var user = UserOf(authToken);
+            var old = storage.Load<MessageGroup>("messagegroups", group.id_Group);
+            if (old == null || old.id_User != user.id_User)
+                return false;
+            group.id_User = user.id_User;
+            storage.Save("messagegroups", group.id_Group, group);
+            return true;
+        }
+
+        public bool DeleteMessageGroup(string authToken, string id_User, string id_Group)
+        {
+            var old = storage.Load<MessageGroup>("messagegroups", id_Group);
+            if (old == null || old.id_User != UserOf(authToken).id_User)
+                return false;
+            storage.Delete("messagegroups", id_Group);
+            storage.Delete("messagegroupitems", id_Group);
+            return true;
+        }
+
+        bool ChangeMembers(string kind, string id_Group, string id, bool add)
+        {
+            var m = storage.Load<Members>(kind, id_Group) ?? new Members();
+            if (add == m.ids.Contains(id))
+                return false;
+            if (add) m.ids.Add(id); else m.ids.Remove(id);
+            storage.Save(kind, id_Group, m);
+            return true;
+        }
+
+        public bool AddMessageToGroup(string authToken, string id_User, string id_Message, string id_Group)
+        {
+            Visible(UserOf(authToken), id_Message);
+            return ChangeMembers("messagegroupitems", id_Group, id_Message, true);
+        }
+
+        public bool RemoveMessageFromGroup(string authToken, string id_User, string id_Message, string id_Group)
+        {
+            UserOf(authToken);
+            return ChangeMembers("messagegroupitems", id_Group, id_Message, false);
+        }
+
+        public string[] GetIdMessagesForGroup(string authToken, string id_User, string id_MessageGroup)
+        {
+            UserOf(authToken);
+            var m = storage.Load<Members>("messagegroupitems", id_MessageGroup);
+            return m == null ? new string[0] : m.ids.ToArray();
+        }
+
+        public ContragentGroup[] GetContragentGroups(string authToken, string id_User)
+        {
+            var user = UserOf(authToken);
+            return storage.All<ContragentGroup>("contragentgroups").Where(g => g.id_User == user.id_User).ToArray();
+        }
+
+        public string AddContragentGroup(string authToken, ContragentGroup group)
+        {
+            group.id_User = UserOf(authToken).id_User;
+            group.id_Group = Guid.NewGuid().ToString();
+            storage.Save("contragentgroups", group.id_Group, group);
+            return group.id_Group;
+        }
+
+        public bool ChangeContragentGroup(string authToken, ContragentGroup group)
+        {
+            var user = UserOf(authToken);
+            var old = storage.Load<ContragentGroup>("contragentgroups", group.id_Group);
+            if (old == null || old.id_User != user.id_User)
+                return false;
+            group.id_User = user.id_User;
+            storage.Save("contragentgroups", group.id_Group, group);
+            return true;
+        }
+
+        public bool DeleteContragentGroup(string authToken, string id_User, string id_Group)
+        {
+            var old = storage.Load<ContragentGroup>("contragentgroups", id_Group);
+            if (old == null || old.id_User != UserOf(authToken).id_User)
+                return false;
+            storage.Delete("contragentgroups", id_Group);
+            storage.Delete("contragentgroupitems", id_Group);
+            return true;
+        }
+
+        public bool AddContragentToGroup(string authToken, string id_User, string id_Client, string id_Group)
+        {
+            UserOf(authToken);
+            return ChangeMembers("contragentgroupitems", id_Group, id_Client, true);
+        }
+
+        public bool RemoveContragentFromGroup(string authToken, string id_User, string id_Client, string id_Group)
+        {
+            UserOf(authToken);
+            return ChangeMembers("contragentgroupitems", id_Group, id_Client, false);
+        }
+
+        public string[] GetIdClientsForGroup(string authToken, string id_User, string id_ContragentGroup)
+        {
+            UserOf(authToken);
+            var m = storage.Load<Members>("contragentgroupitems", id_ContragentGroup);
+            return m == null ? new string[0] : m.ids.ToArray();
         }
     }
 }
