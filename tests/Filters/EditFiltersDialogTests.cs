@@ -15,6 +15,7 @@ namespace Tests.Filters
     /// <summary>
     /// The filter manager: add, change, clone and delete user filters and their conditions.
     /// </summary>
+    [Collection("UserFilter")]
     public class EditFiltersDialogTests : IUserFilterState
     {
         readonly PersonModel model = new PersonModel();

@@ -12,6 +12,7 @@ namespace Tests.Filters
 {
     public enum ListKinds { Letters, Contacts }
 
+    [Collection("UserFilter")]
     public class UserFilterStoreTests
     {
         [Fact]
