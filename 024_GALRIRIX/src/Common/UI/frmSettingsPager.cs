@@ -64,6 +64,7 @@ namespace GALRIRIX.Common.UI
 			// Must be set before DataLoad. Checking chkFitToWindow there fires
 			// chkFitToWindow_CheckedChanged, which reads _lastPagingInfo.
 			pager._lastPagingInfo = lastPagingInfo;
+			pager._position = position;
 
             //Проставляем первоначальные значения в интерфейсные элементы
 			pager.DataLoad(portionSize, fitPortionSizeToWindow);

@@ -233,6 +233,7 @@ namespace GALRIRIX.Filters.Controls
 			this.comboBoxCompareVariants.Name = "comboBoxCompareVariants";
 			this.comboBoxCompareVariants.Size = new System.Drawing.Size(202, 21);
 			this.comboBoxCompareVariants.TabIndex = 1;
+			this.comboBoxCompareVariants.SelectedIndexChanged += new System.EventHandler(this.listCompareVariants_SelectedValueChanged);
 			// 
 			// comboBoxName
 			// 

@@ -97,6 +97,7 @@ namespace GALRIRIX.Filters.Controls
 			this.comboBoxCompareVariants.Name = "comboBoxCompareVariants";
 			this.comboBoxCompareVariants.Size = new System.Drawing.Size(150, 21);
 			this.comboBoxCompareVariants.TabIndex = 0;
+			this.comboBoxCompareVariants.SelectedIndexChanged += new System.EventHandler(this.lstCompareVariants_SelectedIndexChanged);
 			// 
 			// EditStringValue
 			// 
