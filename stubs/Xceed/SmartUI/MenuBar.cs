@@ -115,15 +115,6 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		{
 		}
 
-		public MenuItem(string text, Image image)
-			: base(text, image)
-		{
-		}
-
-		public MenuItem(string text, Image image, object tag)
-			: base(text, image, tag)
-		{
-		}
 	}
 
 	/// <summary>A menu item that opens the drop-down list of its items.</summary>
@@ -138,11 +129,6 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		{
 		}
 
-		public PopupMenuItem(string text, Image image)
-			: base(text, image)
-		{
-		}
-
 		internal override bool OpensDropDown
 		{
 			get { return true; }
@@ -151,9 +137,11 @@ namespace Xceed.SmartUI.Controls.MenuBar
 
 	public class CheckMenuItem : MenuItem
 	{
-		private bool m_checked;
-
-		public event EventHandler CheckedChanged;
+		public event EventHandler CheckedChanged
+		{
+			add { m_checkedChanged += value; }
+			remove { m_checkedChanged -= value; }
+		}
 
 		public CheckMenuItem()
 		{
@@ -164,23 +152,10 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		{
 		}
 
-		public CheckMenuItem(string text, Image image)
-			: base(text, image)
-		{
-		}
-
 		public bool Checked
 		{
 			get { return m_checked; }
-			set
-			{
-				if (m_checked == value)
-					return;
-				m_checked = value;
-				Invalidate();
-				if (CheckedChanged != null)
-					CheckedChanged(this, EventArgs.Empty);
-			}
+			set { SetChecked(value); }
 		}
 
 		/// <summary>Grouped check items of one menu act as radio items.</summary>
@@ -190,27 +165,11 @@ namespace Xceed.SmartUI.Controls.MenuBar
 			set { m_grouped = value; }
 		}
 
-		internal override bool IsChecked
-		{
-			get { return m_checked; }
-		}
-
 		internal override bool IsCheckItem
 		{
 			get { return true; }
 		}
 
-		internal override void SetCheckedFromClick(bool value)
-		{
-			this.Checked = value;
-		}
-
-		protected override void PaintBackground(SmartItemPaintEventArgs e)
-		{
-			base.PaintBackground(e);
-			if (m_checked)
-				e.SmartPaint.DrawHot(e.Bounds, true);
-		}
 	}
 
 	public class SeparatorMenuItem : MenuItem

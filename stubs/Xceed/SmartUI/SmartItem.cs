@@ -103,6 +103,8 @@ namespace Xceed.SmartUI
 		private bool m_selected;
 		private string m_accessibleName = string.Empty;
 		internal bool m_grouped;
+		internal bool m_checked;
+		internal EventHandler m_checkedChanged;
 		internal bool m_pressed;
 
 		public event SmartItemClickEventHandler Click;
@@ -120,18 +122,6 @@ namespace Xceed.SmartUI
 			: this()
 		{
 			m_text = text ?? string.Empty;
-		}
-
-		public SmartItem(string text, Image image)
-			: this(text)
-		{
-			m_image = image;
-		}
-
-		public SmartItem(string text, Image image, object tag)
-			: this(text, image)
-		{
-			m_tag = tag;
 		}
 
 		public SmartItemCollection Items
@@ -362,9 +352,9 @@ namespace Xceed.SmartUI
 			return this.OpensDropDown && this.HasDropDown;
 		}
 
-		internal virtual bool IsChecked
+		internal bool IsChecked
 		{
-			get { return false; }
+			get { return m_checked; }
 		}
 
 		internal virtual bool IsCheckItem
@@ -372,8 +362,15 @@ namespace Xceed.SmartUI
 			get { return false; }
 		}
 
-		internal virtual void SetCheckedFromClick(bool value)
+		/// <summary>The Checked of check tools, check menu items and checked list items.</summary>
+		internal void SetChecked(bool value)
 		{
+			if (m_checked == value)
+				return;
+			m_checked = value;
+			Invalidate();
+			if (m_checkedChanged != null)
+				m_checkedChanged(this, EventArgs.Empty);
 		}
 
 		/// <summary>Check items toggle before their Click is raised; a grouped one is checked and its grouped neighbours unchecked.</summary>
@@ -383,7 +380,7 @@ namespace Xceed.SmartUI
 				return;
 			if (!m_grouped)
 			{
-				SetCheckedFromClick(!this.IsChecked);
+				SetChecked(!this.IsChecked);
 				return;
 			}
 			if (m_ownerCollection != null)
@@ -391,10 +388,10 @@ namespace Xceed.SmartUI
 				foreach (SmartItem other in m_ownerCollection)
 				{
 					if (other != this && other.m_grouped && other.IsCheckItem)
-						other.SetCheckedFromClick(false);
+						other.SetChecked(false);
 				}
 			}
-			SetCheckedFromClick(true);
+			SetChecked(true);
 		}
 
 		public void OpenDropDown()
@@ -469,6 +466,8 @@ namespace Xceed.SmartUI
 			}
 			if (m_enabled && (m_hot || m_pressed) && this.ShowsHotState)
 				e.SmartPaint.DrawHot(e.Bounds, m_pressed);
+			if (m_checked && this.ShowsHotState)
+				e.SmartPaint.DrawHot(e.Bounds, true);
 		}
 
 		internal virtual bool ShowsHotState

@@ -41,15 +41,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public Tool(string text, Image image)
-			: base(text, image)
-		{
-		}
-
-		public Tool(Image image)
-			: base(string.Empty, image)
-		{
-		}
 	}
 
 	public class ButtonTool : Tool
@@ -63,17 +54,15 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public ButtonTool(string text, Image image)
-			: base(text, image)
-		{
-		}
 	}
 
 	public class CheckTool : Tool
 	{
-		private bool m_checked;
-
-		public event EventHandler CheckedChanged;
+		public event EventHandler CheckedChanged
+		{
+			add { m_checkedChanged += value; }
+			remove { m_checkedChanged -= value; }
+		}
 
 		public CheckTool()
 		{
@@ -84,23 +73,10 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public CheckTool(string text, Image image)
-			: base(text, image)
-		{
-		}
-
 		public bool Checked
 		{
 			get { return m_checked; }
-			set
-			{
-				if (m_checked == value)
-					return;
-				m_checked = value;
-				Invalidate();
-				if (CheckedChanged != null)
-					CheckedChanged(this, EventArgs.Empty);
-			}
+			set { SetChecked(value); }
 		}
 
 		/// <summary>Grouped check tools of one bar act as radio buttons.</summary>
@@ -110,27 +86,11 @@ namespace Xceed.SmartUI.Controls.ToolBar
 			set { m_grouped = value; }
 		}
 
-		internal override bool IsChecked
-		{
-			get { return m_checked; }
-		}
-
 		internal override bool IsCheckItem
 		{
 			get { return true; }
 		}
 
-		internal override void SetCheckedFromClick(bool value)
-		{
-			this.Checked = value;
-		}
-
-		protected override void PaintBackground(SmartItemPaintEventArgs e)
-		{
-			base.PaintBackground(e);
-			if (m_checked)
-				e.SmartPaint.DrawHot(e.Bounds, true);
-		}
 	}
 
 	/// <summary>A tool that opens the drop-down list of its items.</summary>
@@ -142,11 +102,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 		public MenuTool(string text)
 			: base(text)
-		{
-		}
-
-		public MenuTool(string text, Image image)
-			: base(text, image)
 		{
 		}
 
@@ -178,11 +133,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 		public MixedTool(string text)
 			: base(text)
-		{
-		}
-
-		public MixedTool(string text, Image image)
-			: base(text, image)
 		{
 		}
 
@@ -250,11 +200,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 		public LabelTool(string text)
 			: base(text)
-		{
-		}
-
-		public LabelTool(string text, Image image)
-			: base(text, image)
 		{
 		}
 
@@ -368,10 +313,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 		}
 
-		public ComboBoxItem(string text, Image image)
-			: base(text, image)
-		{
-		}
 	}
 
 	/// <summary>A tool that shows a real combo box listing its items.</summary>
