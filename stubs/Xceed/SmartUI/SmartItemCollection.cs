@@ -116,13 +116,6 @@ namespace Xceed.SmartUI
 				Insert(m_list.Count, item);
 		}
 
-		/// <summary>Adds items given as objects (each must be a SmartItem).</summary>
-		public void AddRange(object[] items)
-		{
-			foreach (SmartItem item in items)
-				Insert(m_list.Count, item);
-		}
-
 		public void Insert(int index, SmartItem item)
 		{
 			if (item == null)
