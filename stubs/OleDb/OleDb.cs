@@ -132,9 +132,19 @@ namespace System.Data.OleDb
 			if (connection == null || connection.Connection == null)
 				throw new InvalidOperationException("The connection is not open.");
 			SqliteCommand command = connection.Connection.CreateCommand();
-			command.CommandText = CommandText;
+			command.CommandText = JetNames(CommandText);
 			command.CommandTimeout = CommandTimeout;
 			return command;
+		}
+
+		// Jet takes a column named INDEX (as in the dBase classifier tables) as a plain name; SQLite
+		// reserves the word, so there it is quoted.
+		static readonly System.Text.RegularExpressions.Regex indexName = new System.Text.RegularExpressions.Regex(
+			@"(?<!\b(create|drop|unique)\s+)(?<![""\w])index(?![""\w])", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+		static string JetNames(string sql)
+		{
+			return sql == null ? null : indexName.Replace(sql, "\"$0\"");
 		}
 
 		public int ExecuteNonQuery()
