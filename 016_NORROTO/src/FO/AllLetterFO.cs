@@ -64,7 +64,7 @@ namespace NORROTO.FO
         public static GALRIRIX.Filters.InterfaceNhibernate.SFNhISpec ff_reportformname = new SFNhISpec(F, "ReportFormName", "Название формы документа", System.Data.SqlDbType.NVarChar, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.DFNhISpec ff_startdate = new DFNhISpec(F, "ReportIntervalStartDate", "Начало периода отчетности", System.Data.SqlDbType.DateTime, ":");
         public static GALRIRIX.Filters.InterfaceNhibernate.DFNhISpec ff_finishdate = new DFNhISpec(F, "ReportIntervalFinishDate", "Окончание периода отчетности", System.Data.SqlDbType.DateTime, ":");
-        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", System.Data.SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
+        public static GALRIRIX.Filters.InterfaceNhibernate.NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", System.Data.SqlDbType.Int, NFISpec.NFISubFormat.Integer);
         public static GALRIRIX.Filters.InterfaceNhibernate.BFNhISpec ff_tosign = new BFNhISpec(F, "IsLetterToSign", "Требуется подпись", System.Data.SqlDbType.Bit, ":");
         /// <summary>
         /// Has an empty caption because it is hidden. Almost every mailbox filter below adds it

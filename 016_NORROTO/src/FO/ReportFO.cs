@@ -51,7 +51,7 @@ namespace NORROTO.FO
         /// <summary>
         /// Shown as "correction number", though the mapped property is ReportType.
         /// </summary>
-        public static NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", SqlDbType.SmallInt, NFISpec.NFISubFormat.Integer);
+        public static NFNhISpec ff_reporttype = new NFNhISpec(F, "ReportType", "Номер корректировки", SqlDbType.Int, NFISpec.NFISubFormat.Integer);
         public static BFNhISpec ff_tosign = new BFNhISpec(F, "IsLetterToSign", "На подпись", SqlDbType.Bit, ":");
         public static BFNhISpec ff_report = new BFNhISpec(FInvisible, "IsReport", "", SqlDbType.Bit, ":");
         public static BFNhISpec ff_incoming = new BFNhISpec(FInvisible, "IsReportIncoming", "", SqlDbType.Bit, ":");
