@@ -1,4 +1,3 @@
-using Client;
 using NORROTO;
 using log4net;
 using GALRIRIX.Common;
