@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using NORROTO.Kernel;
 using GALRIRIX.BLL;
 using GALRIRIX.Economic.Subjects;
+using IAddress = GALRIRIX.Economic.Subjects.IAddress;
 
 namespace NORROTO.Mock
 {
