@@ -75,7 +75,7 @@ namespace Xceed.SmartUI.Controls.CheckedListBox
 		}
 
 		/// <summary>Scrolls so that the item is shown.</summary>
-		public void EnsureVisible(SmartItem item)
+		internal void EnsureVisible(SmartItem item)
 		{
 			EnsureLayout();
 			if (item == null || item.m_bounds.IsEmpty)
