@@ -131,6 +131,12 @@ namespace Xceed.Grid.Collections
 			}
 		}
 
+		/// <summary>Position of the column of that field name, or -1.</summary>
+		public int IndexOf(string fieldName)
+		{
+			return m_items.IndexOf(this[fieldName]);
+		}
+
 		public int Add(Column column)
 		{
 			InsertItem(m_items.Count, column);
