@@ -200,7 +200,8 @@ namespace Xceed.Grid
 					m_boundList = null;
 				}
 				m_dataSource = value;
-				RequestBind();
+				// The columns of the source are there as soon as it is set, even between BeginInit and EndInit.
+				Bind();
 			}
 		}
 
@@ -352,7 +353,7 @@ namespace Xceed.Grid
 				m_initCount--;
 			if (m_initCount == 0 && m_bindPending)
 				Bind();
-			LayoutChanged();
+			SortChanged();
 		}
 
 		private void RequestBind()
