@@ -110,12 +110,6 @@ namespace Xceed.SmartUI
 			return m_list.IndexOf(item);
 		}
 
-		public void AddRange(object[] items)
-		{
-			foreach (SmartItem item in items)
-				Insert(m_list.Count, item);
-		}
-
 		/// <summary>Adds items given as objects (each must be a SmartItem).</summary>
 		public void AddRange(object[] items)
 		{
