@@ -46,6 +46,38 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void SignInWithTheCertificateAndSignInAgainAfterTheTokenExpired()
+        {
+            var dir = Tests.Kernel.TestCertificates.TempDir();
+            var cert = Tests.Kernel.TestCertificates.Make(dir, "signer");
+            var url = global::Client.Client.ConnectionUrl;
+            using (var service = new ServiceStandIn(dir, tokenSeconds: 2))
+            using (new PersonalStore(cert))
+            {
+                try
+                {
+                    service.Register("c-1", "a", "u-1", "Иванов", cert);
+                    global::Client.Client.ConnectionUrl = service.Url;
+                    Assert.Contains(global::Client.Client.GetCertificates(true), c => c.Thumbprint == cert.Thumbprint);
+                    bool offline = true;
+                    Assert.True(global::Client.Client.AuthenticateOnline(cert, null, ref offline), global::Client.Client.exceptionClient);
+                    Assert.False(offline);
+                    Assert.Equal("u-1", global::Client.Client.connection.Permissions.id_User);
+                    var token = global::Client.Client.connection.AuthorizedToken;
+                    Assert.Equal("Иванов", global::Client.Client.connection.GetUserDetails("u-1").Name);
+
+                    System.Threading.Thread.Sleep(2500);
+                    Assert.Equal("Иванов", global::Client.Client.connection.GetUserDetails("u-1").Name);
+                    Assert.NotEqual(token, global::Client.Client.connection.AuthorizedToken);
+                }
+                finally
+                {
+                    global::Client.Client.ConnectionUrl = url;
+                }
+            }
+        }
+
+        [Fact]
         public void ExpiredTokenIsRefusedWithTheTextTheClientReadsAsNeedToSignInAgain()
         {
             var dir = Tests.Kernel.TestCertificates.TempDir();

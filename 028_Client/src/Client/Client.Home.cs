@@ -12,7 +12,7 @@ namespace Client
         /// <summary>The current user as the local database holds it.</summary>
         public static IUser GetWhoAmI(IHomeBase home)
         {
-            return home.FindDuplicateUser(connection.WhoAmI());
+            return home.FindDuplicateUser(connection.Permissions.id_User);
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace Client
             offlineMode = false;
             if (AuthenticateOnline(certificate, owner, ref offlineMode))
             {
-                user = Converter.ConvertAndSaveUser(home, connection.GetUserDetails(connection.WhoAmI()), owner);
+                user = Converter.ConvertAndSaveUser(home, connection.GetUserDetails(connection.Permissions.id_User), owner);
                 if (user != null)
                     Converter.ConvertAndSaveCertificate(home, certificate, user, false, owner);
                 return user != null;
