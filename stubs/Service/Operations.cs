@@ -457,6 +457,7 @@ namespace NORROTO.ServiceStandIn
                     && (string.IsNullOrEmpty(conditions.Type) || c.Type == conditions.Type)
                     && (string.IsNullOrEmpty(conditions.NamePrefix) || (c.Name ?? "").StartsWith(conditions.NamePrefix, StringComparison.CurrentCultureIgnoreCase))
                     && (string.IsNullOrEmpty(conditions.TextPattern) || (c.Name ?? "").IndexOf(conditions.TextPattern, StringComparison.CurrentCultureIgnoreCase) >= 0)
+                    && (string.IsNullOrEmpty(conditions.INNPrefix) || (c.Inn ?? "").StartsWith(conditions.INNPrefix))
                     && (inFolder == null || inFolder.ids.Contains(c.id_Client)))
                 .OrderBy(c => c.Name).ToList();
             maxCount = list.Count;

@@ -80,6 +80,29 @@ namespace Client
             return false;
         }
 
+        /// <summary>A page of the service's user groups whose name begins with the mask; the total is not known (-1).</summary>
+        public static NORROTO.Kernel.IGroupList GetGroups(string mask, int position, int portionSize, ref int count)
+        {
+            var conditions = connection.CreateGroupConditions();
+            conditions.NamePrefix = mask;
+            conditions.position = position;
+            conditions.maxSize = portionSize;
+            count = -1;
+            return connection.GetGroups(conditions);
+        }
+
+        /// <summary>A page of the service's contragents by the beginnings of name, INN and KPP, with their total count.</summary>
+        public static NORROTO.Kernel.IClientList GetClients(string name, string inn, string kpp, int position, int portionSize, ref int count)
+        {
+            var conditions = connection.CreateClientConditions();
+            conditions.NamePrefix = name;
+            conditions.INNPrefix = inn;
+            conditions.KPPPrefix = kpp;
+            conditions.position = position;
+            conditions.maxSize = portionSize;
+            return connection.GetClientsCount(conditions, out count);
+        }
+
         public static void ShowCertificateInfo(byte[] rawData, IntPtr handle)
         {
             ShowCertificateInfo(new X509Certificate2(rawData), handle);
