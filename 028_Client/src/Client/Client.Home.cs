@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -35,6 +37,26 @@ namespace Client
             ICertificate local = home.FindDuplicateCertificate(certificate);
             user = local == null ? null : local.User;
             return user != null;
+        }
+
+        /// <summary>Whether the folder already holds the contragent (the same entity, whichever session loaded it).</summary>
+        public static bool FolderContainsClient(IEconomicMember client, IList<IEconomicMember> clients)
+        {
+            return clients != null && clients.Any(c => c.IsTheSameAs(client));
+        }
+
+        /// <summary>Whether the folder already holds the letter.</summary>
+        public static bool FolderContainsLetter(ILetter letter, IList<ILetter> letters)
+        {
+            return letters != null && letters.Any(l => l.IsTheSameAs(letter));
+        }
+
+        /// <summary>Whether the letter already has the recipient (the same user, or the same group).</summary>
+        public static bool RecipientListContainsEm(ILetterRecipient recipient, IList<ILetterRecipient> recipients)
+        {
+            return recipients != null && recipients.Any(r => recipient.Recipient != null
+                ? r.Recipient != null && r.Recipient.IsTheSameAs(recipient.Recipient)
+                : r.Recipient == null && r.Group != null && recipient.Group != null && r.Group.IsTheSameAs(recipient.Group));
         }
 
         /// <summary>The proxy of the settings for the calls to the web service.</summary>
