@@ -59,6 +59,29 @@ namespace Client
                 : r.Recipient == null && r.Group != null && recipient.Group != null && r.Group.IsTheSameAs(recipient.Group));
         }
 
+        /// <summary>Signs the service document with the user's certificate and posts the signature.</summary>
+        public static bool SignServiceDoc(IHomeBase home, string id_ServiceDoc, IUser user, IWin32Window owner)
+        {
+            return SignServiceDoc(home, connection.GetServiceDocDetails(id_ServiceDoc, user.id_User), user, owner);
+        }
+
+        public static bool SignServiceDoc(IHomeBase home, NORROTO.Kernel.IServiceDocDetails docDetails, IUser user, IWin32Window owner)
+        {
+            NORROTO.Kernel.ISignature signature = null;
+            return connection.PostSignature(docDetails, ref signature);
+        }
+
+        /// <summary>A signed receipt gives the letter of the document the date it was received, once.</summary>
+        public static void SetDateIncomingLetter(GALRIRIX.BLL.ITransaction t, IDocument doc, NORROTO.Kernel.IServiceDocDetails docDetails)
+        {
+            if (doc.Letter == null || doc.Letter.DateIncoming != null || !docDetails.Signed
+                || docDetails.ServiceDocType != NORROTO.Kernel.ServiceDocType.Квитанция_о_получении)
+                return;
+            var signed = docDetails.Signatures == null ? null : docDetails.Signatures.Max(sg => sg.Time);
+            doc.Letter.StartEdit(t);
+            doc.Letter.DateIncoming = signed ?? docDetails.DateLastEdit;
+        }
+
         /// <summary>The proxy of the settings for the calls to the web service.</summary>
         public static void SetSettingsProxy(ISettings settings)
         {
