@@ -43,6 +43,11 @@ namespace Tests.Client
                 Assert.Equal(recipient.Thumbprint, signature.Thumbprint);
                 Assert.Equal(0, to.GetServiceDocsToSignAndNotSigned().Count);
                 Assert.True(to.GetServiceDocDetails(created.id_ServiceDoc).Signed);
+
+                // What the synchronisation asks for: the user's documents changed since a time, of one letter.
+                Assert.Equal(1, to.GetServiceDocs(global::Client.Client.GetServiceDocConditions(DateTime.MinValue, "u-r", "m-1")).Count);
+                Assert.Equal(0, to.GetServiceDocs(global::Client.Client.GetServiceDocConditions(DateTime.MinValue, "u-r", "m-2")).Count);
+                Assert.Equal(0, to.GetServiceDocs(global::Client.Client.GetServiceDocConditions(DateTime.Now.AddMinutes(1), "u-r")).Count);
             }
         }
     }

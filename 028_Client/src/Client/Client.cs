@@ -103,6 +103,24 @@ namespace Client
             return connection.GetClientsCount(conditions, out count);
         }
 
+        /// <summary>The user's service documents changed after dt, oldest change first.</summary>
+        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime dt, string id_User)
+        {
+            var conditions = connection.CreateServiceDocConditions();
+            conditions.id_User_Viewer = id_User;
+            conditions.ChangedLaterThan = dt;
+            conditions.OrderByChangedAsc = true;
+            return conditions;
+        }
+
+        /// <summary>The same, for the service documents of one letter.</summary>
+        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime dt, string id_User, string id_Message)
+        {
+            var conditions = GetServiceDocConditions(dt, id_User);
+            conditions.id_Message = id_Message;
+            return conditions;
+        }
+
         public static void ShowCertificateInfo(byte[] rawData, IntPtr handle)
         {
             ShowCertificateInfo(new X509Certificate2(rawData), handle);
