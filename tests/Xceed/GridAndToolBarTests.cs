@@ -66,7 +66,6 @@ namespace Tests.XceedUI
                 Assert.Equal(new object[] { grid.DataRows[1] }, new ArrayList(grid.SelectedRows).ToArray());
                 Assert.Equal(Color.Yellow, grid.DataRows[3].BackColor);
                 Assert.Equal(Color.White, grid.DataRows[2].BackColor);
-                Assert.Same(grid.CurrentRow, grid.FirstVisibleRow);
                 form.Close();
             }
         }

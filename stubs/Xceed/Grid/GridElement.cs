@@ -29,17 +29,8 @@ namespace Xceed.Grid
 		/// <summary>Copies the template's look and event handlers (the grid builds each row from its template).</summary>
 		protected GridElement(GridElement template)
 		{
-			if (template == null)
-				return;
-			m_backColor = template.m_backColor;
-			m_foreColor = template.m_foreColor;
-			m_font = template.m_font;
-			m_visible = template.m_visible;
-			m_tag = template.m_tag;
-			Click = template.Click;
-			DoubleClick = template.DoubleClick;
-			MouseDown = template.MouseDown;
-			MouseUp = template.MouseUp;
+			if (template != null)
+				CopyLookAndEvents(template);
 		}
 
 		internal void CopyLookAndEvents(GridElement template)

@@ -137,12 +137,6 @@ namespace Xceed.SmartUI.Controls.MenuBar
 
 	public class CheckMenuItem : MenuItem
 	{
-		public event EventHandler CheckedChanged
-		{
-			add { m_checkedChanged += value; }
-			remove { m_checkedChanged -= value; }
-		}
-
 		public CheckMenuItem()
 		{
 		}
@@ -169,7 +163,6 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		{
 			get { return true; }
 		}
-
 	}
 
 	public class SeparatorMenuItem : MenuItem

@@ -58,12 +58,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 
 	public class CheckTool : Tool
 	{
-		public event EventHandler CheckedChanged
-		{
-			add { m_checkedChanged += value; }
-			remove { m_checkedChanged -= value; }
-		}
-
 		public CheckTool()
 		{
 		}
@@ -90,7 +84,6 @@ namespace Xceed.SmartUI.Controls.ToolBar
 		{
 			get { return true; }
 		}
-
 	}
 
 	/// <summary>A tool that opens the drop-down list of its items.</summary>
