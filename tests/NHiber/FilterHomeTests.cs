@@ -1,0 +1,75 @@
+using System.Collections;
+using System.Linq;
+using GALRIRIX.Filters.Common;
+using GALRIRIX.Filters.Interface;
+using NORROTO;
+using NORROTO.FO;
+using Xunit;
+using ITransaction = GALRIRIX.BLL.ITransaction;
+
+namespace Tests.NHiber
+{
+    [Collection("Home")]
+    public class FilterHomeTests
+    {
+        private readonly IHome home;
+
+        public FilterHomeTests(HomeDatabase db)
+        {
+            home = db.Home;
+        }
+
+        [Fact]
+        public void ListsAPageOfTheLettersAUserFilterSelects()
+        {
+            IUser sender = HomeTests.AddUser(home, "filter");
+            CurrentSender.Sender = sender;
+            ITransaction t = home.StartTransaction();
+            foreach (string subject in new[] { "Отчёт за 1 квартал", "Счёт", "Отчёт за 2 Квартал", "Акт", "квартальный отчёт" })
+            {
+                IOutcoming letter = home.AddOutcoming(t);
+                letter.From = sender;
+                letter.Subject = subject;
+            }
+            t.Commit();
+            home.Flush();
+
+            NamedCustomDBFilter filter = new NamedCustomDBFilter(AllLetterFO.F, "Отчёты за квартал");
+            filter.FieldFilters.Add(AllLetterFO.ff_subject.CreateField(CompareStringVariants.Like, "КВАРТАЛ", true));
+            int count = 0;
+            IList page = ((IFilterHome)home).GetLetters(new QuerySpecificator(filter) { maxSize = 2 }, ref count);
+
+            Assert.Equal(3, count);
+            Assert.Equal(2, page.Count);
+            Assert.All(page.Cast<ILetter>(), l => Assert.Contains("вартал", l.Subject));
+        }
+
+        [Theory]
+        [InlineData(CompareNumberVariants.More, "2")]
+        [InlineData(CompareNumberVariants.MoreOrEqual, "1 2")]
+        [InlineData(CompareNumberVariants.Less, "0")]
+        [InlineData(CompareNumberVariants.LessOrEqual, "0 1")]
+        public void ComparesNumbersTheWayTheVariantSays(CompareNumberVariants compare, string expected)
+        {
+            IUser sender = HomeTests.AddUser(home, "numbers-" + compare);
+            CurrentSender.Sender = sender;
+            ITransaction t = home.StartTransaction();
+            for (int type = 0; type < 3; type++)
+            {
+                IOutcoming letter = home.AddOutcoming(t);
+                letter.From = sender;
+                letter.Subject = "numbers-" + compare;
+                ((IReport)letter).ReportType = type;
+            }
+            t.Commit();
+            home.Flush();
+
+            NamedCustomDBFilter filter = new NamedCustomDBFilter(AllLetterFO.F, "");
+            filter.FieldFilters.Add(AllLetterFO.ff_subject.CreateField(CompareStringVariants.Equal, "numbers-" + compare, true));
+            filter.FieldFilters.Add(AllLetterFO.ff_reporttype.CreateField(compare, 1, true, ":"));
+            IList found = ((IFilterHome)home).GetLetters(new QuerySpecificator(filter));
+
+            Assert.Equal(expected, string.Join(" ", found.Cast<IReport>().Select(r => r.ReportType).OrderBy(n => n)));
+        }
+    }
+}
