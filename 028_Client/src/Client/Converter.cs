@@ -8,8 +8,6 @@ using NORROTO.FO;
 using NORROTO.Kernel;
 using NORROTO.NHiber;
 using NORROTO.NHiber.Util;
-using NORROTO.Connection;
-using NORROTO.KernelDictionary;
 using NORROTO.Mock;
 using log4net;
 using GALRIRIX.BLL;
@@ -24,6 +22,11 @@ using ILegalPerson = NORROTO.ILegalPerson;
 using IUserList = NORROTO.Kernel.IUserList;
 using IClientList = NORROTO.Kernel.IClientList;
 using IGroupList = NORROTO.Kernel.IGroupList;
+using ISignatureList = NORROTO.Kernel.ISignatureList;
+using ISignature = NORROTO.Kernel.ISignature;
+using SignatureList = NORROTO.Mock.SignatureList;
+using Group = NORROTO.NHiber.Group;
+using IAddress = NORROTO.Kernel.IAddress;
 
 namespace Client
 {

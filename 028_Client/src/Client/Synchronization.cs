@@ -12,7 +12,6 @@ using NORROTO;
 using NORROTO.Kernel;
 
 using NORROTO.UIBase;
-using NORROTO.DB.Interfaces;
 using log4net;
 
 namespace Client

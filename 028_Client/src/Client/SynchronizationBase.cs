@@ -7,20 +7,19 @@ using System.Linq;
 using System.Text;
 using GALRIRIX.BLL;
 using Config = System.Configuration.Configuration;
-using NORROTO.DB;
 using NORROTO;
 using NORROTO.Kernel;
 using NORROTO.NHiber;
 using GALRIRIX.Economic.Subjects;
 using NORROTO.NHiber.Util;
 using log4net;
-using NORROTO.Connection;
 using System.Windows.Forms;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using GALRIRIX.Common;
 using NORROTO.Synchronization;
 
+using IUser = NORROTO.IUser;
 namespace Client
 {
 	/// <summary>

@@ -8,10 +8,7 @@ using System.Collections.Generic;
 using log4net;
 
 using GALRIRIX.BLL;
-using NORROTO.Connection;
 using NORROTO.NHiber;
-using NORROTO.Data.Interface;
-using NORROTO.Data.Implementations;
 
 namespace NORROTO
 {
