@@ -420,6 +420,25 @@ static BOOL give_out(BIO *out, BYTE *pb, DWORD *pcb)
     return 1;
 }
 
+/* Mono's EnvelopedCms encrypts id-data content as a whole DER OCTET STRING, not as its octets:
+   such content is given back as the octets, as from the envelopes other senders make. */
+static BIO *unwrap_octets(BIO *out)
+{
+    char *data;
+    long len = BIO_get_mem_data(out, &data);
+    const unsigned char *p = (const unsigned char *)data;
+    ASN1_OCTET_STRING *octets = len > 0 && data[0] == V_ASN1_OCTET_STRING ? d2i_ASN1_OCTET_STRING(NULL, &p, len) : NULL;
+    if (!octets)
+        return out;
+    if (p == (const unsigned char *)data + len) {
+        BIO_free(out);
+        out = BIO_new(BIO_s_mem());
+        BIO_write(out, ASN1_STRING_get0_data(octets), ASN1_STRING_length(octets));
+    }
+    ASN1_OCTET_STRING_free(octets);
+    return out;
+}
+
 /* Enveloped (PKCS#7/CMS) data decrypted with the key of a recipient certificate found in the given stores. */
 BOOL CryptDecryptMessage(const CRYPT_DECRYPT_MESSAGE_PARA *pDecryptPara, const BYTE *pbEncryptedBlob, DWORD cbEncryptedBlob,
                          BYTE *pbDecrypted, DWORD *pcbDecrypted, CONTEXT **ppXchgCert)
@@ -447,7 +466,8 @@ BOOL CryptDecryptMessage(const CRYPT_DECRYPT_MESSAGE_PARA *pDecryptPara, const B
             if (!key)
                 continue;
             BIO *out = BIO_new(BIO_s_mem());
-            int ok = CMS_decrypt(cms, key, s->certs[ci], NULL, out, CMS_BINARY);
+            int ok = CMS_decrypt(cms, key, s->certs[ci], NULL, out, CMS_BINARY)
+                && OBJ_obj2nid(CMS_get0_eContentType(cms)) == NID_pkcs7_data;
             EVP_PKEY_free(key);
             CMS_ContentInfo_free(cms);
             if (!ok) {
@@ -456,7 +476,7 @@ BOOL CryptDecryptMessage(const CRYPT_DECRYPT_MESSAGE_PARA *pDecryptPara, const B
             }
             if (ppXchgCert && pbDecrypted)
                 *ppXchgCert = context_new(s, ci);
-            return give_out(out, pbDecrypted, pcbDecrypted);
+            return give_out(unwrap_octets(out), pbDecrypted, pcbDecrypted);
         }
     }
     CMS_ContentInfo_free(cms);
