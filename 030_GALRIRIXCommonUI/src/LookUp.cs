@@ -169,6 +169,9 @@ namespace GALRIRIX.Common.UI
 			{
 				m_SelectedObject = value;
 
+				// Очистка
+				grid.SelectedRows.Clear();
+
 				if (value != null)
 				{
 					IList list = (IList)grid.DataSource;
@@ -180,6 +183,7 @@ namespace GALRIRIX.Common.UI
 						{
 							if (m_Specifier.IsTheSame(value, obj))
 							{
+								grid.CurrentRow = grid.DataRows[i];
 								((Row)grid.DataRows[i]).IsSelected = true;
 								break;
 							}
@@ -188,9 +192,6 @@ namespace GALRIRIX.Common.UI
 						}
 					}
 				}
-
-				// Очистка
-				grid.SelectedRows.Clear();
 			}
 		}
 
@@ -401,6 +402,7 @@ namespace GALRIRIX.Common.UI
 
 			// Загрузка данных
 			OnSearch();
+			SelectedObject = m_SelectedObject;
 
 			Text = m_Specifier.TitleText;
 

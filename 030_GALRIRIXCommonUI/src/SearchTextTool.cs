@@ -284,7 +284,7 @@ namespace GALRIRIX.Common.UI
 				5, recEdit.Height - 2);
 			e.SmartPaint.DrawThemePart(ThemePart.PanelListener, linebar);
 
-			Image img = IconList.GetImage("control_search.png");
+			Image img = Icons.IconList.GetImage("control_search.png");
 			e.Graphics.DrawImage(img, recEdit.X + 5, recEdit.Y + (recEdit.Height - img.Height)/2);
 		}
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using GALRIRIX.Common.DB.Client;
 
 using Xceed.SmartUI.Controls.ToolBar;
 using Xceed.SmartUI.Controls.MenuBar;

@@ -21,7 +21,14 @@ namespace NORROTO.UIBase
 		Sorting,
 		SubMenu,
 		Check,
-		AttachmentSave,
-		CreateSubLetter
+		AttachmentsSave,
+		CreateSubLetter,
+		Open,
+		Edit,
+		Update,
+		Refresh,
+		ControlShift7,
+		ControlShift8,
+		ControlF
 	}
 }

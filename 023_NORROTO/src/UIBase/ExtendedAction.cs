@@ -1,7 +1,5 @@
 using System;
 using System.Timers;
-using GALRIRIX.Common.ExtMath;
-using GALRIRIX.Common.Generic;
 using GALRIRIX.Common.UI;
 
 

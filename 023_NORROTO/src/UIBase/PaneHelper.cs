@@ -4,7 +4,6 @@ using System.Drawing;
 
 using GALRIRIX.Common.UI;
 
-using GALRIRIX.Common.UI.OnPaintCalculations;
 
 using Xceed.SmartUI;
 using Xceed.SmartUI.Style;
@@ -129,7 +128,7 @@ namespace NORROTO.UIBase
 			task.Tag = tag;
 			
 			
-			Image image = IconList.GetImage(imageName);
+			Image image = Icons.IconList.GetImage(imageName);
 			if (image != null)
 			{
 				task.Image = image;

@@ -1,10 +1,8 @@
 using System;
 
-using GALRIRIX.Common.IoC;
 using GALRIRIX.Common.UI;
 
 using NORROTO.UIBase.Icons;
-using GALRIRIX.Common.Resx;
 
 namespace NORROTO.UIBase
 {

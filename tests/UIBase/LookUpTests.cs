@@ -1,0 +1,139 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using GALRIRIX.BLL;
+using GALRIRIX.Common.UI;
+using Xceed.Grid;
+using Xunit;
+
+namespace Tests.UIBase
+{
+    [Collection("WinForms")]
+    public class LookUpTests
+    {
+        public class Person
+        {
+            public string Name { get; set; }
+            public string Inn { get; set; }
+        }
+
+        /// <summary>
+        /// A specifier as 018's ContactSearchSpecifier is: pages of a list found by the mask in the chosen column.
+        /// </summary>
+        class PersonSpecifier : ILookUpSpecifier
+        {
+            public readonly List<Person> People = new List<Person>();
+            readonly ISearchControl search = new SearchCtl();
+            string mask = "", column;
+
+            public IList Search(int portionSize, int position, ref int count)
+            {
+                List<Person> found = People.Where(p => (column == "Inn" ? p.Inn : p.Name).StartsWith(mask ?? "")).ToList();
+                count = found.Count;
+                return found.Skip(position).Take(portionSize).ToList();
+            }
+            public object RowObjectToSelected(object row) { return row; }
+            public void GetColumnParameters(string name, ref string title, ref int width, ref int index)
+            {
+                if (name == "Name") { title = "Наименование"; width = 200; index = 1; }
+                if (name == "Inn") { title = "ИНН"; width = 100; index = 2; }
+            }
+            public bool IsTheSame(object o1, object o2) { return o1 == o2; }
+            public bool AllowCreate { get; set; }
+            public object AddNewObject(IWin32Window owner, string searchMask, ITransaction root, ref ITransaction nested) { return null; }
+            public string TitleText { get { return "Выбор лица"; } }
+            public string NewObjectButtonText { get { return "Новое лицо"; } }
+            public bool AllowView { get { return false; } }
+            public string SearchMask { set { mask = value; } }
+            public string SearchColumn { set { column = value; } }
+            public string DefaultSearchColumn { get { return "Name"; } }
+            public string[][] AdditionalSearchColumn { get { return new string[0][]; } }
+            public string[] ExcludeSearchColumn { get { return new string[0]; } }
+            public Type ResultType { get { return typeof(Person); } }
+            public string SearchConditionDescription { get { return ""; } }
+            public int AutoSearchPause { get; set; }
+            public System.Drawing.Icon Icon { get; set; }
+            public void ViewProperties(IWin32Window owner, object result) { }
+            public ISearchControl SearchControl { get { return search; } }
+        }
+
+        static PersonSpecifier Specifier()
+        {
+            PersonSpecifier spec = new PersonSpecifier();
+            for (int i = 1; i <= 40; i++)
+            {
+                spec.People.Add(new Person { Name = (i % 2 == 0 ? "Иванов " : "Петров ") + i.ToString("00"), Inn = (7700000000 + i).ToString() });
+            }
+            return spec;
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).First();
+        }
+
+        /// <summary>
+        /// The picker shows the first page, searches by the mask typed in its search control, goes to the
+        /// next page of the found rows and returns the row chosen there.
+        /// </summary>
+        [Fact]
+        public void PickerSearchesPagesAndReturnsTheChosenRow()
+        {
+            PersonSpecifier spec = Specifier();
+            LookUp form = new LookUp();
+            int firstPage = 0, found = 0, pageRows = 0, numberOnPage2 = 0;
+            form.Shown += delegate
+            {
+                GridControl grid = Find<GridControl>(form, "grid");
+                PagerControlSpecifier pager = Find<PagerCtl>(form, "ctlPager").PagerSpecifier;
+                firstPage = grid.DataRows.Count;
+
+                spec.SearchControl.SearchedText = "Иванов";
+                Find<Button>(form, "bSearch").PerformClick();
+                found = pager.ItemsCount;
+
+                pager.GoToNextPage();
+                pageRows = grid.DataRows.Count;
+                numberOnPage2 = (int)grid.DataRows[0].Cells[0].Value;
+
+                grid.CurrentRow = grid.DataRows[1];
+                Find<Button>(form, "btnOk").PerformClick();
+            };
+
+            object result = null;
+            ITransaction nested = null;
+            bool ok = LookUp.ShowSearch(form, null, spec, "", null, ref result, ref nested);
+
+            int portion = Find<PagerCtl>(form, "ctlPager").PagerSpecifier.PortionSize;
+            Assert.True(ok);
+            Assert.InRange(portion, 1, 19);
+            Assert.Equal(portion, firstPage);
+            Assert.Equal(20, found);
+            Assert.Equal(Math.Min(portion, 20 - portion), pageRows);
+            Assert.Equal(portion + 1, numberOnPage2);
+            List<Person> ivanovs = spec.People.Where(p => p.Name.StartsWith("Иванов")).ToList();
+            Assert.Same(ivanovs[portion + 1], result);
+            form.Dispose();
+        }
+
+        /// <summary>
+        /// The object the caller passes in is the row current once the list is loaded, so OK at once
+        /// returns it.
+        /// </summary>
+        [Fact]
+        public void PickerPreselectsTheObjectPassedIn()
+        {
+            PersonSpecifier spec = Specifier();
+            LookUp form = new LookUp();
+            form.Shown += delegate { Find<Button>(form, "btnOk").PerformClick(); };
+
+            object result = spec.People[3];
+            ITransaction nested = null;
+            Assert.True(LookUp.ShowSearch(form, null, spec, "", null, ref result, ref nested));
+            Assert.Same(spec.People[3], result);
+            form.Dispose();
+        }
+    }
+}
