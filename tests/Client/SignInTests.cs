@@ -51,8 +51,8 @@ namespace Tests.Client
             var dir = Tests.Kernel.TestCertificates.TempDir();
             var cert = Tests.Kernel.TestCertificates.Make(dir, "signer");
             var url = global::Client.Client.ConnectionUrl;
-            using (var service = new ServiceStandIn(dir, tokenSeconds: 2))
-            using (new PersonalStore(cert))
+            using (var service = new ServiceStandIn(dir, tokenSeconds: 5))
+            using (new Tests.Crypto.PersonalStore(cert))
             {
                 try
                 {
@@ -66,7 +66,7 @@ namespace Tests.Client
                     var token = global::Client.Client.connection.AuthorizedToken;
                     Assert.Equal("Иванов", global::Client.Client.connection.GetUserDetails("u-1").Name);
 
-                    System.Threading.Thread.Sleep(2500);
+                    System.Threading.Thread.Sleep(5500);
                     Assert.Equal("Иванов", global::Client.Client.connection.GetUserDetails("u-1").Name);
                     Assert.NotEqual(token, global::Client.Client.connection.AuthorizedToken);
                 }
