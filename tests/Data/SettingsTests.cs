@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using NORROTO;
 using NORROTO.GridSettings;
+using ColumnInfo = NORROTO.GridSettings.ColumnInfo;
 using Xunit;
 
 namespace Tests.Data

@@ -7,8 +7,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.IO;
 using System.Windows.Forms;
 
-using NORROTO.Base;
-using NORROTO.Base.V1;
 using GALRIRIX.Common;
 
 namespace NORROTO

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using GALRIRIX.Common;
-using GALRIRIX.Economic.Subjects.Interface;
 using GALRIRIX.Economic.Subjects.UI;
 
 using NORROTO.NHiber;

@@ -157,7 +157,7 @@ namespace NORROTO
         /// </summary>
         void FillSignerNode(TreeNode node, ISignatureList signatures, int index)
         {
-            foreach (var _curSign in signatures.Signatures)
+            foreach (ISignature _curSign in signatures.Signatures)
             {
                 if (_curSign.NumberAttachment == index)
                 {
@@ -313,7 +313,9 @@ namespace NORROTO
             // the rebuild.
             selectedNode = tree.SelectedNode;
             // Letters that are not workflow owners go under "Подчиненные" and owners go under
-            // "Связанные".
+            // "Связанные". A letter without id_Message has no sub-letters (null).
+            if (subletters == null)
+                subletters = new List<ILetter>();
             var protocols = subletters.Where(l => !l.IsWorkflowOwner);
             var replies = subletters.Where(l => l.IsWorkflowOwner);
             DataLoad(signers, signatures, attachments, documents, protocols, replies);

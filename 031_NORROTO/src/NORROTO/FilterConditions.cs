@@ -13,7 +13,6 @@ using GALRIRIX.Common;
 using GALRIRIX.Filters.Controls;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.UserDefined;
-using GALRIRIX.Filters.Extentions;
 
 using NORROTO.NHiber;
 
@@ -111,7 +110,7 @@ namespace NORROTO {
                 EmptyConditions();
             }
             else {
-                // Save stays disabled on load. Only adding a new condition enables it.
+                // Save stays disabled on load until the first edit.
                 ModifyButtonsEnabled(false);
             }
         }
@@ -201,11 +200,11 @@ namespace NORROTO {
             AddNewRowToList(filteritem);
             if (modifyFilterIndex == -1) {
                 currentFilter.FieldFilters.Add(filteritem);
-                ModifyButtonsEnabled(true);
             }
             else {
                 currentFilter.FieldFilters[modifyFilterIndex] = filteritem;
             }
+            ModifyButtonsEnabled(true);
         }
 
         /// <summary>
@@ -285,6 +284,7 @@ namespace NORROTO {
             if (currentFilter.FieldFilters.Count == 0) {
                 EmptyConditions();
             }
+            ModifyButtonsEnabled(true);
         }
 
         private void btnClearAll_Click(object sender, EventArgs e) {
@@ -293,6 +293,7 @@ namespace NORROTO {
                 currentFilter.FieldFilters.Clear();
                 lvConditions.Items.Clear();
                 EmptyConditions();
+                ModifyButtonsEnabled(true);
             }
         }
 

@@ -4,7 +4,6 @@ namespace NORROTO
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using NORROTO.Base;
     using NORROTO.NHiber;
 
     /// <summary>

@@ -4,9 +4,7 @@ namespace NORROTO
     using System.ComponentModel;
     using System.Windows.Forms;
     using GALRIRIX.Common;
-    using GALRIRIX.ForWinForm;
     using NORROTO.NHiber;
-    using NORROTO.Common.Properties;
     using log4net;
 
     /// <summary>

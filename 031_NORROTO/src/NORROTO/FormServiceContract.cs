@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using GALRIRIX.LookUp;
 using GALRIRIX.Common;
 using GALRIRIX.Common.Controls;
 

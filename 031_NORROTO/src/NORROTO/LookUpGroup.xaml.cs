@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using GALRIRIX.Economic.Subjects;
-using GALRIRIX.Commons.Data;
 using GALRIRIX.Commons;
 
 namespace NORROTO

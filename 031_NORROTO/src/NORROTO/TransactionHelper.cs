@@ -7,7 +7,8 @@ namespace NORROTO
     {
         #region SafeCommitOnDelete
         /// <summary>
-        /// Rolls back and warns only when the failure text matches a foreign-key conflict.
+        /// Rolls back on any failure; warns when the failure text matches a foreign-key conflict and
+        /// rethrows any other failure.
         /// </summary>
         public static void SafeCommitOnDelete(IWin32Window owner, GALRIRIX.BLL.ITransaction tr)
         {
@@ -19,19 +20,20 @@ namespace NORROTO
             {
                 // Matches the provider message in both English and Russian, since the text depends
                 // on the server language.
-                if (exc.InnerException.Message.Contains("related records") || exc.InnerException.Message.Contains("связанные записи"))
-                {
-                    tr.Rollback();
+                tr.Rollback();
+                Exception inner = exc.InnerException ?? exc;
+                if (!inner.Message.Contains("related records") && !inner.Message.Contains("связанные записи"))
+                    throw;
 
-                    GALRIRIX.Common.Alert.Warning(owner, "Объект не может быть удален, так как существует объект в базе, ссылающийся на него.");
-                }
+                GALRIRIX.Common.Alert.Warning(owner, "Объект не может быть удален, так как существует объект в базе, ссылающийся на него.");
             }
         }
         #endregion
 
         #region SafeCommitOnAddUnique
         /// <summary>
-        /// Rolls back and warns only when the failure text matches a unique-key conflict.
+        /// Rolls back on any failure; warns when the failure text matches a unique-key conflict and
+        /// rethrows any other failure.
         /// </summary>
         public static void SafeCommitOnAddUnique(IWin32Window owner, GALRIRIX.BLL.ITransaction tr)
         {
@@ -41,12 +43,12 @@ namespace NORROTO
             }
             catch (Exception exc)
             {
-                if (exc.InnerException.Message.Contains("duplicate values") || exc.InnerException.Message.Contains("повторяющиеся значения"))
-                {
-                    tr.Rollback();
+                tr.Rollback();
+                Exception inner = exc.InnerException ?? exc;
+                if (!inner.Message.Contains("duplicate values") && !inner.Message.Contains("повторяющиеся значения"))
+                    throw;
 
-                    GALRIRIX.Common.Alert.Warning(owner, "Объект не может быть добален, так как содержит неуникальное значение поля.");
-                }
+                GALRIRIX.Common.Alert.Warning(owner, "Объект не может быть добален, так как содержит неуникальное значение поля.");
             }
         }
         #endregion

@@ -6,7 +6,6 @@ namespace NORROTO
     using System.Drawing;
     using System.Windows.Forms;
     using System.Runtime.InteropServices;
-    using NORROTO.Base;
     using System.Collections;
 
     /// <summary>

@@ -7,7 +7,6 @@ namespace NORROTO
     using System.Drawing;
     using System.Windows.Forms;
     using System.Runtime.InteropServices;
-    using NORROTO.Base;
     
     /// <summary>
     /// User control that shows services as a flat list under one fixed root node and keeps the

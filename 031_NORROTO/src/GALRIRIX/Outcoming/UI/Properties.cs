@@ -6,16 +6,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Schema;
 using NORROTO;
-using NORROTO.Archive;
 using NORROTO.FO;
 using NORROTO.Kernel;
+using IAttachment = NORROTO.IAttachment;
+using ISignatureList = NORROTO.ISignatureList;
+using SignatureList = NORROTO.Mock.SignatureList;
+using IClientList = NORROTO.IClientList;
+using IGroup = NORROTO.IGroup;
+using IUser = NORROTO.IUser;
 using NORROTO.Mock;
-using NORROTO.Documents;
-using NORROTO.LineTimes;
-using NORROTO.Operations;
 using GALRIRIX.Common;
-using GALRIRIX.Filters.GUI;
-using GALRIRIX.Outcoming.Services.Common;
 using System.Security.Cryptography.X509Certificates;
 
 namespace GALRIRIX.Outcoming.UI
@@ -366,6 +366,7 @@ namespace GALRIRIX.Outcoming.UI
 					
 			}
 
+            System.Collections.Generic.List<IAttachment> held = new System.Collections.Generic.List<IAttachment>(o.Attachments);
             o.Attachments.Clear();
             System.Collections.Generic.IList<IAttachment> listAtt = new System.Collections.Generic.List<IAttachment>();
 
@@ -375,7 +376,7 @@ namespace GALRIRIX.Outcoming.UI
             // copied into a new one by name, file name and note.
             foreach (IAttachment attach in listAtt)
             {
-                if (o.Attachments.Contains(attach))
+                if (held.Contains(attach))
                 {
                     o.Attachments.Add(attach);
                 }

@@ -1,0 +1,82 @@
+namespace NORROTO
+{
+    using System.Collections;
+    using Xceed.Grid;
+
+    /// <summary>
+    /// Makes ColumnInfo items and sets an Xceed grid up from them.
+    /// </summary>
+    public class GridHelper
+    {
+        public static ColumnInfo MakeColumn(string fieldName, string title, int width, bool readOnly)
+        {
+            return MakeColumn(fieldName, title, width, readOnly, true, true, true);
+        }
+
+        public static ColumnInfo MakeColumn(string fieldName, string title, int width, bool readOnly, bool visible, bool canBeSorted, bool showInToolGrid)
+        {
+            return new ColumnInfo(fieldName, title, width, -1, SortDirection.None, -1, visible, readOnly, HorizontalAlignment.Left, null, canBeSorted, showInToolGrid);
+        }
+
+        /// <summary>
+        /// The grid gets one column per ColumnInfo, in the given order, bound by field name to the
+        /// items of list. Columns the items have beyond those stay hidden.
+        /// </summary>
+        public static void SetUpGrid(GridControl grid, GridInfo gridInfo, IList list)
+        {
+            grid.BeginInit();
+            foreach (ColumnInfo ci in gridInfo.Columns)
+            {
+                if (grid.Columns[ci.FieldName] == null)
+                    grid.Columns.Add(new Column(ci.FieldName));
+            }
+            grid.DataSource = list;
+            grid.EndInit();
+
+            foreach (Column column in grid.Columns)
+            {
+                column.Visible = gridInfo.GetColumnByName(column.FieldName) != null;
+            }
+
+            int index = 0;
+            foreach (ColumnInfo ci in gridInfo.Columns)
+            {
+                Column column = grid.Columns[ci.FieldName];
+                column.Title = ci.Title;
+                column.Visible = ci.Visible;
+                column.VisibleIndex = index++;
+                column.ReadOnly = ci.ReadOnly;
+                column.HorizontalAlignment = ci.HorizontalAlignment;
+                if (ci.FormatSpecifier != null)
+                    column.FormatSpecifier = ci.FormatSpecifier;
+                if (ci.Width > 0)
+                    column.Width = ci.Width;
+                if (ci.SortDirection != string.Empty)
+                {
+                    column.SortIndex = ci.SortIndex;
+                    column.SortDirection = ci.IsSortedAscending() ? SortDirection.Ascending : SortDirection.Descending;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives the grid's free width to the last visible column among count columns from first,
+        /// so the columns fill the grid.
+        /// </summary>
+        public static void SetXceedColumnWidth(GridControl grid, int first, int count)
+        {
+            int used = 0;
+            Column last = null;
+            for (int i = first; i < first + count && i < grid.Columns.Count; i++)
+            {
+                if (!grid.Columns[i].Visible)
+                    continue;
+                used += grid.Columns[i].Width;
+                last = grid.Columns[i];
+            }
+            int free = grid.ClientSize.Width - used - 4;
+            if (last != null && free > 0)
+                last.Width += free;
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Windows.Forms;
+using GALRIRIX.Common;
+using NORROTO;
+using Xunit;
+
+namespace Tests.Forms
+{
+    [Collection("WinForms")]
+    public class ServiceContractFormTests
+    {
+        static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void TheContractFormEditsDatesAndActiveFlagAndSavesThem()
+        {
+            DateTime yesterday = DateTime.Today.AddDays(-1);
+            IEconomicMember client = Entity.Of<IEconomicMember>("FullName", "ООО Ромашка");
+            IServiceBox box = Entity.Of<IServiceBox>("id_ServiceBox", "s1", "Name", "Отчетность", "Client", client);
+            IServiceContract contract = Entity.Of<IServiceContract>("ServiceBox", box, "DateStart", (DateTime?)yesterday, "isBlocked", true);
+
+            using (FormServiceContract form = new FormServiceContract())
+            {
+                form.DataLoad(contract);
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Equal("ООО Ромашка", Find<LinkLabel>(form, "lnkClient").Text);
+                Assert.True(Find<LinkLabel>(form, "lnkServiceBox").Enabled);
+                CheckBox active = Find<CheckBox>(form, "cbIsActive");
+                Assert.False(active.Checked); // the stored flag wins over the dates at load
+
+                TextBox finish = Find<TextBox>(form, "txtDateFinish");
+                finish.Text = StringUtil.FormatDate(yesterday);
+                Assert.False(active.Checked);
+                finish.Text = "";
+                Assert.True(active.Checked);
+                Assert.True(Find<Button>(form, "btnOk").Enabled);
+
+                // a finish before the start is refused
+                finish.Text = StringUtil.FormatDate(yesterday.AddDays(-1));
+                Assert.False(Find<Button>(form, "btnOk").Enabled);
+                finish.Text = "";
+
+                IServiceContract saved = Entity.Of<IServiceContract>();
+                form.DataSave(saved);
+                Assert.Same(box, saved.ServiceBox);
+                Assert.Equal(yesterday, saved.DateStart);
+                Assert.Null(saved.DateFinish);
+                Assert.False(saved.isBlocked);
+                form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData("l"), InlineData("d")]
+        public void TheLocalAndDiadocBoxesCannotBeOpened(string id)
+        {
+            IServiceBox box = Entity.Of<IServiceBox>("id_ServiceBox", id, "Client", Entity.Of<IEconomicMember>());
+            using (FormServiceContract form = new FormServiceContract())
+            {
+                form.DataLoad(Entity.Of<IServiceContract>("ServiceBox", box));
+                Assert.False(Find<LinkLabel>(form, "lnkServiceBox").Enabled);
+            }
+        }
+    }
+}
