@@ -95,7 +95,7 @@ namespace GALRIRIX.FormInvoice.UI
 
         protected bool GenerateInvoiceXml(string fileName)
         {
-            object res = this.webDocument.Document.InvokeScript("getInvoiceXML", new object[] { fileName });
+            object res = this.wbDocument.Document.InvokeScript("getInvoiceXML", new object[] { fileName });
 
             if (res == null)
             {
@@ -115,7 +115,7 @@ namespace GALRIRIX.FormInvoice.UI
 
         protected void GetUserBuyer()
         {
-            object buyer_ = this.webDocument.Document.InvokeScript("getBuyer");
+            object buyer_ = this.wbDocument.Document.InvokeScript("getBuyer");
             // The buyer is a script object, so its title_code is read by late binding.
             string title_code = (string)buyer_.GetType().InvokeMember("title_code",
                                     System.Reflection.BindingFlags.GetProperty, null,
@@ -129,8 +129,8 @@ namespace GALRIRIX.FormInvoice.UI
 
         protected string GetSubject()
         {
-            object invoice_num = this.webDocument.Document.InvokeScript("getNumber");
-            object invoice_date = this.webDocument.Document.InvokeScript("getDate");
+            object invoice_num = this.wbDocument.Document.InvokeScript("getNumber");
+            object invoice_date = this.wbDocument.Document.InvokeScript("getDate");
 
             // A missing number or date is left out. A null date with number 15 gives "Счет-фактура
             // №15".
