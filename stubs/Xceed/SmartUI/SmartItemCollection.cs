@@ -110,6 +110,7 @@ namespace Xceed.SmartUI
 			return m_list.IndexOf(item);
 		}
 
+		/// <summary>Adds items given as objects (each must be a SmartItem).</summary>
 		public void AddRange(object[] items)
 		{
 			foreach (SmartItem item in items)
