@@ -13,7 +13,7 @@ using NORROTO.Common;
 using NORROTO.NHiber;
 using NORROTO.SystemModelUI;
 using NORROTO.UIFilter;
-using NORROTO.Views;
+using Correspondence.Views;
 using log4net;
 using GALRIRIX.Common;
 using GALRIRIX.Common.Sys;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using NHibernate.Expression;
 using Correspondence;
-using Correspondence.NHiber;
+using NORROTO.NHiber;
 
 /// <summary>
 /// окно для редактирования информации о порядке сортировки.
@@ -402,7 +402,7 @@ internal class SortOrder : System.Windows.Forms.Form
 	{
 		int startIndex;
 		// Если колонка группировки есть и она в первой позиции, стартовая позиция равна 1
-		if (_SortOrderColumnInfos.Count > 0 && ((Correspondence.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[0]).FieldName == "IsGroup")
+		if (_SortOrderColumnInfos.Count > 0 && ((NORROTO.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[0]).FieldName == "IsGroup")
 			startIndex = 1;
 		else
 			startIndex = 0;
@@ -410,19 +410,19 @@ internal class SortOrder : System.Windows.Forms.Form
 
 		if (_SortOrderColumnInfos.Count > pos)
 		{
-			this.SetupSortOrder(cmbFirst, rbFirstAscending, rbFirstDescending, (Correspondence.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[pos++]);
+			this.SetupSortOrder(cmbFirst, rbFirstAscending, rbFirstDescending, (NORROTO.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[pos++]);
 			HideSelectedColumns(cmbFirst, cmbThen1);
 		}
 
 		if (_SortOrderColumnInfos.Count > pos)
 		{
-			this.SetupSortOrder(cmbThen1, rbThenAscending1, rbThenDescending1, (Correspondence.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[pos++]);
+			this.SetupSortOrder(cmbThen1, rbThenAscending1, rbThenDescending1, (NORROTO.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[pos++]);
 			HideSelectedColumns(cmbThen1, cmbThen2);
 		}
 		
 		if (_SortOrderColumnInfos.Count > pos)
 		{
-			this.SetupSortOrder(cmbThen2, rbThenAscending2, rbThenDescending2, (Correspondence.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[pos++]);
+			this.SetupSortOrder(cmbThen2, rbThenAscending2, rbThenDescending2, (NORROTO.NHiber.SortOrderColumnInfo)_SortOrderColumnInfos[pos++]);
 		}
 	}
 
@@ -433,7 +433,7 @@ internal class SortOrder : System.Windows.Forms.Form
 	/// <param name="RbAsc">чекбокс</param>
 	/// <param name="RbDesk">чекбокс</param>
 	/// <param name="info">результат</param>
-	private void SetupSortOrder(ComboBox SortOrderComboBox, RadioButton RbAsc, RadioButton RbDesk, Correspondence.NHiber.SortOrderColumnInfo info)
+	private void SetupSortOrder(ComboBox SortOrderComboBox, RadioButton RbAsc, RadioButton RbDesk, NORROTO.NHiber.SortOrderColumnInfo info)
 	{
 		SortOrderComboBox.SelectedItem = GetColumnInfo(info.Title);
 
@@ -571,7 +571,7 @@ internal class SortOrder : System.Windows.Forms.Form
 		{
 			if (column.FieldName == "IsGroup")
 			{
-				Correspondence.NHiber.SortOrderColumnInfo info = new Correspondence.NHiber.SortOrderColumnInfo();
+				NORROTO.NHiber.SortOrderColumnInfo info = new NORROTO.NHiber.SortOrderColumnInfo();
 				info.FieldName = column.FieldName;
 				info.Title = column.Title;
 				info.SortDirection = "D";
@@ -595,7 +595,7 @@ internal class SortOrder : System.Windows.Forms.Form
 		// advanced for it, so the saved SortIndex values can have gaps.
 		if (SortOrderComboBox.Enabled && SortOrderComboBox.SelectedItem is ColumnInfo)
 		{
-			Correspondence.NHiber.SortOrderColumnInfo info = new Correspondence.NHiber.SortOrderColumnInfo();
+			NORROTO.NHiber.SortOrderColumnInfo info = new NORROTO.NHiber.SortOrderColumnInfo();
 			info.FieldName = ((ColumnInfo)SortOrderComboBox.SelectedItem).FieldName;
 			info.Title = ((ColumnInfo)SortOrderComboBox.SelectedItem).Title;
 			info.SortIndex = pos;

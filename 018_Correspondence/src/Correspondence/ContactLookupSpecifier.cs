@@ -1,5 +1,6 @@
 namespace Correspondence
 {
+    using NORROTO;
     using System.Windows.Forms;
 
     internal class ContactLookupSpecifier : GALRIRIX.Common.UI.ILookUpNestSpecifier

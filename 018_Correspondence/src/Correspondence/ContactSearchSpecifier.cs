@@ -1,10 +1,11 @@
 namespace Correspondence
 {
+    using NORROTO;
     using App.Navigation;
     using Correspondence.Controllers;
-    using Correspondence.FO;
-    using Correspondence.Kernel;
-    using Correspondence.NHiber;
+    using NORROTO.FO;
+    using NORROTO.Kernel;
+    using NORROTO.NHiber;
     using GALRIRIX.BLL;
     using GALRIRIX.BLL.Subjects;
     using GALRIRIX.Common;
@@ -143,15 +144,15 @@ namespace Correspondence
                 specificator.position = position;
                 if (searchColumn == "GlobalName" && searchMask != string.Empty)
                 {
-                    specificator.Filter.FieldFilters.Add(ContragentFO.ff_fullname.CreateField(CompareStringVariants.Contains, searchMask, true));
+                    specificator.Filter.FieldFilters.Add(ContragentFO.ff_fullname.CreateField(CompareStringVariants.Like, searchMask, true));
                 }
                 if (searchColumn == "INN" && searchMask != string.Empty)
                 {
-                    specificator.Filter.FieldFilters.Add(ContragentFO.ff_INN.CreateField(CompareStringVariants.Contains, searchMask, true));
+                    specificator.Filter.FieldFilters.Add(ContragentFO.ff_INN.CreateField(CompareStringVariants.Like, searchMask, true));
                 }
                 if (searchColumn == "KPP" && searchMask != string.Empty)
                 {
-                    specificator.Filter.FieldFilters.Add(ContragentFO.ff_KPP.CreateField(CompareStringVariants.Contains, searchMask, true));
+                    specificator.Filter.FieldFilters.Add(ContragentFO.ff_KPP.CreateField(CompareStringVariants.Like, searchMask, true));
                 }
                 return ((IFilteredContragentHome) Home.Instance).GetContragents(specificator, ref count);
             }
@@ -160,17 +161,17 @@ namespace Correspondence
             specificator.position = position;
             if (searchColumn == "GlobalName" && searchMask != string.Empty)
             {
-                specificator.Filter.FieldFilters.Add(UserFO.ff_fullname.CreateField(CompareStringVariants.Contains, searchMask, true));
+                specificator.Filter.FieldFilters.Add(UserFO.ff_fullname.CreateField(CompareStringVariants.Like, searchMask, true));
             }
             if (searchColumn == "INN" && searchMask != string.Empty)
             {
-                IFilterItem item = ContragentFO.ff_INN.CreateField(CompareStringVariants.Contains, searchMask, true);
+                IFilterItem item = ContragentFO.ff_INN.CreateField(CompareStringVariants.Like, searchMask, true);
                 // INN and KPP filter users through their linked client record.
                 specificator.Filter.FieldFilters.Add(UserFO.ff_Client.Wrap(item));
             }
             if (searchColumn == "KPP" && searchMask != string.Empty)
             {
-                IFilterItem item2 = ContragentFO.ff_KPP.CreateField(CompareStringVariants.Contains, searchMask, true);
+                IFilterItem item2 = ContragentFO.ff_KPP.CreateField(CompareStringVariants.Like, searchMask, true);
                 specificator.Filter.FieldFilters.Add(UserFO.ff_Client.Wrap(item2));
             }
             // Applies only in the client-scoped user mode and narrows the list to that client's

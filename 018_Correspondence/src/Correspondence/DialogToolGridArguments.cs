@@ -1,6 +1,7 @@
 namespace Correspondence
 {
-    using Correspondence.NHiber;
+    using NORROTO;
+    using NORROTO.NHiber;
 
     /// <summary>
     /// Carries the grid, the page to show and whether the page group is enabled, as one argument

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -6,7 +7,7 @@ using System.Collections;
 using Xceed.Grid;
 using Xceed.Grid.Printing;
 
-using Correspondence.UIBase;
+using NORROTO.UIBase;
 using Correspondence.Views;
 using Correspondence.Controllers;
 

@@ -1,3 +1,4 @@
+using NORROTO;
 using System.Windows.Forms;
 using Xceed.SmartUI;
 using Xceed.SmartUI.Controls.MenuBar;

@@ -1,10 +1,11 @@
 namespace Correspondence
 {
-    using Correspondence.FO;
+    using NORROTO;
+    using NORROTO.FO;
     using Correspondence.Import;
-    using Correspondence.Kernel;
-    using Correspondence.NHiber;
-    using Correspondence.UIBase;
+    using NORROTO.Kernel;
+    using NORROTO.NHiber;
+    using NORROTO.UIBase;
     using log4net;
     using GALRIRIX.BLL;
     using GALRIRIX.Client.UI;
@@ -51,7 +52,7 @@ namespace Correspondence
         {
             try
             {
-                IHomeBase instance = Correspondence.NHiber.Home.Instance;
+                IHomeBase instance = NORROTO.NHiber.Home.Instance;
                 FormServiceBox serviceBoxForm = new FormServiceBox(this.client, new EventHandler(this.RecipientGroupLink_Click));
                 serviceBoxForm.offlineMode = Global.OfflineMode;
                 serviceBoxForm.certificate = Global.certificate;
@@ -89,7 +90,7 @@ namespace Correspondence
         {
             try
             {
-                IHomeBase instance = Correspondence.NHiber.Home.Instance;
+                IHomeBase instance = NORROTO.NHiber.Home.Instance;
                 FormUserGroup form = new FormUserGroup(this.client, this.client.Groups);
                 form.ShowDialog(this);
                 this.DataLoad(((IGetInSessionHome) instance).GetContactInSession(this.client));
@@ -105,7 +106,7 @@ namespace Correspondence
         {
             if (base.CurrentServiceBox != null)
             {
-                IHomeBase instance = Correspondence.NHiber.Home.Instance;
+                IHomeBase instance = NORROTO.NHiber.Home.Instance;
                 // Contracts are read before the box is deleted so they can be deleted in the same
                 // transaction.
                 IList serviceContractsByServiceBox = ServiceContractFO.GetServiceContractsByServiceBox(base.CurrentServiceBox.id_ServiceBox);
@@ -143,7 +144,7 @@ namespace Correspondence
         {
             if (base.CurrentGroup != null)
             {
-                ITransaction transaction = ((IHome) Correspondence.NHiber.Home.Instance).StartTransaction();
+                ITransaction transaction = ((IHome) NORROTO.NHiber.Home.Instance).StartTransaction();
                 try
                 {
                     base.CurrentGroup.Delete(transaction);
@@ -152,7 +153,7 @@ namespace Correspondence
                     if (Client.Client.connection.DeleteUserGroup(this.client.id_Client, base.CurrentGroup.id_Group))
                     {
                         transaction.Commit();
-                        this.DataLoad(((IGetInSessionHome) Correspondence.NHiber.Home.Instance).GetContactInSession(this.client));
+                        this.DataLoad(((IGetInSessionHome) NORROTO.NHiber.Home.Instance).GetContactInSession(this.client));
                     }
                     else
                     {
@@ -176,10 +177,10 @@ namespace Correspondence
         /// </summary>
         public IList GetAllServiceContracts()
         {
-            IHome instance = Correspondence.NHiber.Home.Instance;
+            IHome instance = NORROTO.NHiber.Home.Instance;
             ArrayList serviceContracts = new ArrayList();
             IServiceList serviceList = Client.Client.GetServiceBox(null, null);
-            foreach (Correspondence.Kernel.IService service in serviceList)
+            foreach (NORROTO.Kernel.IService service in serviceList)
             {
                 IServiceContract duplicateServiceContract = null;
                 IServiceBox duplicateServiceBox = ((IDuplicateHome) instance).FindDuplicateServiceBox(service.id_Service);
@@ -197,7 +198,7 @@ namespace Correspondence
                 }
                 if (duplicateServiceContract == null)
                 {
-                    duplicateServiceContract = new Correspondence.NHiber.ServiceContract();
+                    duplicateServiceContract = new NORROTO.NHiber.ServiceContract();
                     duplicateServiceContract.ServiceBox = duplicateServiceBox;
                     duplicateServiceContract.Client = this.client;
                 }
@@ -218,18 +219,18 @@ namespace Correspondence
             this.client = em;
             base.canUpdateClient = !Global.OfflineMode;
             base.EnabledServiceBox = (this.client.ClientType != "s") ? CurrentSender.Sender.isOperator : (CurrentSender.Sender.isOperator && CurrentSender.Sender.isAdministrator);
-            base.DataLoads(this.client, this.client.AddressesFilial(Correspondence.NHiber.Home.Instance));
+            base.DataLoads(this.client, this.client.AddressesFilial(NORROTO.NHiber.Home.Instance));
         }
 
         private void _SaveAddressFilial(IRussianAddress address)
         {
-            IHome instance = Correspondence.NHiber.Home.Instance;
+            IHome instance = NORROTO.NHiber.Home.Instance;
             // Branch addresses are saved only on the server; the local copy is refreshed from it,
             // so nothing is stored while offline.
             if (Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
             {
                 Client.Client.SaveInServerAddressContact(this.client.id_Client, address, this);
-                this.client = Client.Client.UpdateContact(Correspondence.NHiber.Home.Instance, this.client, this) as IEconomicMember;
+                this.client = Client.Client.UpdateContact(NORROTO.NHiber.Home.Instance, this.client, this) as IEconomicMember;
                 base.LoadAddressFilial(this.client.AddressesFilial(instance));
             }
         }
@@ -238,7 +239,7 @@ namespace Correspondence
         {
             if (Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
             {
-                IHome instance = Correspondence.NHiber.Home.Instance;
+                IHome instance = NORROTO.NHiber.Home.Instance;
                 ITransaction transaction = ((IHome) instance).StartTransaction();
                 try
                 {
@@ -253,7 +254,7 @@ namespace Correspondence
                         Client.Client.connection.ClearContragentAddress(this.client.id_Client, address.id_Address);
                     }
                     transaction.Commit();
-                    this.client = Client.Client.UpdateContact(Correspondence.NHiber.Home.Instance, this.client, this) as IEconomicMember;
+                    this.client = Client.Client.UpdateContact(NORROTO.NHiber.Home.Instance, this.client, this) as IEconomicMember;
                     base.LoadAddressFilial(this.client.AddressesFilial(instance));
                 }
                 catch (Exception exception)
@@ -291,7 +292,7 @@ namespace Correspondence
 
         private void buttonNote_Click()
         {
-            ITransaction transaction = Correspondence.NHiber.Home.Instance.StartTransaction();
+            ITransaction transaction = NORROTO.NHiber.Home.Instance.StartTransaction();
             try
             {
                 ((IEditable) this.client).StartEdit(transaction);
@@ -304,7 +305,7 @@ namespace Correspondence
                 }
                 else if (Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
                 {
-                    IUser userInSession = Correspondence.NHiber.Home.Instance.GetUserInSession(CurrentSender.Sender);
+                    IUser userInSession = NORROTO.NHiber.Home.Instance.GetUserInSession(CurrentSender.Sender);
                     Client.Client.connection.StoreNoteForClient(userInSession.Client.id_Client, this.client.id_Client, this.client.Note);
                     this.client.DateLastSynchNote = new DateTime?(DateTime.Now);
                 }
@@ -320,7 +321,7 @@ namespace Correspondence
 
         private void buttonOK_Click()
         {
-            ITransaction transaction = Correspondence.NHiber.Home.Instance.StartTransaction();
+            ITransaction transaction = NORROTO.NHiber.Home.Instance.StartTransaction();
             try
             {
                 ((IEditable) this.client).StartEdit(transaction);
@@ -330,7 +331,7 @@ namespace Correspondence
                 transaction.Commit();
                 if (!Global.OfflineMode && Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
                 {
-                    IUser userInSession = Correspondence.NHiber.Home.Instance.GetUserInSession(CurrentSender.Sender);
+                    IUser userInSession = NORROTO.NHiber.Home.Instance.GetUserInSession(CurrentSender.Sender);
                     Client.Client.SaveInServerClient(this.client, userInSession.Client.id_Client, this);
                     if (this.client.LegalAddress != null)
                     {
@@ -359,7 +360,7 @@ namespace Correspondence
         private void buttonOkWithReadOnly_Click()
         {
             base.DataSave(this.client);
-            this.client = Client.Converter.SaveEconomicMemberWithUpdateUsers(Correspondence.NHiber.Home.Instance, this.client, this);
+            this.client = Client.Converter.SaveEconomicMemberWithUpdateUsers(NORROTO.NHiber.Home.Instance, this.client, this);
             if (this.client != null)
             {
                 base.ShowPageState();
@@ -369,7 +370,7 @@ namespace Correspondence
 
         private IList LoadCoutries()
         {
-            return Correspondence.NHiber.Home.Instance.GetCountries();
+            return NORROTO.NHiber.Home.Instance.GetCountries();
         }
 
         private IList<IKLADR> LoadRegions()
@@ -384,7 +385,7 @@ namespace Correspondence
 
         private void ShowClientForm(IEconomicMember client)
         {
-            IEconomicMember contactInSession = Correspondence.NHiber.Home.Instance.GetContactInSession(client);
+            IEconomicMember contactInSession = NORROTO.NHiber.Home.Instance.GetContactInSession(client);
             FormClient child = new FormClient();
             child.DataLoad(contactInSession);
             child.ShowOnly = true;
@@ -393,7 +394,7 @@ namespace Correspondence
 
         private void toolStripEditServiceContracts_Click(object sender, EventArgs e)
         {
-            IHome instance = Correspondence.NHiber.Home.Instance;
+            IHome instance = NORROTO.NHiber.Home.Instance;
             FormActiveServiceContracts choose = new FormActiveServiceContracts();
             choose.SetOpenClientDelegate(new FormServiceContract.OpenClient(this.ShowClientForm));
             choose.DataLoad(this.GetAllServiceContracts());
@@ -404,7 +405,7 @@ namespace Correspondence
                 // one; offline, the dialog's changes are not stored.
                 if (!Global.OfflineMode && Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
                 {
-                    IUser user = Correspondence.NHiber.Home.Instance.GetUserInSession(CurrentSender.Sender);
+                    IUser user = NORROTO.NHiber.Home.Instance.GetUserInSession(CurrentSender.Sender);
                     Client.Client.SaveInServerServiceContract(listChangedContracts, this.client.id_Client, user.id_User);
                     foreach (IServiceContract contract in listChangedContracts)
                     {
@@ -420,7 +421,7 @@ namespace Correspondence
             if (base.CurrentServiceContract != null)
             {
                 FormServiceContract form = new FormServiceContract();
-                IServiceContract serviceContractInSession = Correspondence.NHiber.Home.Instance.GetServiceContractInSession(base.CurrentServiceContract);
+                IServiceContract serviceContractInSession = NORROTO.NHiber.Home.Instance.GetServiceContractInSession(base.CurrentServiceContract);
                 form.SetOpenClientDelegate(new FormServiceContract.OpenClient(this.ShowClientForm));
                 form.DataLoad(serviceContractInSession);
                 form.ReadOnly = true;
@@ -430,7 +431,7 @@ namespace Correspondence
 
         private void TreeGroupDoubleClick(object sender, EventArgs e)
         {
-            IHomeBase instance = Correspondence.NHiber.Home.Instance;
+            IHomeBase instance = NORROTO.NHiber.Home.Instance;
             if (base.CurrentGroup != null)
             {
                 IGroup groupInSession = instance.GetGroupInSession(base.CurrentGroup);
@@ -449,7 +450,7 @@ namespace Correspondence
 
         private void TreeServiceBoxDoubleClick(object sender, EventArgs e)
         {
-            IHomeBase instance = Correspondence.NHiber.Home.Instance;
+            IHomeBase instance = NORROTO.NHiber.Home.Instance;
             if (base.CurrentServiceBox != null)
             {
                 IServiceBox serviceBoxInSession = instance.GetServiceBoxInSession(base.CurrentServiceBox);
@@ -495,7 +496,7 @@ namespace Correspondence
             }
             form.ShowOnly = this.showOnly;
             form.ShowDialog(this);
-            this.DataLoad(Correspondence.NHiber.Home.Instance.GetContactInSession(this.client));
+            this.DataLoad(NORROTO.NHiber.Home.Instance.GetContactInSession(this.client));
         }
 
         private void updateClient_Click(object sender, EventArgs e)
@@ -503,8 +504,8 @@ namespace Correspondence
             if (Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
             {
                 this.Cursor = Cursors.WaitCursor;
-                this.client = Client.Client.UpdateContact(Correspondence.NHiber.Home.Instance, this.client, this) as IEconomicMember;
-                this.DataLoad(Correspondence.NHiber.Home.Instance.GetContactInSession(this.client));
+                this.client = Client.Client.UpdateContact(NORROTO.NHiber.Home.Instance, this.client, this) as IEconomicMember;
+                this.DataLoad(NORROTO.NHiber.Home.Instance.GetContactInSession(this.client));
                 this.Cursor = Cursors.Default;
             }
         }

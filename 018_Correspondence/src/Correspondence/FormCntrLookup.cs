@@ -1,10 +1,11 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using LookupTables;
 using NORROTO.BusinessLogic;
-using NORROTO.Controls;
+using Correspondence.Controls;
 using NORROTO.UIBase;
 using NORROTO.UIBase.Icons;
 using GALRIRIX.Commons.General;

@@ -1,7 +1,8 @@
 namespace Correspondence
 {
-    using Correspondence.Kernel;
-    using Correspondence.NHiber;
+    using NORROTO;
+    using NORROTO.Kernel;
+    using NORROTO.NHiber;
     using log4net;
     using GALRIRIX.BLL;
     using GALRIRIX.Common;
@@ -20,7 +21,7 @@ namespace Correspondence
         public FormDocument()
         {
             FormHelper.FixFormIcon(this);
-            base.home = Correspondence.NHiber.Home.Instance;
+            base.home = NORROTO.NHiber.Home.Instance;
             base.linklabelLetter.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linklabelLetter_LinkClicked);
             base.listboxSignature.DoubleClick += new EventHandler(this.listboxSignature_DoubleClick);
             base.buttonSign.Click += new EventHandler(this.buttonSign_Click);
@@ -33,7 +34,7 @@ namespace Correspondence
 
         private void buttonClose_Click(object sender, EventArgs e)
         {
-            ITransaction transaction = Correspondence.NHiber.Home.Instance.StartTransaction();
+            ITransaction transaction = NORROTO.NHiber.Home.Instance.StartTransaction();
             try
             {
                 base.document.StartEdit(transaction);
@@ -59,11 +60,11 @@ namespace Correspondence
                 bool flag = Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode);
                 // Local fields are updated only after the server reports a successful signature,
                 // using the details read back from it.
-                if (flag && Client.Client.SignServiceDoc(Correspondence.NHiber.Home.Instance, base.document.id_ServiceDoc, base.document.To, this))
+                if (flag && Client.Client.SignServiceDoc(NORROTO.NHiber.Home.Instance, base.document.id_ServiceDoc, base.document.To, this))
                 {
                     IServiceDocDetails serviceDocDetails = Client.Client.connection.GetServiceDocDetails(base.document.id_ServiceDoc, base.document.To.id_User);
-                    string str = Client.Converter.ConvertSignatureList(Correspondence.NHiber.Home.Instance, serviceDocDetails.Signatures, null);
-                    ITransaction transaction = Correspondence.NHiber.Home.Instance.StartTransaction();
+                    string str = Client.Converter.ConvertSignatureList(NORROTO.NHiber.Home.Instance, serviceDocDetails.Signatures, null);
+                    ITransaction transaction = NORROTO.NHiber.Home.Instance.StartTransaction();
                     try
                     {
                         base.document.StartEdit(transaction);
@@ -90,7 +91,7 @@ namespace Correspondence
         private void linklabelLetter_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             FormOutcoming form = new FormOutcoming();
-            form.DataLoad(((IGetInSessionHome) Correspondence.NHiber.Home.Instance).GetLetterInSession(base.document.Letter));
+            form.DataLoad(((IGetInSessionHome) NORROTO.NHiber.Home.Instance).GetLetterInSession(base.document.Letter));
             form.ReadOnly = true;
             form.ShowDialog(this);
         }

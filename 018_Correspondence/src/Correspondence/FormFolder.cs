@@ -1,8 +1,9 @@
 namespace Correspondence
 {
+    using NORROTO;
     using Correspondence.Controllers;
-    using Correspondence.FO;
-    using Correspondence.NHiber;
+    using NORROTO.FO;
+    using NORROTO.NHiber;
     using GALRIRIX.BLL;
     using GALRIRIX.Filters.Controls;
     using GALRIRIX.Filters.GUI;
@@ -102,7 +103,7 @@ namespace Correspondence
 
         private IGroupBase GetClientGroup(string refresh)
         {
-            return Correspondence.NHiber.Home.Instance.GetClientGroup(refresh);
+            return NORROTO.NHiber.Home.Instance.GetClientGroup(refresh);
         }
     }
 }

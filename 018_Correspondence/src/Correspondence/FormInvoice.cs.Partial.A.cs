@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -15,7 +16,7 @@ namespace Correspondence
     /// <summary>
     /// Форма отправки документа-счета на оплату по контурному п.я.
     /// </summary>
-    public class FormInvoice : Properties
+    public class FormInvoice : GALRIRIX.FormInvoice.UI.Properties
     {
         #region Переменные
         /// <summary>

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -20,7 +21,7 @@ namespace Correspondence
     /// <summary>
     /// Форма редактирования/создания(просмотра) исходящего.
     /// </summary>
-    public class FormOutcoming : Properties
+    public class FormOutcoming : GALRIRIX.Outcoming.UI.Properties
     {
         #region Переменные
         private ILog log = LogManager.GetLogger(typeof(FormOutcoming));

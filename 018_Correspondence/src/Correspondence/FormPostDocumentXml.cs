@@ -1,3 +1,4 @@
+using NORROTO;
 using System.Windows.Forms;
 using GALRIRIX.Common.UI;
 using GALRIRIX.PostAttachmentXml.UI;
@@ -5,7 +6,7 @@ using NORROTO.Mock;
 
 namespace Correspondence
 {
-    public class FormPostDocumentXml : Properties
+    public class FormPostDocumentXml : GALRIRIX.PostAttachmentXml.UI.Properties
     {
         public FormPostDocumentXml()
         {

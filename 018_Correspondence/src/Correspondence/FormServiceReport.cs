@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ namespace Correspondence
 	/// Редактор отчетов (настраиваемых писем)
 	/// </summary>
 	public class FormServiceReport
-		: Properties
+		: GALRIRIX.ServiceReport.UI.Properties
 	{
 		private ILog _log
 			= LogManager.GetLogger(typeof(FormServiceReport));

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Windows;
 using System.Windows.Forms;
@@ -18,7 +19,7 @@ namespace Correspondence
 	/// <summary>
 	/// Окно настройки пользователя
 	/// </summary>
-	public class FormUser : Properties
+	public class FormUser : GALRIRIX.User.UI.Properties
 	{
 		private static ILog _log
 		= LogManager.GetLogger(typeof(FormUser));

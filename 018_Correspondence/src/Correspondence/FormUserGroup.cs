@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using NORROTO.NHiber;
 using NORROTO.FO;
@@ -14,7 +15,7 @@ namespace Correspondence
 	/// <summary>
 	/// Окно настройки группы пользователей.
 	/// </summary>
-	public class FormUserGroup : Properties
+	public class FormUserGroup : GALRIRIX.UserGroup.UI.Properties
 	{
 		private ILog _log = LogManager.GetLogger(typeof(FormUserGroup));
 

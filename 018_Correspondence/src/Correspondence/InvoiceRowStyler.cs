@@ -1,3 +1,4 @@
+using NORROTO;
 using Xceed.Grid;
 using System.Drawing;
 using System.Collections;

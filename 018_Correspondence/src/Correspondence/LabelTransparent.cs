@@ -1,3 +1,4 @@
+using NORROTO;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Text;

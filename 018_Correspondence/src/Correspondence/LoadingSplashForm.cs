@@ -1,5 +1,6 @@
 namespace Correspondence
 {
+    using NORROTO;
     using GALRIRIX.Common.Controls;
     using System;
     using System.Drawing;

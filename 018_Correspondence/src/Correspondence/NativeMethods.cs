@@ -1,5 +1,6 @@
 namespace Correspondence
 {
+    using NORROTO;
     using System;
     using System.Runtime.InteropServices;
 

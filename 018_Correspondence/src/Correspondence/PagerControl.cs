@@ -1,3 +1,4 @@
+using NORROTO;
 using System.Drawing;
 using System.Windows.Forms;
 using Xceed.Grid;

@@ -1,5 +1,6 @@
 namespace Correspondence
 {
+    using NORROTO;
     using Correspondence.Views;
     using log4net;
     using GALRIRIX.Common;

@@ -1,5 +1,6 @@
 namespace Correspondence
 {
+    using NORROTO;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -20,7 +21,7 @@ namespace Correspondence
 
         private void OnFormLoad(object sender, EventArgs e)
         {
-            string str = "NORROTO.Views.Resources.splash.png";
+            string str = "Correspondence.Views.Resources.splash.png";
             this.log.Debug("get manifest resource stream for \"" + str + "\"");
             // Loaded from this assembly's embedded resources; if the name does not match, the
             // stream is null and the Bitmap constructor throws.

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,7 +10,7 @@ using log4net;
 using NORROTO.FO;
 using NORROTO.NHiber;
 using NORROTO.UIBase;
-using NORROTO.Views;
+using Correspondence.Views;
 using GALRIRIX.BLL;
 using GALRIRIX.Common;
 
@@ -281,7 +282,7 @@ internal class SettingsForm : Form
 		SettingsForm frm = new SettingsForm( objHome );
 		// The constructor has already built the static sortOrder, so the views receive the same
 		// object that this dialog edits.
-		NORROTO.Views.BaseContentView.sortOrder = sortOrder;
+		Correspondence.Views.BaseContentView.sortOrder = sortOrder;
 
 		return frm.ShowDialog( owner ); 
 	}
@@ -1145,12 +1146,12 @@ internal class SettingsForm : Form
 	/// </summary>
 	private void SetDefultSortOrder()
 	{
-		sortOrderInfoContact.SetInfo( "Адресная книга", NORROTO.Views.ContactContentView.SDefaultColumns, GetType( "Адресная книга" ), new EventHandler( SettingTimetime_CheckedChanged ) );
-		sortOrderInfoLetter.SetInfo( "Отправленные", NORROTO.Views.LetterContentView.SDefaultColumns, GetType( "Отправленные" ), new EventHandler( SettingTimetime_CheckedChanged ) );
-		sortOrderInfoIncoming.SetInfo( "Входящие", NORROTO.Views.IncomingContentView.SDefaultColumns, GetType( "Входящие" ), new EventHandler( SettingTimetime_CheckedChanged ) );
-		sortOrderInfoArchiveLetter.SetInfo( "Архив писем", NORROTO.Views.ArchiveLetterContentView.SDefaultColumns, GetType( "Архив писем" ), new EventHandler( SettingTimetime_CheckedChanged ) );
-		sortOrderInfoReport.SetInfo( "Отчеты", NORROTO.Views.ReportContentView.SDefaultColumns, GetType( "Отчеты" ), new EventHandler( SettingTimetime_CheckedChanged ) );
-		sortOrderInfoAllLetter.SetInfo( "Все письма", NORROTO.Views.AllLetterContentView.SDefaultColumns, GetType( "Все письма" ), new EventHandler( SettingTimetime_CheckedChanged ) );
+		sortOrderInfoContact.SetInfo( "Адресная книга", Correspondence.Views.ContactContentView.SDefaultColumns, GetType( "Адресная книга" ), new EventHandler( SettingTimetime_CheckedChanged ) );
+		sortOrderInfoLetter.SetInfo( "Отправленные", Correspondence.Views.LetterContentView.SDefaultColumns, GetType( "Отправленные" ), new EventHandler( SettingTimetime_CheckedChanged ) );
+		sortOrderInfoIncoming.SetInfo( "Входящие", Correspondence.Views.IncomingContentView.SDefaultColumns, GetType( "Входящие" ), new EventHandler( SettingTimetime_CheckedChanged ) );
+		sortOrderInfoArchiveLetter.SetInfo( "Архив писем", Correspondence.Views.ArchiveLetterContentView.SDefaultColumns, GetType( "Архив писем" ), new EventHandler( SettingTimetime_CheckedChanged ) );
+		sortOrderInfoReport.SetInfo( "Отчеты", Correspondence.Views.ReportContentView.SDefaultColumns, GetType( "Отчеты" ), new EventHandler( SettingTimetime_CheckedChanged ) );
+		sortOrderInfoAllLetter.SetInfo( "Все письма", Correspondence.Views.AllLetterContentView.SDefaultColumns, GetType( "Все письма" ), new EventHandler( SettingTimetime_CheckedChanged ) );
 	}
 
 	/// <summary>

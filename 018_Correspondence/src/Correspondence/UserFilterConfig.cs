@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -66,10 +67,10 @@ namespace Correspondence
 
                     // A delete exception carries a readable message, which is shown to the user
                     // and logged as well.
-                    if (exception is Correspondence.NHiber.DeleteException)
+                    if (exception is NORROTO.NHiber.DeleteException)
                     {
-                        Alert.Error(owner, string.Format("Ошибка при сохранении настроек: {0}", ((Correspondence.NHiber.DeleteException)exception).description.ReadableMessage), exception);
-                        logger.Error(((Correspondence.NHiber.DeleteException)exception).description.ReadableMessage);
+                        Alert.Error(owner, string.Format("Ошибка при сохранении настроек: {0}", ((NORROTO.NHiber.DeleteException)exception).description.ReadableMessage), exception);
+                        logger.Error(((NORROTO.NHiber.DeleteException)exception).description.ReadableMessage);
                     }
                     else
                         Alert.Error(owner, "Ошибка при сохранении настроек", exception);

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Drawing;
 using System.Collections;

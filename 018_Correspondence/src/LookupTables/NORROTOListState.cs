@@ -1,13 +1,14 @@
+using NORROTO;
 using System;
 using System.Collections;
-using Correspondence.NHiber;
+using NORROTO.NHiber;
 using Correspondence.Navigators;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.UIProcess;
 using GALRIRIX.UIProcess.Config;
 using Xceed.Grid;
-using Correspondence.FO;
-using Correspondence.GridSettings;
+using NORROTO.FO;
+using NORROTO.GridSettings;
 using Correspondence.Client.Tools;
 using GALRIRIX.UIProcess.AppExtension;
 
@@ -103,7 +104,7 @@ namespace Correspondence.Views
 		/// Заглушка, используемая для предотвращения обращения по null
 		/// </summary>
 		private static readonly ArrayList emptySelection = new ArrayList();
-		private Correspondence.NHiber.GridInfo gridInfo;
+		private NORROTO.NHiber.GridInfo gridInfo;
 		#region Current Item
 		private object data_CurItem;
 		
@@ -142,7 +143,7 @@ namespace Correspondence.Views
 
 
 		
-		internal Correspondence.NHiber.GridInfo GridInfo
+		internal NORROTO.NHiber.GridInfo GridInfo
 		{
 			get { return gridInfo; }
 			set { gridInfo = value; }

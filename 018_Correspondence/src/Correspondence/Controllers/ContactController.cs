@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +11,7 @@ using NORROTO.NHiber.Util;
 
 using Correspondence.Navigators;
 using NORROTO.UIBase;
-using NORROTO.Views;
+using Correspondence.Views;
 using NORROTO.Kernel;
 using ImportExport.Util;
 using GALRIRIX.Common;

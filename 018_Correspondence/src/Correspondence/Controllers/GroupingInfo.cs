@@ -1,3 +1,4 @@
+using NORROTO;
 using GALRIRIX.Economic.Subjects;
 using GALRIRIX.Common.UI;
 

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,11 +17,11 @@ using GALRIRIX.Filters.Impl;
 using GALRIRIX.Filters.GUI;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.NhibernateCore;
-using Action = Correspondence.UIBase.Action;
-using EmptyAction = Correspondence.UIBase.EmptyAction;
+using Action = NORROTO.UIBase.Action;
+using EmptyAction = NORROTO.UIBase.EmptyAction;
 using Correspondence.BLL.Converter;
-using Correspondence.FO;
-using DefaultCommand = Correspondence.UIBase.DefaultCommand;
+using NORROTO.FO;
+using DefaultCommand = NORROTO.UIBase.DefaultCommand;
 using Correspondence.Navigators;
 
 namespace Correspondence.Controllers
@@ -109,11 +110,11 @@ namespace Correspondence.Controllers
             }
         }
 
-        protected override Correspondence.FO.BaseFO BFilter
+        protected override NORROTO.FO.BaseFO BFilter
         {
             get
             {
-                return Correspondence.FO.LetterFO.Instance;
+                return NORROTO.FO.LetterFO.Instance;
             }
         }
 
@@ -379,7 +380,7 @@ namespace Correspondence.Controllers
                     // This assumes every letter is an NHibernate ILetterProxy. Any other
                     // implementation throws InvalidCastException here, and that exception rolls
                     // back the whole batch.
-                    System.Collections.IList idrLetters = _home.GetLetterRecipientByLetter(((Correspondence.NHiber.ILetterProxy)letter).LetterId);
+                    System.Collections.IList idrLetters = _home.GetLetterRecipientByLetter(((NORROTO.NHiber.ILetterProxy)letter).LetterId);
                     foreach (ILetterRecipient idrLetter in idrLetters)
                         idrLetter.Delete(transaction);
 
@@ -401,10 +402,10 @@ namespace Correspondence.Controllers
                 foreach (ILetter letter in col)
                     errlist += string.IsNullOrEmpty(errlist) ? letter.id_Message : ", " + letter.id_Message;
                 log.Error(string.Format("Ошибка при удалении сообщений: {0}", errlist));
-                if (ex is Correspondence.NHiber.DeleteException)
+                if (ex is NORROTO.NHiber.DeleteException)
                 {
-                    GALRIRIX.Common.Alert.Error(this.MainForm, string.Format("Ошибка при удалении сообщений: {0}", ((Correspondence.NHiber.DeleteException)ex).description.ReadableMessage), ex);
-                    log.Error(((Correspondence.NHiber.DeleteException)ex).description.ReadableMessage);
+                    GALRIRIX.Common.Alert.Error(this.MainForm, string.Format("Ошибка при удалении сообщений: {0}", ((NORROTO.NHiber.DeleteException)ex).description.ReadableMessage), ex);
+                    log.Error(((NORROTO.NHiber.DeleteException)ex).description.ReadableMessage);
                 }
                 else
                     GALRIRIX.Common.Alert.Error(this.MainForm, "Ошибка при удалении сообщений", ex);

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,17 +23,17 @@ namespace Correspondence.Controllers
         /// The side-panel sections. Some of them use literal command strings, which CommandToPage
         /// does not map, so those go to the base controller.
         /// </summary>
-        private static UIBase.ExtendedAction[] MainSections = new Correspondence.UIBase.ExtendedAction[]
+        private static UIBase.ExtendedAction[] MainSections = new NORROTO.UIBase.ExtendedAction[]
                                                                    {
-                                                                       new Correspondence.UIBase.ExtendedAction("Новый отчет", "AddOutcomingSReport", 0),
-                                                                       new Correspondence.UIBase.ExtendedAction("Отчеты", MainCommands.ReportCommand, 1),
-                                                                       new Correspondence.UIBase.ExtendedAction("Новое письмо", "AddOutcoming", 2),
-                                                                       new Correspondence.UIBase.ExtendedAction("Входящие", MainCommands.IncomingCommand, 3),
-                                                                       new Correspondence.UIBase.ExtendedAction("Отправленные", MainCommands.LetterCommand, 4),
-                                                                       new Correspondence.UIBase.ExtendedAction("Архив писем", MainCommands.ArchiveLetterCommand, 5),
-                                                                       new Correspondence.UIBase.ExtendedAction("Адресная книга", MainCommands.ContactCommand,6),
-                                                                       new Correspondence.UIBase.ExtendedAction("Доставить", "Synchronization", 7),
-                                                                       new Correspondence.UIBase.ExtendedAction("Все письма", MainCommands.AllLetterCommand, 8)
+                                                                       new NORROTO.UIBase.ExtendedAction("Новый отчет", "AddOutcomingSReport", 0),
+                                                                       new NORROTO.UIBase.ExtendedAction("Отчеты", MainCommands.ReportCommand, 1),
+                                                                       new NORROTO.UIBase.ExtendedAction("Новое письмо", "AddOutcoming", 2),
+                                                                       new NORROTO.UIBase.ExtendedAction("Входящие", MainCommands.IncomingCommand, 3),
+                                                                       new NORROTO.UIBase.ExtendedAction("Отправленные", MainCommands.LetterCommand, 4),
+                                                                       new NORROTO.UIBase.ExtendedAction("Архив писем", MainCommands.ArchiveLetterCommand, 5),
+                                                                       new NORROTO.UIBase.ExtendedAction("Адресная книга", MainCommands.ContactCommand,6),
+                                                                       new NORROTO.UIBase.ExtendedAction("Доставить", "Synchronization", 7),
+                                                                       new NORROTO.UIBase.ExtendedAction("Все письма", MainCommands.AllLetterCommand, 8)
                                                                    };
 
         public override System.Collections.ICollection Sections
@@ -52,17 +53,17 @@ namespace Correspondence.Controllers
             switch (command)
             {
                 case MainCommands.ContactCommand:
-                    return Correspondence.UIBase.Tasks.CONTACT_PAGE;
+                    return NORROTO.UIBase.Tasks.CONTACT_PAGE;
                 case MainCommands.LetterCommand:
-                    return Correspondence.UIBase.Tasks.LETTER_PAGE;
+                    return NORROTO.UIBase.Tasks.LETTER_PAGE;
                 case MainCommands.IncomingCommand:
-                    return Correspondence.UIBase.Tasks.INCOMING_PAGE;
+                    return NORROTO.UIBase.Tasks.INCOMING_PAGE;
                 case MainCommands.AllLetterCommand:
-                    return Correspondence.UIBase.Tasks.ALLLETTER_PAGE;
+                    return NORROTO.UIBase.Tasks.ALLLETTER_PAGE;
                 case MainCommands.ArchiveLetterCommand:
-                    return Correspondence.UIBase.Tasks.ARCHIVELETTER_PAGE;
+                    return NORROTO.UIBase.Tasks.ARCHIVELETTER_PAGE;
                 case MainCommands.ReportCommand:
-                    return Correspondence.UIBase.Tasks.REPORT_PAGE;
+                    return NORROTO.UIBase.Tasks.REPORT_PAGE;
                 default:
                     return null;
             }
@@ -89,17 +90,17 @@ namespace Correspondence.Controllers
                 switch (command)
                 {
                     case MainCommands.ContactCommand:
-                        return curpage == Correspondence.UIBase.Tasks.CONTACT_PAGE;
+                        return curpage == NORROTO.UIBase.Tasks.CONTACT_PAGE;
                     case MainCommands.LetterCommand:
-                        return curpage == Correspondence.UIBase.Tasks.LETTER_PAGE;
+                        return curpage == NORROTO.UIBase.Tasks.LETTER_PAGE;
                     case MainCommands.IncomingCommand:
-                        return curpage == Correspondence.UIBase.Tasks.INCOMING_PAGE;
+                        return curpage == NORROTO.UIBase.Tasks.INCOMING_PAGE;
                     case MainCommands.AllLetterCommand:
-                        return curpage == Correspondence.UIBase.Tasks.ALLLETTER_PAGE;
+                        return curpage == NORROTO.UIBase.Tasks.ALLLETTER_PAGE;
                     case MainCommands.ArchiveLetterCommand:
-                        return curpage == Correspondence.UIBase.Tasks.ARCHIVELETTER_PAGE;
+                        return curpage == NORROTO.UIBase.Tasks.ARCHIVELETTER_PAGE;
                     case MainCommands.ReportCommand:
-                        return curpage == Correspondence.UIBase.Tasks.REPORT_PAGE;
+                        return curpage == NORROTO.UIBase.Tasks.REPORT_PAGE;
                 }
             return base.IsCommandChecked(command);
         }

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,10 +11,11 @@ using GALRIRIX.Common.UI;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.Filters.UserDefined;
 using GALRIRIX.UIProcess;
+using IController = GALRIRIX.Common.UI.IController;
 using GALRIRIX.UIProcess.Config;
-using Correspondence.Common;
-using Correspondence.FO;
-using Correspondence.UIBase;
+using NORROTO.Common;
+using NORROTO.FO;
+using NORROTO.UIBase;
 using Correspondence.Views;
 using LookupTables;
 
@@ -61,7 +63,7 @@ namespace Correspondence.Controllers
 			get { return UserFilter.Instance; }
 		}
 
-		public virtual Correspondence.UIBase.Action[] SortingFields
+		public virtual NORROTO.UIBase.Action[] SortingFields
 		{
 			get { return null; }
 		}
@@ -135,13 +137,13 @@ namespace Correspondence.Controllers
 		{
 			// Only PrimaryActions is searched, and this base returns null, so the loop does
 			// nothing unless a subclass overrides it with an Action array.
-			foreach (Correspondence.UIBase.Action[] actions in new ICollection[] { PrimaryActions })
+			foreach (NORROTO.UIBase.Action[] actions in new ICollection[] { PrimaryActions })
 			{
 				if (actions == null)
 					continue;
 				// The first enabled action bound to the default command wins and the search stops,
 				// so action order decides ties.
-				foreach (Correspondence.UIBase.Action a in actions)
+				foreach (NORROTO.UIBase.Action a in actions)
 					if (a.DefaultCmd == command && IsCommandEnabled(a.Command))
 					{
 						DoCommand(a.Command);

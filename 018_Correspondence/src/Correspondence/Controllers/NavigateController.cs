@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -8,10 +9,10 @@ using GALRIRIX.UIProcess;
 
 using Correspondence.Views;
 using Correspondence.Navigators;
-using Correspondence.FO;
+using NORROTO.FO;
 using GALRIRIX.Filters.Interface;
-using Correspondence.NHiber;
-using Correspondence.UIBase;
+using NORROTO.NHiber;
+using NORROTO.UIBase;
 
 namespace Correspondence.Controllers
 {

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Drawing;
@@ -16,21 +17,18 @@ using GALRIRIX.Common.Ex;
 
 using log4net;
 
-using Correspondence.UIBase;
+using NORROTO.UIBase;
 using Correspondence.BisinessLogic;
-using Correspondence.UIBase.Mail;
+using NORROTO.UIBase.Mail;
 using Correspondence.Views;
-using Correspondence.FO;
-using Correspondence.NHiber;
-using Correspondence.NHiber.Associations;
-using Correspondence.Ogregate;
-using Correspondence.NHiber.Exceptions;
-using Correspondence.Contact;
+using NORROTO.FO;
+using NORROTO.NHiber;
+using NORROTO.NHiber.Associations;
+using NORROTO.NHiber.Exceptions;
 using Correspondence.Controllers;
 using Correspondence.Navigators;
-using Correspondence.Data;
 
-using Action = Correspondence.UIBase.Action;
+using Action = NORROTO.UIBase.Action;
 
 namespace Correspondence.Controllers
 {

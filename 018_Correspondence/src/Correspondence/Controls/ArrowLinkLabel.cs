@@ -1,9 +1,10 @@
+using NORROTO;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Correspondence.Controllers;
-using Correspondence.UIBase;
+using NORROTO.UIBase;
 
 namespace Correspondence.Controls
 {
@@ -296,7 +297,7 @@ namespace Correspondence.Controls
         /// Получить действие
         /// </summary>
         /// <returns>Действие</returns>
-        public Correspondence.UIBase.Action GetAction()
+        public NORROTO.UIBase.Action GetAction()
         {
             // Folder steps become delegate actions; controller steps become command actions with
             // the same text.
@@ -305,7 +306,7 @@ namespace Correspondence.Controls
                 return new DelegateAction(lnkGoto.Text, eventhandler, folder);
             }
 
-            return new Correspondence.UIBase.Action(lnkGoto.Text, _Command);
+            return new NORROTO.UIBase.Action(lnkGoto.Text, _Command);
         }
 
         /// <summary>

@@ -1,10 +1,11 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Correspondence.Controllers;
-using Correspondence.UIBase;
+using NORROTO.UIBase;
 using Correspondence.Navigators;
 using Correspondence.Views;
 using LookupTables;

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Windows.Forms;
 
@@ -10,19 +11,16 @@ using GALRIRIX.UIProcess;
 using GALRIRIX.UIBaseApp;
 using GALRIRIX.Commons;
 
-using Correspondence.UIBase;
-using Correspondence.Contact;
-using Correspondence.FO;
-using Correspondence.Ogregate;
+using NORROTO.UIBase;
+using NORROTO.FO;
 using Correspondence.Views;
-using Correspondence.UIBase.Mail;
-using Correspondence.NHiber;
-using Correspondence.NHiber.Implementations;
-using Correspondence.NHiber.Associations;
-using Correspondence.NHiber.Filters;
-using Correspondence.Data;
+using NORROTO.UIBase.Mail;
+using NORROTO.NHiber;
+using NORROTO.NHiber.Implementations;
+using NORROTO.NHiber.Associations;
+using NORROTO.NHiber.Filters;
 
-using Action = Correspondence.UIBase.Action;
+using Action = NORROTO.UIBase.Action;
 
 namespace Correspondence.Navigators
 {

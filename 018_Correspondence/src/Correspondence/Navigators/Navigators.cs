@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +8,7 @@ using GALRIRIX.Filters.Impl;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.UIProcess;
 using GALRIRIX.UIProcess.Extend;
-using Correspondence.UIBase;
+using NORROTO.UIBase;
 using Correspondence.Views;
 namespace Correspondence.Navigators
 {

@@ -1,5 +1,6 @@
 namespace Correspondence.Views
 {
+    using NORROTO;
     using System;
     using System.Collections;
     using System.Collections.Generic;

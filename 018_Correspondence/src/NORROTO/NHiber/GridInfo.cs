@@ -19,7 +19,7 @@ namespace NORROTO.NHiber
             ArrayList list = new ArrayList();
             foreach (Correspondence.ColumnInfo ci in Columns)
             {
-                Correspondence.GridSettings.ColumnInfo nci = new Correspondence.GridSettings.ColumnInfo();
+                NORROTO.GridSettings.ColumnInfo nci = new NORROTO.GridSettings.ColumnInfo();
                 nci.FieldName = ci.FieldName;
                 nci.Title = ci.Title;
                 nci.Visible = ci.Visible;
@@ -39,7 +39,7 @@ namespace NORROTO.NHiber
         {
             if (newColumns == null)
                 return;
-            foreach (Correspondence.GridSettings.ColumnInfo ci in newColumns)
+            foreach (NORROTO.GridSettings.ColumnInfo ci in newColumns)
             {
                 // A stored FieldName that no longer matches a column gives whatever
                 // GetColumnByName returns for an unknown name.
