@@ -8,11 +8,8 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
-using NORROTO.Client;
 using NORROTO.Common;
 using NORROTO.NHiber;
-using NORROTO.SystemModelUI;
-using NORROTO.UIFilter;
 using Correspondence.Views;
 using log4net;
 using GALRIRIX.Common;
@@ -212,9 +209,9 @@ namespace NORROTO
             // file so another database can be chosen.
             switch (hu.NeedUpdate(RunFilePath))
             {
-                case HomeUpdate.Update.NotNeed:
+                case HomeUpdate.Update.NotNeedUpdate:
                     break;
-                case HomeUpdate.Update.DBFileVersionLow:
+                case HomeUpdate.Update.NeedUpdateDB:
                     if (!SplashController.AlertYesNoSplash("Требуется обновление базы данных. Продолжить?"))
                         return false;
                     // A read-only file is detected before the upgrade. The hint is added only to
@@ -229,7 +226,7 @@ namespace NORROTO
                         return false;
                     }
                     break;
-                case HomeUpdate.Update.DBFileVersionHigh:
+                case HomeUpdate.Update.NeedUpdateProgram:
                     Global.InitDBState = InitDBState.NoFile;
                     return InitializeHomeIfNotValidDBFile(isStartMainTask, settings,
                                                    @""" предназначена для более свежей версии программы. Пожалуйста, укажите путь к файлу с корректной базой данных.");
@@ -340,7 +337,7 @@ namespace NORROTO
                     return;
                 }
                 
-                formAuth.DataSave(out Global.certificate, out url);
+                formAuth.DataSave(ref Global.certificate, ref url);
 
                 // The chosen address goes to both the client and the settings. The settings are
                 // written to disk only after authentication succeeds.

@@ -95,7 +95,7 @@ namespace Correspondence
 
         private void OnCellDoubleClick(object sender, EventArgs e)
         {
-            controller.DoDefaultCommand(DefaultCommand.OpenDetailCommand);
+            controller.DoDefaultCommand(DefaultCommand.Open);
         }
 
         private void ResetSelection(bool selectThis)

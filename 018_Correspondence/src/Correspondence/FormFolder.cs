@@ -103,7 +103,7 @@ namespace Correspondence
 
         private IGroupBase GetClientGroup(string refresh)
         {
-            return NORROTO.NHiber.Home.Instance.GetClientGroup(refresh);
+            return this.isClientGroup ? (IGroupBase)NORROTO.NHiber.Home.Instance.GetClientGroup(refresh) : NORROTO.NHiber.Home.Instance.GetLetterGroup(refresh);
         }
     }
 }

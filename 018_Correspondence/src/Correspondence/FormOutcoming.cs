@@ -634,7 +634,7 @@ namespace Correspondence
 
         private void linkAddRecipientClicked(object sender, EventArgs e)
         {
-            FormCntrLookup form = FormCntrLookup.CreateAllowCreateAndShowSender();
+            FormCntrLookup form = FormCntrLookup.CreateShowAll();
             if (form.ShowDialog() == DialogResult.OK && form.SelectedEm != null)
             {
                 IFolderable em = form.SelectedEm;

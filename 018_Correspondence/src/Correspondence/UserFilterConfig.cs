@@ -29,7 +29,7 @@ namespace Correspondence
 
             //----- Конфигурирование фильтров -----
             UserFilter.ApplicationName = "SelnoRia\\NORROTO";
-            UserFilter.UserFilterTypeEnum = typeof(ListKind);
+            UserFilter.UserFilterTypeEnum = typeof(NORROTO.Controllers.NORROTOListController.ControllerKind);
             UserFilter.FormForAlert = SplashController.Splash;
             System.Collections.IList list = home.Settings;
             // With no settings record the filters start empty; with several, the last record is

@@ -87,11 +87,9 @@ namespace Correspondence
 			Init_Handlers();
 			FormHelper.FixFormIcon(this);
 
-			// The sort and grouping pages are taken out of the tab control here, so only the
-			// visible-columns page is shown. Any page index applied later counts only the pages
-			// still in the control.
+			// The sort page is taken out of the tab control here; the grouping page stays at
+			// index 1, the page that the grouping commands ask for.
 			tabMain.TabPages.Remove(tpSort);
-			tabMain.TabPages.Remove(tpGroupColumn);
 		}
 		private void DoInit(DialogToolGridArguments args)
 		{

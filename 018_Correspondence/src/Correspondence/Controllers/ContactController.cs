@@ -109,7 +109,7 @@ namespace Correspondence.Controllers {
         if (SettingsHelper.IsVisibleGroupView == false) {
           return MyState.CurrentContact == null || !MyState.CurrentContact.IsGroup
                      ? null
-                     : MyState.CurrentContact as ILetterGroup;
+                     : MyState.CurrentContact as IGroupBase;
         }
         return MyState.CurrentGroup;
       }

@@ -62,7 +62,7 @@ namespace Correspondence.Controllers {
           new Action("Отметить как прочитанное", IncomingCommands.ReadCommand, ""),
                     new Action("Отметить как непрочитанное", IncomingCommands.UnReadCommand, ""),
            new EmptyAction(),
-          new Action(TextCmdAttachmentsSave, IncomingCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.SaveAttachments),
+          new Action(TextCmdAttachmentsSave, IncomingCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentSave),
            new EmptyAction(),
           new Action("Переместить сообщение в архив", IncomingCommands.MoveToArchiveCommand, "moveto.png"),
           new Action("Копировать в папку…", IncomingCommands.CopyToGroupCommand, "copy_to_folder.png"),
@@ -224,14 +224,14 @@ namespace Correspondence.Controllers {
     }
 
     /// <summary>
-    /// Open and SaveAttachments are routed through DoCommand, so they share the action paths.
+    /// Open and AttachmentSave are routed through DoCommand, so they share the action paths.
     /// </summary>
     public override void DoDefaultCommand(DefaultCommand command) {
       if (command == DefaultCommand.Open) {
         DoCommand(IncomingCommands.EditCommand);
         return;
       }
-      if (command == DefaultCommand.SaveAttachments) {
+      if (command == DefaultCommand.AttachmentSave) {
         DoCommand(IncomingCommands.AttachmentsSaveCommand);
         return;
       }

@@ -42,9 +42,9 @@ namespace Correspondence.Controllers
             {
                 return new Action[]
                 {
-                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentsSave),
+                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentSave),
                     new Action("Создать протокол проверки", ReportCommands.CreateSubLetterCommand, "protocol_new.png", DefaultCommand.CreateSubLetter),
-                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Edit, new Font("Tahoma", 8.25f, FontStyle.Bold)),
+                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Open, new Font("Tahoma", 8.25f, FontStyle.Bold)),
                     new Action("Удалить", ReportCommands.DeleteCommand, "delete.png", DefaultCommand.Delete),
                     new EmptyAction(),
                     new Action("Создать папку", ReportCommands.AddGroupCommand, "folder_add.png", DefaultCommand.None),
@@ -66,14 +66,14 @@ namespace Correspondence.Controllers
                 return new Action[]
                 {
                     new Action("Создать протокол проверки", ReportCommands.CreateSubLetterCommand, "protocol_new.png", DefaultCommand.CreateSubLetter),
-                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Edit, new Font("Tahoma", 8.25f, FontStyle.Bold)),
+                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Open, new Font("Tahoma", 8.25f, FontStyle.Bold)),
                     new Action("Обновить", ReportCommands.UpdateCommand, "update.png", DefaultCommand.Update),
                     new Action("Удалить", ReportCommands.DeleteCommand, "delete.png", DefaultCommand.Delete),
                     new EmptyAction(),
                     new Action("Отметить как прочитанное", ReportCommands.ReadCommand, "", DefaultCommand.None),
                     new Action("Отметить как непрочитанное", ReportCommands.UnReadCommand, "", DefaultCommand.None),
                     new EmptyAction(),
-                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentsSave),
+                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentSave),
                     new EmptyAction(),
                     new Action("Переместить сообщение в архив", ReportCommands.MoveToArchiveCommand, "moveto.png", DefaultCommand.None),
                     new Action("Удалить из архива", ReportCommands.DeleteFromArchiveCommand, "delete.png", DefaultCommand.None),
@@ -138,8 +138,7 @@ namespace Correspondence.Controllers
 
         protected override BaseNavigator CreateNavigator()
         {
-            // The report page navigates through LetterNavigator and not ReportNavigator.
-            return new LetterNavigator(PageNavigator);
+            return new ReportNavigator(PageNavigator);
         }
 
         public override bool IsCommandEnabled(string command)
@@ -295,10 +294,10 @@ namespace Correspondence.Controllers
 
         public override void DoDefaultCommand(DefaultCommand command)
         {
-            if (command == DefaultCommand.Edit)
+            if (command == DefaultCommand.Open)
                 DoCommand(ReportCommands.EditCommand);
 
-            else if (command == DefaultCommand.AttachmentsSave)
+            else if (command == DefaultCommand.AttachmentSave)
                 DoCommand(ReportCommands.AttachmentsSaveCommand);
 
             else if (command == DefaultCommand.CreateSubLetter)

@@ -1045,7 +1045,7 @@ namespace Correspondence.Views
             
             // Authenticate can switch Global.OfflineMode through the ref argument. On failure the
             // previous certificate is restored, so a rejected choice does not stay in effect.
-            if( Client.Client.Authenticate( _home, Global.certificate, this, ref user, ref Global.OfflineMode ) )
+            if( Client.Client.Authenticate( _home, Global.certificate, this, out user, out Global.OfflineMode ) )
             {
                 // Сохраняем настройки
                 SettingsHelper.Instance.Save();

@@ -68,11 +68,11 @@ namespace NORROTO.Controllers
 				// EmptyAction becomes a separator.
 				return new Action[]
 						   {
-							   new Action(TextCmdAttachmentsSave, "AttachmentsSave", "save.png", DefaultCommand.AttachmentsSave), 
+							   new Action(TextCmdAttachmentsSave, "AttachmentsSave", "save.png", DefaultCommand.AttachmentSave), 
 							   new Action("Создать счет-фактуру", AllLetterCommands.CommandInvoice, "invoice_new.png", DefaultCommand.Refresh),
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
 							   new Action("Создать протокол проверки", AllLetterCommands.CommandCreateSubLetter, "protocol_new.png", DefaultCommand.CreateFollowupProtocol),
-							   new Action("Открыть", AllLetterCommands.CommandEdit, "edit.png", DefaultCommand.Edit,
+							   new Action("Открыть", AllLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
 							   new Action("Удалить", AllLetterCommands.CommandDelete, "delete.png", DefaultCommand.Delete),
@@ -99,7 +99,7 @@ namespace NORROTO.Controllers
 						   {
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
 							   new Action("Создать протокол проверки", AllLetterCommands.CommandCreateSubLetter, "protocol_new.png", DefaultCommand.CreateFollowupProtocol),
-							   new Action("Открыть", AllLetterCommands.CommandEdit, "edit.png", DefaultCommand.Edit,
+							   new Action("Открыть", AllLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
 							   new Action("Обновить", AllLetterCommands.CommandUpdate, "update.png", DefaultCommand.Refresh),
@@ -108,7 +108,7 @@ namespace NORROTO.Controllers
 							   new Action("Отметить как прочитанное", AllLetterCommands.CommandRead, ""),
 							   new Action("Отметить как непрочитанное", AllLetterCommands.CommandUnRead, ""),
 							   new EmptyAction(),
-							   new Action(TextCmdAttachmentsSave, "AttachmentsSave", "save.png", DefaultCommand.AttachmentsSave),
+							   new Action(TextCmdAttachmentsSave, "AttachmentsSave", "save.png", DefaultCommand.AttachmentSave),
 							   new EmptyAction(),
 							   new Action("Переместить сообщение в архив", AllLetterCommands.CommandMoveToArchive, "moveto.png"),
 							   new Action("Удалить из архива", AllLetterCommands.CommandDeleteFromArchive, "delete.png"),
@@ -355,13 +355,13 @@ namespace NORROTO.Controllers
 		/// </summary>
 		public override void DoDefaultCommand(DefaultCommand command)
 		{
-			if (command == DefaultCommand.Edit)
+			if (command == DefaultCommand.Open)
 			{
 				DoCommand(AllLetterCommands.CommandEdit);
 			}
             else
             {
-				if (command == DefaultCommand.AttachmentsSave)
+				if (command == DefaultCommand.AttachmentSave)
 				{
 					DoCommand(AllLetterCommands.CommandAttachmentsSave);
 				}

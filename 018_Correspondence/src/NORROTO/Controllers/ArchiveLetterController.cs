@@ -50,7 +50,7 @@ namespace NORROTO.Controllers
 			{
 				return new Action[] {
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
-							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Edit,
+							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
 							   new Action("Удалить", ArchiveLetterCommands.CommandDelete, "delete.png", DefaultCommand.Delete),
@@ -71,7 +71,7 @@ namespace NORROTO.Controllers
 		/// </summary>
 		static Action[] m_ContextActions = new Action[] {
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
-							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Edit,
+							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
 							   new Action("Обновить", ArchiveLetterCommands.CommandUpdate, "update.png", DefaultCommand.Refresh),
@@ -270,7 +270,7 @@ namespace NORROTO.Controllers
 
 		public override void DoDefaultCommand(DefaultCommand command)
 		{
-			if (command == DefaultCommand.Edit)
+			if (command == DefaultCommand.Open)
 				DoCommand(ArchiveLetterCommands.CommandEdit);
 			else
 				base.DoDefaultCommand(command);
