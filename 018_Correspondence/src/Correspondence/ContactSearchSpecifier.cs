@@ -1,13 +1,13 @@
 namespace Correspondence
 {
     using NORROTO;
+    using IGroupBase = NORROTO.IGroupBase;
     using App.Navigation;
     using Correspondence.Controllers;
     using NORROTO.FO;
     using NORROTO.Kernel;
     using NORROTO.NHiber;
     using GALRIRIX.BLL;
-    using GALRIRIX.BLL.Subjects;
     using GALRIRIX.Common;
     using GALRIRIX.Common.UI;
     using GALRIRIX.Filters.Common;

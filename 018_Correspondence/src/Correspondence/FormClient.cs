@@ -1,8 +1,9 @@
 namespace Correspondence
 {
     using NORROTO;
+    using IUser = NORROTO.IUser;
+    using IHome = NORROTO.IHome;
     using NORROTO.FO;
-    using Correspondence.Import;
     using NORROTO.Kernel;
     using NORROTO.NHiber;
     using NORROTO.UIBase;
@@ -11,10 +12,7 @@ namespace Correspondence
     using GALRIRIX.Client.UI;
     using GALRIRIX.Common;
     using GALRIRIX.Document.UI;
-    using GALRIRIX.Economic.BLL;
     using GALRIRIX.Folder.UI;
-    using GALRIRIX.LookUp.BLL;
-    using GALRIRIX.UI;
     using System;
     using System.Collections;
     using System.Collections.Generic;

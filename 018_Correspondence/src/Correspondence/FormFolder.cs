@@ -6,11 +6,9 @@ namespace Correspondence
     using NORROTO.NHiber;
     using GALRIRIX.BLL;
     using GALRIRIX.Filters.Controls;
-    using GALRIRIX.Filters.GUI;
     using GALRIRIX.Filters.Interface;
     using GALRIRIX.Filters.UserDefined;
     using GALRIRIX.Folder.UI;
-    using GALRIRIX.LookUp.BLL;
     using System;
     using System.Collections;
     using System.Windows.Forms;

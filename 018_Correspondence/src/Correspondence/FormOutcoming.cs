@@ -1,4 +1,6 @@
 using NORROTO;
+using IUser = NORROTO.IUser;
+using IHome = NORROTO.IHome;
 using System;
 using System.IO;
 using System.Windows.Forms;

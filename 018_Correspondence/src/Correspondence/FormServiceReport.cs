@@ -1,4 +1,5 @@
 using NORROTO;
+using IHome = NORROTO.IHome;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using GALRIRIX.Filters.UserDefined;
 using log4net;
 using GALRIRIX.Common;
-using GALRIRIX.UIBaseApp.Environment;
 using Correspondence.Controllers;
 
 namespace Correspondence

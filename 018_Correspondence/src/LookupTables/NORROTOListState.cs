@@ -9,8 +9,6 @@ using GALRIRIX.UIProcess.Config;
 using Xceed.Grid;
 using NORROTO.FO;
 using NORROTO.GridSettings;
-using Correspondence.Client.Tools;
-using GALRIRIX.UIProcess.AppExtension;
 
 namespace LookupTables
 {

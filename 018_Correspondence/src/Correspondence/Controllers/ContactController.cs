@@ -1,4 +1,6 @@
 using NORROTO;
+using IUser = NORROTO.IUser;
+using IGroupBase = NORROTO.IGroupBase;
 using System;
 using System.Collections;
 using System.Collections.Generic;

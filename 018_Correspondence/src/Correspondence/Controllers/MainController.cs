@@ -8,7 +8,6 @@ using log4net.Config;
 using GALRIRIX.Common;
 using GALRIRIX.UIProcess;
 using GALRIRIX.UIProcess.Config;
-using GALRIRIX.UIProcess.Form;
 using Correspondence.Navigators;
 using Correspondence.Views;
 
@@ -23,7 +22,7 @@ namespace Correspondence.Controllers
         /// The side-panel sections. Some of them use literal command strings, which CommandToPage
         /// does not map, so those go to the base controller.
         /// </summary>
-        private static UIBase.ExtendedAction[] MainSections = new NORROTO.UIBase.ExtendedAction[]
+        private static NORROTO.UIBase.ExtendedAction[] MainSections = new NORROTO.UIBase.ExtendedAction[]
                                                                    {
                                                                        new NORROTO.UIBase.ExtendedAction("Новый отчет", "AddOutcomingSReport", 0),
                                                                        new NORROTO.UIBase.ExtendedAction("Отчеты", MainCommands.ReportCommand, 1),

@@ -33,7 +33,7 @@ namespace Correspondence.Controllers
 			_home = NHiber.Home.Instance;
 		}
 
-		public override System.Collections.ICollection PrimaryActions
+		public virtual System.Collections.ICollection PrimaryActions
 		{
 			get { return null; }
 		}

@@ -7,24 +7,15 @@ using System.Collections.Generic;
 
 using GALRIRIX.Common;
 using GALRIRIX.BLL;
-using GALRIRIX.BLL.Implementations;
 using GALRIRIX.Common.UI;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.NhibernateCore.Filters;
-using GALRIRIX.Filters.GUI;
-using GALRIRIX.LookUp;
-using GALRIRIX.Common.Ex;
 
 using log4net;
 
 using NORROTO.UIBase;
-using Correspondence.BisinessLogic;
-using NORROTO.UIBase.Mail;
 using Correspondence.Views;
 using NORROTO.FO;
 using NORROTO.NHiber;
-using NORROTO.NHiber.Associations;
-using NORROTO.NHiber.Exceptions;
 using Correspondence.Controllers;
 using Correspondence.Navigators;
 

@@ -57,7 +57,7 @@ namespace Correspondence.Controls
         /// <summary>
         /// Делегат для вызова обработчика события
         /// </summary>
-        FormCntrLookup.GroupSelectedHandler eventhandler;
+        FormCntrLookup.ParentGroupHandler eventhandler;
         /// <summary>
         /// Элемента коллекции дерева 
         /// </summary>
@@ -132,7 +132,7 @@ namespace Correspondence.Controls
         /// <param name="eventhandler">Обработчик выбора папки</param>
         /// <param name="folder">Папка</param>
         /// <param name="isHideArrow">Показать/скрыть стрелку</param>
-        internal void LoadGroup(string linkname, FormCntrLookup.GroupSelectedHandler eventhandler, IGroupBase folder, bool isHideArrow)
+        internal void LoadGroup(string linkname, FormCntrLookup.ParentGroupHandler eventhandler, IGroupBase folder, bool isHideArrow)
         {
             lblArrow.Visible = !isHideArrow;
             lnkGoto.Text = linkname;
@@ -253,7 +253,7 @@ namespace Correspondence.Controls
             return control;
         }
 
-        internal static ArrowLinkLabel CreateGroupLabel(string linkname, FormCntrLookup.GroupSelectedHandler eventhandler, IGroupBase folder, bool isHideArrow)
+        internal static ArrowLinkLabel CreateGroupLabel(string linkname, FormCntrLookup.ParentGroupHandler eventhandler, IGroupBase folder, bool isHideArrow)
         {
             ArrowLinkLabel control = new ArrowLinkLabel();
             control.LoadGroup(linkname, eventhandler, folder, isHideArrow);

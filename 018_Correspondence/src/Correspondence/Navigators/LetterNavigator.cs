@@ -5,20 +5,13 @@ using System.Windows.Forms;
 using GALRIRIX.Common;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.BLL;
-using GALRIRIX.BLL.Implementations;
-using GALRIRIX.LookUp;
 using GALRIRIX.UIProcess;
-using GALRIRIX.UIBaseApp;
 using GALRIRIX.Commons;
 
 using NORROTO.UIBase;
 using NORROTO.FO;
 using Correspondence.Views;
-using NORROTO.UIBase.Mail;
 using NORROTO.NHiber;
-using NORROTO.NHiber.Implementations;
-using NORROTO.NHiber.Associations;
-using NORROTO.NHiber.Filters;
 
 using Action = NORROTO.UIBase.Action;
 

@@ -4,10 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GALRIRIX.Common.UI;
-using GALRIRIX.Filters.Impl;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.UIProcess;
-using GALRIRIX.UIProcess.Extend;
 using NORROTO.UIBase;
 using Correspondence.Views;
 namespace Correspondence.Navigators

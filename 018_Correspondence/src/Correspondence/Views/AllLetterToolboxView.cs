@@ -8,7 +8,6 @@ namespace Correspondence.Views
     using NORROTO.UIBase;
 
     using GALRIRIX.Commons;
-    using GALRIRIX.Economic.Subjects.Interface;
     using GALRIRIX.UIProcess;
     using GALRIRIX.UIProcess.Config;
 

@@ -15,7 +15,6 @@ namespace Correspondence.Views
     using LookupTables;
 
     using GALRIRIX.Commons;
-    using GALRIRIX.Economic.Subjects.Interface;
     using GALRIRIX.Filters.Interface;
     using GALRIRIX.UIProcess;
 

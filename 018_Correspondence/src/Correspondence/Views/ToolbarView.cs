@@ -1,4 +1,5 @@
 using NORROTO;
+using IHome = NORROTO.IHome;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,7 +22,6 @@ using GALRIRIX.Filters.Interface;
 using GALRIRIX.Economic.Subjects;
 using ImportExport;
 using KLADR;
-using NORROTO.Forms;
 
 using Xceed.SmartUI;
 using Xceed.SmartUI.Controls.MenuBar;

@@ -7,16 +7,12 @@ using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using NORROTO.UIBase;
 using GALRIRIX.Common.UI;
-using GALRIRIX.NHibernate;
 using System;
-using GALRIRIX.NHibernate.FilterHomeNhibernate;
 using log4net;
 using Correspondence.Views;
 using GALRIRIX.Filters;
 using GALRIRIX.Filters.Interface;
 using NORROTO.FO;
-using GALRIRIX.Filters.NhibernateCore.NhibernateSQLBuilder;
-using NORROTO.Client.Classes;
 using Correspondence;
 using Action = NORROTO.UIBase.Action;
 

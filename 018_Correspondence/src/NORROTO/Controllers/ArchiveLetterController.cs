@@ -9,14 +9,10 @@ using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using NORROTO.UIBase;
 using GALRIRIX.Common.UI;
-using GALRIRIX.NHibernate;
-using GALRIRIX.NHibernate.FilterHomeNhibernate;
 using log4net;
 using NORROTO.FO;
 using GALRIRIX.Filters;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.NhibernateCore.NhibernateSQLBuilder;
-using NORROTO.Client.Classes;
 using Correspondence;
 using Action = NORROTO.UIBase.Action;
 
