@@ -1,3 +1,6 @@
+using NORROTO;
+using IUser = NORROTO.IUser;
+using IGroupBase = NORROTO.IGroupBase;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +13,7 @@ using NORROTO.NHiber.Util;
 
 using Correspondence.Navigators;
 using NORROTO.UIBase;
-using NORROTO.Views;
+using Correspondence.Views;
 using NORROTO.Kernel;
 using ImportExport.Util;
 using GALRIRIX.Common;
@@ -108,7 +111,7 @@ namespace Correspondence.Controllers {
         if (SettingsHelper.IsVisibleGroupView == false) {
           return MyState.CurrentContact == null || !MyState.CurrentContact.IsGroup
                      ? null
-                     : MyState.CurrentContact as ILetterGroup;
+                     : MyState.CurrentContact as IGroupBase;
         }
         return MyState.CurrentGroup;
       }

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +11,7 @@ using NORROTO.NHiber.Util;
 
 using Correspondence.Navigators;
 using NORROTO.UIBase;
-using NORROTO.Views;
+using Correspondence.Views;
 using ImportExport.Util;
 using GALRIRIX.Common;
 using GALRIRIX.Common.UI;
@@ -61,7 +62,7 @@ namespace Correspondence.Controllers {
           new Action("Отметить как прочитанное", IncomingCommands.ReadCommand, ""),
                     new Action("Отметить как непрочитанное", IncomingCommands.UnReadCommand, ""),
            new EmptyAction(),
-          new Action(TextCmdAttachmentsSave, IncomingCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.SaveAttachments),
+          new Action(TextCmdAttachmentsSave, IncomingCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentSave),
            new EmptyAction(),
           new Action("Переместить сообщение в архив", IncomingCommands.MoveToArchiveCommand, "moveto.png"),
           new Action("Копировать в папку…", IncomingCommands.CopyToGroupCommand, "copy_to_folder.png"),
@@ -223,14 +224,14 @@ namespace Correspondence.Controllers {
     }
 
     /// <summary>
-    /// Open and SaveAttachments are routed through DoCommand, so they share the action paths.
+    /// Open and AttachmentSave are routed through DoCommand, so they share the action paths.
     /// </summary>
     public override void DoDefaultCommand(DefaultCommand command) {
       if (command == DefaultCommand.Open) {
         DoCommand(IncomingCommands.EditCommand);
         return;
       }
-      if (command == DefaultCommand.SaveAttachments) {
+      if (command == DefaultCommand.AttachmentSave) {
         DoCommand(IncomingCommands.AttachmentsSaveCommand);
         return;
       }

@@ -1,3 +1,4 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Drawing;
@@ -6,31 +7,19 @@ using System.Collections.Generic;
 
 using GALRIRIX.Common;
 using GALRIRIX.BLL;
-using GALRIRIX.BLL.Implementations;
 using GALRIRIX.Common.UI;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.NhibernateCore.Filters;
-using GALRIRIX.Filters.GUI;
-using GALRIRIX.LookUp;
-using GALRIRIX.Common.Ex;
 
 using log4net;
 
-using Correspondence.UIBase;
-using Correspondence.BisinessLogic;
-using Correspondence.UIBase.Mail;
+using NORROTO.UIBase;
 using Correspondence.Views;
-using Correspondence.FO;
-using Correspondence.NHiber;
-using Correspondence.NHiber.Associations;
-using Correspondence.Ogregate;
-using Correspondence.NHiber.Exceptions;
-using Correspondence.Contact;
+using NORROTO.FO;
+using NORROTO.NHiber;
 using Correspondence.Controllers;
 using Correspondence.Navigators;
-using Correspondence.Data;
 
-using Action = Correspondence.UIBase.Action;
+using Action = NORROTO.UIBase.Action;
 
 namespace Correspondence.Controllers
 {
@@ -44,9 +33,9 @@ namespace Correspondence.Controllers
             {
                 return new Action[]
                 {
-                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentsSave),
+                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentSave),
                     new Action("Создать протокол проверки", ReportCommands.CreateSubLetterCommand, "protocol_new.png", DefaultCommand.CreateSubLetter),
-                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Edit, new Font("Tahoma", 8.25f, FontStyle.Bold)),
+                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Open, new Font("Tahoma", 8.25f, FontStyle.Bold)),
                     new Action("Удалить", ReportCommands.DeleteCommand, "delete.png", DefaultCommand.Delete),
                     new EmptyAction(),
                     new Action("Создать папку", ReportCommands.AddGroupCommand, "folder_add.png", DefaultCommand.None),
@@ -68,14 +57,14 @@ namespace Correspondence.Controllers
                 return new Action[]
                 {
                     new Action("Создать протокол проверки", ReportCommands.CreateSubLetterCommand, "protocol_new.png", DefaultCommand.CreateSubLetter),
-                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Edit, new Font("Tahoma", 8.25f, FontStyle.Bold)),
+                    new Action("Открыть", ReportCommands.EditCommand, "edit.png", DefaultCommand.Open, new Font("Tahoma", 8.25f, FontStyle.Bold)),
                     new Action("Обновить", ReportCommands.UpdateCommand, "update.png", DefaultCommand.Update),
                     new Action("Удалить", ReportCommands.DeleteCommand, "delete.png", DefaultCommand.Delete),
                     new EmptyAction(),
                     new Action("Отметить как прочитанное", ReportCommands.ReadCommand, "", DefaultCommand.None),
                     new Action("Отметить как непрочитанное", ReportCommands.UnReadCommand, "", DefaultCommand.None),
                     new EmptyAction(),
-                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentsSave),
+                    new Action(TextCmdAttachmentsSave, ReportCommands.AttachmentsSaveCommand, "save.png", DefaultCommand.AttachmentSave),
                     new EmptyAction(),
                     new Action("Переместить сообщение в архив", ReportCommands.MoveToArchiveCommand, "moveto.png", DefaultCommand.None),
                     new Action("Удалить из архива", ReportCommands.DeleteFromArchiveCommand, "delete.png", DefaultCommand.None),
@@ -140,8 +129,7 @@ namespace Correspondence.Controllers
 
         protected override BaseNavigator CreateNavigator()
         {
-            // The report page navigates through LetterNavigator and not ReportNavigator.
-            return new LetterNavigator(PageNavigator);
+            return new ReportNavigator(PageNavigator);
         }
 
         public override bool IsCommandEnabled(string command)
@@ -297,10 +285,10 @@ namespace Correspondence.Controllers
 
         public override void DoDefaultCommand(DefaultCommand command)
         {
-            if (command == DefaultCommand.Edit)
+            if (command == DefaultCommand.Open)
                 DoCommand(ReportCommands.EditCommand);
 
-            else if (command == DefaultCommand.AttachmentsSave)
+            else if (command == DefaultCommand.AttachmentSave)
                 DoCommand(ReportCommands.AttachmentsSaveCommand);
 
             else if (command == DefaultCommand.CreateSubLetter)

@@ -1,28 +1,19 @@
+using NORROTO;
 using System;
 using System.Windows.Forms;
 
 using GALRIRIX.Common;
 using GALRIRIX.Filters.Interface;
 using GALRIRIX.BLL;
-using GALRIRIX.BLL.Implementations;
-using GALRIRIX.LookUp;
 using GALRIRIX.UIProcess;
-using GALRIRIX.UIBaseApp;
 using GALRIRIX.Commons;
 
-using Correspondence.UIBase;
-using Correspondence.Contact;
-using Correspondence.FO;
-using Correspondence.Ogregate;
+using NORROTO.UIBase;
+using NORROTO.FO;
 using Correspondence.Views;
-using Correspondence.UIBase.Mail;
-using Correspondence.NHiber;
-using Correspondence.NHiber.Implementations;
-using Correspondence.NHiber.Associations;
-using Correspondence.NHiber.Filters;
-using Correspondence.Data;
+using NORROTO.NHiber;
 
-using Action = Correspondence.UIBase.Action;
+using Action = NORROTO.UIBase.Action;
 
 namespace Correspondence.Navigators
 {

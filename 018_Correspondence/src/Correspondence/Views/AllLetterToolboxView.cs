@@ -1,5 +1,6 @@
 namespace Correspondence.Views
 {
+    using NORROTO;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -7,7 +8,6 @@ namespace Correspondence.Views
     using NORROTO.UIBase;
 
     using GALRIRIX.Commons;
-    using GALRIRIX.Economic.Subjects.Interface;
     using GALRIRIX.UIProcess;
     using GALRIRIX.UIProcess.Config;
 
