@@ -1,13 +1,12 @@
+using NORROTO;
 using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using LookupTables;
-using NORROTO.BusinessLogic;
-using NORROTO.Controls;
+using Correspondence.Controls;
 using NORROTO.UIBase;
 using NORROTO.UIBase.Icons;
-using GALRIRIX.Commons.General;
 using GALRIRIX.Common.UI;
 using GALRIRIX.BLL;
 using Xceed.Grid;

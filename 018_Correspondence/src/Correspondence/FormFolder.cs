@@ -1,15 +1,14 @@
 namespace Correspondence
 {
+    using NORROTO;
     using Correspondence.Controllers;
-    using Correspondence.FO;
-    using Correspondence.NHiber;
+    using NORROTO.FO;
+    using NORROTO.NHiber;
     using GALRIRIX.BLL;
     using GALRIRIX.Filters.Controls;
-    using GALRIRIX.Filters.GUI;
     using GALRIRIX.Filters.Interface;
     using GALRIRIX.Filters.UserDefined;
     using GALRIRIX.Folder.UI;
-    using GALRIRIX.LookUp.BLL;
     using System;
     using System.Collections;
     using System.Windows.Forms;
@@ -102,7 +101,7 @@ namespace Correspondence
 
         private IGroupBase GetClientGroup(string refresh)
         {
-            return Correspondence.NHiber.Home.Instance.GetClientGroup(refresh);
+            return this.isClientGroup ? (IGroupBase)NORROTO.NHiber.Home.Instance.GetClientGroup(refresh) : NORROTO.NHiber.Home.Instance.GetLetterGroup(refresh);
         }
     }
 }

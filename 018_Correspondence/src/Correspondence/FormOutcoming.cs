@@ -1,3 +1,6 @@
+using NORROTO;
+using IUser = NORROTO.IUser;
+using IHome = NORROTO.IHome;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -20,7 +23,7 @@ namespace Correspondence
     /// <summary>
     /// Форма редактирования/создания(просмотра) исходящего.
     /// </summary>
-    public class FormOutcoming : Properties
+    public class FormOutcoming : GALRIRIX.Outcoming.UI.Properties
     {
         #region Переменные
         private ILog log = LogManager.GetLogger(typeof(FormOutcoming));
@@ -633,7 +636,7 @@ namespace Correspondence
 
         private void linkAddRecipientClicked(object sender, EventArgs e)
         {
-            FormCntrLookup form = FormCntrLookup.CreateAllowCreateAndShowSender();
+            FormCntrLookup form = FormCntrLookup.CreateShowAll();
             if (form.ShowDialog() == DialogResult.OK && form.SelectedEm != null)
             {
                 IFolderable em = form.SelectedEm;

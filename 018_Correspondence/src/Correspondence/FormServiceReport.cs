@@ -1,3 +1,5 @@
+using NORROTO;
+using IHome = NORROTO.IHome;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +17,7 @@ namespace Correspondence
 	/// Редактор отчетов (настраиваемых писем)
 	/// </summary>
 	public class FormServiceReport
-		: Properties
+		: GALRIRIX.ServiceReport.UI.Properties
 	{
 		private ILog _log
 			= LogManager.GetLogger(typeof(FormServiceReport));

@@ -1,10 +1,10 @@
+using NORROTO;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GALRIRIX.Filters.UserDefined;
 using log4net;
 using GALRIRIX.Common;
-using GALRIRIX.UIBaseApp.Environment;
 using Correspondence.Controllers;
 
 namespace Correspondence
@@ -28,7 +28,7 @@ namespace Correspondence
 
             //----- Конфигурирование фильтров -----
             UserFilter.ApplicationName = "SelnoRia\\NORROTO";
-            UserFilter.UserFilterTypeEnum = typeof(ListKind);
+            UserFilter.UserFilterTypeEnum = typeof(NORROTO.Controllers.NORROTOListController.ControllerKind);
             UserFilter.FormForAlert = SplashController.Splash;
             System.Collections.IList list = home.Settings;
             // With no settings record the filters start empty; with several, the last record is
@@ -66,10 +66,10 @@ namespace Correspondence
 
                     // A delete exception carries a readable message, which is shown to the user
                     // and logged as well.
-                    if (exception is Correspondence.NHiber.DeleteException)
+                    if (exception is NORROTO.NHiber.DeleteException)
                     {
-                        Alert.Error(owner, string.Format("Ошибка при сохранении настроек: {0}", ((Correspondence.NHiber.DeleteException)exception).description.ReadableMessage), exception);
-                        logger.Error(((Correspondence.NHiber.DeleteException)exception).description.ReadableMessage);
+                        Alert.Error(owner, string.Format("Ошибка при сохранении настроек: {0}", ((NORROTO.NHiber.DeleteException)exception).description.ReadableMessage), exception);
+                        logger.Error(((NORROTO.NHiber.DeleteException)exception).description.ReadableMessage);
                     }
                     else
                         Alert.Error(owner, "Ошибка при сохранении настроек", exception);

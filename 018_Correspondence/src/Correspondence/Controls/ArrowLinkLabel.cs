@@ -1,9 +1,10 @@
+using NORROTO;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Correspondence.Controllers;
-using Correspondence.UIBase;
+using NORROTO.UIBase;
 
 namespace Correspondence.Controls
 {
@@ -56,7 +57,7 @@ namespace Correspondence.Controls
         /// <summary>
         /// Делегат для вызова обработчика события
         /// </summary>
-        FormCntrLookup.GroupSelectedHandler eventhandler;
+        FormCntrLookup.ParentGroupHandler eventhandler;
         /// <summary>
         /// Элемента коллекции дерева 
         /// </summary>
@@ -131,7 +132,7 @@ namespace Correspondence.Controls
         /// <param name="eventhandler">Обработчик выбора папки</param>
         /// <param name="folder">Папка</param>
         /// <param name="isHideArrow">Показать/скрыть стрелку</param>
-        internal void LoadGroup(string linkname, FormCntrLookup.GroupSelectedHandler eventhandler, IGroupBase folder, bool isHideArrow)
+        internal void LoadGroup(string linkname, FormCntrLookup.ParentGroupHandler eventhandler, IGroupBase folder, bool isHideArrow)
         {
             lblArrow.Visible = !isHideArrow;
             lnkGoto.Text = linkname;
@@ -252,7 +253,7 @@ namespace Correspondence.Controls
             return control;
         }
 
-        internal static ArrowLinkLabel CreateGroupLabel(string linkname, FormCntrLookup.GroupSelectedHandler eventhandler, IGroupBase folder, bool isHideArrow)
+        internal static ArrowLinkLabel CreateGroupLabel(string linkname, FormCntrLookup.ParentGroupHandler eventhandler, IGroupBase folder, bool isHideArrow)
         {
             ArrowLinkLabel control = new ArrowLinkLabel();
             control.LoadGroup(linkname, eventhandler, folder, isHideArrow);
@@ -296,7 +297,7 @@ namespace Correspondence.Controls
         /// Получить действие
         /// </summary>
         /// <returns>Действие</returns>
-        public Correspondence.UIBase.Action GetAction()
+        public NORROTO.UIBase.Action GetAction()
         {
             // Folder steps become delegate actions; controller steps become command actions with
             // the same text.
@@ -305,7 +306,7 @@ namespace Correspondence.Controls
                 return new DelegateAction(lnkGoto.Text, eventhandler, folder);
             }
 
-            return new Correspondence.UIBase.Action(lnkGoto.Text, _Command);
+            return new NORROTO.UIBase.Action(lnkGoto.Text, _Command);
         }
 
         /// <summary>

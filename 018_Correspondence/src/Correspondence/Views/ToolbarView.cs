@@ -1,3 +1,5 @@
+using NORROTO;
+using IHome = NORROTO.IHome;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +22,6 @@ using GALRIRIX.Filters.Interface;
 using GALRIRIX.Economic.Subjects;
 using ImportExport;
 using KLADR;
-using NORROTO.Forms;
 
 using Xceed.SmartUI;
 using Xceed.SmartUI.Controls.MenuBar;
@@ -1044,7 +1045,7 @@ namespace Correspondence.Views
             
             // Authenticate can switch Global.OfflineMode through the ref argument. On failure the
             // previous certificate is restored, so a rejected choice does not stay in effect.
-            if( Client.Client.Authenticate( _home, Global.certificate, this, ref user, ref Global.OfflineMode ) )
+            if( Client.Client.Authenticate( _home, Global.certificate, this, out user, out Global.OfflineMode ) )
             {
                 // Сохраняем настройки
                 SettingsHelper.Instance.Save();

@@ -3,20 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using NORROTO.NHiber;
-using NORROTO.Navigators;
-using NORROTO.Views;
+using Correspondence.Navigators;
+using Correspondence.Views;
 using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using NORROTO.UIBase;
 using GALRIRIX.Common.UI;
-using GALRIRIX.NHibernate;
-using GALRIRIX.NHibernate.FilterHomeNhibernate;
 using log4net;
 using NORROTO.FO;
 using GALRIRIX.Filters;
 using GALRIRIX.Filters.Interface;
-using GALRIRIX.Filters.NhibernateCore.NhibernateSQLBuilder;
-using NORROTO.Client.Classes;
 using Correspondence;
 using Action = NORROTO.UIBase.Action;
 
@@ -50,7 +46,7 @@ namespace NORROTO.Controllers
 			{
 				return new Action[] {
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
-							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Edit,
+							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
 							   new Action("Удалить", ArchiveLetterCommands.CommandDelete, "delete.png", DefaultCommand.Delete),
@@ -71,7 +67,7 @@ namespace NORROTO.Controllers
 		/// </summary>
 		static Action[] m_ContextActions = new Action[] {
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
-							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Edit,
+							   new Action("Открыть", ArchiveLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
 							   new Action("Обновить", ArchiveLetterCommands.CommandUpdate, "update.png", DefaultCommand.Refresh),
@@ -270,7 +266,7 @@ namespace NORROTO.Controllers
 
 		public override void DoDefaultCommand(DefaultCommand command)
 		{
-			if (command == DefaultCommand.Edit)
+			if (command == DefaultCommand.Open)
 				DoCommand(ArchiveLetterCommands.CommandEdit);
 			else
 				base.DoDefaultCommand(command);
