@@ -80,6 +80,47 @@ namespace Client
             return false;
         }
 
+        /// <summary>A page of the service's user groups whose name begins with the mask; the total is not known (-1).</summary>
+        public static NORROTO.Kernel.IGroupList GetGroups(string mask, int position, int portionSize, ref int count)
+        {
+            var conditions = connection.CreateGroupConditions();
+            conditions.NamePrefix = mask;
+            conditions.position = position;
+            conditions.maxSize = portionSize;
+            count = -1;
+            return connection.GetGroups(conditions);
+        }
+
+        /// <summary>A page of the service's contragents by the beginnings of name, INN and KPP, with their total count.</summary>
+        public static NORROTO.Kernel.IClientList GetClients(string name, string inn, string kpp, int position, int portionSize, ref int count)
+        {
+            var conditions = connection.CreateClientConditions();
+            conditions.NamePrefix = name;
+            conditions.INNPrefix = inn;
+            conditions.KPPPrefix = kpp;
+            conditions.position = position;
+            conditions.maxSize = portionSize;
+            return connection.GetClientsCount(conditions, out count);
+        }
+
+        /// <summary>The user's service documents changed after dt, oldest change first.</summary>
+        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime dt, string id_User)
+        {
+            var conditions = connection.CreateServiceDocConditions();
+            conditions.id_User_Viewer = id_User;
+            conditions.ChangedLaterThan = dt;
+            conditions.OrderByChangedAsc = true;
+            return conditions;
+        }
+
+        /// <summary>The same, for the service documents of one letter.</summary>
+        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime dt, string id_User, string id_Message)
+        {
+            var conditions = GetServiceDocConditions(dt, id_User);
+            conditions.id_Message = id_Message;
+            return conditions;
+        }
+
         public static void ShowCertificateInfo(byte[] rawData, IntPtr handle)
         {
             ShowCertificateInfo(new X509Certificate2(rawData), handle);
