@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using Correspondence;
+using NORROTO;
 using NORROTO.NHiber;
 
 /// <summary>

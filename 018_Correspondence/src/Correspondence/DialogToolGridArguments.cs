@@ -1,6 +1,7 @@
 namespace Correspondence
 {
     using NORROTO;
+    using GridInfo = NORROTO.NHiber.GridInfo;
     using NORROTO.NHiber;
 
     /// <summary>

@@ -7,8 +7,11 @@ namespace NORROTO.NHiber
     /// Converts between this grid's ColumnInfo and the GridSettings.ColumnInfo form used to store
     /// column layout.
     /// </summary>
-    public class GridInfo : Correspondence.GridInfo
+    public class GridInfo : NORROTO.GridInfo
     {
+        public GridInfo(IList columns) : base(columns)
+        {
+        }
 
         /// <summary>
         /// Returns a new list each call; changing it does not change the grid until it is passed to
@@ -17,7 +20,7 @@ namespace NORROTO.NHiber
         public IList GetSettingsColumns()
         {
             ArrayList list = new ArrayList();
-            foreach (Correspondence.ColumnInfo ci in Columns)
+            foreach (NORROTO.ColumnInfo ci in Columns)
             {
                 NORROTO.GridSettings.ColumnInfo nci = new NORROTO.GridSettings.ColumnInfo();
                 nci.FieldName = ci.FieldName;
@@ -43,7 +46,7 @@ namespace NORROTO.NHiber
             {
                 // A stored FieldName that no longer matches a column gives whatever
                 // GetColumnByName returns for an unknown name.
-                Correspondence.ColumnInfo ourColumn = GetColumnByName(ci.FieldName);
+                NORROTO.ColumnInfo ourColumn = GetColumnByName(ci.FieldName);
                 ourColumn.Visible = ci.Visible;
                 ourColumn.VisibleIndex = ci.VisibleIndex;
                 ourColumn.Width = ci.Width;
