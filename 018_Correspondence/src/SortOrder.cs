@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using NHibernate.Expression;
 using Correspondence;
+using NORROTO;
 using NORROTO.NHiber;
 
 /// <summary>
