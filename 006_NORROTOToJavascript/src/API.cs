@@ -633,7 +633,7 @@ namespace NORROTO.ToJavascript
                 X509Certificate2 certificate = connection.WhoAmICertificate();
                 var buf = System.Text.Encoding.UTF8.GetBytes (decryptedString);
 
-                encryptedBase64 = Convert.ToBase64String(NORROTO.Kernel.Cryptography.Instance.Encrypt(buf, certificate));
+                encryptedBase64 = Convert.ToBase64String(NORROTO.Cryptography.Instance.Encrypt(buf, certificate));
             }
             catch (Exception e)
             {
@@ -651,7 +651,7 @@ namespace NORROTO.ToJavascript
             try
             {
                 var buf = Convert.FromBase64String(encryptedString);
-                var bufdec = NORROTO.Kernel.Cryptography.Instance.Decrypt(buf);
+                var bufdec = NORROTO.Cryptography.Instance.Decrypt(buf);
                 decrypted = System.Text.Encoding.UTF8.GetString(bufdec);
             }
             catch (Exception e)
@@ -736,7 +736,7 @@ namespace NORROTO.ToJavascript
                 NORROTO.Kernel.MessageDetails msg = NORROTO.Kernel.MessageDetails.ReadFromXmlFile(prepDataPack);
                 if (null == msg || null == msg.Attachments) throw new NORROTOException("Не могу прочитать подготовленное письмо с вложениями");
 
-                var attachment = msg.Attachments.FirstOrDefault(a => a.FullFileName == filename) as AbsAttachment;
+                var attachment = msg.Attachments.OfType<AbsAttachment>().FirstOrDefault(a => a.FullFileName == filename) as AbsAttachment;
                 if (null == attachment)
                 {
                     throw new NORROTOException("В подготовленном письме не найдено вложение\r\n\"{0}\"", filename);
@@ -1166,9 +1166,9 @@ namespace NORROTO.ToJavascript
                 StringBuilder userMessage = new StringBuilder();
                 if (imageCheck.Validate(ref userMessage))
                 {
-                    return new FileContent(file_info.FullName, hasExpectedScanSpecs:true);
+                    return new FileContent(file_info.FullName, readto_base64string:true);
                 }
-                if (0 <= userMessage.Length)
+                if (0 < userMessage.Length)
                 {
                     userMessage.AppendLine(); userMessage.Append("Привести файл в соответствие требуемым параметрам?");
                     if (DialogResult.Yes == System.Windows.Forms.MessageBox.Show(userMessage.ToString(), "", MessageBoxButtons.YesNo))
@@ -1304,7 +1304,7 @@ namespace NORROTO.ToJavascript
                 try
                 {
                     var servdoc = connection.GetServiceDocDetails(id_ServiceDoc);
-                    ISignature signature = null;
+                    NORROTO.Kernel.ISignature signature = null;
                     res = connection.PostSignature(servdoc, ref signature);
                 }
                 catch (Exception e)
@@ -1332,7 +1332,7 @@ namespace NORROTO.ToJavascript
         [ComVisible(true)]
         public Certificate GetCertificateByThumbprint(string thumbprint)
         {
-            return new Certificate(NORROTO.Kernel.Cryptography.FindLocalCertificateByThumbprint(thumbprint));
+            return new Certificate(NORROTO.Cryptography.FindLocalCertificateByThumbprint(thumbprint));
         }
 
         [ComVisible(true)]
@@ -1509,7 +1509,7 @@ namespace NORROTO.ToJavascript
             try
             {
                 var signed_cms = Convert.FromBase64String(cmsBase64);
-                X509Certificate2 cert = NORROTO.Kernel.Cryptography.Instance.getCertificateByContent(signed_cms);
+                X509Certificate2 cert = NORROTO.Cryptography.Instance.getCertificateByContent(signed_cms);
                 log.Debug("raw: " + cert.RawData?.ToString());
                 X509Certificate2UI.DisplayCertificate(cert);
             }
@@ -1816,7 +1816,7 @@ namespace NORROTO.ToJavascript
                         if (null != SetTimeout && 0 < inf.TimeoutSeconds)
                         {
                             log.DebugFormat("set Timeout={0}сек.", inf.TimeoutSeconds);
-                            SetTimeout(inf.TimeoutSeconds * 100);
+                            SetTimeout(inf.TimeoutSeconds * 1000);
                         }
                         if (0 < inf.PortionSize)
                         {
@@ -2223,32 +2223,32 @@ namespace NORROTO.ToJavascript
         public string InsertExtraRow(string initiator_row)
         {
             JavaScriptSerializer deserializer = CreateJsonSerializerForRowDeserialize();
-            var init_row = deserializer.Deserialize<global::WEB.Client.API.Initiator_Row>(initiator_row);
+            var init_row = deserializer.Deserialize<Initiator_Row>(initiator_row);
             return connection.InsertExtraRow(init_row.initiator, init_row.row);
         }
         public string UpdateExtraRow(string initiator_row)
         {
             JavaScriptSerializer deserializer = CreateJsonSerializerForRowDeserialize();
-            var init_row = deserializer.Deserialize<global::WEB.Client.API.Initiator_Row>(initiator_row);
+            var init_row = deserializer.Deserialize<Initiator_Row>(initiator_row);
             return connection.UpdateExtraRow(init_row.initiator, init_row.row).ToString();
         }
         public string DeleteExtraRow(string initiator_row)
         {
             JavaScriptSerializer deserializer = new JavaScriptSerializer();
-            var init_rowid = deserializer.Deserialize<global::WEB.Client.API.Initiator_RowIdentity>(initiator_row);
+            var init_rowid = deserializer.Deserialize<Initiator_RowIdentity>(initiator_row);
             return connection.DeleteExtraRow(init_rowid.initiator, init_rowid.row).ToString();
         }
         public string GetExtraTableDescription(string initiator_table)
         {
             JavaScriptSerializer deserializer = new JavaScriptSerializer();
-            var t = deserializer.Deserialize<global::WEB.Client.API.Initiator_TableIdentity>(initiator_table);
+            var t = deserializer.Deserialize<Initiator_TableIdentity>(initiator_table);
             ITable result = connection.GetExtraTableDescription(t.initiator, t.table);
             return deserializer.Serialize(result);
         }
         public string GetExtraTableState(string initiator_table)
         {
             JavaScriptSerializer deserializer = new JavaScriptSerializer();
-            var t = deserializer.Deserialize<global::WEB.Client.API.Initiator_TableIdentity>(initiator_table);
+            var t = deserializer.Deserialize<Initiator_TableIdentity>(initiator_table);
             ITable result = connection.GetExtraTableState(t.initiator, t.table);
             return deserializer.Serialize(result);
         }
@@ -2318,7 +2318,7 @@ namespace NORROTO.ToJavascript
         public string InsertExtraRowProcess(string initiator_row)
         {
             JavaScriptSerializer deserializer = CreateJsonSerializerForRowDeserialize();
-            var init_row = deserializer.Deserialize<global::WEB.Client.API.Initiator_Row>(initiator_row);
+            var init_row = deserializer.Deserialize<Initiator_Row>(initiator_row);
             string id_Row = connection.InsertExtraRow(init_row.initiator, init_row.row);
 
             NORROTO.API.ProcessInfo info;
@@ -2338,7 +2338,7 @@ namespace NORROTO.ToJavascript
         public string UpdateExtraRowProcess(string initiator_row)
         {
             JavaScriptSerializer deserializer = CreateJsonSerializerForRowDeserialize();
-            var init_row = deserializer.Deserialize<global::WEB.Client.API.Initiator_Row>(initiator_row);
+            var init_row = deserializer.Deserialize<Initiator_Row>(initiator_row);
             bool success = connection.UpdateExtraRow(init_row.initiator, init_row.row);
 
             NORROTO.API.ProcessInfo info;
@@ -2358,7 +2358,7 @@ namespace NORROTO.ToJavascript
         public string DeleteExtraRowProcess(string initiator_row)
         {
             JavaScriptSerializer deserializer = CreateJsonSerializerForRowDeserialize();
-            var init_rowid = deserializer.Deserialize<global::WEB.Client.API.Initiator_RowIdentity>(initiator_row);
+            var init_rowid = deserializer.Deserialize<Initiator_RowIdentity>(initiator_row);
             bool success = connection.DeleteExtraRow(init_rowid.initiator, init_rowid.row);
 
             NORROTO.API.ProcessInfo info;

@@ -16,12 +16,9 @@ using System.Collections;
 using System.Security.Cryptography;
 using NORROTO.ActiveX;
 using NORROTO.Extra;
-using NORROTO.WEB.Client;
-using NORROTO.WEB.Data;
-using NORROTO.AX.XAMLToPDF;
-using Magick;
+using WEB.Client;
+using ImageMagick;
 using System.Security.Principal;
-using NORROTO.AX.XAMLToImage;
 using System.Xml.XPath;
 using System.Windows.Controls.Primitives;
 
@@ -32,7 +29,7 @@ namespace NORROTO.ToJavascript
     /// and declared on Interface are reachable from script; the public members without the
     /// attribute depend on how the interface declares them.
     /// </summary>
-    [Guid("6de81e02-2581-4f3e-9c37-03d96e8b6d32")]
+    [Guid("58b7db08-f5d3-4ceb-984f-9b1b25b583be")]
     [ProgId("NORROTO.ToJavascript.API.2")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]

@@ -48,7 +48,6 @@ namespace NORROTO.ToJavascript
             // finish before the worker exits.
             EnqueueTask(null);
             m_Thread.Join();
-            m_EventWakeUpThread.Close();
             m_Thread = null;
         }
 

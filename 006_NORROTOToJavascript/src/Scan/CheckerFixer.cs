@@ -7,6 +7,8 @@ using ImageMagick;
 
 namespace NORROTO.ToJavascript.Scan
 {
+    using FileInfo = System.IO.FileInfo;
+
     /// <summary>
     /// Loads the image once, checks it against Requirements, and can re-encode it. Validate sets
     /// the Valid* flags that TryToFix relies on, so Validate must run first. Unchecked flags stay
@@ -109,7 +111,7 @@ namespace NORROTO.ToJavascript.Scan
                 ValidFormat = ImageFormats.Contains(this.image.Format);
                 if (!this.ValidFormat)
                 {
-                    Warnings_AppendFormat(txt_warnings, "    формат файла должен быть {0}", requirements.Formats.ToUpper());
+                    Warnings_AppendFormat(txt_warnings, "    формат файла должен быть {0}", string.Join("|", ImageFormats).ToUpper());
                 }
             }
             return ValidFormat;
