@@ -32,6 +32,8 @@ namespace NORROTO
             NORROTO.ToJavascript.API_handler.log.Error("~AXBase");
         }
 
+        // The CodeBase written is that of the assembly whose class is registered (004 or 008-011).
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected static void RegisterClass(string key)
         {
             // Strip HKEY_CLASSES_ROOT\ off of the front of key.
@@ -46,7 +48,7 @@ namespace NORROTO
                 }
                 using (RegistryKey subkey = regKey.OpenSubKey("InprocServer32", true))
                 {
-                    subkey.SetValue("CodeBase", System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
+                    subkey.SetValue("CodeBase", System.Reflection.Assembly.GetCallingAssembly().CodeBase);
                     subkey.Close();
                 }
                 using (RegistryKey subkey = regKey.CreateSubKey("InstalledVersion"))
@@ -74,10 +76,11 @@ namespace NORROTO
                     {
                         if (subkey != null)
                         {
+                            subkey.DeleteValue("CodeBase", false);
                             subkey.Close();
                         }
                     }
-                    regKey.DeleteSubKey("CodeBase", false);
+                    regKey.DeleteSubKey("InstalledVersion", false);
                     regKey.Close();
                 }
             }             

@@ -1,7 +1,6 @@
 using System;
 using System.Configuration.Install;
 using System.Runtime.InteropServices;
-using NORROTO.JS;
 using NORROTO.ToJavascript;
 
 namespace NORROTO
