@@ -21,7 +21,7 @@ namespace NORROTO.UIBase
 		Sorting,
 		SubMenu,
 		Check,
-		AttachmentsSave,
+		AttachmentSave,
 		CreateSubLetter,
 		Open,
 		Edit,
