@@ -200,7 +200,7 @@ namespace NORROTO.ToJavascript
                 catch (Exception ex)
                 {
                     log.Error("Не могу проинициализировать\r\nжурнал работы встраиваемого компонента!", ex);
-                    System.Windows.MessageBox.Show("Не могу проинициализировать\r\nжурнал работы встраиваемого компонента!");
+                    System.Windows.Forms.MessageBox.Show("Не могу проинициализировать\r\nжурнал работы встраиваемого компонента!");
                     throw ex;
                 }
                 LogConfigured = true;
