@@ -138,5 +138,18 @@ namespace Client
                 return BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "");
             }
         }
+        /// <summary>Fetches the user from the server and saves it (with its client and certificates) in the local base.</summary>
+        public static NORROTO.IUser SaveContact(NORROTO.IHomeBase home, string id_User, IWin32Window owner)
+        {
+            return Converter.ConvertAndSaveUser(home, connection.GetUserDetails(id_User), owner);
+        }
+
+        /// <summary>Fetches the group from the server and saves it (with its client and users) in the local base.</summary>
+        public static NORROTO.IGroup SaveGroup(NORROTO.IHomeBase home, string id_Group)
+        {
+            foreach (NORROTO.Kernel.IGroup group in (IEnumerable<NORROTO.Kernel.IGroup>)connection.GetGroups(id_Group))
+                return Converter.ConvertAndSaveGroup(home, group, null, null);
+            return null;
+        }
     }
 }

@@ -27,6 +27,15 @@ using ISignature = NORROTO.Kernel.ISignature;
 using SignatureList = NORROTO.Mock.SignatureList;
 using Group = NORROTO.NHiber.Group;
 using IAddress = NORROTO.Kernel.IAddress;
+using User = NORROTO.NHiber.User;
+using ICertificate = NORROTO.ICertificate;
+using ServiceBox = NORROTO.NHiber.ServiceBox;
+using ServiceContract = NORROTO.NHiber.ServiceContract;
+using Signature = NORROTO.Mock.Signature;
+using NaturalPerson = NORROTO.Mock.NaturalPerson;
+using LegalPerson = NORROTO.Mock.LegalPerson;
+using RussianAddress = NORROTO.Mock.RussianAddress;
+using AddressUtil = NORROTO.NHiber.Util.AddressUtil;
 
 namespace Client
 {
