@@ -20,6 +20,8 @@ using GALRIRIX.Common;
 using NORROTO.Synchronization;
 
 using IUser = NORROTO.IUser;
+using IGroup = NORROTO.IGroup;
+using ICertificate = NORROTO.ICertificate;
 namespace Client
 {
 	/// <summary>
