@@ -19,6 +19,8 @@ namespace Tests.ActiveX
             Assert.Equal("1.5", second.GetMinorVersion());
             // A page outside the Trusted zone is told so.
             Assert.Contains("should be in zone |Trusted|", first.CheckPermissions(url));
+            // As a page does when it leaves: the shared API's worker thread ends.
+            first.StopAsyncThread();
             ((IDisposable)first).Dispose();
             ((IDisposable)second).Dispose();
         }
