@@ -9,6 +9,8 @@ namespace Correspondence
     using GALRIRIX.Document.UI;
     using System;
     using System.Windows.Forms;
+    using Client = global::Client;
+    using ISignature = NORROTO.ISignature;
 
     /// <summary>
     /// Service document form; signing requires a server connection and stores the server's

@@ -49,11 +49,11 @@ namespace Correspondence
             // object is only created once the dialog is confirmed.
             if (base.filter == null)
             {
-                conditions.DataLoad(new CustomDBFilter(NORROTOListController.ControllerFilterItemSpecs), FilterAction.Add, routerFilterState);
+                conditions.DataLoad(new CustomDBFilter(NORROTOListController.ControllerFilterItemSpecs), FilterAction.NewFilter, routerFilterState);
             }
             else
             {
-                conditions.DataLoad(base.filter, FilterAction.Edit, routerFilterState);
+                conditions.DataLoad(base.filter, FilterAction.ChangeFilter, routerFilterState);
             }
             if (conditions.ShowDialog(this) == DialogResult.OK)
             {

@@ -1,6 +1,7 @@
 using NORROTO;
 using IUser = NORROTO.IUser;
 using IHome = NORROTO.IHome;
+using IAttachment = NORROTO.IAttachment;
 using System;
 using System.IO;
 using System.Windows.Forms;

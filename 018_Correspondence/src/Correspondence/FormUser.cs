@@ -13,6 +13,7 @@ using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using GALRIRIX.User.UI;
 using GALRIRIX.Commons;
+using Certificate = GALRIRIX.User.UI.Certificate;
 
 namespace Correspondence
 {

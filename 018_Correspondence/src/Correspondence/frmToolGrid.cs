@@ -13,7 +13,7 @@ namespace Correspondence
 	public class frmToolGrid : Form
 	{
 		private NORROTO.NHiber.GridInfo _gridInfo;
-		private NORROTO.NHiber.GridInfo _defaultgridInfo;
+		private NORROTO.GridInfo _defaultgridInfo;
 		private DialogToolGridArguments _args;
 
 		private System.ComponentModel.IContainer components;

@@ -60,6 +60,30 @@ namespace NORROTO
         }
 
         /// <summary>
+        /// Groups the grid by the named fields, in that order, and by nothing else. Grouped columns
+        /// sort first (ascending unless a direction is set); the other sorted columns follow.
+        /// </summary>
+        public static void SetGroupsGridInfo(GridInfo gridInfo, string[] fieldNames)
+        {
+            IList sorted = gridInfo.SortedNoGroupedColumns;
+            foreach (ColumnInfo ci in gridInfo.Columns)
+            {
+                int index = System.Array.IndexOf(fieldNames, ci.FieldName);
+                if (index == -1 && ci.GroupIndex != -1)
+                    ci.SortIndex = -1;
+                ci.GroupIndex = index;
+                if (index == -1)
+                    continue;
+                ci.SortIndex = index;
+                if (ci.SortDirection == string.Empty)
+                    ci.SortDirection = "A";
+                sorted.Remove(ci);
+            }
+            foreach (ColumnInfo ci in sorted)
+                ci.SortIndex = fieldNames.Length + sorted.IndexOf(ci);
+        }
+
+        /// <summary>
         /// Gives the grid's free width to the last visible column among count columns from first,
         /// so the columns fill the grid.
         /// </summary>

@@ -6,6 +6,7 @@ using System.Windows.Documents;
 using NORROTO.UIBase.Icons;
 using NORROTO.NHiber;
 using NORROTO.Mock;
+using SignatureList = NORROTO.Mock.SignatureList;
 
 namespace NORROTO
 {
