@@ -9,11 +9,6 @@ namespace Tests.Forms
     [Collection("WinForms")]
     public class ServiceContractFormTests
     {
-        static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         [Fact]
         public void TheContractFormEditsDatesAndActiveFlagAndSavesThem()
         {
@@ -28,21 +23,21 @@ namespace Tests.Forms
                 form.Show();
                 Application.DoEvents();
 
-                Assert.Equal("ООО Ромашка", Find<LinkLabel>(form, "lnkClient").Text);
-                Assert.True(Find<LinkLabel>(form, "lnkServiceBox").Enabled);
-                CheckBox active = Find<CheckBox>(form, "cbIsActive");
+                Assert.Equal("ООО Ромашка", form.Find<LinkLabel>("lnkClient").Text);
+                Assert.True(form.Find<LinkLabel>("lnkServiceBox").Enabled);
+                CheckBox active = form.Find<CheckBox>("cbIsActive");
                 Assert.False(active.Checked); // the stored flag wins over the dates at load
 
-                TextBox finish = Find<TextBox>(form, "txtDateFinish");
+                TextBox finish = form.Find<TextBox>("txtDateFinish");
                 finish.Text = StringUtil.FormatDate(yesterday);
                 Assert.False(active.Checked);
                 finish.Text = "";
                 Assert.True(active.Checked);
-                Assert.True(Find<Button>(form, "btnOk").Enabled);
+                Assert.True(form.Find<Button>("btnOk").Enabled);
 
                 // a finish before the start is refused
                 finish.Text = StringUtil.FormatDate(yesterday.AddDays(-1));
-                Assert.False(Find<Button>(form, "btnOk").Enabled);
+                Assert.False(form.Find<Button>("btnOk").Enabled);
                 finish.Text = "";
 
                 IServiceContract saved = Entity.Of<IServiceContract>();
@@ -63,7 +58,7 @@ namespace Tests.Forms
             using (FormServiceContract form = new FormServiceContract())
             {
                 form.DataLoad(Entity.Of<IServiceContract>("ServiceBox", box));
-                Assert.False(Find<LinkLabel>(form, "lnkServiceBox").Enabled);
+                Assert.False(form.Find<LinkLabel>("lnkServiceBox").Enabled);
             }
         }
     }
