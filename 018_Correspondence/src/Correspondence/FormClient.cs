@@ -3,6 +3,9 @@ namespace Correspondence
     using NORROTO;
     using IUser = NORROTO.IUser;
     using IHome = NORROTO.IHome;
+    using IGroup = NORROTO.IGroup;
+    using IServiceContract = NORROTO.IServiceContract;
+    using Client = global::Client;
     using NORROTO.FO;
     using NORROTO.Kernel;
     using NORROTO.NHiber;

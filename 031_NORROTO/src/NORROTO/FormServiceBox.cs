@@ -16,6 +16,7 @@ namespace NORROTO
         public X509Certificate2 certificate;
 
         private IServiceBox serviceBox;
+        private IEconomicMember client;
         private bool readOnly;
         private bool showOnly;
         private bool canEditLocalSettingsService;
@@ -39,6 +40,17 @@ namespace NORROTO
             btnOK.Click += new EventHandler(btnOK_Click);
             btnPath.Click += new EventHandler(btnPath_Click);
             chkAutoExtract.CheckedChanged += delegate { SetEnabled(); };
+        }
+
+        /// <summary>
+        /// A new service box of the client, added on the server on OK. The recipient groups of a
+        /// box (whose links recipientGroupClick opens) come only once the box exists, so a new
+        /// box has none to show.
+        /// </summary>
+        public FormServiceBox(IEconomicMember client, EventHandler recipientGroupClick) : this()
+        {
+            this.client = client;
+            Text = "Новый сервис";
         }
 
         public bool ReadOnly { get { return readOnly; } set { readOnly = value; SetEnabled(); } }
@@ -86,10 +98,54 @@ namespace NORROTO
                 txtPathForExtract.Text = path.Path;
         }
 
+        /// <summary>
+        /// Stores the box: a new one is first added on the server, which gives its id; an edited
+        /// one is changed on the server too while online. A failure keeps the form open.
+        /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (serviceBox != null)
+            IHomeBase home = NORROTO.NHiber.Home.Instance;
+            GALRIRIX.BLL.ITransaction t = home.StartTransaction();
+            try
+            {
+                bool edit = !readOnly && !showOnly;
+                if (serviceBox == null)
+                {
+                    NORROTO.Kernel.ServiceDetails details = new NORROTO.Kernel.ServiceDetails();
+                    details.id_Client = client.id_Client;
+                    details.Name = txtName.Text;
+                    details.Note = txtDescription.Text;
+                    details.FormName = txtFormName.Text;
+                    if (!global::Client.Client.AuthenticateOnline(certificate, this, ref offlineMode) || !global::Client.Client.connection.AddService(details))
+                    {
+                        t.Rollback();
+                        GALRIRIX.Common.Alert.Warning(this, "Сервис не был добавлен на сервере");
+                        DialogResult = DialogResult.None;
+                        return;
+                    }
+                    serviceBox = global::Client.Converter.ConvertAndSaveServiceBox(home, client, t, details);
+                }
+                else
+                {
+                    serviceBox.StartEdit(t);
+                    if (edit && !offlineMode && global::Client.Client.AuthenticateOnline(certificate, this, ref offlineMode))
+                    {
+                        NORROTO.Kernel.IServiceDetails details = global::Client.Client.connection.GetServiceDetails(serviceBox.id_ServiceBox);
+                        details.Name = txtName.Text;
+                        details.Note = txtDescription.Text;
+                        details.FormName = txtFormName.Text;
+                        global::Client.Client.connection.ChangeService(details);
+                    }
+                }
                 DataSave(serviceBox);
+                t.Commit();
+            }
+            catch (Exception ex)
+            {
+                t.Rollback();
+                GALRIRIX.Common.Alert.Error(this, "Сохранение сервиса завершилось неудачно", ex);
+                DialogResult = DialogResult.None;
+            }
         }
 
         private void InitializeComponent()
