@@ -26,6 +26,24 @@ namespace NORROTO
         /// Тип: Квитанция
         /// </summary>
         [CodeAndDescription("2", "Квитанция")]
-        Receipt = 2
+        Receipt = 2,
+
+        /// <summary>
+        /// Тип: Отзыв протокола (Диадок "c")
+        /// </summary>
+        [CodeAndDescription("3", "Отзыв протокола")]
+        ProtocolRevocation = 3,
+
+        /// <summary>
+        /// Тип: Подтверждение протокола (Диадок "n")
+        /// </summary>
+        [CodeAndDescription("4", "Подтверждение протокола")]
+        ProtocolConfirmation = 4,
+
+        /// <summary>
+        /// Тип: Отклонение протокола (Диадок "r")
+        /// </summary>
+        [CodeAndDescription("5", "Отклонение протокола")]
+        ProtocolRejection = 5
     }
 }

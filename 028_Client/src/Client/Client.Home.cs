@@ -82,6 +82,66 @@ namespace Client
             doc.Letter.DateIncoming = signed ?? docDetails.DateLastEdit;
         }
 
+        /// <summary>
+        /// Fetches the contact (a user, a contragent or a user group) from the server again and saves it in the
+        /// local base; gives the saved contact.
+        /// </summary>
+        public static GALRIRIX.Economic.Subjects.ISubject UpdateContact(IHomeBase home, GALRIRIX.Economic.Subjects.ISubject contact, IWin32Window owner = null)
+        {
+            if (contact is IUser)
+                return Converter.ConvertAndSaveUser(home, connection.GetUserDetails(((IUser)contact).id_User), owner);
+            if (contact is IEconomicMember)
+                return Converter.ConvertAndSaveEconomicMember(home, connection.GetClientDetails(((IEconomicMember)contact).id_Client), owner);
+            return SaveGroup(home, ((IGroup)contact).id_Group);
+        }
+
+        /// <summary>
+        /// The user's local system folders: the letters with their kinds, and the reports with the kinds of the
+        /// user's client type (a state agency "a" receives reports, an organization sends them).
+        /// </summary>
+        public static void UpdateSystemFoldersByClientType(IHomeBase home, IUser user)
+        {
+            IGroupBase letters = CreateSystemFolder(home, user, NORROTO.Kernel.MessageGroup.id_System_Message, null);
+            foreach (string id in NORROTO.Kernel.MessageGroup.PossibleGroupsMessage())
+                CreateSystemFolder(home, user, id, letters);
+            var own = (user.Client.ClientType == "a" ? NORROTO.Kernel.MessageGroup.PossibleGroupsReportSA()
+                : NORROTO.Kernel.MessageGroup.PossibleGroupsReportOrganization()).ToList();
+            foreach (string id in NORROTO.Kernel.MessageGroup.PossibleGroupsReportSA().Concat(NORROTO.Kernel.MessageGroup.PossibleGroupsReportOrganization()))
+                if (!own.Contains(id))
+                    home.CheckAndDeleteAutoLetterGroups(user, id);
+            IGroupBase reports = CreateSystemFolder(home, user, NORROTO.Kernel.MessageGroup.id_System_Report, null);
+            foreach (string id in own)
+                CreateSystemFolder(home, user, id, reports);
+        }
+
+        static IGroupBase CreateSystemFolder(IHomeBase home, IUser user, string id_System, IGroupBase parent)
+        {
+            return home.CheckAndCreateAutoLetterGroups(user, NORROTO.Kernel.MessageGroup.ReadableType(id_System), id_System, parent);
+        }
+
+        /// <summary>A protocol posted in reply marks the incoming letter that waited for the user's signature.</summary>
+        public static void UpdateReplyTo(IHomeBase home, string id_Message, IUser user)
+        {
+            if (string.IsNullOrEmpty(id_Message))
+                return;
+            ILetter letter = home.FindDuplicateLetter(id_Message, true, NORROTO.NHiber.Letter.letterType_Incoming, user);
+            if (letter == null || !letter.ToSign)
+                return;
+            GALRIRIX.BLL.ITransaction t = home.StartTransaction();
+            try
+            {
+                letter.StartEdit(t);
+                letter.IsPostProtocol = true;
+                letter.IsNewOrUpdated = false;
+                t.Commit();
+            }
+            catch (Exception ex)
+            {
+                t.Rollback();
+                log.Error("UpdateReplyTo " + id_Message, ex);
+            }
+        }
+
         /// <summary>The proxy of the settings for the calls to the web service.</summary>
         public static void SetSettingsProxy(ISettings settings)
         {

@@ -104,7 +104,7 @@ namespace Client
         }
 
         /// <summary>The user's service documents changed after dt, oldest change first.</summary>
-        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime dt, string id_User)
+        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime? dt, string id_User)
         {
             var conditions = connection.CreateServiceDocConditions();
             conditions.id_User_Viewer = id_User;
@@ -114,7 +114,7 @@ namespace Client
         }
 
         /// <summary>The same, for the service documents of one letter.</summary>
-        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime dt, string id_User, string id_Message)
+        public static NORROTO.Kernel.IServiceDocConditions GetServiceDocConditions(DateTime? dt, string id_User, string id_Message)
         {
             var conditions = GetServiceDocConditions(dt, id_User);
             conditions.id_Message = id_Message;

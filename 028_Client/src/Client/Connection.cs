@@ -518,6 +518,11 @@ namespace Client
         {
             return HandleMethodCall(() => { return connection.PrepMessage(msg, EncryptMessageFields); });
         }
+        /// <summary>Signs and encrypts the attachment into the message folder (no call to the service).</summary>
+        public void CreatePKCS7FileForAttachment(X509Certificate2 certFrom, X509Certificate2Collection certsTo, string dir, AbsAttachment attachment)
+        {
+            connection.CreatePKCS7FileForAttachment(certFrom, certsTo, dir, attachment);
+        }
         public bool Post(IMessageDetails msg)
         {
             return HandleMethodCall(() => { return connection.Post(msg); });

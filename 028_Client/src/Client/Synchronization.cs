@@ -13,6 +13,8 @@ using NORROTO.Kernel;
 
 using NORROTO.UIBase;
 using log4net;
+using static Client.Client;
+using IUser = NORROTO.IUser;
 
 namespace Client
 {

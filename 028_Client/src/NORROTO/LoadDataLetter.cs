@@ -169,7 +169,7 @@ namespace NORROTO
             // Создаем основной файл для сохранения вложений письма
             if (FileNotExistOrReplace(msgFileFullName, owner))
             {
-                foreach (Kernel.Attachment attach in msg.Attachments)
+                foreach (Kernel.AbsAttachment attach in msg.Attachments)
                 {
                     // FullFileName is set to FileName before writing, so the XML records each
                     // attachment by that name.
