@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Forms;
 using NORROTO.Common;
 using NORROTO.NHiber;
+using Correspondence;
 using Correspondence.Views;
 using log4net;
 using GALRIRIX.Common;

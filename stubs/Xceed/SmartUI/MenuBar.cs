@@ -1,5 +1,5 @@
 // Stand-in for Xceed SmartUI (commercial library, not served by any registry):
-// the menu bar and its menu items (plain, popup with sub-items, check, separator).
+// the menu bar and its menu items (plain, popup with sub-items, main menu titles, check, separator).
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -132,6 +132,24 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		internal override bool OpensDropDown
 		{
 			get { return true; }
+		}
+	}
+
+	/// <summary>A title on the menu bar: a click always opens its drop-down, so an OpeningDropDown handler may fill it first.</summary>
+	public class MainMenuItem : PopupMenuItem
+	{
+		public MainMenuItem()
+		{
+		}
+
+		public MainMenuItem(string text)
+			: base(text)
+		{
+		}
+
+		internal override bool OpensDropDownAt(Point location)
+		{
+			return true;
 		}
 	}
 

@@ -303,7 +303,7 @@ namespace Correspondence.Controls
             // the same text.
             if (_Controller == null)
             {
-                return new DelegateAction(lnkGoto.Text, eventhandler, folder);
+                return new ParentAction(lnkGoto.Text, eventhandler, folder);
             }
 
             return new NORROTO.UIBase.Action(lnkGoto.Text, _Command);

@@ -127,7 +127,7 @@ namespace Correspondence.Controls
                 return;
 
             // Menu entries are the actions of the steps moved out of the trail.
-            ActionMenu menu = new ActionMenu(_menuActions, (ICommandTarget)Controller);
+            ContextMenuBuilder menu = new ContextMenuBuilder(_menuActions, (ICommandTarget)Controller);
             menu.ShowAt(PointToScreen(MenuControl.GetPointToShowMenu()));
         }
 
@@ -415,5 +415,52 @@ namespace Correspondence.Controls
             this.Size = new System.Drawing.Size(514, 23);
         }
         #endregion
+    }
+
+    /// <summary>
+    /// Контрол переходов по папкам в окне выбора контакта
+    /// </summary>
+    public class ContactNavigateControl : BaseNavigateControl
+    {
+        /// <summary>
+        /// Конструктор
+        /// </summary>
+        public ContactNavigateControl()
+        {
+            this.Name = "ContactNavigateControl";
+            this.Size = new System.Drawing.Size(514, 23);
+        }
+
+        /// <summary>
+        /// Загрузка данных
+        /// </summary>
+        /// <param name="parents">Папки, в которые вошли, от верхней к текущей</param>
+        /// <param name="maxWidth">Ширина</param>
+        /// <param name="handler">Обработчик выбора папки</param>
+        internal void Initialize(IList parents, int maxWidth, FormCntrLookup.ParentGroupHandler handler)
+        {
+            this.SuspendLayout();
+            // As in AllLetterNavigateControl: the current folder first as plain text, then the
+            // folders above it as links, then the root, which goes back to the top (no folder).
+            _Controls = new ArrayList();
+            this.Controls.Clear();
+
+            int length = parents.Count;
+            for (int i = length - 1; i >= 0; i--)
+            {
+                IGroupBase group = (IGroupBase)parents[i];
+                if (i == length - 1)
+                    _Controls.Add(ArrowLinkLabel.GetControl(group.GroupName));
+                else
+                    _Controls.Add(ArrowLinkLabel.CreateGroupLabel(group.GroupName, handler, group, false));
+            }
+            if (length == 0)
+                _Controls.Add(ArrowLinkLabel.GetControl("Адресная книга", true));
+            else
+                _Controls.Add(ArrowLinkLabel.CreateGroupLabel("Адресная книга", handler, null, true));
+
+            _menuActions = CheckHideControls(maxWidth);
+            this.ResumeLayout(true);
+        }
     }
 }
