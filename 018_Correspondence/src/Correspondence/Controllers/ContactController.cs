@@ -78,8 +78,8 @@ namespace Correspondence.Controllers {
     }
 
     private static readonly IAction[] FilterFieldsList = new IAction[] {
-      new Action("Наименование:", "", "filter.png", DefaultCommand.SelectFilterField),
-      new Action("ИНН:", "", "filter.png", DefaultCommand.SelectFilterField),
+      new Action("Наименование:", "", "filter.png", DefaultCommand.FilterFieldTitle),
+      new Action("ИНН:", "", "filter.png", DefaultCommand.FilterFieldTitle),
     };
 
     /// <summary>

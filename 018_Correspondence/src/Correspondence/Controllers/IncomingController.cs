@@ -76,7 +76,7 @@ namespace Correspondence.Controllers {
     }
 
     private static readonly IAction[] filterFieldsList = new IAction[] {
-      new Action("Отправитель:", "", "filter.png", DefaultCommand.SelectFilterField),
+      new Action("Отправитель:", "", "filter.png", DefaultCommand.FilterFieldTitle),
     };
 
     private IncomingState MyState {

@@ -38,9 +38,9 @@ namespace Correspondence.Controllers
                                                                       new Action("Обновить", LetterCommands.UpdateCommand, "update.png", DefaultCommand.Update),
                                                                       new Action("Удалить", LetterCommands.DeleteCommand, "delete.png", DefaultCommand.Delete),
                                                                       new EmptyAction(),
-                                                                      new Action("Переместить сообщение в архив", LetterCommands.MoveToArchiveCommand,"moveto.png", DefaultCommand.Zero),
-                                                                      new Action("Копировать в папку…", LetterCommands.CopyToGroupCommand, "copy_to_folder.png", DefaultCommand.Zero),
-                                                                      new Action("Удалить из папки", LetterCommands.DeleteFromGroupCommand, "delete.png", DefaultCommand.Zero)
+                                                                      new Action("Переместить сообщение в архив", LetterCommands.MoveToArchiveCommand,"moveto.png", DefaultCommand.None),
+                                                                      new Action("Копировать в папку…", LetterCommands.CopyToGroupCommand, "copy_to_folder.png", DefaultCommand.None),
+                                                                      new Action("Удалить из папки", LetterCommands.DeleteFromGroupCommand, "delete.png", DefaultCommand.None)
                                                                       };
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace Correspondence.Controllers
         /// </summary>
         private static GALRIRIX.Common.UI.IAction[] ContextActions1 = new GALRIRIX.Common.UI.IAction[]
                                                                   {
-                                                                      new Action("Получатель:", string.Empty, "filter.png", DefaultCommand.NoCommand)
+                                                                      new Action("Получатель:", string.Empty, "filter.png", DefaultCommand.FilterFieldTitle)
                                                                   };
 
 
@@ -69,16 +69,16 @@ namespace Correspondence.Controllers
                                new Action("Открыть", LetterCommands.EditCommand, "edit.png", DefaultCommand.Open,
                                           new Font("Tahoma", 8.25f, FontStyle.Bold)),
                                new Action("Удалить", LetterCommands.DeleteCommand, "delete.png", DefaultCommand.Delete),
-                               new Action("Создать папку", LetterCommands.AddGroupCommand, "folder_add.png", DefaultCommand.Zero),
+                               new Action("Создать папку", LetterCommands.AddGroupCommand, "folder_add.png", DefaultCommand.None),
                                new Action("Открыть свойства папки", LetterCommands.EditGroupCommand, "folder_edit.png",
-                                          DefaultCommand.Zero),
-                               new Action("Удалить папку", LetterCommands.DeleteGroupCommand, "folder_delete.png", DefaultCommand.Zero),
+                                          DefaultCommand.None),
+                               new Action("Удалить папку", LetterCommands.DeleteGroupCommand, "folder_delete.png", DefaultCommand.None),
                                new EmptyAction(),
-                               new Action("Переместить сообщение в архив", LetterCommands.MoveToArchiveCommand,"moveto.png", DefaultCommand.Zero),
+                               new Action("Переместить сообщение в архив", LetterCommands.MoveToArchiveCommand,"moveto.png", DefaultCommand.None),
                                new Action("Копировать в папку…", LetterCommands.CopyToGroupCommand, "copy_to_folder.png",
-                                          DefaultCommand.Zero),
+                                          DefaultCommand.None),
                                new Action("Удалить из папки", LetterCommands.DeleteFromGroupCommand, "delete.png",
-                                          DefaultCommand.Zero),
+                                          DefaultCommand.None),
                            };
             }
         }

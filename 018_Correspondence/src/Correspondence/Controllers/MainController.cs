@@ -142,7 +142,7 @@ namespace Correspondence.Controllers
         {
             try
             {
-                string logfile = Path.Combine(Correspondence.SettingsHelper.AppDataPathCurrent, "NORROTO.log");
+                string logfile = Path.Combine(SettingsHelper.AppDataPathCurrent, "NORROTO.log");
                 if (File.Exists(logfile))
                 {
                     // The path is wrapped in quotes so that a data folder containing spaces is

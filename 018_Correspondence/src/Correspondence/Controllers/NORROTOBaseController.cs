@@ -30,7 +30,7 @@ namespace Correspondence.Controllers
 
 		public NORROTOBaseController()
 		{
-			_home = NHiber.Home.Instance;
+			_home = NORROTO.NHiber.Home.Instance;
 		}
 
 		public virtual System.Collections.ICollection PrimaryActions

@@ -76,9 +76,9 @@ namespace Correspondence.Controllers
 
         private static IAction[] _filterFields = new IAction[]
         {
-            new Action("Отправитель:", "", "filter.png", DefaultCommand.FilterChanged),
-            new Action("ИНН:", "", "filter.png", DefaultCommand.FilterChanged),
-            new Action("КПП:", "", "filter.png", DefaultCommand.FilterChanged),
+            new Action("Отправитель:", "", "filter.png", DefaultCommand.FilterFieldTitle),
+            new Action("ИНН:", "", "filter.png", DefaultCommand.FilterFieldTitle),
+            new Action("КПП:", "", "filter.png", DefaultCommand.FilterFieldTitle),
         };
         public override IAction[] FilterFields { get { return _filterFields; } }
         public override IAction[] FilterActions { get { return GetFilterActions(ReportFO.Instance.PredefinedFilters); } }

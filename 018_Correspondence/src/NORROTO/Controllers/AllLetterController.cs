@@ -67,7 +67,7 @@ namespace NORROTO.Controllers
 							   new Action(TextCmdAttachmentsSave, "AttachmentsSave", "save.png", DefaultCommand.AttachmentSave), 
 							   new Action("Создать счет-фактуру", AllLetterCommands.CommandInvoice, "invoice_new.png", DefaultCommand.Refresh),
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
-							   new Action("Создать протокол проверки", AllLetterCommands.CommandCreateSubLetter, "protocol_new.png", DefaultCommand.CreateFollowupProtocol),
+							   new Action("Создать протокол проверки", AllLetterCommands.CommandCreateSubLetter, "protocol_new.png", DefaultCommand.CreateSubLetter),
 							   new Action("Открыть", AllLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
@@ -94,7 +94,7 @@ namespace NORROTO.Controllers
 				return new Action[]
 						   {
 							   new Action("Создать ответ на письмо", "CreateResponse", "replyto.png", DefaultCommand.Refresh), 
-							   new Action("Создать протокол проверки", AllLetterCommands.CommandCreateSubLetter, "protocol_new.png", DefaultCommand.CreateFollowupProtocol),
+							   new Action("Создать протокол проверки", AllLetterCommands.CommandCreateSubLetter, "protocol_new.png", DefaultCommand.CreateSubLetter),
 							   new Action("Открыть", AllLetterCommands.CommandEdit, "edit.png", DefaultCommand.Open,
 							                     new System.Drawing.Font("Tahoma", 8.25f,
 							                                             System.Drawing.FontStyle.Bold)),
@@ -124,14 +124,14 @@ namespace NORROTO.Controllers
 
 		/// <summary>
 		/// Labels for the filter fields. They are shared by all instances and have no command
-		/// string, so the base class handles them through DefaultCommand.Filter.
+		/// string, so the base class handles them through DefaultCommand.FilterFieldTitle.
 		/// </summary>
 		static IAction[] m_FilterFields = new IAction[]
                                      {
-										new Action("Отправитель:", "", "filter.png", DefaultCommand.Filter),
-                                        new Action("ИНН отправителя:", "", "filter.png", DefaultCommand.Filter),
-				                        new Action("КПП отправителя:", "", "filter.png", DefaultCommand.Filter),
-				                        new Action("Получатель:", "", "filter.png", DefaultCommand.Filter)
+										new Action("Отправитель:", "", "filter.png", DefaultCommand.FilterFieldTitle),
+                                        new Action("ИНН отправителя:", "", "filter.png", DefaultCommand.FilterFieldTitle),
+				                        new Action("КПП отправителя:", "", "filter.png", DefaultCommand.FilterFieldTitle),
+				                        new Action("Получатель:", "", "filter.png", DefaultCommand.FilterFieldTitle)
                                      };
 		#endregion
 
@@ -362,7 +362,7 @@ namespace NORROTO.Controllers
 					DoCommand(AllLetterCommands.CommandAttachmentsSave);
 				}
 				else
-					if (command == DefaultCommand.CreateFollowupProtocol)
+					if (command == DefaultCommand.CreateSubLetter)
 					{
 						// The checks short-circuit in order, so the IReport casts run only on a
 						// single non-group letter.

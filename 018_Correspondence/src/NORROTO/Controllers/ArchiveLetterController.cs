@@ -96,8 +96,8 @@ namespace NORROTO.Controllers
 
 		static IAction[] m_FilterFields = new IAction[]
                                      {
-                                        new Action("Отправитель:", "", "filter.png", DefaultCommand.Filter),
-				                        new Action("Получатель:", "", "filter.png", DefaultCommand.Filter)
+                                        new Action("Отправитель:", "", "filter.png", DefaultCommand.FilterFieldTitle),
+				                        new Action("Получатель:", "", "filter.png", DefaultCommand.FilterFieldTitle)
                                      };
 		#endregion
 

@@ -9,12 +9,15 @@ using System.IO;
 using System.Text;
 using log4net;
 using Correspondence;
+using Correspondence.Controllers;
 using NORROTO.FO;
 using NORROTO.NHiber;
 using Correspondence.Navigators;
 using NORROTO.Synchronization;
 using NORROTO.UIBase;
 using NORROTO.UIBase.Icons;
+using IconList = NORROTO.UIBase.Icons.IconList;
+using Util = NORROTO.NHiber.Util;
 using Correspondence.Views;
 using GALRIRIX.BLL;
 using IHome = NORROTO.IHome;
@@ -515,7 +518,7 @@ namespace NORROTO.Controllers
         {
             // Filters without custom items have nothing to edit; DialogResult.No is returned so
             // the caller still applies the filter, since only Cancel is treated as rejection.
-            if (!currentFilter.IsCustomItemExist)
+            if (currentFilter.CustomItemCount == 0)
                 return DialogResult.No;
 
             var editArgs = new FilterTemplateDialogArguments(currentFilter, _home);
@@ -731,7 +734,7 @@ namespace NORROTO.Controllers
 
         private void ShowToolGrid(string command)
         {
-            GridInfo current = frmToolGrid.DoToolGrid(MainForm,
+            NHiber.GridInfo current = frmToolGrid.DoToolGrid(MainForm,
                 new DialogToolGridArguments(MyState.GridInfo, command == CommandNames.ToolGridCommand ? 0 : 1,
                                             !MyState.PagerSpecifier.IsPaging));
             if (current != null)
