@@ -17,6 +17,9 @@ using NORROTO.NHiber;
 using NORROTO.Mock;
 using NORROTO.Kernel;
 using Client;
+using IAttachment = NORROTO.IAttachment;
+using ISignature = NORROTO.ISignature;
+using Letter_Recipient = NORROTO.Mock.Letter_Recipient;
 
 namespace Correspondence
 {
@@ -569,9 +572,9 @@ namespace Correspondence
             {
                 OpenDoc(CurrentDocument as IDocument);
             }
-            else if (CurrentDocument != null && CurrentDocument is NORROTO.Kernel.IAttachment)
+            else if (CurrentDocument != null && CurrentDocument is IAttachment)
             {
-                NORROTO.Kernel.IAttachment attach = CurrentDocument as NORROTO.Kernel.IAttachment;
+                IAttachment attach = CurrentDocument as IAttachment;
 
                 FormAttachment form = new FormAttachment();
                 FormHelper.FixFormIcon(form);
@@ -768,8 +771,8 @@ namespace Correspondence
                     LoadDataLetter.LoadAttachments(v, archive, this);
                 }
             }
-            else if (CurrentDocument != null && CurrentDocument is NORROTO.Kernel.IAttachment)
-                archive = LoadDataLetter.LoadAttachment(CurrentDocument as NORROTO.Kernel.IAttachment, GetCorrectFilesPath(), this);
+            else if (CurrentDocument != null && CurrentDocument is IAttachment)
+                archive = LoadDataLetter.LoadAttachment(CurrentDocument as IAttachment, GetCorrectFilesPath(), this);
             else if (CurrentDocument != null && CurrentDocument is IDocument)
                 archive = LoadDataLetter.LoadDocument(CurrentDocument as IDocument, GetCorrectFilesPath(), this);
             else if (CurrentDocument != null && CurrentDocument is ISignature)

@@ -42,20 +42,10 @@ namespace NORROTO
 
         public void DataLoad(IAttachment attachment)
         {
-            DataLoad(attachment.Name, attachment.Note, attachment.FileName, attachment.AttachmentType, attachment.Size);
-        }
-
-        public void DataLoad(NORROTO.Kernel.IAttachment attachment)
-        {
-            DataLoad(attachment.Name, attachment.Note, attachment.FileName, attachment.AttachmentType, attachment.Size);
-        }
-
-        private void DataLoad(string name, string note, string fileName, string type, long size)
-        {
-            txtName.Text = name;
-            txtNote.Text = note;
-            txtFile.Text = fileName;
-            lblInfo.Text = string.Format("Тип: {0}   Размер: {1} байт", type, size);
+            txtName.Text = attachment.Name;
+            txtNote.Text = attachment.Note;
+            txtFile.Text = attachment.FileName;
+            lblInfo.Text = string.Format("Тип: {0}   Размер: {1} байт", attachment.AttachmentType, attachment.Size);
         }
 
         public void DataSave(IAttachment attachment)

@@ -80,6 +80,21 @@ namespace GALRIRIX.UserGroup.UI
             }
         }
 
+        /// <summary>
+        /// A group shown from a letter or a card: read only, with a close button.
+        /// </summary>
+        public bool ShowOnly
+        {
+            set
+            {
+                if (value)
+                {
+                    ReadOnly = true;
+                    btnCancel.Text = "Закрыть";
+                }
+            }
+        }
+
         protected void InitLookUpParentGroup(EventHandler hyperLinkGroupClick, IList<IGroup> groups)
         {
             lookUpParentGroup.Init(new EventHandler(Something_Changed), hyperLinkGroupClick, groups);
