@@ -424,6 +424,9 @@ namespace NORROTO.ServiceStandIn
                 Inn = users[0].Client.Inn,
                 DateLastEdit = users.Max(u => u.DateLastEdit),
                 Note = note == null ? null : note.ids.FirstOrDefault(),
+                Groups = storage.All<Group>("groups").Where(g => g.Client != null && g.Client.id_Client == id_client)
+                    .Select(g => new UserGroupBase { id_Group = g.id_Group, Name = g.Name, Note = g.Note, id_ParentGroup = g.id_ParentGroup }).ToArray(),
+                Addresses = storage.All<Address>(Path.Combine("addresses", id_client)).ToArray(),
                 Users = users.Select(u => new UserClientDetails { id_User = u.id_User, Name = u.Name, Type = u.Type, isAdministrator = u.isAdministrator, isManager = u.isManager }).ToArray()
             };
         }

@@ -9,7 +9,7 @@ namespace NORROTO.Mock
 	/// <summary>
 	/// Address record with no persistence; StartEdit and Delete do nothing.
 	/// </summary>
-	public class RussianAddress : IRussianAddress
+	public class RussianAddress : IRussianAddress, IAddressType
 	{
 		private string _idAddress;
 		private string _country;

@@ -13,7 +13,7 @@ using NHibernate;
 namespace NORROTO.NHiber
 {
     [Serializable]
-    public class Letter : LetterGroupable, ILetter
+    public class Letter : LetterGroupable, ILetterProxy
     {
         // типы документооборота
         public virtual short letterType

@@ -92,9 +92,13 @@ namespace NORROTO.NHiber
             get { return _ParentGroup; }
             set { _ParentGroup = value; }
         }
+        /// <summary>
+        /// A folder made here, by the user or as a system folder (CheckAndCreateAutoLetterGroups); the server does
+        /// not list it, so the synchronisation keeps it.
+        /// </summary>
         public bool isUserOrSystemLocalGroup
         {
-            get { return _isLocalGroup && String.IsNullOrEmpty(id_System); }
+            get { return _isLocalGroup; }
         }
         public IList<ILetter> Letters
         {

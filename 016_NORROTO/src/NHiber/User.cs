@@ -348,11 +348,12 @@ namespace NORROTO.NHiber
 
         #region INoteable implementation
         /// <summary>
-        /// A user keeps no address or note. The setters ignore their values.
+        /// A user keeps no address or note. The setters ignore their values; the address read is a blank one
+        /// (the person copy fills it and it is dropped).
         /// </summary>
         public IAddress Address
         {
-            get { return null; }
+            get { return new NORROTO.Mock.RussianAddress(); }
             set { }
         }
         public string Note

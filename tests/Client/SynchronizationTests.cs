@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using NORROTO;
+using NORROTO.Kernel;
+using NORROTO.NHiber;
+using Xunit;
+using IUser = NORROTO.IUser;
+using IAttachment = NORROTO.IAttachment;
+using ITransaction = GALRIRIX.BLL.ITransaction;
+
+namespace Tests.Client
+{
+    /// <summary>The synchronisation of 028 against the service stand-in, into the tests' local database.</summary>
+    [Collection("Home")]
+    public class SynchronizationTests : IDisposable
+    {
+        readonly Tests.NHiber.HomeDatabase db;
+        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
+        readonly string url = global::Client.Client.ConnectionUrl;
+        readonly string basePathOnClient = NORROTO.Kernel.Attachment.BasePathOnClient;
+        readonly string dbPath = SettingsHelper.Instance.DBPath;
+
+        public SynchronizationTests(Tests.NHiber.HomeDatabase db)
+        {
+            this.db = db;
+        }
+
+        public void Dispose()
+        {
+            global::Client.Client.ConnectionUrl = url;
+            NORROTO.Kernel.Attachment.BasePathOnClient = basePathOnClient;
+            SettingsHelper.Instance.DBPath = dbPath;
+            CurrentSender.Sender = null;
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// Signs in through the facade as the program does at start: the user comes into the local base and is
+        /// the current sender, the database's folder holds the files.
+        /// </summary>
+        internal static IUser SignIn(Tests.NHiber.HomeDatabase db, ServiceStandIn service, X509Certificate2 cert)
+        {
+            global::Client.Client.ConnectionUrl = service.Url;
+            IUser user;
+            bool offline;
+            Assert.True(global::Client.Client.Authenticate(db.Home, cert, null, out user, out offline), global::Client.Client.exceptionClient);
+            CurrentSender.Sender = user;
+            SettingsHelper.Instance.DBPath = db.Folder;
+            return user;
+        }
+
+        /// <summary>The local outgoing letter, kept for posting while offline (as FormOutcoming does).</summary>
+        static IOutcoming SaveOffline(IHome home, IUser from, IUser to, X509Certificate2 cert, string file, string tmp)
+        {
+            ITransaction t = home.StartTransaction();
+            IOutcoming letter = ((IAddObjectHome)home).AddOutcoming(t);
+            letter.From = from;
+            letter.Subject = "Исходящее";
+            letter.Content = "Текст исходящего";
+            letter.AddRecipient(to, home);
+            IAttachment att = letter.AddAttachment(home);
+            att.Name = "счет";
+            att.FileName = file;
+            att.IsEncrypt = true;
+            letter.SaveNameRecipients();
+            Assert.True(global::Client.Client.SaveOutcomingInOffline(letter, cert, tmp), letter.ErrorSynchronization);
+            t.Commit();
+            return letter;
+        }
+
+        [Fact]
+        public void FullSynchronizationBringsInLettersContactsAndFoldersAndPostsTheWaitingLetter()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            string source = Path.Combine(dir, "акт.txt");
+            File.WriteAllText(source, "содержимое вложения");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-1", "o", "u-me", "Получатель", me);
+                service.Register("c-2", "o", "u-other", "Отправитель", other);
+                var sender = PostLetterTests.SignIn(service, other);
+                var msg = new MessageDetails("Входящее", "Текст входящего", null, null);
+                msg.To = new RecipientsInfo(new RecipientUserList { new RecipientUser("u-me") });
+                msg.Attachments = new AttachmentList { new AbsAttachment(new FileInfo(source)) { Name = "акт", IsEncrypt = true } };
+                NORROTO.Kernel.Attachment.BasePathOnClient = Path.Combine(dir, "out");
+                Directory.CreateDirectory(NORROTO.Kernel.Attachment.BasePathOnClient);
+                sender.PrepMessage(msg, true);
+                Assert.True(sender.Post(msg));
+
+                IUser user = SignIn(db, service, me);
+                Assert.True(PostLetterTests.SignIn(service, me).AddMessageGroup(new MessageGroup { id_User = "u-me", Name = "Договоры" }));
+                IUser to = db.Home.FindDuplicateUser("u-other") ?? (IUser)global::Client.Client.SaveContact(db.Home, "u-other", null);
+                Assert.NotEmpty(db.Home.GetUserCertificates(to));
+                string files = SettingsHelper.Instance.FilesPath, tmp = SettingsHelper.Instance.TmpPath;
+                IOutcoming waiting = SaveOffline(db.Home, user, to, me, source, tmp);
+
+                var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
+                var sync = new global::Client.Synchronization(home, true, db.Folder, null, null);
+                sync.em_whoAmI = home.GetUserInSession(user);
+                sync.m_FilesFolderPath = files;
+                sync.m_TmpFolderPath = tmp;
+                string log = Path.Combine(dir, "sync.log");
+                using (sync.m_Writer = new NORROTOProcessWriter(log, true, System.Text.Encoding.UTF8))
+                    sync.Do();
+                Assert.False(sync.ProcessFinishWithError, File.ReadAllText(log));
+
+                db.Home.Flush();
+                ILetter incoming = db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user);
+                Assert.NotNull(incoming);
+                Assert.Equal("Входящее", incoming.Subject);
+                Assert.Equal("u-other", incoming.From.id_User);
+                Assert.Equal("акт", incoming.Attachments.Single().Name);
+                Assert.Single(Directory.GetFiles(db.Folder, "акт.txt.p7s.p7m", SearchOption.AllDirectories).Where(f => f.Contains(msg.id_Message)));
+                ILetter posted = db.Home.GetLetterInSession(waiting);
+                Assert.False(string.IsNullOrEmpty(posted.id_Message), File.ReadAllText(log));
+                Assert.Contains(sender.GetMessagesToSynchronize(DateTime.MinValue, 10, 0).Cast<IMessage>(), m => m.id_Message == posted.id_Message);
+                Assert.Contains(((HomeBase)db.Home).GetLetterGroupsByIdUser(((IUserProxy)user).UserId).Cast<ILetterGroup>(), g => g.GroupName == "Договоры");
+            }
+        }
+    }
+}
