@@ -121,5 +121,47 @@ namespace Tests.Client
                 Assert.Contains(((HomeBase)db.Home).GetLetterGroupsByIdUser(((IUserProxy)user).UserId).Cast<ILetterGroup>(), g => g.GroupName == "Договоры");
             }
         }
+
+        [Fact]
+        public void BackgroundSynchronizationOfTheHelperBringsInTheLetterAndStops()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            using (var done = new System.Threading.ManualResetEvent(false))
+            {
+                service.Register("c-3", "o", "u-bg", "Получатель", me);
+                service.Register("c-4", "o", "u-bg-other", "Отправитель", other);
+                var msg = new MessageDetails("Фоновое", "Текст", null, null);
+                msg.To = new RecipientsInfo(new RecipientUserList { new RecipientUser("u-bg") });
+                NORROTO.Kernel.Attachment.BasePathOnClient = dir;
+                PostLetterTests.SignIn(service, other).PrepMessage(msg, true);
+                Assert.True(PostLetterTests.SignIn(service, other).Post(msg));
+                IUser user = SignIn(db, service, me);
+
+                SynchronizationHelper sync = SynchronizationHelper.Instance;
+                try
+                {
+                    sync.WhoAmI = user;
+                    sync.DBPath = db.Folder;
+                    sync.AppDataPath = dir;
+                    sync.FilesFolderPath = SettingsHelper.Instance.FilesPath;
+                    sync.TmpFolderPath = SettingsHelper.Instance.TmpPath;
+                    sync.ChangedTimeout(60);
+                    sync.AddHandlerAfterSynchronization(() => done.Set());
+                    sync.StartProcessSynchronization(db.File);
+                    sync.DoSynchronization(false);
+                    Assert.True(done.WaitOne(120000), "no synchronisation ran");
+                    Assert.False(sync.LastProcessWithError, File.ReadAllText(Path.Combine(dir, "Synchronization.log")));
+                }
+                finally
+                {
+                    SynchronizationHelper.Dispose();
+                }
+                db.Home.Flush();
+                Assert.NotNull(db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user));
+            }
+        }
     }
 }
