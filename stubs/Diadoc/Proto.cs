@@ -17,6 +17,7 @@ namespace Diadoc.Api.Proto
         public string Inn { get; set; }
         public string Kpp { get; set; }
         public string FullName { get; set; }
+        public string FnsParticipantId { get; set; }
         public List<Box> Boxes { get; set; } = new List<Box>();
     }
 

@@ -226,10 +226,7 @@ namespace Client
             exceptionClient = string.Empty;
             try
             {
-                var diadoc = new Diadoc.Api.DiadocConnection(new Diadoc.Api.DiadocApi(Diadoc.Api.DiadocConnectionAuthInfo.ApiClientId, Diadoc.Api.DiadocConnectionAuthInfo.DiadocUrl, null), null);
-                diadoc.CurrentCertificate = certificate;
-                if (!diadoc.Authenticate())
-                    throw new NORROTOException(diadoc.logInfo[0].ReadableError);
+                var diadoc = DiadocSignIn(certificate);
                 string path = LoadDataLetter.GetFilePath(filesFolderPath, outcoming);
                 var signatures = new SignatureList();
                 for (int i = 0; i < message.Attachments.Count; i++)
@@ -255,6 +252,40 @@ namespace Client
                 log.Error("PostOutcomingToDiadoc " + message.id_Message, ex);
                 exceptionClient = ex.Message;
                 return false;
+            }
+        }
+
+        /// <summary>The Diadoc connection signed in with the certificate.</summary>
+        static Diadoc.Api.DiadocConnection DiadocSignIn(X509Certificate2 certificate)
+        {
+            var diadoc = new Diadoc.Api.DiadocConnection(new Diadoc.Api.DiadocApi(Diadoc.Api.DiadocConnectionAuthInfo.ApiClientId, Diadoc.Api.DiadocConnectionAuthInfo.DiadocUrl, null), null);
+            diadoc.CurrentCertificate = certificate;
+            if (!diadoc.Authenticate())
+                throw new NORROTOException(diadoc.logInfo[0].ReadableError);
+            return diadoc;
+        }
+
+        /// <summary>
+        /// The contragent's Diadoc box and FNS participant id, found in Diadoc by its INN (signed in with the
+        /// user's Diadoc certificate), saved on the contragent; the reason of a failure goes to message.
+        /// </summary>
+        public static IEconomicMember TryToGetDiadocClientInfo(IHomeBase home, IUser user, byte[] certificate, IEconomicMember member, ref string message)
+        {
+            try
+            {
+                Diadoc.Api.Proto.Organization org = DiadocSignIn(new X509Certificate2(certificate)).GetOrganizationByInn(member.INN);
+                if (org == null || org.Boxes.Count == 0)
+                {
+                    message = string.Format("Абонент \"{0}\" (ИНН {1}) не найден в Диадок", member.GlobalName, member.INN);
+                    return member;
+                }
+                return Converter.SaveEconomicMember_DiadocData(home, member, org.Boxes[0].BoxId, org.FnsParticipantId, ref message);
+            }
+            catch (Exception ex)
+            {
+                log.Error("TryToGetDiadocClientInfo " + member.id_Client, ex);
+                message = ex.Message;
+                return member;
             }
         }
 

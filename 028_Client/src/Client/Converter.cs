@@ -543,9 +543,8 @@ namespace Client
 			return ( IEconomicMember )home.GetContactInSession(item);
 		}
 		/// <summary>
-		/// Only the diadoc and FNS ids are changed, on the given entity. item is never assigned, so
-		/// the value passed to GetContactInSession is always null; callers should read error for
-		/// the outcome.
+		/// Only the diadoc and FNS ids are changed, on the given entity; it is returned in the session, or
+		/// null with the reason in error.
 		/// </summary>
 		public static IEconomicMember SaveEconomicMember_DiadocData( IHomeBase home, IEconomicMember em, string id_Diadoc, string id_FnsParticipant, ref string error )
 		{
@@ -559,6 +558,7 @@ namespace Client
 				em.id_Diadoc = id_Diadoc;
 				em.id_FnsParticipant = id_FnsParticipant;
 				t.Commit();
+				item = em;
 			}
 			catch( Exception ex )
 			{
