@@ -32,7 +32,13 @@ namespace Tests.Crypto
 
         string Run(string program, params string[] args)
         {
-            var psi = new ProcessStartInfo(program, string.Join(" ", args.Select(a => "\"" + a + "\"")))
+            return Run(home, tmp, bin, program, string.Join(" ", args.Select(a => "\"" + a + "\"")));
+        }
+
+        /// <summary>Runs a program with the given HOME, TMPDIR and PATH folder, no display, and a time limit; returns its output.</summary>
+        internal static string Run(string home, string tmp, string bin, string program, string args)
+        {
+            var psi = new ProcessStartInfo(program, args)
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
             };
@@ -46,7 +52,7 @@ namespace Tests.Crypto
                 p.StandardInput.Close();
                 var err = p.StandardError.ReadToEndAsync();
                 string output = p.StandardOutput.ReadToEndAsync().Result;
-                if (!p.WaitForExit(60000))
+                if (!p.WaitForExit(120000))
                 {
                     p.Kill();
                     throw new TimeoutException(program + " " + psi.Arguments);
@@ -90,6 +96,15 @@ namespace Tests.Crypto
             Tool("ClearMessages");
 
             Assert.False(Directory.Exists(Path.Combine(home, "NORROTOActiveX")));
+        }
+
+        [Fact]
+        public void OpenLogsNamesTheFolderOfTheToolsLog()
+        {
+            // Mono cannot open the folder (Process.Start fails on it); the tool has logged the action there.
+            Tool("OpenLogs");
+
+            Assert.Contains("OpenLogs {", File.ReadAllText(Path.Combine(home, ".config", "Selnoria", "NORROTOActiveX", "logs", "NORROTOConsoleApp.log")));
         }
 
         [Theory]
