@@ -134,6 +134,50 @@ namespace Tests.ActiveX
         }
 
         [Fact]
+        public void AttachmentIsUploadedByPartsWithAPauseConfirmedAndReadBack()
+        {
+            string text = new string('а', 100000);
+            using (var service = new ServiceStandIn(dir))
+            {
+                service.Register("c-1", "a", id_User, "Иванов", cert);
+                var page = new NORROTO.ActiveX2();
+                page.SetServiceApiUrl(service.Url);
+                try
+                {
+                    page.Authenticate(cert.Thumbprint);
+                    string prepared = page.PrepMessage(
+                        "<MessageDetails xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"><Subject>Акт</Subject><State>u</State>" +
+                        "<To><Users><RecipientUser><id_User>" + id_User + "</id_User></RecipientUser></Users></To><Body>Акт во вложении</Body>" +
+                        "<Attachments><Attachment xsi:type=\"AbsAttachment\"><Name>акт</Name><FileName>:акт.txt</FileName></Attachment></Attachments></MessageDetails>", true);
+                    page.PrepAttachment("акт.txt", text, true, prepared);
+                    string id_Message = page.PostMessage(prepared);
+                    page.SetMaxLoadPortionSize(65535);
+                    var file = page.GetAttachmentsToPostInfo(id_Message).Cast<FileToPostInfo>().Single();
+
+                    Assert.Equal("65535", page.PostPartOfTheAttachment(id_Message, "0", "0").NextPosition);
+                    page.PausePostPartOfTheAttachment(id_Message, "0");
+                    var paused = page.PostPartOfTheAttachment(id_Message, "0", "65535");
+                    Assert.Equal(new[] { "p", "65535" }, new[] { paused.State, paused.NextPosition });
+                    Assert.False(page.TryToConfirmMessage(id_Message).Result);
+                    page.ResumePostPartOfTheAttachment(id_Message, "0");
+                    for (var part = paused; part.NextPosition != file.Length; )
+                        part = page.PostPartOfTheAttachment(id_Message, "0", part.NextPosition);
+                    Assert.Equal(file.Length, page.GetStatePostPartOfTheAttachment(id_Message, "0").NextPosition);
+                    Assert.Equal(file.Hash, page.GetReceivedAttachments(id_Message).Cast<ReceivedAttachmentsInfo>().Single().Hash);
+                    Assert.True(page.TryToConfirmMessage(id_Message).Result);
+
+                    Assert.Equal(text, page.LoadDecryptMessageAttachment(id_Message, 0));
+                    var posted = NORROTO.Kernel.MessageDetails.ReadFromXmlFile(Path.Combine(Path.GetDirectoryName(file.FilePath), "$$message.xml"));
+                    Assert.Equal("Акт во вложении", page.DecryptEncryptedMessageFields(Convert.ToBase64String(posted.EncryptedPackage), cert.Thumbprint).Cast<string>().First());
+                }
+                finally
+                {
+                    page.StopAsyncThread();
+                }
+            }
+        }
+
+        [Fact]
         public void PageSignsInOnTheWorkerThreadAfterAnotherPageStoppedIt()
         {
             using (var service = new ServiceStandIn(dir))
