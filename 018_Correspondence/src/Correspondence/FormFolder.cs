@@ -2,6 +2,7 @@ namespace Correspondence
 {
     using NORROTO;
     using Correspondence.Controllers;
+    using NORROTO.Controllers;
     using NORROTO.FO;
     using NORROTO.NHiber;
     using GALRIRIX.BLL;
