@@ -26,28 +26,6 @@ namespace Tests.Forms
             return control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, args);
         }
 
-        /// <summary>
-        /// Runs action while the first modal form of type T is open, then closes that form.
-        /// </summary>
-        static void WhenShown<T>(Action<T> action) where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is T)
-                    {
-                        timer.Stop();
-                        action((T)f);
-                        f.Close();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void AnAttachmentIsAddedAndTheSignedEncryptedOneIsOpenedAndSavedDecrypted()
         {
@@ -76,7 +54,7 @@ namespace Tests.Forms
                 // "Открыть": the .p7s.p7m is decrypted to %TEMP% and an "i" attachment shows in FormAttachmentXml
                 list.Items[0].Selected = true;
                 string shown = null;
-                WhenShown<FormAttachmentXml>(f => shown = f.Find<TextBox>("txtXml").Text);
+                Ui.WhenShown<FormAttachmentXml>(f => shown = f.Find<TextBox>("txtXml").Text);
                 Call(attachments, "lnkOpen_Click", attachments, EventArgs.Empty);
                 Assert.Equal("<Счет Номер=\"12\"/>", shown);
                 File.Delete(Path.Combine(Path.GetTempPath(), "счет.xml"));

@@ -41,7 +41,7 @@ namespace Tests.Forms
                 if (!Values.TryGetValue(name.Substring(4), out result) && type.IsValueType)
                     result = Activator.CreateInstance(type);
             }
-            else if (name == "IsTheSameAs")
+            else if (name == "IsTheSameAs" || name == "Equals")
                 result = ReferenceEquals(GetTransparentProxy(), call.Args[0]);
             else if (name == "Rollback" || name == "Commit")
             {

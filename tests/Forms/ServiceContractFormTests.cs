@@ -50,6 +50,34 @@ namespace Tests.Forms
             }
         }
 
+        [Fact]
+        public void TheContractListCollectsTheContractsWhoseActivityChanged()
+        {
+            IServiceContract mail = Entity.Of<IServiceContract>("ServiceBox", Entity.Of<IServiceBox>("id_ServiceBox", "s1", "Name", "Отчетность", "Client", Entity.Of<IEconomicMember>()), "isBlocked", true, "DateStart", (DateTime?)DateTime.Today);
+            IServiceContract post = Entity.Of<IServiceContract>("ServiceBox", Entity.Of<IServiceBox>("id_ServiceBox", "s2", "Name", "Почта", "Client", Entity.Of<IEconomicMember>()));
+            using (FormActiveServiceContracts form = new FormActiveServiceContracts())
+            {
+                form.DataLoad(new System.Collections.ArrayList { mail, post });
+                form.Show();
+                TreeView tree = form.Find<TreeView>("tree");
+                Assert.Equal("Отчетность (не активен)", tree.Nodes[0].Nodes[0].Text);
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+
+                // "Изменить" opens the contract; switching it on marks it changed
+                Ui.WhenShown<FormServiceContract>(f => { f.Find<CheckBox>("cbIsActive").Checked = true; f.Find<Button>("btnOk").PerformClick(); });
+                form.Find<Button>("btnEdit").PerformClick();
+                Assert.Equal(new object[] { mail }, form.listChangedContracts.ToArray());
+                Assert.Equal("Отчетность", tree.Nodes[0].Nodes[0].Text);
+                Assert.True(form.Find<Button>("btnOk").Enabled);
+
+                // switched back, it is no longer a change
+                Ui.WhenShown<FormServiceContract>(f => { f.Find<CheckBox>("cbIsActive").Checked = false; f.Find<Button>("btnOk").PerformClick(); });
+                form.Find<Button>("btnEdit").PerformClick();
+                Assert.Empty(form.listChangedContracts);
+                form.Close();
+            }
+        }
+
         [Theory]
         [InlineData("l"), InlineData("d")]
         public void TheLocalAndDiadocBoxesCannotBeOpened(string id)
