@@ -137,6 +137,7 @@ namespace KLADR
 
             _tr = null;
             _isNew = false;
+            _isSaved = false;
         }
 
         public void DataLoad()

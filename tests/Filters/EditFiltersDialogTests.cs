@@ -23,20 +23,20 @@ namespace Tests.Filters
         public string UserFilterType { get { return "Letters"; } }
         public FilterItemsSpecs FilterSpecifications { get { return model.Specs; } }
 
-        static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).First();
         }
 
         /// <summary>
-        /// Runs act on the first modal form of type T that opens while click runs.
+        /// Runs act on the latest modal form of type T that opens while click runs.
         /// </summary>
-        static void Answer<T>(Action click, Action<T> act) where T : Form
+        internal static void Answer<T>(Action click, Action<T> act) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && f.Modal);
                 if (form == null) return;
                 timer.Stop();
                 act(form);
@@ -60,7 +60,7 @@ namespace Tests.Filters
             });
         }
 
-        static void AnswerMessage(Action click, DialogResult answer)
+        internal static void AnswerMessage(Action click, DialogResult answer)
         {
             Answer<Form>(click, f =>
             {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using NORROTO;
 using NORROTO.NHiber;
@@ -17,8 +18,15 @@ namespace Tests.NHiber
         public readonly string File;
         public readonly IHome Home;
 
+        /// <summary>The shared Home's statics; a database made while another is open puts them back on Dispose.</summary>
+        private static readonly FieldInfo[] statics = new[] { "_instance", "_session", "_sessionFactory", "_dbName" }
+            .Select(name => typeof(NORROTO.NHiber.Home).GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)).ToArray();
+        private readonly object[] before = statics.Select(field => field.GetValue(null)).ToArray();
+
         public HomeDatabase()
         {
+            foreach (FieldInfo field in statics)
+                field.SetValue(null, null);
             Folder = Path.Combine(Path.GetTempPath(), "nhiber-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
             File = Path.Combine(Folder, "NORROTO.mdb");
@@ -30,10 +38,8 @@ namespace Tests.NHiber
         public void Dispose()
         {
             Home.Dispose();
-            const BindingFlags statics = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
-            foreach (string field in new[] { "_instance", "_session", "_sessionFactory" })
-                typeof(NORROTO.NHiber.Home).GetField(field, statics).SetValue(null, null);
-            NORROTO.NHiber.Home.Initialize("");
+            for (int i = 0; i < statics.Length; i++)
+                statics[i].SetValue(null, before[i]);
             CurrentSender.Sender = null;
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }

@@ -106,7 +106,7 @@ namespace Tests.NHiber
             letters.GroupName = "Важное";
             letters.User = user;
             letters.isLocalGroup = true;
-            letters.TypeGroup = "c";
+            letters.TypeGroup = "b";
             ILetterGroup child = home.AddLetterGroup(t);
             child.GroupName = "Очень важное";
             child.User = user;

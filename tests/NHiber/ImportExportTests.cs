@@ -4,6 +4,8 @@ using System.Linq;
 using System.Text;
 using Xunit;
 using GALRIRIX.Common;
+using GALRIRIX.Filters.Common;
+using GALRIRIX.Filters.Interface;
 using ImportExport;
 using NORROTO;
 using NORROTO.NHiber;
@@ -52,6 +54,41 @@ namespace Tests.NHiber
             Assert.Equal("client-export-" + stop, readClients.Objects.Single().id_Object);
             FolderData readLetters = folders.ToArray().Single(f => f.GroupName == "Важное");
             Assert.Equal("Очень важное", readLetters.ChildFolders.ToArray().Single().GroupName);
+        }
+
+        [Fact]
+        public void ImportsTheExportedFolderSystemWithItsFiltersIntoAFreshDatabase()
+        {
+            IUser user = HomeTests.AddUser(db.Home, "import");
+            HomeTests.AddFolders(db.Home, user);
+            CustomDBFilter filter = new CustomDBFilter(NORROTO.FO.AllLetterFO.F);
+            filter.FieldFilters.Add(NORROTO.FO.AllLetterFO.ff_subject.CreateField(CompareStringVariants.EndWith, "отчёт", true, ":"));
+            string filterXml = NORROTO.NHiber.FO.CustomFieldFilters.ToXmlString(filter);
+            ILetterGroup important = db.Home.GetLetterGroupsByIdUser(((IUserProxy)user).UserId).Cast<ILetterGroup>().Single(g => g.ParentGroup == null);
+            ITransaction t = db.Home.StartTransaction();
+            important.StartEdit(t);
+            important.FilterXml = filterXml;
+            t.Commit();
+            db.Home.Flush();
+            string file = Path.Combine(db.Folder, "import.xml");
+            new ExportGroups(db.Home, user, file).Do();
+
+            using (HomeDatabase fresh = new HomeDatabase())
+            {
+                IUser freshUser = HomeTests.AddUser(fresh.Home, "import");
+                new ImportGroups(fresh.Home, freshUser, file).Do();
+                fresh.Home.Flush();
+
+                Guid id = ((IUserProxy)freshUser).UserId;
+                IClientGroup clients = (IClientGroup)Assert.Single(fresh.Home.GetClientGroupsByIdUser(id));
+                Assert.Equal("Партнёры", clients.GroupName);
+                Assert.Equal("client-import", clients.Clients.Single().id_Client);
+                ILetterGroup child = fresh.Home.GetLetterGroupsByIdUser(id).Cast<ILetterGroup>().Single(g => g.ParentGroup != null);
+                Assert.Equal("Очень важное", child.GroupName);
+                Assert.Equal(filterXml, child.ParentGroup.FilterXml);
+                IStringFilter subject = (IStringFilter)Assert.Single(child.ParentGroup.Filter.FieldFilters);
+                Assert.Equal(CompareStringVariants.EndWith + " отчёт", subject.CompareStringVariant + " " + subject.ValueToCompareWith);
+            }
         }
 
         [Fact]

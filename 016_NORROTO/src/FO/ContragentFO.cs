@@ -321,7 +321,7 @@ namespace NORROTO.FO
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("FieldSpec", this.FieldSpec);
-			info.AddValue("_CompareStringVariant", this._CompareStringVariant);
+			info.AddValue("_CompareStringVariant", this._CompareStringVariant.ToString());
 			info.AddValue("_ValueToCompareWith", this._ValueToCompareWith);
 		}
 		public NameForListFilter(System.Runtime.Serialization.SerializationInfo info,
@@ -329,7 +329,7 @@ namespace NORROTO.FO
 			: base(info, context)
 		{
 			this._ValueToCompareWith = info.GetString("_ValueToCompareWith");
-			this._CompareStringVariant = (GALRIRIX.Filters.Common.CompareStringVariants)info.GetValue("_CompareStringVariant", typeof(GALRIRIX.Filters.Common.CompareStringVariants));
+			this._CompareStringVariant = (GALRIRIX.Filters.Common.CompareStringVariants)Enum.Parse(typeof(GALRIRIX.Filters.Common.CompareStringVariants), info.GetString("_CompareStringVariant"));
 			this.FieldSpec = (NameForListSpec)info.GetValue("FieldSpec", typeof(NameForListSpec));
 		}
 		#endregion

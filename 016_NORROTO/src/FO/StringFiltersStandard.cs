@@ -236,7 +236,7 @@ namespace NORROTO.FO
             base.GetObjectData(info, context);
 
             info.AddValue("FieldSpec", FieldSpec);
-            info.AddValue("_CompareStringVariant", _CompareStringVariant);
+            info.AddValue("_CompareStringVariant", _CompareStringVariant.ToString());
             info.AddValue("_ValueToCompareWith", _ValueToCompareWith);
 
         }
@@ -248,7 +248,7 @@ namespace NORROTO.FO
             : base(info, context)
         {
             this._ValueToCompareWith  = info.GetString("_ValueToCompareWith");
-            _CompareStringVariant = (CompareStringVariants)info.GetValue("_CompareStringVariant" , typeof(CompareStringVariants));
+            _CompareStringVariant = (CompareStringVariants)Enum.Parse(typeof(CompareStringVariants), info.GetString("_CompareStringVariant"));
             FieldSpec = (OrStringSpec)info.GetValue("FieldSpec" , typeof(OrStringSpec));
         }
     }

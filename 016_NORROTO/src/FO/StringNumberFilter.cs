@@ -218,7 +218,7 @@ namespace NORROTO.FO
             // unescaped value is what gets saved.
             base.GetObjectData(info, context);
             info.AddValue("FieldSpec", FieldSpec);
-            info.AddValue("_CompareStringVariant", _CompareStringVariant);
+            info.AddValue("_CompareStringVariant", _CompareStringVariant.ToString());
             info.AddValue("_ValueToCompareWith", _ValueToCompareWith);
         }
 
@@ -226,7 +226,7 @@ namespace NORROTO.FO
             : base(info, context)
         {
             _ValueToCompareWith = info.GetString("_ValueToCompareWith");
-            _CompareStringVariant = (CompareStringVariants)info.GetValue("_CompareStringVariant", typeof(CompareStringVariants));
+            _CompareStringVariant = (CompareStringVariants)Enum.Parse(typeof(CompareStringVariants), info.GetString("_CompareStringVariant"));
             FieldSpec = (StringNumberSpec)info.GetValue("FieldSpec", typeof(StringNumberSpec));
         }
     }

@@ -167,8 +167,8 @@ namespace GALRIRIX.Common.DataMap
 			_dbType         = (SqlDbType)Enum.Parse(typeof(SqlDbType),info.GetString("_dbType"));
 			_size           = info.GetInt32("_size");
 			_Description    = info.GetString("_Description");
-			_next           = (UFieldD)info.GetValue("_next",typeof(UFieldD));
-			_table          = (ITableD)info.GetValue("_table",typeof(ITableD));
+			_next           = (UFieldD)info.GetValue("_next",typeof(object));
+			_table          = (ITableD)info.GetValue("_table",typeof(object));
 		}
 		#endregion
 	}
@@ -278,9 +278,9 @@ namespace GALRIRIX.Common.DataMap
 			_Name       = info.GetString("_Name");
 			_LName      = info.GetString("_LName");
 			_ObjectName = info.GetString("_ObjectName");
-			_parent     = (TableDList)info.GetValue("_parent",typeof(TableDList));
-			_first      = (UFieldD)info.GetValue("_first",typeof(UFieldD));
-			_last       = (UFieldD)info.GetValue("_last",typeof(UFieldD));
+			_parent     = (TableDList)info.GetValue("_parent",typeof(object));
+			_first      = (UFieldD)info.GetValue("_first",typeof(object));
+			_last       = (UFieldD)info.GetValue("_last",typeof(object));
 		}
 		#endregion
 	}
