@@ -520,6 +520,7 @@ namespace NORROTO
 
             if (!InitializeHome(isStartMainTask))
             {
+                success = false;
                 StopMainTaskOrAppExit();
             }
 
@@ -548,7 +549,7 @@ namespace NORROTO
 
             }
             // When the main task runs, synchronisation starts only if its preparation succeeded.
-            // In an embedded start success stays true, so synchronisation still starts.
+            // In an embedded start it starts only when a database was opened.
             if (success)
             {
                 InitializeSynchronizationProcess();
@@ -632,7 +633,7 @@ namespace NORROTO
                     // continues.
                     default:
                         Console.WriteLine(
-                            "Unknown argument: " + args[0] + "\nValid are : -choose_and_open_db, -open_log_file");
+                            "Unknown argument: " + args[0] + "\nValid are : -choose_and_open_db, -open_log_file, -open_settings_connect");
                         break;
                 }
             }

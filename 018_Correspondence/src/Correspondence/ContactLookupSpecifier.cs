@@ -1,6 +1,7 @@
 namespace Correspondence
 {
     using NORROTO;
+    using NHiber = NORROTO.NHiber;
     using System.Windows.Forms;
 
     internal class ContactLookupSpecifier : GALRIRIX.Common.UI.ILookUpNestSpecifier
@@ -38,21 +39,21 @@ namespace Correspondence
             if (folderable.isUserGroup)
             {
                 FormUserGroup group = new FormUserGroup();
-                group.DataLoad(((IGetInSessionHome) NHiber.Home.Instance).GetGroupInSession(folderable as GALRIRIX.BLL.Subjects.IGroup));
+                group.DataLoad(((IGetInSessionHome) NHiber.Home.Instance).GetGroupInSession(folderable as IGroup));
                 group.ShowOnly = true;
                 group.ShowDialog(owner);
             }
-            else if (folderable is GALRIRIX.BLL.Subjects.IUser)
+            else if (folderable is IUser)
             {
                 FormUser user = new FormUser();
-                user.DataLoad(((IGetInSessionHome) NHiber.Home.Instance).GetUserInSession(folderable as GALRIRIX.BLL.Subjects.IUser));
+                user.DataLoad(((IGetInSessionHome) NHiber.Home.Instance).GetUserInSession(folderable as IUser));
                 user.ShowOnly = true;
                 user.ShowDialog(owner);
             }
             else
             {
                 FormClient client = new FormClient();
-                client.DataLoad(((IGetInSessionHome) NHiber.Home.Instance).GetContactInSession(folderable as GALRIRIX.BLL.Subjects.IEconomicMember));
+                client.DataLoad(((IGetInSessionHome) NHiber.Home.Instance).GetContactInSession(folderable as IEconomicMember));
                 client.ShowOnly = true;
                 client.ShowDialog(owner);
             }

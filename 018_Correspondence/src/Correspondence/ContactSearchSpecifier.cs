@@ -6,6 +6,10 @@ namespace Correspondence
     using Correspondence.Controllers;
     using NORROTO.FO;
     using NORROTO.Kernel;
+    using Client = global::Client;
+    using IGroupList = NORROTO.Kernel.IGroupList;
+    using IClientList = NORROTO.Kernel.IClientList;
+    using QuerySpecificator = NORROTO.QuerySpecificator;
     using NORROTO.NHiber;
     using GALRIRIX.BLL;
     using GALRIRIX.Common;

@@ -519,6 +519,17 @@ namespace Xceed.SmartUI
 				control.Invalidate();
 		}
 
+		/// <summary>Lays the items out again and repaints the control that holds the item at once.</summary>
+		public void Refresh()
+		{
+			SmartControl control = this.ParentSmartControl;
+			if (control != null)
+			{
+				control.ItemsChanged();
+				control.Refresh();
+			}
+		}
+
 		protected void LayoutChanged()
 		{
 			SmartControl control = this.ParentSmartControl;

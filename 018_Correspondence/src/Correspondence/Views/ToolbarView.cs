@@ -9,6 +9,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 
 using Correspondence.Controllers;
+using NORROTO.Controllers;
 using GALRIRIX.UIProcess;
 using GALRIRIX.UIProcess.Config;
 using GALRIRIX.UIProcess.Tasks;
@@ -27,6 +28,7 @@ using Xceed.SmartUI;
 using Xceed.SmartUI.Controls.MenuBar;
 using Xceed.SmartUI.Controls.ToolBar;
 using MenuItem = Xceed.SmartUI.Controls.MenuBar.MenuItem;
+using FormProgress = GALRIRIX.Common.FormProgress;
 
 
 namespace Correspondence.Views
@@ -1466,7 +1468,7 @@ namespace Correspondence.Views
         /// </summary>
         private void miCountry_Click( object sender, SmartItemClickEventArgs e )
         {
-            KLADR.frmReference.DoReference( ReferenceType.COUNTRY, this );
+            KLADR.frmReference.DoReference( ReferenceType.Country, this );
         }
 
         #endregion
