@@ -238,6 +238,7 @@ namespace NORROTO.ServiceStandIn
                     && (!cond.ShowIncoming && !cond.ShowOutcoming || cond.ShowIncoming && IsRecipient(user, m) || cond.ShowOutcoming && IsSender(user, m))
                     && (inFolder == null || inFolder.ids.Contains(m.id_Message))
                     && (string.IsNullOrEmpty(cond.id_Message) || m.id_Message == cond.id_Message)
+                    && (string.IsNullOrEmpty(cond.id_SenderMessage) || m.id_SenderMessage == cond.id_SenderMessage)
                     && (cond.ChangedLaterThan == null || m.DateLastEdit > cond.ChangedLaterThan.Value));
             found = cond.OrderByChangedDesc ? found.OrderByDescending(m => m.DateLastEdit) : found.OrderBy(m => m.DateLastEdit);
             var list = found.ToList();

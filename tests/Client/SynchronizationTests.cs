@@ -33,6 +33,7 @@ namespace Tests.Client
             NORROTO.Kernel.Attachment.BasePathOnClient = basePathOnClient;
             SettingsHelper.Instance.DBPath = dbPath;
             CurrentSender.Sender = null;
+            Global.certificate = null;
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
@@ -113,6 +114,8 @@ namespace Tests.Client
                 Assert.NotNull(incoming);
                 Assert.Equal("Входящее", incoming.Subject);
                 Assert.Equal("u-other", incoming.From.id_User);
+                Global.certificate = me;
+                Assert.Equal(other.Thumbprint, global::Client.Client.GetListSigner(incoming).Single().Thumbprint);
                 Assert.Equal("акт", incoming.Attachments.Single().Name);
                 Assert.Single(Directory.GetFiles(db.Folder, "акт.txt.p7s.p7m", SearchOption.AllDirectories).Where(f => f.Contains(msg.id_Message)));
                 ILetter posted = db.Home.GetLetterInSession(waiting);
@@ -150,8 +153,8 @@ namespace Tests.Client
                     sync.TmpFolderPath = SettingsHelper.Instance.TmpPath;
                     sync.ChangedTimeout(60);
                     sync.AddHandlerAfterSynchronization(() => done.Set());
+                    sync.DoAutoSynchronization = true;
                     sync.StartProcessSynchronization(db.File);
-                    sync.DoSynchronization(false);
                     Assert.True(done.WaitOne(120000), "no synchronisation ran");
                     Assert.False(sync.LastProcessWithError, File.ReadAllText(Path.Combine(dir, "Synchronization.log")));
                 }
@@ -161,6 +164,43 @@ namespace Tests.Client
                 }
                 db.Home.Flush();
                 Assert.NotNull(db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user));
+            }
+        }
+
+        [Fact]
+        public void WaitingLetterThatCannotBePostedKeepsItsReasonAndOneAlreadyOnTheServerIsNotPostedAgain()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            string source = Path.Combine(dir, "акт.txt");
+            File.WriteAllText(source, "содержимое");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-5", "o", "u-w", "Отправитель", me);
+                service.Register("c-6", "o", "u-w-to", "Получатель", other);
+                IUser user = SignIn(db, service, me);
+                IUser to = (IUser)global::Client.Client.SaveContact(db.Home, "u-w-to", null);
+                string tmp = SettingsHelper.Instance.TmpPath;
+                IOutcoming lost = SaveOffline(db.Home, user, to, me, source, tmp);
+                Directory.Delete(Path.Combine(tmp, lost.id_SenderMessage), true);
+                IOutcoming posted = SaveOffline(db.Home, user, to, me, source, tmp);
+                NORROTO.Kernel.Attachment.BasePathOnClient = tmp;
+                Assert.NotNull(global::Client.Client.PostPreparateMessage(Path.Combine(tmp, posted.id_SenderMessage), db.Home, db.Folder));
+
+                var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
+                var sync = new global::Client.Synchronization(home, false, db.Folder, null, null);
+                sync.em_whoAmI = home.GetUserInSession(user);
+                sync.m_FilesFolderPath = SettingsHelper.Instance.FilesPath;
+                sync.m_TmpFolderPath = tmp;
+                sync.Do();
+
+                db.Home.Flush();
+                ILetter notPosted = db.Home.GetLetterInSession(lost);
+                Assert.Null(notPosted.DateOutcoming);
+                Assert.Contains(lost.id_SenderMessage, notPosted.ErrorSynchronization);
+                var onServer = PostLetterTests.SignIn(service, other).GetMessagesToSynchronize(DateTime.MinValue, 10, 0).Cast<IMessage>();
+                Assert.Equal(new[] { posted.id_SenderMessage }, onServer.Select(m => m.id_SenderMessage).ToArray());
             }
         }
     }

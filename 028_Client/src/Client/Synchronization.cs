@@ -323,9 +323,8 @@ namespace Client
 		private bool PostLetter(IOutcoming outcoming, ref bool DoStop)
         {
             bool noErrors = false;
-            // The letter is edited inside its own transaction and committed only on success.
-            // Without an exception the transaction is neither committed nor rolled back when the
-            // send fails.
+            // The letter is edited inside its own transaction, committed with the server's fields
+            // or with the reason it was not sent.
             ITransaction t = m_Home.StartTransaction();
             outcoming.StartEdit(t);
             try
@@ -339,10 +338,8 @@ namespace Client
                 // Cleared before each send so that an error from the previous letter is not
                 // reported again.
                 exceptionClient = null;
-                if ((noErrors = PostLetter(outcoming)))
-                {
-                    t.Commit();
-                }
+                noErrors = PostLetter(outcoming);
+                t.Commit();
 
                 DoStop = ProcessProgressDoStop(CreateStringMessage(noErrors ? "отправили успешно" : "письмо не отправлено"));
             }

@@ -1,8 +1,6 @@
 namespace Client
 {
     using NORROTO;
-    using NORROTO.Base;
-    using NORROTO.Data.Interfaces;
     using NORROTO.Kernel;
     using NORROTO.NHiber;
     using log4net;
@@ -13,6 +11,12 @@ namespace Client
     using System.Security.Cryptography.X509Certificates;
     using System.Text;
     using System.Windows.Forms;
+    using IUser = NORROTO.IUser;
+    using IAttachment = NORROTO.IAttachment;
+    using ISignatureList = NORROTO.Kernel.ISignatureList;
+    using ISignature = NORROTO.Kernel.ISignature;
+    using SignatureList = NORROTO.NHiber.SignatureList;
+    using Signature = NORROTO.NHiber.Signature;
 
 
     /// <summary>
