@@ -52,6 +52,20 @@ namespace Tests.Client
             return user;
         }
 
+        /// <summary>A full synchronisation on its own session, as the background thread runs it (its log in sync.log).</summary>
+        global::Client.Synchronization Synchronize(IUser user, bool updateAll)
+        {
+            var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
+            var sync = new global::Client.Synchronization(home, updateAll, db.Folder, null, null);
+            sync.em_whoAmI = home.GetUserInSession(user);
+            sync.m_FilesFolderPath = SettingsHelper.Instance.FilesPath;
+            sync.m_TmpFolderPath = SettingsHelper.Instance.TmpPath;
+            string log = Path.Combine(dir, "sync.log");
+            using (sync.m_Writer = new NORROTOProcessWriter(log, false, System.Text.Encoding.UTF8))
+                sync.Do();
+            return sync;
+        }
+
         /// <summary>The local outgoing letter, kept for posting while offline (as FormOutcoming does).</summary>
         static IOutcoming SaveOffline(IHome home, IUser from, IUser to, X509Certificate2 cert, string file, string tmp)
         {
@@ -96,18 +110,10 @@ namespace Tests.Client
                 Assert.True(PostLetterTests.SignIn(service, me).AddMessageGroup(new MessageGroup { id_User = "u-me", Name = "Договоры" }));
                 IUser to = db.Home.FindDuplicateUser("u-other") ?? (IUser)global::Client.Client.SaveContact(db.Home, "u-other", null);
                 Assert.NotEmpty(db.Home.GetUserCertificates(to));
-                string files = SettingsHelper.Instance.FilesPath, tmp = SettingsHelper.Instance.TmpPath;
-                IOutcoming waiting = SaveOffline(db.Home, user, to, me, source, tmp);
+                IOutcoming waiting = SaveOffline(db.Home, user, to, me, source, SettingsHelper.Instance.TmpPath);
 
-                var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
-                var sync = new global::Client.Synchronization(home, true, db.Folder, null, null);
-                sync.em_whoAmI = home.GetUserInSession(user);
-                sync.m_FilesFolderPath = files;
-                sync.m_TmpFolderPath = tmp;
                 string log = Path.Combine(dir, "sync.log");
-                using (sync.m_Writer = new NORROTOProcessWriter(log, true, System.Text.Encoding.UTF8))
-                    sync.Do();
-                Assert.False(sync.ProcessFinishWithError, File.ReadAllText(log));
+                Assert.False(Synchronize(user, true).ProcessFinishWithError, File.ReadAllText(log));
 
                 db.Home.Flush();
                 ILetter incoming = db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user);
@@ -188,12 +194,7 @@ namespace Tests.Client
                 NORROTO.Kernel.Attachment.BasePathOnClient = tmp;
                 Assert.NotNull(global::Client.Client.PostPreparateMessage(Path.Combine(tmp, posted.id_SenderMessage), db.Home, db.Folder));
 
-                var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
-                var sync = new global::Client.Synchronization(home, false, db.Folder, null, null);
-                sync.em_whoAmI = home.GetUserInSession(user);
-                sync.m_FilesFolderPath = SettingsHelper.Instance.FilesPath;
-                sync.m_TmpFolderPath = tmp;
-                sync.Do();
+                Assert.True(Synchronize(user, false).ProcessFinishWithError);
 
                 db.Home.Flush();
                 ILetter notPosted = db.Home.GetLetterInSession(lost);

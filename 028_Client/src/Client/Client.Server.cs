@@ -84,6 +84,26 @@ namespace Client
             return connection.ChangeClientFields(fields);
         }
 
+        /// <summary>
+        /// Stores the user's card (names, e-mail) on the server; another user of the client is changed in the
+        /// administrator's mode.
+        /// </summary>
+        public static bool SaveInServerUser(IUser user, IWin32Window owner)
+        {
+            var fields = new NORROTO.Kernel.UserFields
+            {
+                id_User = user.id_User,
+                Name = user.UserName,
+                LastName = user.LastName,
+                FirstName = user.FirstName,
+                MiddleName = user.MiddleName,
+                Email = user.Email,
+                isAdministrator = user.isAdministrator,
+                isBlocked = user.isBlocked
+            };
+            return connection.ChangeUserFields(user.id_User != connection.Permissions.id_User, fields);
+        }
+
         /// <summary>Sets the client's changed service contracts on the server, on behalf of the user.</summary>
         public static bool SaveInServerServiceContract(IList contracts, string id_Client, string id_User)
         {

@@ -1276,9 +1276,12 @@ namespace Client
                 DoStop = ProcessProgressDoStop(CreateStringMessage(
                     string.Format("обновляем папку {0} \"{1}\"", group.id_Group, group.Name)));
                 if (DoStop) break;
-                // Unlike letter folders, a failed client folder adds null to the list that
-                // DeleteOldClientGroups receives.
-                clientGroupsIds.Add(UpdateClientGroup(group, ref DoStop));
+                IClientGroup clientGroup = UpdateClientGroup(group, ref DoStop);
+                // A folder that failed to convert is left out of the list, as for letter folders.
+                if (clientGroup != null)
+                {
+                    clientGroupsIds.Add(clientGroup);
+                }
                 if (DoStop) break;
             }
             if (DoStop)

@@ -229,15 +229,16 @@ namespace Client
             IList letterWithChangedNote = this.m_Home.GetLetterWithChangedNote(this.em_whoAmI);
             if (result = this.ProcessProgressDoStop(base.CreateStringMessage((letterWithChangedNote == null) || (letterWithChangedNote.Count == 0) ? "письма не найдены" : "подготавливаем примечания к письмам")))
             {
-                foreach (ILetter letter in letterWithChangedNote)
+                return result;
+            }
+            foreach (ILetter letter in letterWithChangedNote)
+            {
+                if (this.ProcessProgressDoStop(base.CreateStringMessage(string.Format("сохраняем примечание для письма {0}", letter.id_Message))))
                 {
-                    if (this.ProcessProgressDoStop(base.CreateStringMessage(string.Format("сохраняем примечание для письма {0}", letter.id_Message))))
-                    {
-                        break;
-                    }
-                    this.WriteToFile(letter.Note, string.Format("{0}.txt", letter.id_Message), dirNotes);
-                    result = this.ProcessProgressDoStop(base.CreateStringMessage("сохранили успешно"));
+                    break;
                 }
+                this.WriteToFile(letter.Note, string.Format("{0}.txt", letter.id_Message), dirNotes);
+                result = this.ProcessProgressDoStop(base.CreateStringMessage("сохранили успешно"));
             }
             return (letterWithChangedNote.Count != 0);
         }
