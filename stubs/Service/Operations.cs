@@ -395,7 +395,20 @@ namespace NORROTO.ServiceStandIn
             storage.Save("servicedocs", id_ServiceDoc + "." + user.id_User, d);
             return true;
         }
-    
+
+
+        /// <summary>A viewer's signatures of the message's text and attachments, kept with the message.</summary>
+        public bool PostSignaturesForMessage(string authToken, string id_Workflow, string id_Message, string id_User, MessageSignature[] signatures)
+        {
+            var user = UserOf(authToken);
+            var m = Visible(user, id_Message);
+            foreach (var sg in signatures ?? new MessageSignature[0])
+                sg.Time = DateTime.Now;
+            m.Signatures = (m.Signatures ?? new Signature[0]).Concat(signatures ?? new MessageSignature[0]).ToArray();
+            m.DateLastEdit = DateTime.Now;
+            storage.Save("messages", m.id_Message, m);
+            return true;
+        }    
 
         // Contragents and users: the clients are those of the registered users.
 
@@ -450,6 +463,49 @@ namespace NORROTO.ServiceStandIn
             var m = new Members();
             m.ids.Add(note);
             storage.Save("clientnotes", id_ClientNoter + "." + id_Client, m);
+        }
+
+        /// <summary>A contragent's card: its users' client record changes.</summary>
+        public bool ChangeClientFields(string authToken, ClientFields client)
+        {
+            UserOf(authToken);
+            var users = storage.All<UserDetails>("users").Where(u => u.Client != null && u.Client.id_Client == client.id_Client).ToList();
+            foreach (var u in users)
+            {
+                u.Client.Name = client.Name;
+                u.Client.Inn = client.Inn;
+                u.Client.Kpp = client.Kpp;
+                u.DateLastEdit = DateTime.Now;
+                storage.Save("users", u.id_User, u);
+            }
+            return users.Count > 0;
+        }
+
+        /// <summary>A contragent's address, by its id (a new one gets an id).</summary>
+        public bool StoreContragentAddress(string authToken, string id_Client, Address address)
+        {
+            UserOf(authToken);
+            if (string.IsNullOrEmpty(address.id_Address))
+                address.id_Address = Guid.NewGuid().ToString();
+            storage.Save(Path.Combine("addresses", id_Client), address.id_Address, address);
+            return true;
+        }
+
+        /// <summary>A user's card: names and e-mail.</summary>
+        public bool ChangeUserFields(string authToken, bool adminMode, UserFields usr)
+        {
+            UserOf(authToken);
+            var u = storage.Load<UserDetails>("users", usr.id_User);
+            if (u == null)
+                return false;
+            u.Name = usr.Name;
+            u.LastName = usr.LastName;
+            u.FirstName = usr.FirstName;
+            u.MiddleName = usr.MiddleName;
+            u.Email = usr.Email;
+            u.DateLastEdit = DateTime.Now;
+            storage.Save("users", u.id_User, u);
+            return true;
         }
 
         public Client[] GetClientsCount(string authToken, ClientConditions conditions, out int maxCount)
@@ -518,6 +574,15 @@ namespace NORROTO.ServiceStandIn
             g.id_Group = Guid.NewGuid().ToString();
             storage.Save("groups", g.id_Group, g);
             return g.id_Group;
+        }
+
+        public bool ChangeUserGroup(string authToken, Group g)
+        {
+            UserOf(authToken);
+            if (storage.Load<Group>("groups", g.id_Group) == null)
+                return false;
+            storage.Save("groups", g.id_Group, g);
+            return true;
         }
 
         public bool SetUserGroups(string authToken, string id_Client, string id_User, string[] id_Groups)
