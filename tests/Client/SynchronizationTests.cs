@@ -204,5 +204,44 @@ namespace Tests.Client
                 Assert.Equal(new[] { posted.id_SenderMessage }, onServer.Select(m => m.id_SenderMessage).ToArray());
             }
         }
+
+        [Fact]
+        public void LetterPostedOnlineIsKeptWithItsSentFileAndReadByTheRecipient()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            string source = Path.Combine(dir, "договор.txt");
+            File.WriteAllText(source, "текст договора");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-8", "o", "u-on", "Отправитель", me);
+                service.Register("c-9", "o", "u-on-to", "Получатель", other);
+                IUser user = SignIn(db, service, me);
+                IUser to = (IUser)global::Client.Client.SaveContact(db.Home, "u-on-to", null);
+                ITransaction t = db.Home.StartTransaction();
+                IOutcoming letter = ((IAddObjectHome)db.Home).AddOutcoming(t);
+                letter.From = user;
+                letter.Subject = "Договор";
+                letter.Content = "Текст письма";
+                letter.AddRecipient(to, db.Home);
+                IAttachment att = letter.AddAttachment(db.Home);
+                att.Name = "договор";
+                att.FileName = source;
+                att.IsEncrypt = true;
+                string files = Path.Combine(dir, "out");
+                Assert.True(global::Client.Client.PostOutcoming(letter, db.Folder, files), letter.ErrorSynchronization);
+                t.Commit();
+
+                Assert.NotNull(letter.DateOutcoming);
+                Assert.True(File.Exists(letter.Attachments.Single().FileName));
+                Assert.StartsWith(files, letter.Attachments.Single().FileName);
+                var recipient = PostLetterTests.SignIn(service, other);
+                var got = recipient.GetMessageDetails(letter.id_Message);
+                MessageDetails.DecryptMessageFields(got, other);
+                Assert.Equal("Текст письма", got.Body);
+                Assert.Equal("u-on", got.From.id_User);
+            }
+        }
     }
 }
