@@ -33,6 +33,7 @@ namespace Tests.Client
             NORROTO.Kernel.Attachment.BasePathOnClient = basePathOnClient;
             SettingsHelper.Instance.DBPath = dbPath;
             CurrentSender.Sender = null;
+            Global.certificate = null;
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
@@ -49,6 +50,20 @@ namespace Tests.Client
             CurrentSender.Sender = user;
             SettingsHelper.Instance.DBPath = db.Folder;
             return user;
+        }
+
+        /// <summary>A full synchronisation on its own session, as the background thread runs it (its log in sync.log).</summary>
+        global::Client.Synchronization Synchronize(IUser user, bool updateAll)
+        {
+            var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
+            var sync = new global::Client.Synchronization(home, updateAll, db.Folder, null, null);
+            sync.em_whoAmI = home.GetUserInSession(user);
+            sync.m_FilesFolderPath = SettingsHelper.Instance.FilesPath;
+            sync.m_TmpFolderPath = SettingsHelper.Instance.TmpPath;
+            string log = Path.Combine(dir, "sync.log");
+            using (sync.m_Writer = new NORROTOProcessWriter(log, false, System.Text.Encoding.UTF8))
+                sync.Do();
+            return sync;
         }
 
         /// <summary>The local outgoing letter, kept for posting while offline (as FormOutcoming does).</summary>
@@ -95,24 +110,18 @@ namespace Tests.Client
                 Assert.True(PostLetterTests.SignIn(service, me).AddMessageGroup(new MessageGroup { id_User = "u-me", Name = "Договоры" }));
                 IUser to = db.Home.FindDuplicateUser("u-other") ?? (IUser)global::Client.Client.SaveContact(db.Home, "u-other", null);
                 Assert.NotEmpty(db.Home.GetUserCertificates(to));
-                string files = SettingsHelper.Instance.FilesPath, tmp = SettingsHelper.Instance.TmpPath;
-                IOutcoming waiting = SaveOffline(db.Home, user, to, me, source, tmp);
+                IOutcoming waiting = SaveOffline(db.Home, user, to, me, source, SettingsHelper.Instance.TmpPath);
 
-                var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
-                var sync = new global::Client.Synchronization(home, true, db.Folder, null, null);
-                sync.em_whoAmI = home.GetUserInSession(user);
-                sync.m_FilesFolderPath = files;
-                sync.m_TmpFolderPath = tmp;
                 string log = Path.Combine(dir, "sync.log");
-                using (sync.m_Writer = new NORROTOProcessWriter(log, true, System.Text.Encoding.UTF8))
-                    sync.Do();
-                Assert.False(sync.ProcessFinishWithError, File.ReadAllText(log));
+                Assert.False(Synchronize(user, true).ProcessFinishWithError, File.ReadAllText(log));
 
                 db.Home.Flush();
                 ILetter incoming = db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user);
                 Assert.NotNull(incoming);
                 Assert.Equal("Входящее", incoming.Subject);
                 Assert.Equal("u-other", incoming.From.id_User);
+                Global.certificate = me;
+                Assert.Equal(other.Thumbprint, global::Client.Client.GetListSigner(incoming).Single().Thumbprint);
                 Assert.Equal("акт", incoming.Attachments.Single().Name);
                 Assert.Single(Directory.GetFiles(db.Folder, "акт.txt.p7s.p7m", SearchOption.AllDirectories).Where(f => f.Contains(msg.id_Message)));
                 ILetter posted = db.Home.GetLetterInSession(waiting);
@@ -150,8 +159,8 @@ namespace Tests.Client
                     sync.TmpFolderPath = SettingsHelper.Instance.TmpPath;
                     sync.ChangedTimeout(60);
                     sync.AddHandlerAfterSynchronization(() => done.Set());
+                    sync.DoAutoSynchronization = true;
                     sync.StartProcessSynchronization(db.File);
-                    sync.DoSynchronization(false);
                     Assert.True(done.WaitOne(120000), "no synchronisation ran");
                     Assert.False(sync.LastProcessWithError, File.ReadAllText(Path.Combine(dir, "Synchronization.log")));
                 }
@@ -161,6 +170,77 @@ namespace Tests.Client
                 }
                 db.Home.Flush();
                 Assert.NotNull(db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user));
+            }
+        }
+
+        [Fact]
+        public void WaitingLetterThatCannotBePostedKeepsItsReasonAndOneAlreadyOnTheServerIsNotPostedAgain()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            string source = Path.Combine(dir, "акт.txt");
+            File.WriteAllText(source, "содержимое");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-5", "o", "u-w", "Отправитель", me);
+                service.Register("c-6", "o", "u-w-to", "Получатель", other);
+                IUser user = SignIn(db, service, me);
+                IUser to = (IUser)global::Client.Client.SaveContact(db.Home, "u-w-to", null);
+                string tmp = SettingsHelper.Instance.TmpPath;
+                IOutcoming lost = SaveOffline(db.Home, user, to, me, source, tmp);
+                Directory.Delete(Path.Combine(tmp, lost.id_SenderMessage), true);
+                IOutcoming posted = SaveOffline(db.Home, user, to, me, source, tmp);
+                NORROTO.Kernel.Attachment.BasePathOnClient = tmp;
+                Assert.NotNull(global::Client.Client.PostPreparateMessage(Path.Combine(tmp, posted.id_SenderMessage), db.Home, db.Folder));
+
+                Assert.True(Synchronize(user, false).ProcessFinishWithError);
+
+                db.Home.Flush();
+                ILetter notPosted = db.Home.GetLetterInSession(lost);
+                Assert.Null(notPosted.DateOutcoming);
+                Assert.Contains(lost.id_SenderMessage, notPosted.ErrorSynchronization);
+                var onServer = PostLetterTests.SignIn(service, other).GetMessagesToSynchronize(DateTime.MinValue, 10, 0).Cast<IMessage>();
+                Assert.Equal(new[] { posted.id_SenderMessage }, onServer.Select(m => m.id_SenderMessage).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LetterPostedOnlineIsKeptWithItsSentFileAndReadByTheRecipient()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            string source = Path.Combine(dir, "договор.txt");
+            File.WriteAllText(source, "текст договора");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-8", "o", "u-on", "Отправитель", me);
+                service.Register("c-9", "o", "u-on-to", "Получатель", other);
+                IUser user = SignIn(db, service, me);
+                IUser to = (IUser)global::Client.Client.SaveContact(db.Home, "u-on-to", null);
+                ITransaction t = db.Home.StartTransaction();
+                IOutcoming letter = ((IAddObjectHome)db.Home).AddOutcoming(t);
+                letter.From = user;
+                letter.Subject = "Договор";
+                letter.Content = "Текст письма";
+                letter.AddRecipient(to, db.Home);
+                IAttachment att = letter.AddAttachment(db.Home);
+                att.Name = "договор";
+                att.FileName = source;
+                att.IsEncrypt = true;
+                string files = Path.Combine(dir, "out");
+                Assert.True(global::Client.Client.PostOutcoming(letter, db.Folder, files), letter.ErrorSynchronization);
+                t.Commit();
+
+                Assert.NotNull(letter.DateOutcoming);
+                Assert.True(File.Exists(letter.Attachments.Single().FileName));
+                Assert.StartsWith(files, letter.Attachments.Single().FileName);
+                var recipient = PostLetterTests.SignIn(service, other);
+                var got = recipient.GetMessageDetails(letter.id_Message);
+                MessageDetails.DecryptMessageFields(got, other);
+                Assert.Equal("Текст письма", got.Body);
+                Assert.Equal("u-on", got.From.id_User);
             }
         }
     }

@@ -1,8 +1,6 @@
 namespace Client
 {
     using NORROTO;
-    using NORROTO.Base;
-    using NORROTO.Data.Interfaces;
     using NORROTO.Kernel;
     using NORROTO.NHiber;
     using log4net;
@@ -13,6 +11,12 @@ namespace Client
     using System.Security.Cryptography.X509Certificates;
     using System.Text;
     using System.Windows.Forms;
+    using IUser = NORROTO.IUser;
+    using IAttachment = NORROTO.IAttachment;
+    using ISignatureList = NORROTO.Kernel.ISignatureList;
+    using ISignature = NORROTO.Kernel.ISignature;
+    using SignatureList = NORROTO.NHiber.SignatureList;
+    using Signature = NORROTO.NHiber.Signature;
 
 
     /// <summary>
@@ -225,15 +229,16 @@ namespace Client
             IList letterWithChangedNote = this.m_Home.GetLetterWithChangedNote(this.em_whoAmI);
             if (result = this.ProcessProgressDoStop(base.CreateStringMessage((letterWithChangedNote == null) || (letterWithChangedNote.Count == 0) ? "письма не найдены" : "подготавливаем примечания к письмам")))
             {
-                foreach (ILetter letter in letterWithChangedNote)
+                return result;
+            }
+            foreach (ILetter letter in letterWithChangedNote)
+            {
+                if (this.ProcessProgressDoStop(base.CreateStringMessage(string.Format("сохраняем примечание для письма {0}", letter.id_Message))))
                 {
-                    if (this.ProcessProgressDoStop(base.CreateStringMessage(string.Format("сохраняем примечание для письма {0}", letter.id_Message))))
-                    {
-                        break;
-                    }
-                    this.WriteToFile(letter.Note, string.Format("{0}.txt", letter.id_Message), dirNotes);
-                    result = this.ProcessProgressDoStop(base.CreateStringMessage("сохранили успешно"));
+                    break;
                 }
+                this.WriteToFile(letter.Note, string.Format("{0}.txt", letter.id_Message), dirNotes);
+                result = this.ProcessProgressDoStop(base.CreateStringMessage("сохранили успешно"));
             }
             return (letterWithChangedNote.Count != 0);
         }
