@@ -94,11 +94,12 @@ namespace GALRIRIX.Client.UI
 
         #region Wiring by the derived form
 
+        /// <summary>
+        /// Set on the row template, so every user row (made when the users are loaded) has it.
+        /// </summary>
         protected void SetGridUserDoubleClick(EventHandler handler)
         {
-            foreach (Xceed.Grid.DataCell cell in gridUsers.DataRowTemplate.Cells)
-                cell.DoubleClick += handler;
-            gridUsers.DoubleClick += handler;
+            gridUsers.DataRowTemplate.DoubleClick += handler;
         }
 
         protected void SetTreeGroupDoubleClick(EventHandler handler)
