@@ -1,4 +1,5 @@
 using NORROTO;
+using NORROTO.Controllers;
 using IUser = NORROTO.IUser;
 using IGroupBase = NORROTO.IGroupBase;
 using System;
@@ -15,7 +16,6 @@ using Correspondence.Navigators;
 using NORROTO.UIBase;
 using Correspondence.Views;
 using NORROTO.Kernel;
-using ImportExport.Util;
 using GALRIRIX.Common;
 using GALRIRIX.Common.UI;
 using Action = NORROTO.UIBase.Action;
@@ -391,7 +391,7 @@ namespace Correspondence.Controllers {
           NORROTOBaseController.MainForm);
       }
 
-      IList<IUser> users = ((IUserList) ((IGetInSessionHome)_home).GetContactInSession(MyState.CurrentContact as IEconomicMember)).Users;
+      IList<IUser> users = ((NORROTO.IUserList) ((IGetInSessionHome)_home).GetContactInSession(MyState.CurrentContact as IEconomicMember)).Users;
       // Нужно выбарть - кому отсылать само-то
       if (users == null || users.Count == 0) {
         Alert.Warning(NORROTOBaseController.MainForm, "У абонента нет сохраненных пользователей");

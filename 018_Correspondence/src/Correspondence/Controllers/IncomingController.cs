@@ -1,4 +1,5 @@
 using NORROTO;
+using NORROTO.Controllers;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +13,6 @@ using NORROTO.NHiber.Util;
 using Correspondence.Navigators;
 using NORROTO.UIBase;
 using Correspondence.Views;
-using ImportExport.Util;
 using GALRIRIX.Common;
 using GALRIRIX.Common.UI;
 using Action = NORROTO.UIBase.Action;

@@ -1,4 +1,5 @@
 using NORROTO;
+using NORROTO.Controllers;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -224,7 +225,7 @@ namespace Correspondence.Controllers
                     // Refreshing a letter is blocked in offline mode even when exactly one letter
                     // is selected.
                     if (isMessageSelected)
-                        return !GALRIRIX.Common.Global.OfflineMode;
+                        return !Global.OfflineMode;
                     break;
                 case LetterCommands.EditCommand:
                     return isMessageSelected;
@@ -353,7 +354,7 @@ namespace Correspondence.Controllers
         private void DoDeleteMessage(System.Collections.IList col)
         {
             string msg = string.Format("Вы действительно хотите удалить выделенные объекты?");
-            if (!GALRIRIX.Common.Alert.YesNo(this.MainForm, msg))
+            if (!GALRIRIX.Common.Alert.YesNo(MainForm, msg))
             {
                 return;
             }
@@ -398,11 +399,11 @@ namespace Correspondence.Controllers
                 log.Error(string.Format("Ошибка при удалении сообщений: {0}", errlist));
                 if (ex is NORROTO.NHiber.DeleteException)
                 {
-                    GALRIRIX.Common.Alert.Error(this.MainForm, string.Format("Ошибка при удалении сообщений: {0}", ((NORROTO.NHiber.DeleteException)ex).description.ReadableMessage), ex);
+                    GALRIRIX.Common.Alert.Error(MainForm, string.Format("Ошибка при удалении сообщений: {0}", ((NORROTO.NHiber.DeleteException)ex).description.ReadableMessage), ex);
                     log.Error(((NORROTO.NHiber.DeleteException)ex).description.ReadableMessage);
                 }
                 else
-                    GALRIRIX.Common.Alert.Error(this.MainForm, "Ошибка при удалении сообщений", ex);
+                    GALRIRIX.Common.Alert.Error(MainForm, "Ошибка при удалении сообщений", ex);
                 log.Error(ex);
             }
             // This runs after both success and failure, so the list is refreshed either way.

@@ -1,4 +1,5 @@
 using NORROTO;
+using NORROTO.Controllers;
 using System;
 using System.Collections;
 using System.Drawing;

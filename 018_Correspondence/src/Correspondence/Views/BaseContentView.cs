@@ -106,6 +106,17 @@ namespace Correspondence.Views
 		/// <summary>Условие фильтра для поля отбора с заголовком title (null - поле не отбирает).</summary>
 		protected abstract SFISpec GetFilterFieldSpec(string title);
 
+		/// <summary>Одна выделенная строка через 2 с отмечается прочитанной (страницы писем).</summary>
+		protected virtual bool MarksRead
+		{
+			get { return false; }
+		}
+
+		/// <summary>Постоянные условия страницы (папка писем пользователя, тип писем, архив) в её фильтре "все".</summary>
+		protected virtual void SetAllFilter()
+		{
+		}
+
 		/// <summary>Поле сущности для сортировки по столбцу (null - столбец не сортирует запрос).</summary>
 		protected virtual string GetSortField(string fieldName)
 		{
@@ -121,6 +132,7 @@ namespace Correspondence.Views
 			if (state == null)
 				return;
 			startedState = state;
+			SetAllFilter();
 			if (state.GridInfo == null)
 				state.GridInfo = CreateGridInfo(state.Title);
 			if (state.PagerSpecifier == null)
@@ -258,9 +270,10 @@ namespace Correspondence.Views
 				spec.maxSize = -1;
 			}
 
+			IList selected = state.CurrentSelection;
 			int count = 0;
 			ArrayList list = new ArrayList();
-			if (ShowFolders && state.Filter != null && (!pager.IsPaging || pager.Position == 0))
+			if (ShowFolders && (!pager.IsPaging || pager.Position == 0))
 				list.AddRange(GetFolders(state.CurrentGroup));
 			list.AddRange(GetItems(spec, ref count));
 			items = list;
@@ -268,7 +281,12 @@ namespace Correspondence.Views
 			GridHelper.SetUpGrid(grid, state.GridInfo, new TypedListWrapper(list, RowType));
 			pager.ItemsCount = count;
 			pager.RefreshPages();
-			SetSelection(new ArrayList(), null, null);
+			// Строки, выделенные до обновления и оставшиеся в списке, остаются выделенными.
+			ArrayList kept = new ArrayList();
+			foreach (object item in selected)
+				if (list.Contains(item))
+					kept.Add(item);
+			Select(kept);
 		}
 
 		private object ItemOf(Row row)
@@ -323,7 +341,7 @@ namespace Correspondence.Views
 			state.CurrentItem = currentItem ?? (selection.Count > 0 ? selection[0] : null);
 			state.CurrentRow = currentRow;
 			state.CurrentRowsCount = selection.Count;
-			if (selection.Count == 1 && CPWroController != null)
+			if (MarksRead && selection.Count == 1 && CPWroController != null)
 				CPWroController.DoCommand("ReadLetter");
 		}
 		#endregion

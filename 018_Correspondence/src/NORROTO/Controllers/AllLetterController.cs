@@ -14,6 +14,7 @@ using GALRIRIX.Filters;
 using GALRIRIX.Filters.Interface;
 using NORROTO.FO;
 using Correspondence;
+using Correspondence.Controllers;
 using Action = NORROTO.UIBase.Action;
 
 namespace NORROTO.Controllers
