@@ -202,7 +202,8 @@ namespace NORROTO.NHiber
             string filterwhere = string.Empty;
             System.Collections.Hashtable filterparams = new System.Collections.Hashtable();
             PrepareFilterParams(filter, out filterwhere, out filterparams);
-            return new QuerySpecificator(filterwhere, filterparams);
+            // Specs over the DataMap (KLADR, STREET) name their parameters the SQL way (@Code0); HQL takes :Code0.
+            return new QuerySpecificator(filterwhere == null ? null : filterwhere.Replace("@", ":"), filterparams);
         }
 						
 		#endregion
@@ -382,9 +383,9 @@ namespace NORROTO.NHiber
             IDictionaryEnumerator enu = param.GetEnumerator();
             while (enu.MoveNext())
             {
-                // Filter keys may carry a leading colon (":p0"); NHibernate named parameters are
+                // Filter keys may carry a leading ":" or "@" (":p0", "@Code0"); NHibernate named parameters are
                 // set without it.
-                String folterparam = enu.Key.ToString().Replace(":", "");
+                String folterparam = enu.Key.ToString().Replace(":", "").Replace("@", "");
                 // A parameter is set only if its name occurs in the query text, so unused filter
                 // parameters are skipped rather than failing. This is a substring test, so "p1" is
                 // also found inside "p10".
