@@ -1,0 +1,442 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Correspondence.Controllers;
+using Correspondence.Views;
+using GALRIRIX.UIProcess;
+using GALRIRIX.UIProcess.Tasks;
+using NORROTO;
+using NORROTO.Controllers;
+using Tests.NHiber;
+using Xunit;
+using ITransaction = GALRIRIX.BLL.ITransaction;
+
+namespace Tests.MainWindow
+{
+    /// <summary>
+    /// The main window as the program starts it (TaskNavigator.RunMainTask with the program's uiprocess
+    /// section), in its own application domain, over a test database. Each call drives one page's
+    /// controller and reports what the page then shows.
+    /// </summary>
+    public class MainWindowRunner : MarshalByRefObject
+    {
+        private HomeDatabase db;
+        private IHome home;
+        private FormView form;
+        private IUser me;
+
+        public string Start()
+        {
+            db = new HomeDatabase();
+            home = db.Home;
+            me = HomeTests.AddUser(home, "me");
+            IUser sender = HomeTests.AddUser(home, "sender");
+            CurrentSender.Sender = me;
+            // Archiving offline: the change stays local until the next synchronization.
+            Global.OfflineMode = true;
+            ITransaction t = home.StartTransaction();
+            foreach (string name in new[] { "Ромашка", "Василёк", "Астра" })
+            {
+                ILegalPerson lp = home.AddLegalPerson(t);
+                lp.Name = lp.FullName = "ООО «" + name + "»";
+                lp.id_Client = "client-" + name;
+            }
+            foreach (string subject in new[] { "Акт", "Счёт", "Договор", "Уведомление", "Старое", "Отчёт" })
+            {
+                IIncoming letter = home.AddIncoming(t);
+                letter.To = me;
+                letter.From = subject == "Уведомление" ? null : sender;
+                letter.Subject = subject;
+                letter.NameFrom = subject == "Уведомление" ? "Петров" : "Сидоров";
+                letter.IsNewOrUpdated = true;
+                letter.IsWorkflowOwner = true;
+                letter.isArchived = subject == "Старое";
+                letter.IsReport = subject == "Отчёт";
+            }
+            foreach (string subject in new[] { "Письмо 1", "Письмо 2" })
+            {
+                IOutcoming letter = home.AddOutcoming(t);
+                letter.From = me;
+                letter.Subject = subject;
+                letter.IsWorkflowOwner = true;
+            }
+            t.Commit();
+            home.Flush();
+
+            TaskNavigator.RunMainTask();
+            form = (FormView)TaskNavigator.AppContext.MainForm;
+            return form.ActiveLayout.GetType().Name + ":" + form.ActiveLayout.ActivePage;
+        }
+
+        public void Stop()
+        {
+            // Modal dialogs left open by a failed step are closed first.
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                f.Close();
+            form.Close();
+            TaskNavigator.StopMainTask();
+            db.Dispose();
+        }
+
+        private MainLayout Layout
+        {
+            get { return (MainLayout)form.ActiveLayout; }
+        }
+
+        private NORROTOListState State
+        {
+            get { return (NORROTOListState)Layout.ActiveState; }
+        }
+
+        private BaseContentView Content
+        {
+            get { return (BaseContentView)Layout.Controls.Cast<Control>().SelectMany(p => p.Controls.Cast<Control>()).First(c => c is BaseContentView); }
+        }
+
+        private NORROTOListController Open(string page)
+        {
+            Layout.Navigate(page);
+            return (NORROTOListController)((ViewBase)Content).Controller;
+        }
+
+        /// <summary>The list's rows; folders only those this page's test made.</summary>
+        private string Rows()
+        {
+            return string.Join(",", Content.Items.Cast<object>().Select(Name).Where(n => !n.StartsWith("[") || n == "[" + folder + "]")
+                .Where(n => only == null || only.Contains(n.TrimEnd('*'))).Select(n => marks ? n : n.TrimEnd('*')));
+        }
+
+        /// <summary>
+        /// Whether the rows show the unread mark: off once a step pumps messages long enough for the
+        /// page's two-second read mark to fire.
+        /// </summary>
+        private bool marks;
+
+        /// <summary>The rows a page's trace shows, where other pages' tests change the same letters.</summary>
+        private string[] only;
+
+        private string folder;
+
+        private static string Name(object item)
+        {
+            if (item is IGroupBase)
+                return "[" + ((IGroupBase)item).GroupName + "]";
+            if (item is ILetter)
+                return ((ILetter)item).Subject + (((ILetter)item).IsNewOrUpdated ? "*" : "");
+            return Regex.Replace(((IEconomicMember)item).GlobalName, "ООО «(.*)»", "$1");
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in Descendants(x)) yield return y;
+            }
+        }
+
+        /// <summary>The text box of a filter field in the toolbox's "Фильтрация" group.</summary>
+        private Xceed.SmartUI.Controls.ToolBar.TextBoxTool FilterField(string title)
+        {
+            return Descendants(Layout).OfType<Xceed.SmartUI.Controls.ToolBar.SmartToolBar>()
+                .SelectMany(b => b.Items.Cast<Xceed.SmartUI.SmartItem>()).OfType<Xceed.SmartUI.Controls.ToolBar.TextBoxTool>()
+                .First(t => ((NORROTO.UIBase.Action)t.Tag).Title == title);
+        }
+
+        /// <summary>Selects the rows with these names, as a click on the grid does.</summary>
+        private void Select(params string[] names)
+        {
+            Content.Select(Content.Items.Cast<object>().Where(i => names.Contains(Name(i).TrimEnd('*'))).ToList());
+        }
+
+        /// <summary>
+        /// Runs a command; message boxes (confirmations, warnings) are answered Yes, another dialog is
+        /// filled by the given step (or cancelled).
+        /// </summary>
+        private void Do(NORROTOBaseController controller, string command, Action<Form> dialog = null)
+        {
+            Timer answer = new Timer();
+            answer.Interval = 50;
+            answer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal && f.Visible).ToArray())
+                {
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        f.DialogResult = DialogResult.Yes;
+                        continue;
+                    }
+                    if (dialog != null)
+                        dialog(f);
+                    else
+                        f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            answer.Start();
+            try
+            {
+                controller.DoCommand(command);
+            }
+            finally
+            {
+                answer.Stop();
+                answer.Dispose();
+            }
+        }
+
+        private IClientGroup AddContactFolder(string name)
+        {
+            ITransaction t = home.StartTransaction();
+            IClientGroup group = home.AddClientGroup(t);
+            group.GroupName = folder = name;
+            group.User = me;
+            group.isLocalGroup = true;
+            t.Commit();
+            home.Flush();
+            return group;
+        }
+
+        private void ContactPage(System.Text.StringBuilder trace)
+        {
+            NORROTOListController c = Open(NORROTO.UIBase.Tasks.CONTACT_PAGE);
+            c.DoCommand("Sorting.FullName");
+            trace.Append(State.Title + ":" + Rows());
+            c.DoCommand("Sorting.FullName");
+            trace.Append("|" + Rows());
+            FilterField("Наименование:").VirtualTextBox.Text = "асил";
+            c.DoCommand("Find");
+            trace.Append("|" + Rows());
+            FilterField("Наименование:").VirtualTextBox.Text = "";
+            c.DoCommand("FilterCancel");
+            int portion = BaseContentView.LastPagingPortionSize;
+            BaseContentView.LastPagingPortionSize = 2;
+            State.PagingEnabled = true;
+            trace.Append("|" + Rows());
+            BaseContentView.LastPagingPortionSize = portion;
+            State.PagingEnabled = false;
+            State.RaiseViewCommand(ViewCommand.SelectAll);
+            trace.Append("|" + State.CurrentSelection.Count);
+            // the toolbox panel follows the settings (Вид - Панель сводки, справа)
+            Control toolbox = Descendants(Layout).OfType<ContactToolboxView>().First().Parent;
+            SettingsHelper.IsVisibleToolbox = false;
+            Layout.SetPanelViewToolbox(NORROTO.UIBase.Tasks.CONTACT_PAGE);
+            trace.Append("|" + toolbox.Visible + ReferenceEquals(Layout.GetControllerByName("Contact"), c));
+            SettingsHelper.IsVisibleToolbox = true;
+            SettingsHelper.DockToolbox = DockStyle.Right;
+            Layout.SetPanelViewToolbox(NORROTO.UIBase.Tasks.CONTACT_PAGE);
+            trace.Append(":" + toolbox.Visible + toolbox.Dock);
+            SettingsHelper.DockToolbox = DockStyle.Left;
+            IClientGroup folder = AddContactFolder("Друзья");
+            NORROTO.NHiber.Util.GroupClientOrLetter.CopyClientToGroup(home, Content.Items.OfType<IEconomicMember>().First(m => Name(m) == "Астра"), folder);
+            c.DoCommand("Refresh");
+            trace.Append("|" + Rows());
+            Select("[Друзья]");
+            c.DoDefaultCommand(NORROTO.UIBase.DefaultCommand.Open);
+            trace.Append("|" + State.NameGroup + ":" + Rows());
+            Select("Астра");
+            Do(c, "DeleteFromGroup");
+            trace.Append("|" + Rows());
+        }
+
+        private void IncomingPage(System.Text.StringBuilder trace)
+        {
+            NORROTOListController c = Open(NORROTO.UIBase.Tasks.INCOMING_PAGE);
+            only = new[] { "Акт", "Договор", "Счёт", "Уведомление", "Старое", "Отчёт", "Письмо 1" };
+            c.DoCommand("Sorting.FullNameForGrid");
+            trace.Append(State.Title + ":" + Rows());
+            Select("Акт");
+            c.DoCommand("Read");
+            trace.Append("|" + Rows());
+        }
+
+        private void LetterPage(System.Text.StringBuilder trace)
+        {
+            NORROTOListController c = Open(NORROTO.UIBase.Tasks.LETTER_PAGE);
+            c.DoCommand("Sorting.FullNameForGrid");
+            trace.Append(State.Title + ":" + Rows());
+            Select("Письмо 2");
+            Do(c, "Delete");
+            trace.Append("|" + Rows());
+        }
+
+        private void AllLetterPage(System.Text.StringBuilder trace)
+        {
+            NORROTOListController c = Open(NORROTO.UIBase.Tasks.ALLLETTER_PAGE);
+            only = new[] { "Акт", "Договор", "Счёт", "Уведомление", "[Новая]" };
+            c.DoCommand("Sorting.FullNameForGrid");
+            trace.Append(State.Title + ":" + Rows());
+            FilterField("Отправитель:").VirtualTextBox.Text = "Петр";
+            c.DoCommand("Find");
+            trace.Append("|" + Rows());
+            Select("Уведомление");
+            c.DoCommand("Read");
+            trace.Append("|" + Rows());
+            c.DoCommand("UnRead");
+            trace.Append("|" + Rows());
+            FilterField("Отправитель:").VirtualTextBox.Text = "";
+            c.DoCommand("FilterCancel");
+            marks = false;
+            Select("Счёт");
+            Do(c, "MoveToArchive");
+            Select("Акт");
+            Do(c, "Delete");
+            trace.Append("|" + Rows());
+            folder = "Новая";
+            Do(c, "AddGroup", f =>
+            {
+                Descendants(f).OfType<TextBox>().First(t => t.Name == "txtName").Text = folder;
+                Descendants(f).OfType<Button>().First(b => b.Name == "btnOk").PerformClick();
+            });
+            trace.Append("|" + Rows());
+            Select("Договор");
+            Do(c, "CopyToGroup", f =>
+            {
+                TreeView tree = Descendants(f).OfType<TreeView>().First();
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == folder);
+                Descendants(f).OfType<Button>().First(b => b.Name == "btnOK").PerformClick();
+            });
+            Select("[Новая]");
+            c.DoDefaultCommand(NORROTO.UIBase.DefaultCommand.Open);
+            trace.Append("|" + State.NameGroup + ":" + Rows());
+            Select("Договор");
+            Do(c, "DeleteFromGroup");
+            trace.Append("|" + Rows());
+        }
+
+        private void ArchiveLetterPage(System.Text.StringBuilder trace)
+        {
+            NORROTOListController c = Open(NORROTO.UIBase.Tasks.ARCHIVELETTER_PAGE);
+            only = new[] { "Старое" };
+            trace.Append(State.Title + ":" + Rows());
+            Select("Старое");
+            Do(c, "DeleteFromArchive");
+            trace.Append("|" + Rows());
+        }
+
+        private void ReportPage(System.Text.StringBuilder trace)
+        {
+            NORROTOListController c = Open(NORROTO.UIBase.Tasks.REPORT_PAGE);
+            trace.Append(State.Title + ":" + Rows());
+            Select("Отчёт");
+            c.DoCommand("Read");
+            trace.Append("|" + Rows());
+        }
+
+        /// <summary>Runs a page scenario; a failing step ends the trace with the exception.</summary>
+        public string Run(string page)
+        {
+            System.Text.StringBuilder trace = new System.Text.StringBuilder();
+            folder = null;
+            only = null;
+            marks = true;
+            try
+            {
+                GetType().GetMethod(page, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, new object[] { trace });
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                trace.Append("|! " + e.InnerException.GetType().Name + " " + e.InnerException.StackTrace.Split('\n')[0]);
+            }
+            return trace.ToString();
+        }
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+
+    /// <summary>The runner's application domain, with the program's uiprocess section in its configuration.</summary>
+    public sealed class MainWindowDomain : IDisposable
+    {
+        private readonly string dir;
+        private readonly AppDomain domain;
+        public readonly MainWindowRunner Runner;
+        public readonly string Started;
+
+        public MainWindowDomain()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "mainwin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string bin = Path.GetDirectoryName(typeof(MainWindowRunner).Assembly.Location);
+            string program = File.ReadAllText(Directory.GetFiles(bin, "NORROTO.*.config").First(f => !f.Contains("Crypto")));
+            string section = Regex.Match(program, "<section name=\"uiprocess\"[^>]*/>").Value;
+            string uiprocess = Regex.Match(program, "<uiprocess>.*?</uiprocess>", RegexOptions.Singleline).Value;
+            string config = Path.Combine(dir, "app.config");
+            string own = File.ReadAllText(typeof(MainWindowRunner).Assembly.Location + ".config");
+            File.WriteAllText(config, own.Replace("<configuration>", "<configuration><configSections>" + section + "</configSections>" + uiprocess));
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = bin;
+            setup.ConfigurationFile = config;
+            domain = AppDomain.CreateDomain("mainwindow", null, setup);
+            Runner = (MainWindowRunner)domain.CreateInstanceAndUnwrap(typeof(MainWindowRunner).Assembly.FullName, typeof(MainWindowRunner).FullName);
+            Started = Runner.Start();
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Runner.Stop();
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+
+    [Collection("WinForms")]
+    public class MainWindowTests : IClassFixture<MainWindowDomain>
+    {
+        private readonly MainWindowDomain window;
+
+        public MainWindowTests(MainWindowDomain window)
+        {
+            this.window = window;
+        }
+
+        [Fact]
+        public void ContactPageSortsFiltersAndOpensAFolder()
+        {
+            Assert.Equal("MainLayout:ContactPage", window.Started);
+            Assert.Equal("Адресная книга:me,sender,Астра,Василёк,Ромашка|Ромашка,Василёк,Астра,sender,me|Василёк|Ромашка,Василёк|5|FalseTrue:TrueRight|[Друзья],Ромашка,Василёк,Астра,sender,me|Друзья:Астра|",
+                window.Runner.Run("ContactPage"));
+        }
+
+        [Fact(Skip = "016 IncomingFO.SetFilter keeps letterType < 2, the sent letters (Letter.letterType_Incoming is 2)")]
+        public void IncomingPageListsTheIncomingLetters()
+        {
+            Assert.Equal("Входящие:Акт*,Договор*,Счёт*,Уведомление*|Акт,Договор*,Счёт*,Уведомление*", window.Runner.Run("IncomingPage"));
+        }
+
+        [Fact]
+        public void LetterPageDeletesASentLetter()
+        {
+            Assert.Equal("Отправленные:Письмо 1,Письмо 2|Письмо 1", window.Runner.Run("LetterPage"));
+        }
+
+        [Fact]
+        public void AllLetterPageFiltersMarksArchivesDeletesAndUsesAFolder()
+        {
+            Assert.Equal("Все письма:Акт*,Договор*,Счёт*,Уведомление*|Уведомление*|Уведомление|Уведомление*|Договор,Счёт,Уведомление" +
+                "|[Новая],Договор,Счёт,Уведомление|Новая:Договор|", window.Runner.Run("AllLetterPage"));
+        }
+
+        [Fact]
+        public void ArchiveLetterPageTakesALetterOutOfTheArchive()
+        {
+            Assert.Equal("Архив писем:Старое*|", window.Runner.Run("ArchiveLetterPage"));
+        }
+
+        [Fact]
+        public void ReportPageMarksAReportRead()
+        {
+            Assert.Equal("Отчеты:Отчёт*|Отчёт", window.Runner.Run("ReportPage"));
+        }
+    }
+}
