@@ -215,6 +215,11 @@ namespace Tests.MainWindow
             BaseContentView.LastPagingPortionSize = 2;
             State.PagingEnabled = true;
             trace.Append("|" + Rows());
+            // the pager's "next page" link under the list
+            LinkLabel next = Descendants(Content).OfType<LinkLabel>().First(l => l.Text == ">" && l.Visible);
+            next.GetType().GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(next, new object[] { new LinkLabelLinkClickedEventArgs(next.Links[0]) });
+            trace.Append(":" + Rows());
             BaseContentView.LastPagingPortionSize = portion;
             State.PagingEnabled = false;
             State.RaiseViewCommand(ViewCommand.SelectAll);
@@ -404,7 +409,7 @@ namespace Tests.MainWindow
         public void ContactPageSortsFiltersAndOpensAFolder()
         {
             Assert.Equal("MainLayout:ContactPage", window.Started);
-            Assert.Equal("Адресная книга:me,sender,Астра,Василёк,Ромашка|Ромашка,Василёк,Астра,sender,me|Василёк|Ромашка,Василёк|5|FalseTrue:TrueRight|[Друзья],Ромашка,Василёк,Астра,sender,me|Друзья:Астра|",
+            Assert.Equal("Адресная книга:me,sender,Астра,Василёк,Ромашка|Ромашка,Василёк,Астра,sender,me|Василёк|Ромашка,Василёк:Астра,sender|5|FalseTrue:TrueRight|[Друзья],Ромашка,Василёк,Астра,sender,me|Друзья:Астра|",
                 window.Runner.Run("ContactPage"));
         }
 
