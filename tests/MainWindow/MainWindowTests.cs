@@ -187,6 +187,17 @@ namespace Tests.MainWindow
             }
         }
 
+        /// <summary>Opens the folder row (the default command) and removes the item from the folder.</summary>
+        private void OpenFolderAndRemove(NORROTOListController c, System.Text.StringBuilder trace, string item)
+        {
+            Select("[" + folder + "]");
+            c.DoDefaultCommand(NORROTO.UIBase.DefaultCommand.Open);
+            trace.Append("|" + State.NameGroup + ":" + Rows());
+            Select(item);
+            Do(c, "DeleteFromGroup");
+            trace.Append("|" + Rows());
+        }
+
         private IClientGroup AddContactFolder(string name)
         {
             ITransaction t = home.StartTransaction();
@@ -238,12 +249,7 @@ namespace Tests.MainWindow
             NORROTO.NHiber.Util.GroupClientOrLetter.CopyClientToGroup(home, Content.Items.OfType<IEconomicMember>().First(m => Name(m) == "Астра"), folder);
             c.DoCommand("Refresh");
             trace.Append("|" + Rows());
-            Select("[Друзья]");
-            c.DoDefaultCommand(NORROTO.UIBase.DefaultCommand.Open);
-            trace.Append("|" + State.NameGroup + ":" + Rows());
-            Select("Астра");
-            Do(c, "DeleteFromGroup");
-            trace.Append("|" + Rows());
+            OpenFolderAndRemove(c, trace, "Астра");
         }
 
         private void IncomingPage(System.Text.StringBuilder trace)
@@ -303,12 +309,7 @@ namespace Tests.MainWindow
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == folder);
                 Descendants(f).OfType<Button>().First(b => b.Name == "btnOK").PerformClick();
             });
-            Select("[Новая]");
-            c.DoDefaultCommand(NORROTO.UIBase.DefaultCommand.Open);
-            trace.Append("|" + State.NameGroup + ":" + Rows());
-            Select("Договор");
-            Do(c, "DeleteFromGroup");
-            trace.Append("|" + Rows());
+            OpenFolderAndRemove(c, trace, "Договор");
         }
 
         private void ArchiveLetterPage(System.Text.StringBuilder trace)
