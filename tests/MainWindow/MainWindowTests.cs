@@ -324,10 +324,16 @@ namespace Tests.MainWindow
 
         private void ReportPage(System.Text.StringBuilder trace)
         {
-            NORROTOListController c = Open(NORROTO.UIBase.Tasks.REPORT_PAGE);
+            Open(NORROTO.UIBase.Tasks.REPORT_PAGE);
             trace.Append(State.Title + ":" + Rows());
+            // one report selected for two seconds is marked read
             Select("Отчёт");
-            c.DoCommand("Read");
+            DateTime until = DateTime.Now.AddSeconds(3);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
             trace.Append("|" + Rows());
         }
 
@@ -440,7 +446,7 @@ namespace Tests.MainWindow
         }
 
         [Fact]
-        public void ReportPageMarksAReportRead()
+        public void ReportPageMarksTheSelectedReportReadAfterTwoSeconds()
         {
             Assert.Equal("Отчеты:Отчёт*|Отчёт", window.Runner.Run("ReportPage"));
         }
