@@ -166,9 +166,8 @@ namespace Tests.Start
         {
             StoreSettings();
             Start("-choose_and_open_db");
-            WaitFor(() => WindowNames().Contains("Выберите базу данных"), "the database file dialog");
-            List<string> names = WindowNames();
-            Assert.Contains("work.mdb", names);
+            List<string> names = null;
+            WaitFor(() => (names = WindowNames()).Contains("Выберите базу данных") && names.Contains("work.mdb"), "the database file dialog");
             Assert.Contains(Path.GetFileName(dir), names);
             Assert.Contains("Файлы баз данных (*.mdb)", names);
         }
