@@ -261,6 +261,7 @@ namespace Tests.MainWindow
             Select("Акт");
             c.DoCommand("Read");
             trace.Append("|" + Rows());
+            c.DoCommand("UnRead");
         }
 
         private void LetterPage(System.Text.StringBuilder trace)
@@ -420,7 +421,7 @@ namespace Tests.MainWindow
                 window.Runner.Run("ContactPage"));
         }
 
-        [Fact(Skip = "016 IncomingFO.SetFilter keeps letterType < 2, the sent letters (Letter.letterType_Incoming is 2)")]
+        [Fact]
         public void IncomingPageListsTheIncomingLetters()
         {
             Assert.Equal("Входящие:Акт*,Договор*,Счёт*,Уведомление*|Акт,Договор*,Счёт*,Уведомление*", window.Runner.Run("IncomingPage"));

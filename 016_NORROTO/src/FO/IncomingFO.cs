@@ -120,8 +120,8 @@ namespace NORROTO.FO
                 all.FieldFilters.Add(inarchive);
             }
 
-            // Only letters whose letterType is below 2 are shown, e.g. 0 and 1 pass, 2 does not.
-            letterType = letterType ?? ff_lettertype.CreateField(CompareNumberVariants.Less, 2, true, ":");
+            // Only incoming letters (letterType 2) are shown.
+            letterType = letterType ?? ff_lettertype.CreateField(CompareNumberVariants.Equal, 2, true, ":");
             if (!all.FieldFilters.Contains(letterType))
             {
                 all.FieldFilters.Add(letterType);
