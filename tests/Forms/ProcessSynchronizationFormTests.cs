@@ -63,8 +63,11 @@ namespace Tests.Forms
 
                     using (FormProcessSynchronization form = new FormProcessSynchronization())
                     {
-                        form.DataLoad(Path.Combine(dir, "Synchronization.log"));
+                        // the window exists before the running process reports to it (the
+                        // form's Invoke needs a handle; without one it would write from the
+                        // process's thread)
                         form.Show();
+                        form.DataLoad(Path.Combine(dir, "Synchronization.log"));
                         TextBox log = form.Find<TextBox>("txtLogSynchronization");
                         Button stop = form.Find<Button>("btnStopSynchronization");
                         Assert.True(stop.Enabled);
