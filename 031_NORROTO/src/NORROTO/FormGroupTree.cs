@@ -37,10 +37,10 @@ namespace NORROTO
 			tree.ImageList = new ImageList();
 			tree.ImageList.Images.Add( img );
 
-			FillTree( groups, parentGroup );
-
-			// OK stays disabled until a node holding a group is selected.
+			// OK stays disabled until a node holding a group is selected (Mono's ExpandAll in FillTree selects the last root).
 			btnOK.Enabled = false;
+
+			FillTree( groups, parentGroup );
 		}
 
 

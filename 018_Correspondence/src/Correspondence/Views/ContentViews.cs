@@ -43,7 +43,7 @@ namespace Correspondence.Views
 			ILetterGroup root = RootGroupType == null ? null : ((IDuplicateHome)_home).FindDuplicateLetterGroup(RootGroupType, user.UserId);
 			ArrayList list = new ArrayList();
 			foreach (ILetterGroup g in _home.GetLetterGroupsByIdUser(user.UserId))
-				if (g.ParentGroup == root && g != root)
+				if ((g.ParentGroup == null ? root == null : g.ParentGroup.IsTheSameAs(root)) && g != root)
 					list.Add(g);
 			return list;
 		}

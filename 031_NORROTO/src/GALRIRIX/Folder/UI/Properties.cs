@@ -200,7 +200,12 @@ namespace GALRIRIX.Folder.UI
 			if ( group is IClientGroup )
 				( group as IClientGroup ).ParentGroup = parentGroup as IClientGroup;
 			else
+			{
 				( group as ILetterGroup ).ParentGroup = parentGroup as ILetterGroup;
+				// A letter folder takes the type of the system folder it lies under (the pages list their folders by it).
+				if ( parentGroup is ILetterGroup )
+					( group as ILetterGroup ).TypeGroup = string.IsNullOrEmpty( parentGroup.id_System ) ? ( parentGroup as ILetterGroup ).TypeGroup : parentGroup.id_System;
+			}
 		}
 
 
