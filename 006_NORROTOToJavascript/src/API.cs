@@ -2143,6 +2143,7 @@ namespace NORROTO.ToJavascript
         public string GetExtraRows(string sconditions)
         {
             JavaScriptSerializer deserializer = new JavaScriptSerializer() { MaxJsonLength = 999999999 };
+            deserializer.RegisterConverters(new JavaScriptConverter[] { new ConditionJavaScriptConvertor() });
             IRowConditions conditions = deserializer.Deserialize<global::WEB.Client.API.RowConditions>(sconditions);
             IRowSet res = connection.GetExtraRows(conditions);
             return deserializer.Serialize(res);
@@ -2161,6 +2162,7 @@ namespace NORROTO.ToJavascript
         {
             JavaScriptSerializer deserializer = new JavaScriptSerializer();
             deserializer.MaxJsonLength = 999999999;
+            deserializer.RegisterConverters(new JavaScriptConverter[] { new ConditionJavaScriptConvertor() });
             IRowConditions conditions = deserializer.Deserialize<global::WEB.Client.API.RowConditions>(sconditions);
             log.DebugFormat("table:\"{0}\"", conditions.Table.Name);
             int maxCount = -1;
@@ -2212,6 +2214,40 @@ namespace NORROTO.ToJavascript
                     row.id_Row = v.ToString();
                 }
                 return row;
+            }
+
+            public override IDictionary<string, object> Serialize(object obj, JavaScriptSerializer serializer)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// A condition of the page's row conditions. Mono's JavaScriptSerializer makes no list of a class derived
+        /// from List (its Comparisions), so they are read as an array.
+        /// </summary>
+        class ConditionJavaScriptConvertor : JavaScriptConverter
+        {
+            public override IEnumerable<Type> SupportedTypes
+            {
+                get
+                {
+                    return new Type[] { typeof(global::WEB.Client.API.Condition) };
+                }
+            }
+
+            public override object Deserialize(IDictionary<string, object> d, Type type, JavaScriptSerializer serializer)
+            {
+                var condition = new global::WEB.Client.API.Condition();
+                object v;
+                if (d.TryGetValue("Name", out v))
+                    condition.Name = (string)v;
+                if (d.TryGetValue("Comparisions", out v))
+                {
+                    condition.Comparisions = new NORROTO.Kernel.CustomFilter.ComparisionList();
+                    condition.Comparisions.AddRange(serializer.ConvertToType<NORROTO.Kernel.CustomFilter.Comparision[]>(v));
+                }
+                return condition;
             }
 
             public override IDictionary<string, object> Serialize(object obj, JavaScriptSerializer serializer)

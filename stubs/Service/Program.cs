@@ -25,6 +25,8 @@ namespace NORROTO.ServiceStandIn
                 });
                 return 0;
             }
+            if (args.Length == 3 && args[0] == "table")
+                return Operations.DefineTable(args[1], args[2]);
             if (args.Length < 2)
             {
                 Console.Error.WriteLine("usage: NORROTO.ServiceStandIn.exe <port> <storage folder> [token age in seconds]");
