@@ -710,12 +710,12 @@ namespace NORROTO.ToJavascript
         {
             if (string.IsNullOrEmpty(dirPathForPreparedMessage)) throw new NORROTOException("Не указана папка с подготовленным сообщением");
             string[] partsName = filename.Split('\\');
-            filename = System.IO.Path.Combine(dirPathForPreparedMessage, Path.GetFileName(filename));
+            filename = System.IO.Path.Combine(dirPathForPreparedMessage, filename.Substring(filename.LastIndexOfAny(new[] { '\\', '/', ':' }) + 1));
 
             log.DebugFormat("DoEncrypt={1}, filename=\"{0}\"", filename, DoEncrypt);
             if (!DoEncrypt)
             {
-                if (0 < partsName.Length && ":" == partsName[partsName.Length - 1])
+                if (0 < partsName.Length && partsName[partsName.Length - 1].StartsWith(":"))
                 {
                     System.IO.File.WriteAllBytes(filename, Convert.FromBase64String(content));
                 }
@@ -1470,7 +1470,14 @@ namespace NORROTO.ToJavascript
                 );
                 sn = StoreName.My;
             }
-            cert.FriendlyName = cert.GetNameInfo(X509NameType.SimpleName, false);
+            try
+            {
+                cert.FriendlyName = cert.GetNameInfo(X509NameType.SimpleName, false);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono on Unix keeps no friendly name.
+            }
 
             if (Cryptography.CheckCertificateInstalled(cert, sn, StoreLocation.CurrentUser, true)) return true;
 

@@ -122,8 +122,7 @@ namespace NORROTO.NHiber
                 // Layout is FilesPath\UserFolder\out-or-in\message. The message part uses
                 // id_Message, or LetterId when id_Message is empty. Letters sent by the current
                 // sender go under out.
-                return string.Format("{0}\\{1}\\{2}\\{3}",
-                                     SettingsHelper.Instance.FilesPath,
+                return Path.Combine(SettingsHelper.Instance.FilesPath,
                                      CurrentSender.Sender.UserFolderName,
                                      Letter.From.IsTheSameAs(CurrentSender.Sender) ? "out" : "in",
                                      string.IsNullOrEmpty(Letter.id_Message) ? ((ILetterProxy)Letter).LetterId.ToString() : Letter.id_Message);
@@ -219,7 +218,7 @@ namespace NORROTO.NHiber
                         xmlReader.Read();
                         // Any folder part in the stored name is dropped, and the file is placed
                         // under this user's attachment folder.
-                        FileName = Path.Combine(PathFolderWithAttachments, Path.GetFileName(xmlReader.Value));
+                        FileName = Path.Combine(PathFolderWithAttachments, Path.GetFileName(xmlReader.Value.Replace('\\', Path.DirectorySeparatorChar)));
                     }
                     else if (xmlReader.Name == "AttachmentType")
                     {

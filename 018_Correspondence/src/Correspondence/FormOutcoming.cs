@@ -717,7 +717,7 @@ namespace Correspondence
             bool currentSender = letter.From.IsTheSameAs(CurrentSender.Sender);
             // Files go into FilesPath\UserFolder\out for the current sender's own letters and into
             // ...\in otherwise.
-            string newFilesPath = string.Format("{0}\\{1}\\{2}", SettingsHelper.Instance.FilesPath, CurrentSender.Sender.UserFolderName, currentSender ? @"out" : @"in");
+            string newFilesPath = Path.Combine(SettingsHelper.Instance.FilesPath, CurrentSender.Sender.UserFolderName, currentSender ? @"out" : @"in");
             if (letter != null && !string.IsNullOrEmpty(letter.id_Message))
             {
                 return LoadDataLetter.GetFilePath(newFilesPath, letter);

@@ -228,8 +228,7 @@ namespace Correspondence
 				.IsTheSameAs(
 					(IEntityComparable)CurrentSender.Sender);
 
-			string filesPath = String.Format("{0}\\{1}\\{2}"
-				, SettingsHelper.Instance.FilesPath
+			string filesPath = System.IO.Path.Combine(SettingsHelper.Instance.FilesPath
 				, CurrentSender.Sender.UserFolderName
 				, after ? "out" : "in");
 			return filesPath;

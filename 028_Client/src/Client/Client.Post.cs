@@ -300,7 +300,7 @@ namespace Client
             {
                 var msg = (MessageDetails)connection.GetMessageDetails(letter.id_Message);
                 MessageDetails.DecryptMessageFields(msg, certificate);
-                string path = Path.Combine(string.Format("{0}\\{1}\\{2}", filesFolderPath, userFolderName, "in"), letter.id_Message);
+                string path = Path.Combine(filesFolderPath, userFolderName, "in", letter.id_Message);
                 IMessageSignatureList signatures = null;
                 return connection.PostSignaturesForMessage(msg, path, null, certificate.RawData, ref signatures);
             }

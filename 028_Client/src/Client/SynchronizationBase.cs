@@ -1037,7 +1037,7 @@ namespace Client
 		{
 			// The path is <files folder>\<user folder>\in or ...\out. GetPathForAttachments(false)
 			// gives the outgoing one.
-			return string.Format("{0}\\{1}\\{2}", m_FilesFolderPath, em_whoAmI.UserFolderName,
+			return Path.Combine(m_FilesFolderPath, em_whoAmI.UserFolderName,
 					isIncoming ? "in" : "out");
 		}
 		#endregion
@@ -2089,7 +2089,7 @@ namespace Client
 				if (!contains)
 				{
 					saveAttachment = letter.AddAttachment(m_Home);
-					saveAttachment.FileName = String.Format("{0}\\{1}", subdirectory, attachment.FileName);
+					saveAttachment.FileName = Path.Combine(subdirectory, attachment.FileName);
 				}
 
 				saveAttachment.Name = attachment.Name;

@@ -557,9 +557,8 @@ namespace NORROTO
                 // count, not the next free suffix, and may itself exist.
                 System.IO.FileInfo[] fileInfos = dirInfo.GetFiles(string.Format("{0}*", fileName));
                 string new_fileName = string.Format("{0} ({1})", fileName, fileInfos.Length + 1);
-                // The path is joined with a literal backslash, so it assumes a Windows path
-                // separator; the original extension is kept after the numbered name.
-                string new_fullFileName = string.Format("{0}\\{1}{2}", Path.GetDirectoryName(fullFileName), new_fileName, Path.GetExtension(fullFileName));
+                // The original extension is kept after the numbered name.
+                string new_fullFileName = Path.Combine(Path.GetDirectoryName(fullFileName), new_fileName + Path.GetExtension(fullFileName));
                 // сохраняем вложение
                 if (settings.AutoSaveAttachments && owner == null)
                 {

@@ -262,7 +262,7 @@ namespace NORROTO
             // copied to C:\a\_doc.pdf. The copy is deleted once the row is built.
             if (fileInfo.FullName.EndsWith(".p7s.p7m")) // подпись и шифрование
             {
-                str = string.Format("{0}\\_{1}", fileInfo.DirectoryName, fileInfo.Name.Replace(".p7s.p7m", ""));
+                str = Path.Combine(fileInfo.DirectoryName, "_" + fileInfo.Name.Replace(".p7s.p7m", ""));
                 File.Copy(fileInfo.FullName, str);
             }
 

@@ -1,0 +1,80 @@
+using System.Collections;
+using System.IO;
+using NORROTO;
+using NORROTO.Kernel;
+using Xunit;
+using IUser = NORROTO.IUser;
+
+namespace Tests.Client
+{
+    /// <summary>Issue 20: the attachment folders of 028 and 016 built for the platform they run on.</summary>
+    [Collection("Home")]
+    public class AttachmentPathTests : System.IDisposable
+    {
+        readonly Tests.NHiber.HomeDatabase db;
+        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
+        readonly string url = global::Client.Client.ConnectionUrl;
+        readonly string basePathOnClient = NORROTO.Kernel.Attachment.BasePathOnClient;
+        readonly string dbPath = SettingsHelper.Instance.DBPath;
+
+        public AttachmentPathTests(Tests.NHiber.HomeDatabase db)
+        {
+            this.db = db;
+        }
+
+        public void Dispose()
+        {
+            global::Client.Client.ConnectionUrl = url;
+            NORROTO.Kernel.Attachment.BasePathOnClient = basePathOnClient;
+            SettingsHelper.Instance.DBPath = dbPath;
+            CurrentSender.Sender = null;
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void AttachmentOfASynchronisedLetterIsSavedDecryptedByTheSaveCommand()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            byte[] sent = { 0, 1, 2, 0xFF, 0x5C, 0x2F };
+            string source = Path.Combine(dir, "b1.bin");
+            File.WriteAllBytes(source, sent);
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-p1", "o", "u-path", "Получатель", me);
+                service.Register("c-p2", "o", "u-path-other", "Отправитель", other);
+                var msg = new MessageDetails("Со вложением", "Текст", null, null);
+                msg.To = new RecipientsInfo(new RecipientUserList { new RecipientUser("u-path") });
+                msg.Attachments = new AttachmentList { new AbsAttachment(new FileInfo(source)) { Name = "b1", IsEncrypt = true } };
+                NORROTO.Kernel.Attachment.BasePathOnClient = Path.Combine(dir, "out");
+                Directory.CreateDirectory(NORROTO.Kernel.Attachment.BasePathOnClient);
+                var sender = PostLetterTests.SignIn(service, other);
+                sender.PrepMessage(msg, true);
+                Assert.True(sender.Post(msg));
+
+                // Sign-in as SynchronizationTests does it (the facade's sign-in does not set the current sender yet).
+                IUser user = SynchronizationTests.SignIn(db, service, me);
+                var home = new NORROTO.NHiber.HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
+                var sync = new global::Client.Synchronization(home, false, db.Folder, null, null);
+                sync.em_whoAmI = home.GetUserInSession(user);
+                sync.m_FilesFolderPath = SettingsHelper.Instance.FilesPath;
+                sync.m_TmpFolderPath = SettingsHelper.Instance.TmpPath;
+                string log = Path.Combine(dir, "sync.log");
+                using (sync.m_Writer = new NORROTOProcessWriter(log, false, System.Text.Encoding.UTF8))
+                    sync.Do();
+                Assert.False(sync.ProcessFinishWithError, File.ReadAllText(log));
+
+                db.Home.Flush();
+                ILetter incoming = db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user);
+                // The user's settings: save the attachments only, into this folder.
+                ISettings settings = ((ISettingHome)db.Home).LastSettings;
+                settings.PathForAttachments = Path.Combine(dir, "saved");
+                settings.SaveOnlyAttachments = true;
+                Directory.CreateDirectory(settings.PathForAttachments);
+                LoadDataLetter.SaveInfoLettersToFolder(db.Home, new ArrayList { incoming }, null);
+                Assert.Equal(sent, File.ReadAllBytes(Path.Combine(settings.PathForAttachments, "b1.bin")));
+            }
+        }
+    }
+}
