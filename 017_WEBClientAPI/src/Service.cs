@@ -743,30 +743,6 @@ namespace WEB.Client.API {
                         id_Blocker});
         }
         
-        public void SetUserBlockedAsync(string authToken, string id_Client, string id_User, bool isBlocked, string BlockReason, string id_Blocker) {
-            this.SetUserBlockedAsync(authToken, id_Client, id_User, isBlocked, BlockReason, id_Blocker, null);
-        }
-        
-        public void SetUserBlockedAsync(string authToken, string id_Client, string id_User, bool isBlocked, string BlockReason, string id_Blocker, object userState) {
-            if ((this.SetUserBlockedOperationCompleted == null)) {
-                this.SetUserBlockedOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetUserBlockedOperationCompleted);
-            }
-            this.InvokeAsync("SetUserBlocked", new object[] {
-                        authToken,
-                        id_Client,
-                        id_User,
-                        isBlocked,
-                        BlockReason,
-                        id_Blocker}, this.SetUserBlockedOperationCompleted, userState);
-        }
-        
-        private void OnSetUserBlockedOperationCompleted(object arg) {
-            if ((this.SetUserBlockedCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetUserBlockedCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetClientBlocked", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void SetClientBlocked(string authToken, string id_Client, bool isBlocked, string BlockReason, string id_Blocker) {
             this.Invoke("SetClientBlocked", new object[] {
@@ -777,55 +753,12 @@ namespace WEB.Client.API {
                         id_Blocker});
         }
         
-        public void SetClientBlockedAsync(string authToken, string id_Client, bool isBlocked, string BlockReason, string id_Blocker) {
-            this.SetClientBlockedAsync(authToken, id_Client, isBlocked, BlockReason, id_Blocker, null);
-        }
-        
-        public void SetClientBlockedAsync(string authToken, string id_Client, bool isBlocked, string BlockReason, string id_Blocker, object userState) {
-            if ((this.SetClientBlockedOperationCompleted == null)) {
-                this.SetClientBlockedOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetClientBlockedOperationCompleted);
-            }
-            this.InvokeAsync("SetClientBlocked", new object[] {
-                        authToken,
-                        id_Client,
-                        isBlocked,
-                        BlockReason,
-                        id_Blocker}, this.SetClientBlockedOperationCompleted, userState);
-        }
-        
-        private void OnSetClientBlockedOperationCompleted(object arg) {
-            if ((this.SetClientBlockedCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetClientBlockedCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetLogRecords", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public LogRecord[] GetLogRecords(string authToken, LogQueryConditions cond) {
             object[] results = this.Invoke("GetLogRecords", new object[] {
                         authToken,
                         cond});
             return ((LogRecord[])(results[0]));
-        }
-        
-        public void GetLogRecordsAsync(string authToken, LogQueryConditions cond) {
-            this.GetLogRecordsAsync(authToken, cond, null);
-        }
-        
-        public void GetLogRecordsAsync(string authToken, LogQueryConditions cond, object userState) {
-            if ((this.GetLogRecordsOperationCompleted == null)) {
-                this.GetLogRecordsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetLogRecordsOperationCompleted);
-            }
-            this.InvokeAsync("GetLogRecords", new object[] {
-                        authToken,
-                        cond}, this.GetLogRecordsOperationCompleted, userState);
-        }
-        
-        private void OnGetLogRecordsOperationCompleted(object arg) {
-            if ((this.GetLogRecordsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetLogRecordsCompleted(this, new GetLogRecordsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetLogRecordsCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -837,26 +770,6 @@ namespace WEB.Client.API {
             return ((LogRecord[])(results[0]));
         }
         
-        public void GetLogRecordsCountAsync(string authToken, LogQueryConditions cond) {
-            this.GetLogRecordsCountAsync(authToken, cond, null);
-        }
-        
-        public void GetLogRecordsCountAsync(string authToken, LogQueryConditions cond, object userState) {
-            if ((this.GetLogRecordsCountOperationCompleted == null)) {
-                this.GetLogRecordsCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetLogRecordsCountOperationCompleted);
-            }
-            this.InvokeAsync("GetLogRecordsCount", new object[] {
-                        authToken,
-                        cond}, this.GetLogRecordsCountOperationCompleted, userState);
-        }
-        
-        private void OnGetLogRecordsCountOperationCompleted(object arg) {
-            if ((this.GetLogRecordsCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetLogRecordsCountCompleted(this, new GetLogRecordsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreNoteForMessage", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void StoreNoteForMessage(string authToken, string id_User, string id_Message, string note) {
             this.Invoke("StoreNoteForMessage", new object[] {
@@ -866,28 +779,6 @@ namespace WEB.Client.API {
                         note});
         }
         
-        public void StoreNoteForMessageAsync(string authToken, string id_User, string id_Message, string note) {
-            this.StoreNoteForMessageAsync(authToken, id_User, id_Message, note, null);
-        }
-        
-        public void StoreNoteForMessageAsync(string authToken, string id_User, string id_Message, string note, object userState) {
-            if ((this.StoreNoteForMessageOperationCompleted == null)) {
-                this.StoreNoteForMessageOperationCompleted = new System.Threading.SendOrPostCallback(this.OnStoreNoteForMessageOperationCompleted);
-            }
-            this.InvokeAsync("StoreNoteForMessage", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message,
-                        note}, this.StoreNoteForMessageOperationCompleted, userState);
-        }
-        
-        private void OnStoreNoteForMessageOperationCompleted(object arg) {
-            if ((this.StoreNoteForMessageCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.StoreNoteForMessageCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreNoteForClient", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void StoreNoteForClient(string authToken, string id_ClientNoter, string id_Client, string note) {
             this.Invoke("StoreNoteForClient", new object[] {
@@ -895,28 +786,6 @@ namespace WEB.Client.API {
                         id_ClientNoter,
                         id_Client,
                         note});
-        }
-        
-        public void StoreNoteForClientAsync(string authToken, string id_ClientNoter, string id_Client, string note) {
-            this.StoreNoteForClientAsync(authToken, id_ClientNoter, id_Client, note, null);
-        }
-        
-        public void StoreNoteForClientAsync(string authToken, string id_ClientNoter, string id_Client, string note, object userState) {
-            if ((this.StoreNoteForClientOperationCompleted == null)) {
-                this.StoreNoteForClientOperationCompleted = new System.Threading.SendOrPostCallback(this.OnStoreNoteForClientOperationCompleted);
-            }
-            this.InvokeAsync("StoreNoteForClient", new object[] {
-                        authToken,
-                        id_ClientNoter,
-                        id_Client,
-                        note}, this.StoreNoteForClientOperationCompleted, userState);
-        }
-        
-        private void OnStoreNoteForClientOperationCompleted(object arg) {
-            if ((this.StoreNoteForClientCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.StoreNoteForClientCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PostMessageAttachmentPart", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -931,30 +800,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void PostMessageAttachmentPartAsync(string authToken, string id_User, string id_Message, int AttachmentNumber, long Position, byte[] Content) {
-            this.PostMessageAttachmentPartAsync(authToken, id_User, id_Message, AttachmentNumber, Position, Content, null);
-        }
-        
-        public void PostMessageAttachmentPartAsync(string authToken, string id_User, string id_Message, int AttachmentNumber, long Position, byte[] Content, object userState) {
-            if ((this.PostMessageAttachmentPartOperationCompleted == null)) {
-                this.PostMessageAttachmentPartOperationCompleted = new System.Threading.SendOrPostCallback(this.OnPostMessageAttachmentPartOperationCompleted);
-            }
-            this.InvokeAsync("PostMessageAttachmentPart", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message,
-                        AttachmentNumber,
-                        Position,
-                        Content}, this.PostMessageAttachmentPartOperationCompleted, userState);
-        }
-        
-        private void OnPostMessageAttachmentPartOperationCompleted(object arg) {
-            if ((this.PostMessageAttachmentPartCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.PostMessageAttachmentPartCompleted(this, new PostMessageAttachmentPartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/CancelPostMessage", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool CancelPostMessage(string authToken, string id_User, string id_Message) {
             object[] results = this.Invoke("CancelPostMessage", new object[] {
@@ -962,27 +807,6 @@ namespace WEB.Client.API {
                         id_User,
                         id_Message});
             return ((bool)(results[0]));
-        }
-        
-        public void CancelPostMessageAsync(string authToken, string id_User, string id_Message) {
-            this.CancelPostMessageAsync(authToken, id_User, id_Message, null);
-        }
-        
-        public void CancelPostMessageAsync(string authToken, string id_User, string id_Message, object userState) {
-            if ((this.CancelPostMessageOperationCompleted == null)) {
-                this.CancelPostMessageOperationCompleted = new System.Threading.SendOrPostCallback(this.OnCancelPostMessageOperationCompleted);
-            }
-            this.InvokeAsync("CancelPostMessage", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message}, this.CancelPostMessageOperationCompleted, userState);
-        }
-        
-        private void OnCancelPostMessageOperationCompleted(object arg) {
-            if ((this.CancelPostMessageCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.CancelPostMessageCompleted(this, new CancelPostMessageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ActivateWorkflow", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -994,27 +818,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void ActivateWorkflowAsync(string authToken, string id_User, string id_Workflow) {
-            this.ActivateWorkflowAsync(authToken, id_User, id_Workflow, null);
-        }
-        
-        public void ActivateWorkflowAsync(string authToken, string id_User, string id_Workflow, object userState) {
-            if ((this.ActivateWorkflowOperationCompleted == null)) {
-                this.ActivateWorkflowOperationCompleted = new System.Threading.SendOrPostCallback(this.OnActivateWorkflowOperationCompleted);
-            }
-            this.InvokeAsync("ActivateWorkflow", new object[] {
-                        authToken,
-                        id_User,
-                        id_Workflow}, this.ActivateWorkflowOperationCompleted, userState);
-        }
-        
-        private void OnActivateWorkflowOperationCompleted(object arg) {
-            if ((this.ActivateWorkflowCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ActivateWorkflowCompleted(this, new ActivateWorkflowCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ConfirmPostMessage", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ConfirmPostMessage(string authToken, string id_User, string id_Message) {
             object[] results = this.Invoke("ConfirmPostMessage", new object[] {
@@ -1022,27 +825,6 @@ namespace WEB.Client.API {
                         id_User,
                         id_Message});
             return ((bool)(results[0]));
-        }
-        
-        public void ConfirmPostMessageAsync(string authToken, string id_User, string id_Message) {
-            this.ConfirmPostMessageAsync(authToken, id_User, id_Message, null);
-        }
-        
-        public void ConfirmPostMessageAsync(string authToken, string id_User, string id_Message, object userState) {
-            if ((this.ConfirmPostMessageOperationCompleted == null)) {
-                this.ConfirmPostMessageOperationCompleted = new System.Threading.SendOrPostCallback(this.OnConfirmPostMessageOperationCompleted);
-            }
-            this.InvokeAsync("ConfirmPostMessage", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message}, this.ConfirmPostMessageOperationCompleted, userState);
-        }
-        
-        private void OnConfirmPostMessageOperationCompleted(object arg) {
-            if ((this.ConfirmPostMessageCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ConfirmPostMessageCompleted(this, new ConfirmPostMessageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetReceivedAttachments", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1054,27 +836,6 @@ namespace WEB.Client.API {
             return ((NORROTO.Kernel.ReceivedAttachment[])(results[0]));
         }
         
-        public void GetReceivedAttachmentsAsync(string authToken, string id_User, string id_Message) {
-            this.GetReceivedAttachmentsAsync(authToken, id_User, id_Message, null);
-        }
-        
-        public void GetReceivedAttachmentsAsync(string authToken, string id_User, string id_Message, object userState) {
-            if ((this.GetReceivedAttachmentsOperationCompleted == null)) {
-                this.GetReceivedAttachmentsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetReceivedAttachmentsOperationCompleted);
-            }
-            this.InvokeAsync("GetReceivedAttachments", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message}, this.GetReceivedAttachmentsOperationCompleted, userState);
-        }
-        
-        private void OnGetReceivedAttachmentsOperationCompleted(object arg) {
-            if ((this.GetReceivedAttachmentsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetReceivedAttachmentsCompleted(this, new GetReceivedAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ArchiveMessage", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void ArchiveMessage(string authToken, string id_User, string id_Message, bool isArchived) {
             this.Invoke("ArchiveMessage", new object[] {
@@ -1082,28 +843,6 @@ namespace WEB.Client.API {
                         id_User,
                         id_Message,
                         isArchived});
-        }
-        
-        public void ArchiveMessageAsync(string authToken, string id_User, string id_Message, bool isArchived) {
-            this.ArchiveMessageAsync(authToken, id_User, id_Message, isArchived, null);
-        }
-        
-        public void ArchiveMessageAsync(string authToken, string id_User, string id_Message, bool isArchived, object userState) {
-            if ((this.ArchiveMessageOperationCompleted == null)) {
-                this.ArchiveMessageOperationCompleted = new System.Threading.SendOrPostCallback(this.OnArchiveMessageOperationCompleted);
-            }
-            this.InvokeAsync("ArchiveMessage", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message,
-                        isArchived}, this.ArchiveMessageOperationCompleted, userState);
-        }
-        
-        private void OnArchiveMessageOperationCompleted(object arg) {
-            if ((this.ArchiveMessageCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ArchiveMessageCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetMessageBlocked", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1117,30 +856,6 @@ namespace WEB.Client.API {
                         BlockType});
         }
         
-        public void SetMessageBlockedAsync(string authToken, string id_Message, bool isBlocked, string BlockReason, string id_Blocker, string BlockType) {
-            this.SetMessageBlockedAsync(authToken, id_Message, isBlocked, BlockReason, id_Blocker, BlockType, null);
-        }
-        
-        public void SetMessageBlockedAsync(string authToken, string id_Message, bool isBlocked, string BlockReason, string id_Blocker, string BlockType, object userState) {
-            if ((this.SetMessageBlockedOperationCompleted == null)) {
-                this.SetMessageBlockedOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetMessageBlockedOperationCompleted);
-            }
-            this.InvokeAsync("SetMessageBlocked", new object[] {
-                        authToken,
-                        id_Message,
-                        isBlocked,
-                        BlockReason,
-                        id_Blocker,
-                        BlockType}, this.SetMessageBlockedOperationCompleted, userState);
-        }
-        
-        private void OnSetMessageBlockedOperationCompleted(object arg) {
-            if ((this.SetMessageBlockedCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetMessageBlockedCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ApplyBlockMessages", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void ApplyBlockMessages(string authToken, string id_User, string ProfileName, int TimeServerDiffClient) {
             this.Invoke("ApplyBlockMessages", new object[] {
@@ -1148,28 +863,6 @@ namespace WEB.Client.API {
                         id_User,
                         ProfileName,
                         TimeServerDiffClient});
-        }
-        
-        public void ApplyBlockMessagesAsync(string authToken, string id_User, string ProfileName, int TimeServerDiffClient) {
-            this.ApplyBlockMessagesAsync(authToken, id_User, ProfileName, TimeServerDiffClient, null);
-        }
-        
-        public void ApplyBlockMessagesAsync(string authToken, string id_User, string ProfileName, int TimeServerDiffClient, object userState) {
-            if ((this.ApplyBlockMessagesOperationCompleted == null)) {
-                this.ApplyBlockMessagesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnApplyBlockMessagesOperationCompleted);
-            }
-            this.InvokeAsync("ApplyBlockMessages", new object[] {
-                        authToken,
-                        id_User,
-                        ProfileName,
-                        TimeServerDiffClient}, this.ApplyBlockMessagesOperationCompleted, userState);
-        }
-        
-        private void OnApplyBlockMessagesOperationCompleted(object arg) {
-            if ((this.ApplyBlockMessagesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ApplyBlockMessagesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetGroupUsers", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1182,28 +875,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void SetGroupUsersAsync(string authToken, string id_Client, string id_Group, string[] id_Users) {
-            this.SetGroupUsersAsync(authToken, id_Client, id_Group, id_Users, null);
-        }
-        
-        public void SetGroupUsersAsync(string authToken, string id_Client, string id_Group, string[] id_Users, object userState) {
-            if ((this.SetGroupUsersOperationCompleted == null)) {
-                this.SetGroupUsersOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetGroupUsersOperationCompleted);
-            }
-            this.InvokeAsync("SetGroupUsers", new object[] {
-                        authToken,
-                        id_Client,
-                        id_Group,
-                        id_Users}, this.SetGroupUsersOperationCompleted, userState);
-        }
-        
-        private void OnSetGroupUsersOperationCompleted(object arg) {
-            if ((this.SetGroupUsersCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetGroupUsersCompleted(this, new SetGroupUsersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ApplySystemProfileToUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ApplySystemProfileToUser(string authToken, string id_User, string ProfileName) {
             object[] results = this.Invoke("ApplySystemProfileToUser", new object[] {
@@ -1211,27 +882,6 @@ namespace WEB.Client.API {
                         id_User,
                         ProfileName});
             return ((bool)(results[0]));
-        }
-        
-        public void ApplySystemProfileToUserAsync(string authToken, string id_User, string ProfileName) {
-            this.ApplySystemProfileToUserAsync(authToken, id_User, ProfileName, null);
-        }
-        
-        public void ApplySystemProfileToUserAsync(string authToken, string id_User, string ProfileName, object userState) {
-            if ((this.ApplySystemProfileToUserOperationCompleted == null)) {
-                this.ApplySystemProfileToUserOperationCompleted = new System.Threading.SendOrPostCallback(this.OnApplySystemProfileToUserOperationCompleted);
-            }
-            this.InvokeAsync("ApplySystemProfileToUser", new object[] {
-                        authToken,
-                        id_User,
-                        ProfileName}, this.ApplySystemProfileToUserOperationCompleted, userState);
-        }
-        
-        private void OnApplySystemProfileToUserOperationCompleted(object arg) {
-            if ((this.ApplySystemProfileToUserCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ApplySystemProfileToUserCompleted(this, new ApplySystemProfileToUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/CreateServiceDoc", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1251,35 +901,6 @@ namespace WEB.Client.API {
             return ((ReactionServiceDoc)(results[0]));
         }
         
-        public void CreateServiceDocAsync(string authToken, string type, string title, string text, bool SignedBySTO, string RawData, string id_Workflow, string id_Message, ServiceDocRecipient[] recipients, string id_User, string creationDate) {
-            this.CreateServiceDocAsync(authToken, type, title, text, SignedBySTO, RawData, id_Workflow, id_Message, recipients, id_User, creationDate, null);
-        }
-        
-        public void CreateServiceDocAsync(string authToken, string type, string title, string text, bool SignedBySTO, string RawData, string id_Workflow, string id_Message, ServiceDocRecipient[] recipients, string id_User, string creationDate, object userState) {
-            if ((this.CreateServiceDocOperationCompleted == null)) {
-                this.CreateServiceDocOperationCompleted = new System.Threading.SendOrPostCallback(this.OnCreateServiceDocOperationCompleted);
-            }
-            this.InvokeAsync("CreateServiceDoc", new object[] {
-                        authToken,
-                        type,
-                        title,
-                        text,
-                        SignedBySTO,
-                        RawData,
-                        id_Workflow,
-                        id_Message,
-                        recipients,
-                        id_User,
-                        creationDate}, this.CreateServiceDocOperationCompleted, userState);
-        }
-        
-        private void OnCreateServiceDocOperationCompleted(object arg) {
-            if ((this.CreateServiceDocCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.CreateServiceDocCompleted(this, new CreateServiceDocCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddClientToAddressBook", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool AddClientToAddressBook(string authToken, string id_ClientViewer, string id_Client) {
             object[] results = this.Invoke("AddClientToAddressBook", new object[] {
@@ -1287,27 +908,6 @@ namespace WEB.Client.API {
                         id_ClientViewer,
                         id_Client});
             return ((bool)(results[0]));
-        }
-        
-        public void AddClientToAddressBookAsync(string authToken, string id_ClientViewer, string id_Client) {
-            this.AddClientToAddressBookAsync(authToken, id_ClientViewer, id_Client, null);
-        }
-        
-        public void AddClientToAddressBookAsync(string authToken, string id_ClientViewer, string id_Client, object userState) {
-            if ((this.AddClientToAddressBookOperationCompleted == null)) {
-                this.AddClientToAddressBookOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddClientToAddressBookOperationCompleted);
-            }
-            this.InvokeAsync("AddClientToAddressBook", new object[] {
-                        authToken,
-                        id_ClientViewer,
-                        id_Client}, this.AddClientToAddressBookOperationCompleted, userState);
-        }
-        
-        private void OnAddClientToAddressBookOperationCompleted(object arg) {
-            if ((this.AddClientToAddressBookCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddClientToAddressBookCompleted(this, new AddClientToAddressBookCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/RemoveClientFromAddressBook", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1319,51 +919,11 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void RemoveClientFromAddressBookAsync(string authToken, string id_ClientViewer, string id_Client) {
-            this.RemoveClientFromAddressBookAsync(authToken, id_ClientViewer, id_Client, null);
-        }
-        
-        public void RemoveClientFromAddressBookAsync(string authToken, string id_ClientViewer, string id_Client, object userState) {
-            if ((this.RemoveClientFromAddressBookOperationCompleted == null)) {
-                this.RemoveClientFromAddressBookOperationCompleted = new System.Threading.SendOrPostCallback(this.OnRemoveClientFromAddressBookOperationCompleted);
-            }
-            this.InvokeAsync("RemoveClientFromAddressBook", new object[] {
-                        authToken,
-                        id_ClientViewer,
-                        id_Client}, this.RemoveClientFromAddressBookOperationCompleted, userState);
-        }
-        
-        private void OnRemoveClientFromAddressBookOperationCompleted(object arg) {
-            if ((this.RemoveClientFromAddressBookCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.RemoveClientFromAddressBookCompleted(this, new RemoveClientFromAddressBookCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/CheckCertificate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool CheckCertificate(string certData) {
             object[] results = this.Invoke("CheckCertificate", new object[] {
                         certData});
             return ((bool)(results[0]));
-        }
-        
-        public void CheckCertificateAsync(string certData) {
-            this.CheckCertificateAsync(certData, null);
-        }
-        
-        public void CheckCertificateAsync(string certData, object userState) {
-            if ((this.CheckCertificateOperationCompleted == null)) {
-                this.CheckCertificateOperationCompleted = new System.Threading.SendOrPostCallback(this.OnCheckCertificateOperationCompleted);
-            }
-            this.InvokeAsync("CheckCertificate", new object[] {
-                        certData}, this.CheckCertificateOperationCompleted, userState);
-        }
-        
-        private void OnCheckCertificateOperationCompleted(object arg) {
-            if ((this.CheckCertificateCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.CheckCertificateCompleted(this, new CheckCertificateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/CheckCertificateInfo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1373,47 +933,10 @@ namespace WEB.Client.API {
             return ((CheckedCertificateInfo)(results[0]));
         }
         
-        public void CheckCertificateInfoAsync(string certData) {
-            this.CheckCertificateInfoAsync(certData, null);
-        }
-        
-        public void CheckCertificateInfoAsync(string certData, object userState) {
-            if ((this.CheckCertificateInfoOperationCompleted == null)) {
-                this.CheckCertificateInfoOperationCompleted = new System.Threading.SendOrPostCallback(this.OnCheckCertificateInfoOperationCompleted);
-            }
-            this.InvokeAsync("CheckCertificateInfo", new object[] {
-                        certData}, this.CheckCertificateInfoOperationCompleted, userState);
-        }
-        
-        private void OnCheckCertificateInfoOperationCompleted(object arg) {
-            if ((this.CheckCertificateInfoCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.CheckCertificateInfoCompleted(this, new CheckCertificateInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetCACertificates", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public CACertificate[] GetCACertificates() {
             object[] results = this.Invoke("GetCACertificates", new object[0]);
             return ((CACertificate[])(results[0]));
-        }
-        
-        public void GetCACertificatesAsync() {
-            this.GetCACertificatesAsync(null);
-        }
-        
-        public void GetCACertificatesAsync(object userState) {
-            if ((this.GetCACertificatesOperationCompleted == null)) {
-                this.GetCACertificatesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetCACertificatesOperationCompleted);
-            }
-            this.InvokeAsync("GetCACertificates", new object[0], this.GetCACertificatesOperationCompleted, userState);
-        }
-        
-        private void OnGetCACertificatesOperationCompleted(object arg) {
-            if ((this.GetCACertificatesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetCACertificatesCompleted(this, new GetCACertificatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetServices", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1424,52 +947,12 @@ namespace WEB.Client.API {
             return ((Service1[])(results[0]));
         }
         
-        public void GetServicesAsync(string authToken, ServiceConditions conditions) {
-            this.GetServicesAsync(authToken, conditions, null);
-        }
-        
-        public void GetServicesAsync(string authToken, ServiceConditions conditions, object userState) {
-            if ((this.GetServicesOperationCompleted == null)) {
-                this.GetServicesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetServicesOperationCompleted);
-            }
-            this.InvokeAsync("GetServices", new object[] {
-                        authToken,
-                        conditions}, this.GetServicesOperationCompleted, userState);
-        }
-        
-        private void OnGetServicesOperationCompleted(object arg) {
-            if ((this.GetServicesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetServicesCompleted(this, new GetServicesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetServiceDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ServiceDetails GetServiceDetails(string authToken, string id_Service) {
             object[] results = this.Invoke("GetServiceDetails", new object[] {
                         authToken,
                         id_Service});
             return ((ServiceDetails)(results[0]));
-        }
-        
-        public void GetServiceDetailsAsync(string authToken, string id_Service) {
-            this.GetServiceDetailsAsync(authToken, id_Service, null);
-        }
-        
-        public void GetServiceDetailsAsync(string authToken, string id_Service, object userState) {
-            if ((this.GetServiceDetailsOperationCompleted == null)) {
-                this.GetServiceDetailsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetServiceDetailsOperationCompleted);
-            }
-            this.InvokeAsync("GetServiceDetails", new object[] {
-                        authToken,
-                        id_Service}, this.GetServiceDetailsOperationCompleted, userState);
-        }
-        
-        private void OnGetServiceDetailsOperationCompleted(object arg) {
-            if ((this.GetServiceDetailsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetServiceDetailsCompleted(this, new GetServiceDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddService", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1480,52 +963,12 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void AddServiceAsync(string authToken, ServiceDetails s) {
-            this.AddServiceAsync(authToken, s, null);
-        }
-        
-        public void AddServiceAsync(string authToken, ServiceDetails s, object userState) {
-            if ((this.AddServiceOperationCompleted == null)) {
-                this.AddServiceOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddServiceOperationCompleted);
-            }
-            this.InvokeAsync("AddService", new object[] {
-                        authToken,
-                        s}, this.AddServiceOperationCompleted, userState);
-        }
-        
-        private void OnAddServiceOperationCompleted(object arg) {
-            if ((this.AddServiceCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddServiceCompleted(this, new AddServiceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangeService", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ChangeService(string authToken, ServiceDetails s) {
             object[] results = this.Invoke("ChangeService", new object[] {
                         authToken,
                         s});
             return ((bool)(results[0]));
-        }
-        
-        public void ChangeServiceAsync(string authToken, ServiceDetails s) {
-            this.ChangeServiceAsync(authToken, s, null);
-        }
-        
-        public void ChangeServiceAsync(string authToken, ServiceDetails s, object userState) {
-            if ((this.ChangeServiceOperationCompleted == null)) {
-                this.ChangeServiceOperationCompleted = new System.Threading.SendOrPostCallback(this.OnChangeServiceOperationCompleted);
-            }
-            this.InvokeAsync("ChangeService", new object[] {
-                        authToken,
-                        s}, this.ChangeServiceOperationCompleted, userState);
-        }
-        
-        private void OnChangeServiceOperationCompleted(object arg) {
-            if ((this.ChangeServiceCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ChangeServiceCompleted(this, new ChangeServiceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/RemoveService", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1535,27 +978,6 @@ namespace WEB.Client.API {
                         id_Client,
                         id_Service});
             return ((bool)(results[0]));
-        }
-        
-        public void RemoveServiceAsync(string authToken, string id_Client, string id_Service) {
-            this.RemoveServiceAsync(authToken, id_Client, id_Service, null);
-        }
-        
-        public void RemoveServiceAsync(string authToken, string id_Client, string id_Service, object userState) {
-            if ((this.RemoveServiceOperationCompleted == null)) {
-                this.RemoveServiceOperationCompleted = new System.Threading.SendOrPostCallback(this.OnRemoveServiceOperationCompleted);
-            }
-            this.InvokeAsync("RemoveService", new object[] {
-                        authToken,
-                        id_Client,
-                        id_Service}, this.RemoveServiceOperationCompleted, userState);
-        }
-        
-        private void OnRemoveServiceOperationCompleted(object arg) {
-            if ((this.RemoveServiceCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.RemoveServiceCompleted(this, new RemoveServiceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetServiceBlocked", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1569,30 +991,6 @@ namespace WEB.Client.API {
                         id_Blocker});
         }
         
-        public void SetServiceBlockedAsync(string authToken, string id_Client, string id_Service, bool isBlocked, string BlockReason, string id_Blocker) {
-            this.SetServiceBlockedAsync(authToken, id_Client, id_Service, isBlocked, BlockReason, id_Blocker, null);
-        }
-        
-        public void SetServiceBlockedAsync(string authToken, string id_Client, string id_Service, bool isBlocked, string BlockReason, string id_Blocker, object userState) {
-            if ((this.SetServiceBlockedOperationCompleted == null)) {
-                this.SetServiceBlockedOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetServiceBlockedOperationCompleted);
-            }
-            this.InvokeAsync("SetServiceBlocked", new object[] {
-                        authToken,
-                        id_Client,
-                        id_Service,
-                        isBlocked,
-                        BlockReason,
-                        id_Blocker}, this.SetServiceBlockedOperationCompleted, userState);
-        }
-        
-        private void OnSetServiceBlockedOperationCompleted(object arg) {
-            if ((this.SetServiceBlockedCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetServiceBlockedCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetServiceExtraTables", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool SetServiceExtraTables(string authToken, string id_Service, string[] id_ExtraTables) {
             object[] results = this.Invoke("SetServiceExtraTables", new object[] {
@@ -1600,27 +998,6 @@ namespace WEB.Client.API {
                         id_Service,
                         id_ExtraTables});
             return ((bool)(results[0]));
-        }
-        
-        public void SetServiceExtraTablesAsync(string authToken, string id_Service, string[] id_ExtraTables) {
-            this.SetServiceExtraTablesAsync(authToken, id_Service, id_ExtraTables, null);
-        }
-        
-        public void SetServiceExtraTablesAsync(string authToken, string id_Service, string[] id_ExtraTables, object userState) {
-            if ((this.SetServiceExtraTablesOperationCompleted == null)) {
-                this.SetServiceExtraTablesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetServiceExtraTablesOperationCompleted);
-            }
-            this.InvokeAsync("SetServiceExtraTables", new object[] {
-                        authToken,
-                        id_Service,
-                        id_ExtraTables}, this.SetServiceExtraTablesOperationCompleted, userState);
-        }
-        
-        private void OnSetServiceExtraTablesOperationCompleted(object arg) {
-            if ((this.SetServiceExtraTablesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetServiceExtraTablesCompleted(this, new SetServiceExtraTablesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetContractsForClient", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1634,29 +1011,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void SetContractsForClientAsync(string authToken, string id_Client, string id_Actor, ServiceContract[] contracts, string Reason) {
-            this.SetContractsForClientAsync(authToken, id_Client, id_Actor, contracts, Reason, null);
-        }
-        
-        public void SetContractsForClientAsync(string authToken, string id_Client, string id_Actor, ServiceContract[] contracts, string Reason, object userState) {
-            if ((this.SetContractsForClientOperationCompleted == null)) {
-                this.SetContractsForClientOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetContractsForClientOperationCompleted);
-            }
-            this.InvokeAsync("SetContractsForClient", new object[] {
-                        authToken,
-                        id_Client,
-                        id_Actor,
-                        contracts,
-                        Reason}, this.SetContractsForClientOperationCompleted, userState);
-        }
-        
-        private void OnSetContractsForClientOperationCompleted(object arg) {
-            if ((this.SetContractsForClientCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetContractsForClientCompleted(this, new SetContractsForClientCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetContractsForClient", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ServiceContract[] GetContractsForClient(string authToken, string id_Client) {
             object[] results = this.Invoke("GetContractsForClient", new object[] {
@@ -1665,52 +1019,12 @@ namespace WEB.Client.API {
             return ((ServiceContract[])(results[0]));
         }
         
-        public void GetContractsForClientAsync(string authToken, string id_Client) {
-            this.GetContractsForClientAsync(authToken, id_Client, null);
-        }
-        
-        public void GetContractsForClientAsync(string authToken, string id_Client, object userState) {
-            if ((this.GetContractsForClientOperationCompleted == null)) {
-                this.GetContractsForClientOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetContractsForClientOperationCompleted);
-            }
-            this.InvokeAsync("GetContractsForClient", new object[] {
-                        authToken,
-                        id_Client}, this.GetContractsForClientOperationCompleted, userState);
-        }
-        
-        private void OnGetContractsForClientOperationCompleted(object arg) {
-            if ((this.GetContractsForClientCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetContractsForClientCompleted(this, new GetContractsForClientCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetExtraRows", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Row[] GetExtraRows(string authToken, RowConditions conditions) {
             object[] results = this.Invoke("GetExtraRows", new object[] {
                         authToken,
                         conditions});
             return ((Row[])(results[0]));
-        }
-        
-        public void GetExtraRowsAsync(string authToken, RowConditions conditions) {
-            this.GetExtraRowsAsync(authToken, conditions, null);
-        }
-        
-        public void GetExtraRowsAsync(string authToken, RowConditions conditions, object userState) {
-            if ((this.GetExtraRowsOperationCompleted == null)) {
-                this.GetExtraRowsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetExtraRowsOperationCompleted);
-            }
-            this.InvokeAsync("GetExtraRows", new object[] {
-                        authToken,
-                        conditions}, this.GetExtraRowsOperationCompleted, userState);
-        }
-        
-        private void OnGetExtraRowsOperationCompleted(object arg) {
-            if ((this.GetExtraRowsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetExtraRowsCompleted(this, new GetExtraRowsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetExtraRowsCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1722,26 +1036,6 @@ namespace WEB.Client.API {
             return ((Row[])(results[0]));
         }
         
-        public void GetExtraRowsCountAsync(string authToken, RowConditions conditions) {
-            this.GetExtraRowsCountAsync(authToken, conditions, null);
-        }
-        
-        public void GetExtraRowsCountAsync(string authToken, RowConditions conditions, object userState) {
-            if ((this.GetExtraRowsCountOperationCompleted == null)) {
-                this.GetExtraRowsCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetExtraRowsCountOperationCompleted);
-            }
-            this.InvokeAsync("GetExtraRowsCount", new object[] {
-                        authToken,
-                        conditions}, this.GetExtraRowsCountOperationCompleted, userState);
-        }
-        
-        private void OnGetExtraRowsCountOperationCompleted(object arg) {
-            if ((this.GetExtraRowsCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetExtraRowsCountCompleted(this, new GetExtraRowsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetExtraTableDescription", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public TableDescr GetExtraTableDescription(string authToken, Initiator initiator, TableIdentity table) {
             object[] results = this.Invoke("GetExtraTableDescription", new object[] {
@@ -1749,27 +1043,6 @@ namespace WEB.Client.API {
                         initiator,
                         table});
             return ((TableDescr)(results[0]));
-        }
-        
-        public void GetExtraTableDescriptionAsync(string authToken, Initiator initiator, TableIdentity table) {
-            this.GetExtraTableDescriptionAsync(authToken, initiator, table, null);
-        }
-        
-        public void GetExtraTableDescriptionAsync(string authToken, Initiator initiator, TableIdentity table, object userState) {
-            if ((this.GetExtraTableDescriptionOperationCompleted == null)) {
-                this.GetExtraTableDescriptionOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetExtraTableDescriptionOperationCompleted);
-            }
-            this.InvokeAsync("GetExtraTableDescription", new object[] {
-                        authToken,
-                        initiator,
-                        table}, this.GetExtraTableDescriptionOperationCompleted, userState);
-        }
-        
-        private void OnGetExtraTableDescriptionOperationCompleted(object arg) {
-            if ((this.GetExtraTableDescriptionCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetExtraTableDescriptionCompleted(this, new GetExtraTableDescriptionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetExtraTableState", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1781,27 +1054,6 @@ namespace WEB.Client.API {
             return ((TableDescr)(results[0]));
         }
         
-        public void GetExtraTableStateAsync(string authToken, Initiator initiator, TableIdentity table) {
-            this.GetExtraTableStateAsync(authToken, initiator, table, null);
-        }
-        
-        public void GetExtraTableStateAsync(string authToken, Initiator initiator, TableIdentity table, object userState) {
-            if ((this.GetExtraTableStateOperationCompleted == null)) {
-                this.GetExtraTableStateOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetExtraTableStateOperationCompleted);
-            }
-            this.InvokeAsync("GetExtraTableState", new object[] {
-                        authToken,
-                        initiator,
-                        table}, this.GetExtraTableStateOperationCompleted, userState);
-        }
-        
-        private void OnGetExtraTableStateOperationCompleted(object arg) {
-            if ((this.GetExtraTableStateCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetExtraTableStateCompleted(this, new GetExtraTableStateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ClearUnnecessaryExtraRowRevisions", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int ClearUnnecessaryExtraRowRevisions(string authToken, TableIdentity table) {
             object[] results = this.Invoke("ClearUnnecessaryExtraRowRevisions", new object[] {
@@ -1810,50 +1062,11 @@ namespace WEB.Client.API {
             return ((int)(results[0]));
         }
         
-        public void ClearUnnecessaryExtraRowRevisionsAsync(string authToken, TableIdentity table) {
-            this.ClearUnnecessaryExtraRowRevisionsAsync(authToken, table, null);
-        }
-        
-        public void ClearUnnecessaryExtraRowRevisionsAsync(string authToken, TableIdentity table, object userState) {
-            if ((this.ClearUnnecessaryExtraRowRevisionsOperationCompleted == null)) {
-                this.ClearUnnecessaryExtraRowRevisionsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnClearUnnecessaryExtraRowRevisionsOperationCompleted);
-            }
-            this.InvokeAsync("ClearUnnecessaryExtraRowRevisions", new object[] {
-                        authToken,
-                        table}, this.ClearUnnecessaryExtraRowRevisionsOperationCompleted, userState);
-        }
-        
-        private void OnClearUnnecessaryExtraRowRevisionsOperationCompleted(object arg) {
-            if ((this.ClearUnnecessaryExtraRowRevisionsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ClearUnnecessaryExtraRowRevisionsCompleted(this, new ClearUnnecessaryExtraRowRevisionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAllExtraTables", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public TableDescr[] GetAllExtraTables(string authToken) {
             object[] results = this.Invoke("GetAllExtraTables", new object[] {
                         authToken});
             return ((TableDescr[])(results[0]));
-        }
-        
-        public void GetAllExtraTablesAsync(string authToken) {
-            this.GetAllExtraTablesAsync(authToken, null);
-        }
-        
-        public void GetAllExtraTablesAsync(string authToken, object userState) {
-            if ((this.GetAllExtraTablesOperationCompleted == null)) {
-                this.GetAllExtraTablesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAllExtraTablesOperationCompleted);
-            }
-            this.InvokeAsync("GetAllExtraTables", new object[] {
-                        authToken}, this.GetAllExtraTablesOperationCompleted, userState);
-        }
-        
-        private void OnGetAllExtraTablesOperationCompleted(object arg) {
-            if ((this.GetAllExtraTablesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetAllExtraTablesCompleted(this, new GetAllExtraTablesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/InsertExtraRow", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1865,27 +1078,6 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void InsertExtraRowAsync(string authToken, Initiator initiator, Row row) {
-            this.InsertExtraRowAsync(authToken, initiator, row, null);
-        }
-        
-        public void InsertExtraRowAsync(string authToken, Initiator initiator, Row row, object userState) {
-            if ((this.InsertExtraRowOperationCompleted == null)) {
-                this.InsertExtraRowOperationCompleted = new System.Threading.SendOrPostCallback(this.OnInsertExtraRowOperationCompleted);
-            }
-            this.InvokeAsync("InsertExtraRow", new object[] {
-                        authToken,
-                        initiator,
-                        row}, this.InsertExtraRowOperationCompleted, userState);
-        }
-        
-        private void OnInsertExtraRowOperationCompleted(object arg) {
-            if ((this.InsertExtraRowCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.InsertExtraRowCompleted(this, new InsertExtraRowCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteExtraRow", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool DeleteExtraRow(string authToken, Initiator initiator, RowIdentity row) {
             object[] results = this.Invoke("DeleteExtraRow", new object[] {
@@ -1893,27 +1085,6 @@ namespace WEB.Client.API {
                         initiator,
                         row});
             return ((bool)(results[0]));
-        }
-        
-        public void DeleteExtraRowAsync(string authToken, Initiator initiator, RowIdentity row) {
-            this.DeleteExtraRowAsync(authToken, initiator, row, null);
-        }
-        
-        public void DeleteExtraRowAsync(string authToken, Initiator initiator, RowIdentity row, object userState) {
-            if ((this.DeleteExtraRowOperationCompleted == null)) {
-                this.DeleteExtraRowOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeleteExtraRowOperationCompleted);
-            }
-            this.InvokeAsync("DeleteExtraRow", new object[] {
-                        authToken,
-                        initiator,
-                        row}, this.DeleteExtraRowOperationCompleted, userState);
-        }
-        
-        private void OnDeleteExtraRowOperationCompleted(object arg) {
-            if ((this.DeleteExtraRowCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteExtraRowCompleted(this, new DeleteExtraRowCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetPrevExtraRowDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1925,27 +1096,6 @@ namespace WEB.Client.API {
             return ((Row)(results[0]));
         }
         
-        public void GetPrevExtraRowDetailsAsync(string authToken, Initiator initiator, RowIdentity row) {
-            this.GetPrevExtraRowDetailsAsync(authToken, initiator, row, null);
-        }
-        
-        public void GetPrevExtraRowDetailsAsync(string authToken, Initiator initiator, RowIdentity row, object userState) {
-            if ((this.GetPrevExtraRowDetailsOperationCompleted == null)) {
-                this.GetPrevExtraRowDetailsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetPrevExtraRowDetailsOperationCompleted);
-            }
-            this.InvokeAsync("GetPrevExtraRowDetails", new object[] {
-                        authToken,
-                        initiator,
-                        row}, this.GetPrevExtraRowDetailsOperationCompleted, userState);
-        }
-        
-        private void OnGetPrevExtraRowDetailsOperationCompleted(object arg) {
-            if ((this.GetPrevExtraRowDetailsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetPrevExtraRowDetailsCompleted(this, new GetPrevExtraRowDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetExtraRowDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Row GetExtraRowDetails(string authToken, Initiator initiator, RowIdentity row) {
             object[] results = this.Invoke("GetExtraRowDetails", new object[] {
@@ -1953,27 +1103,6 @@ namespace WEB.Client.API {
                         initiator,
                         row});
             return ((Row)(results[0]));
-        }
-        
-        public void GetExtraRowDetailsAsync(string authToken, Initiator initiator, RowIdentity row) {
-            this.GetExtraRowDetailsAsync(authToken, initiator, row, null);
-        }
-        
-        public void GetExtraRowDetailsAsync(string authToken, Initiator initiator, RowIdentity row, object userState) {
-            if ((this.GetExtraRowDetailsOperationCompleted == null)) {
-                this.GetExtraRowDetailsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetExtraRowDetailsOperationCompleted);
-            }
-            this.InvokeAsync("GetExtraRowDetails", new object[] {
-                        authToken,
-                        initiator,
-                        row}, this.GetExtraRowDetailsOperationCompleted, userState);
-        }
-        
-        private void OnGetExtraRowDetailsOperationCompleted(object arg) {
-            if ((this.GetExtraRowDetailsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetExtraRowDetailsCompleted(this, new GetExtraRowDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UpdateExtraRow", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -1985,27 +1114,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void UpdateExtraRowAsync(string authToken, Initiator initiator, Row row) {
-            this.UpdateExtraRowAsync(authToken, initiator, row, null);
-        }
-        
-        public void UpdateExtraRowAsync(string authToken, Initiator initiator, Row row, object userState) {
-            if ((this.UpdateExtraRowOperationCompleted == null)) {
-                this.UpdateExtraRowOperationCompleted = new System.Threading.SendOrPostCallback(this.OnUpdateExtraRowOperationCompleted);
-            }
-            this.InvokeAsync("UpdateExtraRow", new object[] {
-                        authToken,
-                        initiator,
-                        row}, this.UpdateExtraRowOperationCompleted, userState);
-        }
-        
-        private void OnUpdateExtraRowOperationCompleted(object arg) {
-            if ((this.UpdateExtraRowCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.UpdateExtraRowCompleted(this, new UpdateExtraRowCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UpdateExtraRowEncryptedData", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool UpdateExtraRowEncryptedData(string authToken, Initiator initiator, Row row) {
             object[] results = this.Invoke("UpdateExtraRowEncryptedData", new object[] {
@@ -2013,27 +1121,6 @@ namespace WEB.Client.API {
                         initiator,
                         row});
             return ((bool)(results[0]));
-        }
-        
-        public void UpdateExtraRowEncryptedDataAsync(string authToken, Initiator initiator, Row row) {
-            this.UpdateExtraRowEncryptedDataAsync(authToken, initiator, row, null);
-        }
-        
-        public void UpdateExtraRowEncryptedDataAsync(string authToken, Initiator initiator, Row row, object userState) {
-            if ((this.UpdateExtraRowEncryptedDataOperationCompleted == null)) {
-                this.UpdateExtraRowEncryptedDataOperationCompleted = new System.Threading.SendOrPostCallback(this.OnUpdateExtraRowEncryptedDataOperationCompleted);
-            }
-            this.InvokeAsync("UpdateExtraRowEncryptedData", new object[] {
-                        authToken,
-                        initiator,
-                        row}, this.UpdateExtraRowEncryptedDataOperationCompleted, userState);
-        }
-        
-        private void OnUpdateExtraRowEncryptedDataOperationCompleted(object arg) {
-            if ((this.UpdateExtraRowEncryptedDataCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.UpdateExtraRowEncryptedDataCompleted(this, new UpdateExtraRowEncryptedDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetExtraIndexChunk", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2045,27 +1132,6 @@ namespace WEB.Client.API {
             return ((IndexChunk)(results[0]));
         }
         
-        public void GetExtraIndexChunkAsync(string authToken, Initiator initiator, IndexChunkIdentity chunk) {
-            this.GetExtraIndexChunkAsync(authToken, initiator, chunk, null);
-        }
-        
-        public void GetExtraIndexChunkAsync(string authToken, Initiator initiator, IndexChunkIdentity chunk, object userState) {
-            if ((this.GetExtraIndexChunkOperationCompleted == null)) {
-                this.GetExtraIndexChunkOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetExtraIndexChunkOperationCompleted);
-            }
-            this.InvokeAsync("GetExtraIndexChunk", new object[] {
-                        authToken,
-                        initiator,
-                        chunk}, this.GetExtraIndexChunkOperationCompleted, userState);
-        }
-        
-        private void OnGetExtraIndexChunkOperationCompleted(object arg) {
-            if ((this.GetExtraIndexChunkCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetExtraIndexChunkCompleted(this, new GetExtraIndexChunkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetExtraIndexChunks", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public IndexChunk[] GetExtraIndexChunks(string authToken, Initiator initiator, IndexChunkConditions conditions) {
             object[] results = this.Invoke("GetExtraIndexChunks", new object[] {
@@ -2073,27 +1139,6 @@ namespace WEB.Client.API {
                         initiator,
                         conditions});
             return ((IndexChunk[])(results[0]));
-        }
-        
-        public void GetExtraIndexChunksAsync(string authToken, Initiator initiator, IndexChunkConditions conditions) {
-            this.GetExtraIndexChunksAsync(authToken, initiator, conditions, null);
-        }
-        
-        public void GetExtraIndexChunksAsync(string authToken, Initiator initiator, IndexChunkConditions conditions, object userState) {
-            if ((this.GetExtraIndexChunksOperationCompleted == null)) {
-                this.GetExtraIndexChunksOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetExtraIndexChunksOperationCompleted);
-            }
-            this.InvokeAsync("GetExtraIndexChunks", new object[] {
-                        authToken,
-                        initiator,
-                        conditions}, this.GetExtraIndexChunksOperationCompleted, userState);
-        }
-        
-        private void OnGetExtraIndexChunksOperationCompleted(object arg) {
-            if ((this.GetExtraIndexChunksCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetExtraIndexChunksCompleted(this, new GetExtraIndexChunksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SaveExtraIndexChunks", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2105,27 +1150,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void SaveExtraIndexChunksAsync(string authToken, Initiator initiator, IndexChangeSet cset) {
-            this.SaveExtraIndexChunksAsync(authToken, initiator, cset, null);
-        }
-        
-        public void SaveExtraIndexChunksAsync(string authToken, Initiator initiator, IndexChangeSet cset, object userState) {
-            if ((this.SaveExtraIndexChunksOperationCompleted == null)) {
-                this.SaveExtraIndexChunksOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSaveExtraIndexChunksOperationCompleted);
-            }
-            this.InvokeAsync("SaveExtraIndexChunks", new object[] {
-                        authToken,
-                        initiator,
-                        cset}, this.SaveExtraIndexChunksOperationCompleted, userState);
-        }
-        
-        private void OnSaveExtraIndexChunksOperationCompleted(object arg) {
-            if ((this.SaveExtraIndexChunksCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SaveExtraIndexChunksCompleted(this, new SaveExtraIndexChunksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UpdateExtraIndexChunk", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool UpdateExtraIndexChunk(string authToken, Initiator initiator, IndexChunk chunk) {
             object[] results = this.Invoke("UpdateExtraIndexChunk", new object[] {
@@ -2133,27 +1157,6 @@ namespace WEB.Client.API {
                         initiator,
                         chunk});
             return ((bool)(results[0]));
-        }
-        
-        public void UpdateExtraIndexChunkAsync(string authToken, Initiator initiator, IndexChunk chunk) {
-            this.UpdateExtraIndexChunkAsync(authToken, initiator, chunk, null);
-        }
-        
-        public void UpdateExtraIndexChunkAsync(string authToken, Initiator initiator, IndexChunk chunk, object userState) {
-            if ((this.UpdateExtraIndexChunkOperationCompleted == null)) {
-                this.UpdateExtraIndexChunkOperationCompleted = new System.Threading.SendOrPostCallback(this.OnUpdateExtraIndexChunkOperationCompleted);
-            }
-            this.InvokeAsync("UpdateExtraIndexChunk", new object[] {
-                        authToken,
-                        initiator,
-                        chunk}, this.UpdateExtraIndexChunkOperationCompleted, userState);
-        }
-        
-        private void OnUpdateExtraIndexChunkOperationCompleted(object arg) {
-            if ((this.UpdateExtraIndexChunkCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.UpdateExtraIndexChunkCompleted(this, new UpdateExtraIndexChunkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetCertificatesForExtraTable", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2167,29 +1170,6 @@ namespace WEB.Client.API {
             return ((CertificatesToEncryptTo)(results[0]));
         }
         
-        public void GetCertificatesForExtraTableAsync(string authToken, Initiator initiator, TableIdentity table, bool toClient, bool toSupplier) {
-            this.GetCertificatesForExtraTableAsync(authToken, initiator, table, toClient, toSupplier, null);
-        }
-        
-        public void GetCertificatesForExtraTableAsync(string authToken, Initiator initiator, TableIdentity table, bool toClient, bool toSupplier, object userState) {
-            if ((this.GetCertificatesForExtraTableOperationCompleted == null)) {
-                this.GetCertificatesForExtraTableOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetCertificatesForExtraTableOperationCompleted);
-            }
-            this.InvokeAsync("GetCertificatesForExtraTable", new object[] {
-                        authToken,
-                        initiator,
-                        table,
-                        toClient,
-                        toSupplier}, this.GetCertificatesForExtraTableOperationCompleted, userState);
-        }
-        
-        private void OnGetCertificatesForExtraTableOperationCompleted(object arg) {
-            if ((this.GetCertificatesForExtraTableCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetCertificatesForExtraTableCompleted(this, new GetCertificatesForExtraTableCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/LinkExtraTableToService", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool LinkExtraTableToService(string authToken, string id_ExtraTable, string id_ServiceBox) {
             object[] results = this.Invoke("LinkExtraTableToService", new object[] {
@@ -2197,27 +1177,6 @@ namespace WEB.Client.API {
                         id_ExtraTable,
                         id_ServiceBox});
             return ((bool)(results[0]));
-        }
-        
-        public void LinkExtraTableToServiceAsync(string authToken, string id_ExtraTable, string id_ServiceBox) {
-            this.LinkExtraTableToServiceAsync(authToken, id_ExtraTable, id_ServiceBox, null);
-        }
-        
-        public void LinkExtraTableToServiceAsync(string authToken, string id_ExtraTable, string id_ServiceBox, object userState) {
-            if ((this.LinkExtraTableToServiceOperationCompleted == null)) {
-                this.LinkExtraTableToServiceOperationCompleted = new System.Threading.SendOrPostCallback(this.OnLinkExtraTableToServiceOperationCompleted);
-            }
-            this.InvokeAsync("LinkExtraTableToService", new object[] {
-                        authToken,
-                        id_ExtraTable,
-                        id_ServiceBox}, this.LinkExtraTableToServiceOperationCompleted, userState);
-        }
-        
-        private void OnLinkExtraTableToServiceOperationCompleted(object arg) {
-            if ((this.LinkExtraTableToServiceCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.LinkExtraTableToServiceCompleted(this, new LinkExtraTableToServiceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ExecuteExtraRows", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2229,51 +1188,11 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void ExecuteExtraRowsAsync(string authToken, Initiator initiator, Row[] rows) {
-            this.ExecuteExtraRowsAsync(authToken, initiator, rows, null);
-        }
-        
-        public void ExecuteExtraRowsAsync(string authToken, Initiator initiator, Row[] rows, object userState) {
-            if ((this.ExecuteExtraRowsOperationCompleted == null)) {
-                this.ExecuteExtraRowsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnExecuteExtraRowsOperationCompleted);
-            }
-            this.InvokeAsync("ExecuteExtraRows", new object[] {
-                        authToken,
-                        initiator,
-                        rows}, this.ExecuteExtraRowsOperationCompleted, userState);
-        }
-        
-        private void OnExecuteExtraRowsOperationCompleted(object arg) {
-            if ((this.ExecuteExtraRowsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ExecuteExtraRowsCompleted(this, new ExecuteExtraRowsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetCustomQueries", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public CustomQuery[] GetCustomQueries(string authToken) {
             object[] results = this.Invoke("GetCustomQueries", new object[] {
                         authToken});
             return ((CustomQuery[])(results[0]));
-        }
-        
-        public void GetCustomQueriesAsync(string authToken) {
-            this.GetCustomQueriesAsync(authToken, null);
-        }
-        
-        public void GetCustomQueriesAsync(string authToken, object userState) {
-            if ((this.GetCustomQueriesOperationCompleted == null)) {
-                this.GetCustomQueriesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetCustomQueriesOperationCompleted);
-            }
-            this.InvokeAsync("GetCustomQueries", new object[] {
-                        authToken}, this.GetCustomQueriesOperationCompleted, userState);
-        }
-        
-        private void OnGetCustomQueriesOperationCompleted(object arg) {
-            if ((this.GetCustomQueriesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetCustomQueriesCompleted(this, new GetCustomQueriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ExecuteCustomQuery", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2286,28 +1205,6 @@ namespace WEB.Client.API {
             return ((ResultSet[])(results[0]));
         }
         
-        public void ExecuteCustomQueryAsync(string authToken, string title, Row p, string query) {
-            this.ExecuteCustomQueryAsync(authToken, title, p, query, null);
-        }
-        
-        public void ExecuteCustomQueryAsync(string authToken, string title, Row p, string query, object userState) {
-            if ((this.ExecuteCustomQueryOperationCompleted == null)) {
-                this.ExecuteCustomQueryOperationCompleted = new System.Threading.SendOrPostCallback(this.OnExecuteCustomQueryOperationCompleted);
-            }
-            this.InvokeAsync("ExecuteCustomQuery", new object[] {
-                        authToken,
-                        title,
-                        p,
-                        query}, this.ExecuteCustomQueryOperationCompleted, userState);
-        }
-        
-        private void OnExecuteCustomQueryOperationCompleted(object arg) {
-            if ((this.ExecuteCustomQueryCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ExecuteCustomQueryCompleted(this, new ExecuteCustomQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PrepareCustomQueryParameters", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public FieldDescr[] PrepareCustomQueryParameters(string authToken, string query) {
             object[] results = this.Invoke("PrepareCustomQueryParameters", new object[] {
@@ -2316,52 +1213,12 @@ namespace WEB.Client.API {
             return ((FieldDescr[])(results[0]));
         }
         
-        public void PrepareCustomQueryParametersAsync(string authToken, string query) {
-            this.PrepareCustomQueryParametersAsync(authToken, query, null);
-        }
-        
-        public void PrepareCustomQueryParametersAsync(string authToken, string query, object userState) {
-            if ((this.PrepareCustomQueryParametersOperationCompleted == null)) {
-                this.PrepareCustomQueryParametersOperationCompleted = new System.Threading.SendOrPostCallback(this.OnPrepareCustomQueryParametersOperationCompleted);
-            }
-            this.InvokeAsync("PrepareCustomQueryParameters", new object[] {
-                        authToken,
-                        query}, this.PrepareCustomQueryParametersOperationCompleted, userState);
-        }
-        
-        private void OnPrepareCustomQueryParametersOperationCompleted(object arg) {
-            if ((this.PrepareCustomQueryParametersCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.PrepareCustomQueryParametersCompleted(this, new PrepareCustomQueryParametersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetClientExtensionProfile", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetClientExtensionProfile(string authToken, string extension_key) {
             object[] results = this.Invoke("GetClientExtensionProfile", new object[] {
                         authToken,
                         extension_key});
             return ((string)(results[0]));
-        }
-        
-        public void GetClientExtensionProfileAsync(string authToken, string extension_key) {
-            this.GetClientExtensionProfileAsync(authToken, extension_key, null);
-        }
-        
-        public void GetClientExtensionProfileAsync(string authToken, string extension_key, object userState) {
-            if ((this.GetClientExtensionProfileOperationCompleted == null)) {
-                this.GetClientExtensionProfileOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetClientExtensionProfileOperationCompleted);
-            }
-            this.InvokeAsync("GetClientExtensionProfile", new object[] {
-                        authToken,
-                        extension_key}, this.GetClientExtensionProfileOperationCompleted, userState);
-        }
-        
-        private void OnGetClientExtensionProfileOperationCompleted(object arg) {
-            if ((this.GetClientExtensionProfileCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetClientExtensionProfileCompleted(this, new GetClientExtensionProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangeClientExtensionProfile", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2373,27 +1230,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void ChangeClientExtensionProfileAsync(string authToken, string extension_key, string profile) {
-            this.ChangeClientExtensionProfileAsync(authToken, extension_key, profile, null);
-        }
-        
-        public void ChangeClientExtensionProfileAsync(string authToken, string extension_key, string profile, object userState) {
-            if ((this.ChangeClientExtensionProfileOperationCompleted == null)) {
-                this.ChangeClientExtensionProfileOperationCompleted = new System.Threading.SendOrPostCallback(this.OnChangeClientExtensionProfileOperationCompleted);
-            }
-            this.InvokeAsync("ChangeClientExtensionProfile", new object[] {
-                        authToken,
-                        extension_key,
-                        profile}, this.ChangeClientExtensionProfileOperationCompleted, userState);
-        }
-        
-        private void OnChangeClientExtensionProfileOperationCompleted(object arg) {
-            if ((this.ChangeClientExtensionProfileCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ChangeClientExtensionProfileCompleted(this, new ChangeClientExtensionProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetAutoClearUnnecessaryExtraRowRevisionsMinPause", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int SetAutoClearUnnecessaryExtraRowRevisionsMinPause(int seconds) {
             object[] results = this.Invoke("SetAutoClearUnnecessaryExtraRowRevisionsMinPause", new object[] {
@@ -2401,46 +1237,9 @@ namespace WEB.Client.API {
             return ((int)(results[0]));
         }
         
-        public void SetAutoClearUnnecessaryExtraRowRevisionsMinPauseAsync(int seconds) {
-            this.SetAutoClearUnnecessaryExtraRowRevisionsMinPauseAsync(seconds, null);
-        }
-        
-        public void SetAutoClearUnnecessaryExtraRowRevisionsMinPauseAsync(int seconds, object userState) {
-            if ((this.SetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted == null)) {
-                this.SetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted);
-            }
-            this.InvokeAsync("SetAutoClearUnnecessaryExtraRowRevisionsMinPause", new object[] {
-                        seconds}, this.SetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted, userState);
-        }
-        
-        private void OnSetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted(object arg) {
-            if ((this.SetAutoClearUnnecessaryExtraRowRevisionsMinPauseCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetAutoClearUnnecessaryExtraRowRevisionsMinPauseCompleted(this, new SetAutoClearUnnecessaryExtraRowRevisionsMinPauseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ResetAutoClearUnnecessaryExtraRowRevisionsMinPause", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void ResetAutoClearUnnecessaryExtraRowRevisionsMinPause() {
             this.Invoke("ResetAutoClearUnnecessaryExtraRowRevisionsMinPause", new object[0]);
-        }
-        
-        public void ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseAsync() {
-            this.ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseAsync(null);
-        }
-        
-        public void ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseAsync(object userState) {
-            if ((this.ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted == null)) {
-                this.ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted = new System.Threading.SendOrPostCallback(this.OnResetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted);
-            }
-            this.InvokeAsync("ResetAutoClearUnnecessaryExtraRowRevisionsMinPause", new object[0], this.ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted, userState);
-        }
-        
-        private void OnResetAutoClearUnnecessaryExtraRowRevisionsMinPauseOperationCompleted(object arg) {
-            if ((this.ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ResetAutoClearUnnecessaryExtraRowRevisionsMinPauseCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ProcessPortionOfReactions", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2450,47 +1249,10 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void ProcessPortionOfReactionsAsync(bool reload_processor) {
-            this.ProcessPortionOfReactionsAsync(reload_processor, null);
-        }
-        
-        public void ProcessPortionOfReactionsAsync(bool reload_processor, object userState) {
-            if ((this.ProcessPortionOfReactionsOperationCompleted == null)) {
-                this.ProcessPortionOfReactionsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnProcessPortionOfReactionsOperationCompleted);
-            }
-            this.InvokeAsync("ProcessPortionOfReactions", new object[] {
-                        reload_processor}, this.ProcessPortionOfReactionsOperationCompleted, userState);
-        }
-        
-        private void OnProcessPortionOfReactionsOperationCompleted(object arg) {
-            if ((this.ProcessPortionOfReactionsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ProcessPortionOfReactionsCompleted(this, new ProcessPortionOfReactionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetStatistic", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Statistic GetStatistic() {
             object[] results = this.Invoke("GetStatistic", new object[0]);
             return ((Statistic)(results[0]));
-        }
-        
-        public void GetStatisticAsync() {
-            this.GetStatisticAsync(null);
-        }
-        
-        public void GetStatisticAsync(object userState) {
-            if ((this.GetStatisticOperationCompleted == null)) {
-                this.GetStatisticOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetStatisticOperationCompleted);
-            }
-            this.InvokeAsync("GetStatistic", new object[0], this.GetStatisticOperationCompleted, userState);
-        }
-        
-        private void OnGetStatisticOperationCompleted(object arg) {
-            if ((this.GetStatisticCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetStatisticCompleted(this, new GetStatisticCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ClearProcessor", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2498,45 +1260,9 @@ namespace WEB.Client.API {
             this.Invoke("ClearProcessor", new object[0]);
         }
         
-        public void ClearProcessorAsync() {
-            this.ClearProcessorAsync(null);
-        }
-        
-        public void ClearProcessorAsync(object userState) {
-            if ((this.ClearProcessorOperationCompleted == null)) {
-                this.ClearProcessorOperationCompleted = new System.Threading.SendOrPostCallback(this.OnClearProcessorOperationCompleted);
-            }
-            this.InvokeAsync("ClearProcessor", new object[0], this.ClearProcessorOperationCompleted, userState);
-        }
-        
-        private void OnClearProcessorOperationCompleted(object arg) {
-            if ((this.ClearProcessorCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ClearProcessorCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UseTestTimer", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void UseTestTimer() {
             this.Invoke("UseTestTimer", new object[0]);
-        }
-        
-        public void UseTestTimerAsync() {
-            this.UseTestTimerAsync(null);
-        }
-        
-        public void UseTestTimerAsync(object userState) {
-            if ((this.UseTestTimerOperationCompleted == null)) {
-                this.UseTestTimerOperationCompleted = new System.Threading.SendOrPostCallback(this.OnUseTestTimerOperationCompleted);
-            }
-            this.InvokeAsync("UseTestTimer", new object[0], this.UseTestTimerOperationCompleted, userState);
-        }
-        
-        private void OnUseTestTimerOperationCompleted(object arg) {
-            if ((this.UseTestTimerCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.UseTestTimerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetURLforUI", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2545,48 +1271,11 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void GetURLforUIAsync() {
-            this.GetURLforUIAsync(null);
-        }
-        
-        public void GetURLforUIAsync(object userState) {
-            if ((this.GetURLforUIOperationCompleted == null)) {
-                this.GetURLforUIOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetURLforUIOperationCompleted);
-            }
-            this.InvokeAsync("GetURLforUI", new object[0], this.GetURLforUIOperationCompleted, userState);
-        }
-        
-        private void OnGetURLforUIOperationCompleted(object arg) {
-            if ((this.GetURLforUICompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetURLforUICompleted(this, new GetURLforUICompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetSOSCertificateInfo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetSOSCertificateInfo(string authToken) {
             object[] results = this.Invoke("GetSOSCertificateInfo", new object[] {
                         authToken});
             return ((string)(results[0]));
-        }
-        
-        public void GetSOSCertificateInfoAsync(string authToken) {
-            this.GetSOSCertificateInfoAsync(authToken, null);
-        }
-        
-        public void GetSOSCertificateInfoAsync(string authToken, object userState) {
-            if ((this.GetSOSCertificateInfoOperationCompleted == null)) {
-                this.GetSOSCertificateInfoOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetSOSCertificateInfoOperationCompleted);
-            }
-            this.InvokeAsync("GetSOSCertificateInfo", new object[] {
-                        authToken}, this.GetSOSCertificateInfoOperationCompleted, userState);
-        }
-        
-        private void OnGetSOSCertificateInfoOperationCompleted(object arg) {
-            if ((this.GetSOSCertificateInfoCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetSOSCertificateInfoCompleted(this, new GetSOSCertificateInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetSessionsInfo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2597,51 +1286,11 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void GetSessionsInfoAsync(string authToken, string id_User) {
-            this.GetSessionsInfoAsync(authToken, id_User, null);
-        }
-        
-        public void GetSessionsInfoAsync(string authToken, string id_User, object userState) {
-            if ((this.GetSessionsInfoOperationCompleted == null)) {
-                this.GetSessionsInfoOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetSessionsInfoOperationCompleted);
-            }
-            this.InvokeAsync("GetSessionsInfo", new object[] {
-                        authToken,
-                        id_User}, this.GetSessionsInfoOperationCompleted, userState);
-        }
-        
-        private void OnGetSessionsInfoOperationCompleted(object arg) {
-            if ((this.GetSessionsInfoCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetSessionsInfoCompleted(this, new GetSessionsInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StopUserSessions", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void StopUserSessions(string authToken, string id_User) {
             this.Invoke("StopUserSessions", new object[] {
                         authToken,
                         id_User});
-        }
-        
-        public void StopUserSessionsAsync(string authToken, string id_User) {
-            this.StopUserSessionsAsync(authToken, id_User, null);
-        }
-        
-        public void StopUserSessionsAsync(string authToken, string id_User, object userState) {
-            if ((this.StopUserSessionsOperationCompleted == null)) {
-                this.StopUserSessionsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnStopUserSessionsOperationCompleted);
-            }
-            this.InvokeAsync("StopUserSessions", new object[] {
-                        authToken,
-                        id_User}, this.StopUserSessionsOperationCompleted, userState);
-        }
-        
-        private void OnStopUserSessionsOperationCompleted(object arg) {
-            if ((this.StopUserSessionsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.StopUserSessionsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/RestoreBackup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2650,46 +1299,9 @@ namespace WEB.Client.API {
                         name});
         }
         
-        public void RestoreBackupAsync(string name) {
-            this.RestoreBackupAsync(name, null);
-        }
-        
-        public void RestoreBackupAsync(string name, object userState) {
-            if ((this.RestoreBackupOperationCompleted == null)) {
-                this.RestoreBackupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnRestoreBackupOperationCompleted);
-            }
-            this.InvokeAsync("RestoreBackup", new object[] {
-                        name}, this.RestoreBackupOperationCompleted, userState);
-        }
-        
-        private void OnRestoreBackupOperationCompleted(object arg) {
-            if ((this.RestoreBackupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.RestoreBackupCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UseRealTimer", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void UseRealTimer() {
             this.Invoke("UseRealTimer", new object[0]);
-        }
-        
-        public void UseRealTimerAsync() {
-            this.UseRealTimerAsync(null);
-        }
-        
-        public void UseRealTimerAsync(object userState) {
-            if ((this.UseRealTimerOperationCompleted == null)) {
-                this.UseRealTimerOperationCompleted = new System.Threading.SendOrPostCallback(this.OnUseRealTimerOperationCompleted);
-            }
-            this.InvokeAsync("UseRealTimer", new object[0], this.UseRealTimerOperationCompleted, userState);
-        }
-        
-        private void OnUseRealTimerOperationCompleted(object arg) {
-            if ((this.UseRealTimerCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.UseRealTimerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetTestTime", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2698,47 +1310,10 @@ namespace WEB.Client.API {
                         dt});
         }
         
-        public void SetTestTimeAsync(System.DateTime dt) {
-            this.SetTestTimeAsync(dt, null);
-        }
-        
-        public void SetTestTimeAsync(System.DateTime dt, object userState) {
-            if ((this.SetTestTimeOperationCompleted == null)) {
-                this.SetTestTimeOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetTestTimeOperationCompleted);
-            }
-            this.InvokeAsync("SetTestTime", new object[] {
-                        dt}, this.SetTestTimeOperationCompleted, userState);
-        }
-        
-        private void OnSetTestTimeOperationCompleted(object arg) {
-            if ((this.SetTestTimeCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetTestTimeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetEnableGrants", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool GetEnableGrants() {
             object[] results = this.Invoke("GetEnableGrants", new object[0]);
             return ((bool)(results[0]));
-        }
-        
-        public void GetEnableGrantsAsync() {
-            this.GetEnableGrantsAsync(null);
-        }
-        
-        public void GetEnableGrantsAsync(object userState) {
-            if ((this.GetEnableGrantsOperationCompleted == null)) {
-                this.GetEnableGrantsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetEnableGrantsOperationCompleted);
-            }
-            this.InvokeAsync("GetEnableGrants", new object[0], this.GetEnableGrantsOperationCompleted, userState);
-        }
-        
-        private void OnGetEnableGrantsOperationCompleted(object arg) {
-            if ((this.GetEnableGrantsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetEnableGrantsCompleted(this, new GetEnableGrantsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetEnableGrants", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2747,47 +1322,10 @@ namespace WEB.Client.API {
                         value});
         }
         
-        public void SetEnableGrantsAsync(bool value) {
-            this.SetEnableGrantsAsync(value, null);
-        }
-        
-        public void SetEnableGrantsAsync(bool value, object userState) {
-            if ((this.SetEnableGrantsOperationCompleted == null)) {
-                this.SetEnableGrantsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetEnableGrantsOperationCompleted);
-            }
-            this.InvokeAsync("SetEnableGrants", new object[] {
-                        value}, this.SetEnableGrantsOperationCompleted, userState);
-        }
-        
-        private void OnSetEnableGrantsOperationCompleted(object arg) {
-            if ((this.SetEnableGrantsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetEnableGrantsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetLogReadEvents", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool GetLogReadEvents() {
             object[] results = this.Invoke("GetLogReadEvents", new object[0]);
             return ((bool)(results[0]));
-        }
-        
-        public void GetLogReadEventsAsync() {
-            this.GetLogReadEventsAsync(null);
-        }
-        
-        public void GetLogReadEventsAsync(object userState) {
-            if ((this.GetLogReadEventsOperationCompleted == null)) {
-                this.GetLogReadEventsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetLogReadEventsOperationCompleted);
-            }
-            this.InvokeAsync("GetLogReadEvents", new object[0], this.GetLogReadEventsOperationCompleted, userState);
-        }
-        
-        private void OnGetLogReadEventsOperationCompleted(object arg) {
-            if ((this.GetLogReadEventsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetLogReadEventsCompleted(this, new GetLogReadEventsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetLogReadEvents", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2796,47 +1334,10 @@ namespace WEB.Client.API {
                         value});
         }
         
-        public void SetLogReadEventsAsync(bool value) {
-            this.SetLogReadEventsAsync(value, null);
-        }
-        
-        public void SetLogReadEventsAsync(bool value, object userState) {
-            if ((this.SetLogReadEventsOperationCompleted == null)) {
-                this.SetLogReadEventsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetLogReadEventsOperationCompleted);
-            }
-            this.InvokeAsync("SetLogReadEvents", new object[] {
-                        value}, this.SetLogReadEventsOperationCompleted, userState);
-        }
-        
-        private void OnSetLogReadEventsOperationCompleted(object arg) {
-            if ((this.SetLogReadEventsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetLogReadEventsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetCountWorkflowInQueue", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ulong GetCountWorkflowInQueue() {
             object[] results = this.Invoke("GetCountWorkflowInQueue", new object[0]);
             return ((ulong)(results[0]));
-        }
-        
-        public void GetCountWorkflowInQueueAsync() {
-            this.GetCountWorkflowInQueueAsync(null);
-        }
-        
-        public void GetCountWorkflowInQueueAsync(object userState) {
-            if ((this.GetCountWorkflowInQueueOperationCompleted == null)) {
-                this.GetCountWorkflowInQueueOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetCountWorkflowInQueueOperationCompleted);
-            }
-            this.InvokeAsync("GetCountWorkflowInQueue", new object[0], this.GetCountWorkflowInQueueOperationCompleted, userState);
-        }
-        
-        private void OnGetCountWorkflowInQueueOperationCompleted(object arg) {
-            if ((this.GetCountWorkflowInQueueCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetCountWorkflowInQueueCompleted(this, new GetCountWorkflowInQueueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/Authenticate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2847,49 +1348,11 @@ namespace WEB.Client.API {
             return ((byte[])(results[0]));
         }
         
-        public void AuthenticateAsync(string certData) {
-            this.AuthenticateAsync(certData, null);
-        }
-        
-        public void AuthenticateAsync(string certData, object userState) {
-            if ((this.AuthenticateOperationCompleted == null)) {
-                this.AuthenticateOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAuthenticateOperationCompleted);
-            }
-            this.InvokeAsync("Authenticate", new object[] {
-                        certData}, this.AuthenticateOperationCompleted, userState);
-        }
-        
-        private void OnAuthenticateOperationCompleted(object arg) {
-            if ((this.AuthenticateCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AuthenticateCompleted(this, new AuthenticateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/Authorize", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Permissions Authorize([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] token) {
             object[] results = this.Invoke("Authorize", new object[] {
                         token});
             return ((Permissions)(results[0]));
-        }
-        
-        public void AuthorizeAsync(byte[] token) {
-            this.AuthorizeAsync(token, null);
-        }
-        
-        public void AuthorizeAsync(byte[] token, object userState) {
-            if ((this.AuthorizeOperationCompleted == null)) {
-                this.AuthorizeOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAuthorizeOperationCompleted);
-            }
-            this.InvokeAsync("Authorize", new object[] {
-                        token}, this.AuthorizeOperationCompleted, userState);
-        }
-        
-        private void OnAuthorizeOperationCompleted(object arg) {
-            if ((this.AuthorizeCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AuthorizeCompleted(this, new AuthorizeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/WhoAmI", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2899,25 +1362,6 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void WhoAmIAsync(string authToken) {
-            this.WhoAmIAsync(authToken, null);
-        }
-        
-        public void WhoAmIAsync(string authToken, object userState) {
-            if ((this.WhoAmIOperationCompleted == null)) {
-                this.WhoAmIOperationCompleted = new System.Threading.SendOrPostCallback(this.OnWhoAmIOperationCompleted);
-            }
-            this.InvokeAsync("WhoAmI", new object[] {
-                        authToken}, this.WhoAmIOperationCompleted, userState);
-        }
-        
-        private void OnWhoAmIOperationCompleted(object arg) {
-            if ((this.WhoAmICompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WhoAmICompleted(this, new WhoAmICompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/WhereAmI", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public User WhereAmI(string authToken) {
             object[] results = this.Invoke("WhereAmI", new object[] {
@@ -2925,49 +1369,11 @@ namespace WEB.Client.API {
             return ((User)(results[0]));
         }
         
-        public void WhereAmIAsync(string authToken) {
-            this.WhereAmIAsync(authToken, null);
-        }
-        
-        public void WhereAmIAsync(string authToken, object userState) {
-            if ((this.WhereAmIOperationCompleted == null)) {
-                this.WhereAmIOperationCompleted = new System.Threading.SendOrPostCallback(this.OnWhereAmIOperationCompleted);
-            }
-            this.InvokeAsync("WhereAmI", new object[] {
-                        authToken}, this.WhereAmIOperationCompleted, userState);
-        }
-        
-        private void OnWhereAmIOperationCompleted(object arg) {
-            if ((this.WhereAmICompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WhereAmICompleted(this, new WhereAmICompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetMyContracts", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ServiceContract[] GetMyContracts(string authToken) {
             object[] results = this.Invoke("GetMyContracts", new object[] {
                         authToken});
             return ((ServiceContract[])(results[0]));
-        }
-        
-        public void GetMyContractsAsync(string authToken) {
-            this.GetMyContractsAsync(authToken, null);
-        }
-        
-        public void GetMyContractsAsync(string authToken, object userState) {
-            if ((this.GetMyContractsOperationCompleted == null)) {
-                this.GetMyContractsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetMyContractsOperationCompleted);
-            }
-            this.InvokeAsync("GetMyContracts", new object[] {
-                        authToken}, this.GetMyContractsOperationCompleted, userState);
-        }
-        
-        private void OnGetMyContractsOperationCompleted(object arg) {
-            if ((this.GetMyContractsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetMyContractsCompleted(this, new GetMyContractsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAllMessages", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -2978,52 +1384,12 @@ namespace WEB.Client.API {
             return ((Message[])(results[0]));
         }
         
-        public void GetAllMessagesAsync(string authToken, MessageConditions cond) {
-            this.GetAllMessagesAsync(authToken, cond, null);
-        }
-        
-        public void GetAllMessagesAsync(string authToken, MessageConditions cond, object userState) {
-            if ((this.GetAllMessagesOperationCompleted == null)) {
-                this.GetAllMessagesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAllMessagesOperationCompleted);
-            }
-            this.InvokeAsync("GetAllMessages", new object[] {
-                        authToken,
-                        cond}, this.GetAllMessagesOperationCompleted, userState);
-        }
-        
-        private void OnGetAllMessagesOperationCompleted(object arg) {
-            if ((this.GetAllMessagesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetAllMessagesCompleted(this, new GetAllMessagesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetMessages", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Message[] GetMessages(string authToken, MessageConditions cond) {
             object[] results = this.Invoke("GetMessages", new object[] {
                         authToken,
                         cond});
             return ((Message[])(results[0]));
-        }
-        
-        public void GetMessagesAsync(string authToken, MessageConditions cond) {
-            this.GetMessagesAsync(authToken, cond, null);
-        }
-        
-        public void GetMessagesAsync(string authToken, MessageConditions cond, object userState) {
-            if ((this.GetMessagesOperationCompleted == null)) {
-                this.GetMessagesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetMessagesOperationCompleted);
-            }
-            this.InvokeAsync("GetMessages", new object[] {
-                        authToken,
-                        cond}, this.GetMessagesOperationCompleted, userState);
-        }
-        
-        private void OnGetMessagesOperationCompleted(object arg) {
-            if ((this.GetMessagesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetMessagesCompleted(this, new GetMessagesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetMessagesCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3035,26 +1401,6 @@ namespace WEB.Client.API {
             return ((Message[])(results[0]));
         }
         
-        public void GetMessagesCountAsync(string authToken, MessageConditions cond) {
-            this.GetMessagesCountAsync(authToken, cond, null);
-        }
-        
-        public void GetMessagesCountAsync(string authToken, MessageConditions cond, object userState) {
-            if ((this.GetMessagesCountOperationCompleted == null)) {
-                this.GetMessagesCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetMessagesCountOperationCompleted);
-            }
-            this.InvokeAsync("GetMessagesCount", new object[] {
-                        authToken,
-                        cond}, this.GetMessagesCountOperationCompleted, userState);
-        }
-        
-        private void OnGetMessagesCountOperationCompleted(object arg) {
-            if ((this.GetMessagesCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetMessagesCountCompleted(this, new GetMessagesCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAllMessagesCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Message[] GetAllMessagesCount(string authToken, MessageConditions cond, out int maxCount) {
             object[] results = this.Invoke("GetAllMessagesCount", new object[] {
@@ -3064,26 +1410,6 @@ namespace WEB.Client.API {
             return ((Message[])(results[0]));
         }
         
-        public void GetAllMessagesCountAsync(string authToken, MessageConditions cond) {
-            this.GetAllMessagesCountAsync(authToken, cond, null);
-        }
-        
-        public void GetAllMessagesCountAsync(string authToken, MessageConditions cond, object userState) {
-            if ((this.GetAllMessagesCountOperationCompleted == null)) {
-                this.GetAllMessagesCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAllMessagesCountOperationCompleted);
-            }
-            this.InvokeAsync("GetAllMessagesCount", new object[] {
-                        authToken,
-                        cond}, this.GetAllMessagesCountOperationCompleted, userState);
-        }
-        
-        private void OnGetAllMessagesCountOperationCompleted(object arg) {
-            if ((this.GetAllMessagesCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetAllMessagesCountCompleted(this, new GetAllMessagesCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetCorrespondents", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Group[] GetCorrespondents(string authToken, CorrespondentConditions conditions, out User[] users) {
             object[] results = this.Invoke("GetCorrespondents", new object[] {
@@ -3091,26 +1417,6 @@ namespace WEB.Client.API {
                         conditions});
             users = ((User[])(results[1]));
             return ((Group[])(results[0]));
-        }
-        
-        public void GetCorrespondentsAsync(string authToken, CorrespondentConditions conditions) {
-            this.GetCorrespondentsAsync(authToken, conditions, null);
-        }
-        
-        public void GetCorrespondentsAsync(string authToken, CorrespondentConditions conditions, object userState) {
-            if ((this.GetCorrespondentsOperationCompleted == null)) {
-                this.GetCorrespondentsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetCorrespondentsOperationCompleted);
-            }
-            this.InvokeAsync("GetCorrespondents", new object[] {
-                        authToken,
-                        conditions}, this.GetCorrespondentsOperationCompleted, userState);
-        }
-        
-        private void OnGetCorrespondentsOperationCompleted(object arg) {
-            if ((this.GetCorrespondentsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetCorrespondentsCompleted(this, new GetCorrespondentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetCorrespondentsCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3123,52 +1429,12 @@ namespace WEB.Client.API {
             return ((Group[])(results[0]));
         }
         
-        public void GetCorrespondentsCountAsync(string authToken, CorrespondentConditions conditions) {
-            this.GetCorrespondentsCountAsync(authToken, conditions, null);
-        }
-        
-        public void GetCorrespondentsCountAsync(string authToken, CorrespondentConditions conditions, object userState) {
-            if ((this.GetCorrespondentsCountOperationCompleted == null)) {
-                this.GetCorrespondentsCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetCorrespondentsCountOperationCompleted);
-            }
-            this.InvokeAsync("GetCorrespondentsCount", new object[] {
-                        authToken,
-                        conditions}, this.GetCorrespondentsCountOperationCompleted, userState);
-        }
-        
-        private void OnGetCorrespondentsCountOperationCompleted(object arg) {
-            if ((this.GetCorrespondentsCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetCorrespondentsCountCompleted(this, new GetCorrespondentsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUsers", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public User[] GetUsers(string authToken, UserConditions conditions) {
             object[] results = this.Invoke("GetUsers", new object[] {
                         authToken,
                         conditions});
             return ((User[])(results[0]));
-        }
-        
-        public void GetUsersAsync(string authToken, UserConditions conditions) {
-            this.GetUsersAsync(authToken, conditions, null);
-        }
-        
-        public void GetUsersAsync(string authToken, UserConditions conditions, object userState) {
-            if ((this.GetUsersOperationCompleted == null)) {
-                this.GetUsersOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetUsersOperationCompleted);
-            }
-            this.InvokeAsync("GetUsers", new object[] {
-                        authToken,
-                        conditions}, this.GetUsersOperationCompleted, userState);
-        }
-        
-        private void OnGetUsersOperationCompleted(object arg) {
-            if ((this.GetUsersCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetUsersCompleted(this, new GetUsersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUsersCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3180,52 +1446,12 @@ namespace WEB.Client.API {
             return ((User[])(results[0]));
         }
         
-        public void GetUsersCountAsync(string authToken, UserConditions conditions) {
-            this.GetUsersCountAsync(authToken, conditions, null);
-        }
-        
-        public void GetUsersCountAsync(string authToken, UserConditions conditions, object userState) {
-            if ((this.GetUsersCountOperationCompleted == null)) {
-                this.GetUsersCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetUsersCountOperationCompleted);
-            }
-            this.InvokeAsync("GetUsersCount", new object[] {
-                        authToken,
-                        conditions}, this.GetUsersCountOperationCompleted, userState);
-        }
-        
-        private void OnGetUsersCountOperationCompleted(object arg) {
-            if ((this.GetUsersCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetUsersCountCompleted(this, new GetUsersCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUserDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public UserDetails GetUserDetails(string authToken, string id_user) {
             object[] results = this.Invoke("GetUserDetails", new object[] {
                         authToken,
                         id_user});
             return ((UserDetails)(results[0]));
-        }
-        
-        public void GetUserDetailsAsync(string authToken, string id_user) {
-            this.GetUserDetailsAsync(authToken, id_user, null);
-        }
-        
-        public void GetUserDetailsAsync(string authToken, string id_user, object userState) {
-            if ((this.GetUserDetailsOperationCompleted == null)) {
-                this.GetUserDetailsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetUserDetailsOperationCompleted);
-            }
-            this.InvokeAsync("GetUserDetails", new object[] {
-                        authToken,
-                        id_user}, this.GetUserDetailsOperationCompleted, userState);
-        }
-        
-        private void OnGetUserDetailsOperationCompleted(object arg) {
-            if ((this.GetUserDetailsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetUserDetailsCompleted(this, new GetUserDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUserDetailsIfChangedSince", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3237,27 +1463,6 @@ namespace WEB.Client.API {
             return ((UserDetails)(results[0]));
         }
         
-        public void GetUserDetailsIfChangedSinceAsync(string authToken, string id_user, System.DateTime dt) {
-            this.GetUserDetailsIfChangedSinceAsync(authToken, id_user, dt, null);
-        }
-        
-        public void GetUserDetailsIfChangedSinceAsync(string authToken, string id_user, System.DateTime dt, object userState) {
-            if ((this.GetUserDetailsIfChangedSinceOperationCompleted == null)) {
-                this.GetUserDetailsIfChangedSinceOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetUserDetailsIfChangedSinceOperationCompleted);
-            }
-            this.InvokeAsync("GetUserDetailsIfChangedSince", new object[] {
-                        authToken,
-                        id_user,
-                        dt}, this.GetUserDetailsIfChangedSinceOperationCompleted, userState);
-        }
-        
-        private void OnGetUserDetailsIfChangedSinceOperationCompleted(object arg) {
-            if ((this.GetUserDetailsIfChangedSinceCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetUserDetailsIfChangedSinceCompleted(this, new GetUserDetailsIfChangedSinceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetMessageDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MessageDetails GetMessageDetails(string authToken, string id_User, string id_message) {
             object[] results = this.Invoke("GetMessageDetails", new object[] {
@@ -3267,53 +1472,12 @@ namespace WEB.Client.API {
             return ((MessageDetails)(results[0]));
         }
         
-        public void GetMessageDetailsAsync(string authToken, string id_User, string id_message) {
-            this.GetMessageDetailsAsync(authToken, id_User, id_message, null);
-        }
-        
-        public void GetMessageDetailsAsync(string authToken, string id_User, string id_message, object userState) {
-            if ((this.GetMessageDetailsOperationCompleted == null)) {
-                this.GetMessageDetailsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetMessageDetailsOperationCompleted);
-            }
-            this.InvokeAsync("GetMessageDetails", new object[] {
-                        authToken,
-                        id_User,
-                        id_message}, this.GetMessageDetailsOperationCompleted, userState);
-        }
-        
-        private void OnGetMessageDetailsOperationCompleted(object arg) {
-            if ((this.GetMessageDetailsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetMessageDetailsCompleted(this, new GetMessageDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetClients", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Client[] GetClients(string authToken, ClientConditions conditions) {
             object[] results = this.Invoke("GetClients", new object[] {
                         authToken,
                         conditions});
             return ((Client[])(results[0]));
-        }
-        
-        public void GetClientsAsync(string authToken, ClientConditions conditions) {
-            this.GetClientsAsync(authToken, conditions, null);
-        }
-        
-        public void GetClientsAsync(string authToken, ClientConditions conditions, object userState) {
-            if ((this.GetClientsOperationCompleted == null)) {
-                this.GetClientsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetClientsOperationCompleted);
-            }
-            this.InvokeAsync("GetClients", new object[] {
-                        authToken,
-                        conditions}, this.GetClientsOperationCompleted, userState);
-        }
-        
-        private void OnGetClientsOperationCompleted(object arg) {
-            if ((this.GetClientsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetClientsCompleted(this, new GetClientsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetClientsCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3325,52 +1489,12 @@ namespace WEB.Client.API {
             return ((Client[])(results[0]));
         }
         
-        public void GetClientsCountAsync(string authToken, ClientConditions conditions) {
-            this.GetClientsCountAsync(authToken, conditions, null);
-        }
-        
-        public void GetClientsCountAsync(string authToken, ClientConditions conditions, object userState) {
-            if ((this.GetClientsCountOperationCompleted == null)) {
-                this.GetClientsCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetClientsCountOperationCompleted);
-            }
-            this.InvokeAsync("GetClientsCount", new object[] {
-                        authToken,
-                        conditions}, this.GetClientsCountOperationCompleted, userState);
-        }
-        
-        private void OnGetClientsCountOperationCompleted(object arg) {
-            if ((this.GetClientsCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetClientsCountCompleted(this, new GetClientsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetGroups", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Group[] GetGroups(string authToken, GroupConditions conditions) {
             object[] results = this.Invoke("GetGroups", new object[] {
                         authToken,
                         conditions});
             return ((Group[])(results[0]));
-        }
-        
-        public void GetGroupsAsync(string authToken, GroupConditions conditions) {
-            this.GetGroupsAsync(authToken, conditions, null);
-        }
-        
-        public void GetGroupsAsync(string authToken, GroupConditions conditions, object userState) {
-            if ((this.GetGroupsOperationCompleted == null)) {
-                this.GetGroupsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetGroupsOperationCompleted);
-            }
-            this.InvokeAsync("GetGroups", new object[] {
-                        authToken,
-                        conditions}, this.GetGroupsOperationCompleted, userState);
-        }
-        
-        private void OnGetGroupsOperationCompleted(object arg) {
-            if ((this.GetGroupsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetGroupsCompleted(this, new GetGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetGroupsCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3382,26 +1506,6 @@ namespace WEB.Client.API {
             return ((Group[])(results[0]));
         }
         
-        public void GetGroupsCountAsync(string authToken, GroupConditions conditions) {
-            this.GetGroupsCountAsync(authToken, conditions, null);
-        }
-        
-        public void GetGroupsCountAsync(string authToken, GroupConditions conditions, object userState) {
-            if ((this.GetGroupsCountOperationCompleted == null)) {
-                this.GetGroupsCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetGroupsCountOperationCompleted);
-            }
-            this.InvokeAsync("GetGroupsCount", new object[] {
-                        authToken,
-                        conditions}, this.GetGroupsCountOperationCompleted, userState);
-        }
-        
-        private void OnGetGroupsCountOperationCompleted(object arg) {
-            if ((this.GetGroupsCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetGroupsCountCompleted(this, new GetGroupsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetClientDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ClientDetails GetClientDetails(string authToken, string id_ClientViewer, string id_client) {
             object[] results = this.Invoke("GetClientDetails", new object[] {
@@ -3409,27 +1513,6 @@ namespace WEB.Client.API {
                         id_ClientViewer,
                         id_client});
             return ((ClientDetails)(results[0]));
-        }
-        
-        public void GetClientDetailsAsync(string authToken, string id_ClientViewer, string id_client) {
-            this.GetClientDetailsAsync(authToken, id_ClientViewer, id_client, null);
-        }
-        
-        public void GetClientDetailsAsync(string authToken, string id_ClientViewer, string id_client, object userState) {
-            if ((this.GetClientDetailsOperationCompleted == null)) {
-                this.GetClientDetailsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetClientDetailsOperationCompleted);
-            }
-            this.InvokeAsync("GetClientDetails", new object[] {
-                        authToken,
-                        id_ClientViewer,
-                        id_client}, this.GetClientDetailsOperationCompleted, userState);
-        }
-        
-        private void OnGetClientDetailsOperationCompleted(object arg) {
-            if ((this.GetClientDetailsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetClientDetailsCompleted(this, new GetClientDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetClientDetailsIfChangedSince", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3442,28 +1525,6 @@ namespace WEB.Client.API {
             return ((ClientDetails)(results[0]));
         }
         
-        public void GetClientDetailsIfChangedSinceAsync(string authToken, string id_ClientViewer, string id_client, System.DateTime dt) {
-            this.GetClientDetailsIfChangedSinceAsync(authToken, id_ClientViewer, id_client, dt, null);
-        }
-        
-        public void GetClientDetailsIfChangedSinceAsync(string authToken, string id_ClientViewer, string id_client, System.DateTime dt, object userState) {
-            if ((this.GetClientDetailsIfChangedSinceOperationCompleted == null)) {
-                this.GetClientDetailsIfChangedSinceOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetClientDetailsIfChangedSinceOperationCompleted);
-            }
-            this.InvokeAsync("GetClientDetailsIfChangedSince", new object[] {
-                        authToken,
-                        id_ClientViewer,
-                        id_client,
-                        dt}, this.GetClientDetailsIfChangedSinceOperationCompleted, userState);
-        }
-        
-        private void OnGetClientDetailsIfChangedSinceOperationCompleted(object arg) {
-            if ((this.GetClientDetailsIfChangedSinceCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetClientDetailsIfChangedSinceCompleted(this, new GetClientDetailsIfChangedSinceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAttachments", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public AttachmentWithContent[] GetAttachments(string authToken, string id_User, string id_Message, int num) {
             object[] results = this.Invoke("GetAttachments", new object[] {
@@ -3472,28 +1533,6 @@ namespace WEB.Client.API {
                         id_Message,
                         num});
             return ((AttachmentWithContent[])(results[0]));
-        }
-        
-        public void GetAttachmentsAsync(string authToken, string id_User, string id_Message, int num) {
-            this.GetAttachmentsAsync(authToken, id_User, id_Message, num, null);
-        }
-        
-        public void GetAttachmentsAsync(string authToken, string id_User, string id_Message, int num, object userState) {
-            if ((this.GetAttachmentsOperationCompleted == null)) {
-                this.GetAttachmentsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAttachmentsOperationCompleted);
-            }
-            this.InvokeAsync("GetAttachments", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message,
-                        num}, this.GetAttachmentsOperationCompleted, userState);
-        }
-        
-        private void OnGetAttachmentsOperationCompleted(object arg) {
-            if ((this.GetAttachmentsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetAttachmentsCompleted(this, new GetAttachmentsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAttachmentPart", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3508,30 +1547,6 @@ namespace WEB.Client.API {
             return ((AttachmentContent)(results[0]));
         }
         
-        public void GetAttachmentPartAsync(string authToken, string id_User, string id_Message, int num, long Position, int PortionSize) {
-            this.GetAttachmentPartAsync(authToken, id_User, id_Message, num, Position, PortionSize, null);
-        }
-        
-        public void GetAttachmentPartAsync(string authToken, string id_User, string id_Message, int num, long Position, int PortionSize, object userState) {
-            if ((this.GetAttachmentPartOperationCompleted == null)) {
-                this.GetAttachmentPartOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAttachmentPartOperationCompleted);
-            }
-            this.InvokeAsync("GetAttachmentPart", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message,
-                        num,
-                        Position,
-                        PortionSize}, this.GetAttachmentPartOperationCompleted, userState);
-        }
-        
-        private void OnGetAttachmentPartOperationCompleted(object arg) {
-            if ((this.GetAttachmentPartCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetAttachmentPartCompleted(this, new GetAttachmentPartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/Post", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public Message Post(string authToken, Message msg, string Body, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] EncryptedPackage, AttachmentWithContent[] atts) {
             object[] results = this.Invoke("Post", new object[] {
@@ -3543,55 +1558,12 @@ namespace WEB.Client.API {
             return ((Message)(results[0]));
         }
         
-        public void PostAsync(string authToken, Message msg, string Body, byte[] EncryptedPackage, AttachmentWithContent[] atts) {
-            this.PostAsync(authToken, msg, Body, EncryptedPackage, atts, null);
-        }
-        
-        public void PostAsync(string authToken, Message msg, string Body, byte[] EncryptedPackage, AttachmentWithContent[] atts, object userState) {
-            if ((this.PostOperationCompleted == null)) {
-                this.PostOperationCompleted = new System.Threading.SendOrPostCallback(this.OnPostOperationCompleted);
-            }
-            this.InvokeAsync("Post", new object[] {
-                        authToken,
-                        msg,
-                        Body,
-                        EncryptedPackage,
-                        atts}, this.PostOperationCompleted, userState);
-        }
-        
-        private void OnPostOperationCompleted(object arg) {
-            if ((this.PostCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.PostCompleted(this, new PostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetServiceDocs", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ServiceDoc[] GetServiceDocs(string authToken, ServiceDocConditions cond) {
             object[] results = this.Invoke("GetServiceDocs", new object[] {
                         authToken,
                         cond});
             return ((ServiceDoc[])(results[0]));
-        }
-        
-        public void GetServiceDocsAsync(string authToken, ServiceDocConditions cond) {
-            this.GetServiceDocsAsync(authToken, cond, null);
-        }
-        
-        public void GetServiceDocsAsync(string authToken, ServiceDocConditions cond, object userState) {
-            if ((this.GetServiceDocsOperationCompleted == null)) {
-                this.GetServiceDocsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetServiceDocsOperationCompleted);
-            }
-            this.InvokeAsync("GetServiceDocs", new object[] {
-                        authToken,
-                        cond}, this.GetServiceDocsOperationCompleted, userState);
-        }
-        
-        private void OnGetServiceDocsOperationCompleted(object arg) {
-            if ((this.GetServiceDocsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetServiceDocsCompleted(this, new GetServiceDocsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetServiceDocsCount", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3603,26 +1575,6 @@ namespace WEB.Client.API {
             return ((ServiceDoc[])(results[0]));
         }
         
-        public void GetServiceDocsCountAsync(string authToken, ServiceDocConditions cond) {
-            this.GetServiceDocsCountAsync(authToken, cond, null);
-        }
-        
-        public void GetServiceDocsCountAsync(string authToken, ServiceDocConditions cond, object userState) {
-            if ((this.GetServiceDocsCountOperationCompleted == null)) {
-                this.GetServiceDocsCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetServiceDocsCountOperationCompleted);
-            }
-            this.InvokeAsync("GetServiceDocsCount", new object[] {
-                        authToken,
-                        cond}, this.GetServiceDocsCountOperationCompleted, userState);
-        }
-        
-        private void OnGetServiceDocsCountOperationCompleted(object arg) {
-            if ((this.GetServiceDocsCountCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetServiceDocsCountCompleted(this, new GetServiceDocsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetServiceDocDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ServiceDocDetails GetServiceDocDetails(string authToken, string id_ServiceDoc, string id_User) {
             object[] results = this.Invoke("GetServiceDocDetails", new object[] {
@@ -3630,27 +1582,6 @@ namespace WEB.Client.API {
                         id_ServiceDoc,
                         id_User});
             return ((ServiceDocDetails)(results[0]));
-        }
-        
-        public void GetServiceDocDetailsAsync(string authToken, string id_ServiceDoc, string id_User) {
-            this.GetServiceDocDetailsAsync(authToken, id_ServiceDoc, id_User, null);
-        }
-        
-        public void GetServiceDocDetailsAsync(string authToken, string id_ServiceDoc, string id_User, object userState) {
-            if ((this.GetServiceDocDetailsOperationCompleted == null)) {
-                this.GetServiceDocDetailsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetServiceDocDetailsOperationCompleted);
-            }
-            this.InvokeAsync("GetServiceDocDetails", new object[] {
-                        authToken,
-                        id_ServiceDoc,
-                        id_User}, this.GetServiceDocDetailsOperationCompleted, userState);
-        }
-        
-        private void OnGetServiceDocDetailsOperationCompleted(object arg) {
-            if ((this.GetServiceDocDetailsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetServiceDocDetailsCompleted(this, new GetServiceDocDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PostSignature", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3664,29 +1595,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void PostSignatureAsync(string authToken, string id_Workflow, string id_Message, string id_ServiceDoc, Signature signature) {
-            this.PostSignatureAsync(authToken, id_Workflow, id_Message, id_ServiceDoc, signature, null);
-        }
-        
-        public void PostSignatureAsync(string authToken, string id_Workflow, string id_Message, string id_ServiceDoc, Signature signature, object userState) {
-            if ((this.PostSignatureOperationCompleted == null)) {
-                this.PostSignatureOperationCompleted = new System.Threading.SendOrPostCallback(this.OnPostSignatureOperationCompleted);
-            }
-            this.InvokeAsync("PostSignature", new object[] {
-                        authToken,
-                        id_Workflow,
-                        id_Message,
-                        id_ServiceDoc,
-                        signature}, this.PostSignatureOperationCompleted, userState);
-        }
-        
-        private void OnPostSignatureOperationCompleted(object arg) {
-            if ((this.PostSignatureCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.PostSignatureCompleted(this, new PostSignatureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PostSignaturesForMessage", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool PostSignaturesForMessage(string authToken, string id_Workflow, string id_Message, string id_User, MessageSignature[] signatures) {
             object[] results = this.Invoke("PostSignaturesForMessage", new object[] {
@@ -3696,29 +1604,6 @@ namespace WEB.Client.API {
                         id_User,
                         signatures});
             return ((bool)(results[0]));
-        }
-        
-        public void PostSignaturesForMessageAsync(string authToken, string id_Workflow, string id_Message, string id_User, MessageSignature[] signatures) {
-            this.PostSignaturesForMessageAsync(authToken, id_Workflow, id_Message, id_User, signatures, null);
-        }
-        
-        public void PostSignaturesForMessageAsync(string authToken, string id_Workflow, string id_Message, string id_User, MessageSignature[] signatures, object userState) {
-            if ((this.PostSignaturesForMessageOperationCompleted == null)) {
-                this.PostSignaturesForMessageOperationCompleted = new System.Threading.SendOrPostCallback(this.OnPostSignaturesForMessageOperationCompleted);
-            }
-            this.InvokeAsync("PostSignaturesForMessage", new object[] {
-                        authToken,
-                        id_Workflow,
-                        id_Message,
-                        id_User,
-                        signatures}, this.PostSignaturesForMessageOperationCompleted, userState);
-        }
-        
-        private void OnPostSignaturesForMessageOperationCompleted(object arg) {
-            if ((this.PostSignaturesForMessageCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.PostSignaturesForMessageCompleted(this, new PostSignaturesForMessageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/PostSignaturesForMessageAndReply", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3733,30 +1618,6 @@ namespace WEB.Client.API {
             return ((Message)(results[0]));
         }
         
-        public void PostSignaturesForMessageAndReplyAsync(string authToken, MessageSignature[] signatures, Message msg, string Body, byte[] EncryptedPackage, AttachmentWithContent[] atts) {
-            this.PostSignaturesForMessageAndReplyAsync(authToken, signatures, msg, Body, EncryptedPackage, atts, null);
-        }
-        
-        public void PostSignaturesForMessageAndReplyAsync(string authToken, MessageSignature[] signatures, Message msg, string Body, byte[] EncryptedPackage, AttachmentWithContent[] atts, object userState) {
-            if ((this.PostSignaturesForMessageAndReplyOperationCompleted == null)) {
-                this.PostSignaturesForMessageAndReplyOperationCompleted = new System.Threading.SendOrPostCallback(this.OnPostSignaturesForMessageAndReplyOperationCompleted);
-            }
-            this.InvokeAsync("PostSignaturesForMessageAndReply", new object[] {
-                        authToken,
-                        signatures,
-                        msg,
-                        Body,
-                        EncryptedPackage,
-                        atts}, this.PostSignaturesForMessageAndReplyOperationCompleted, userState);
-        }
-        
-        private void OnPostSignaturesForMessageAndReplyOperationCompleted(object arg) {
-            if ((this.PostSignaturesForMessageAndReplyCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.PostSignaturesForMessageAndReplyCompleted(this, new PostSignaturesForMessageAndReplyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetRecipientsToPostTo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public RecipientsToPostTo GetRecipientsToPostTo(string authToken, string[] id_Users, string[] id_Groups) {
             object[] results = this.Invoke("GetRecipientsToPostTo", new object[] {
@@ -3764,27 +1625,6 @@ namespace WEB.Client.API {
                         id_Users,
                         id_Groups});
             return ((RecipientsToPostTo)(results[0]));
-        }
-        
-        public void GetRecipientsToPostToAsync(string authToken, string[] id_Users, string[] id_Groups) {
-            this.GetRecipientsToPostToAsync(authToken, id_Users, id_Groups, null);
-        }
-        
-        public void GetRecipientsToPostToAsync(string authToken, string[] id_Users, string[] id_Groups, object userState) {
-            if ((this.GetRecipientsToPostToOperationCompleted == null)) {
-                this.GetRecipientsToPostToOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetRecipientsToPostToOperationCompleted);
-            }
-            this.InvokeAsync("GetRecipientsToPostTo", new object[] {
-                        authToken,
-                        id_Users,
-                        id_Groups}, this.GetRecipientsToPostToOperationCompleted, userState);
-        }
-        
-        private void OnGetRecipientsToPostToOperationCompleted(object arg) {
-            if ((this.GetRecipientsToPostToCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetRecipientsToPostToCompleted(this, new GetRecipientsToPostToCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddClient", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3795,52 +1635,12 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void AddClientAsync(string authToken, ClientFields client) {
-            this.AddClientAsync(authToken, client, null);
-        }
-        
-        public void AddClientAsync(string authToken, ClientFields client, object userState) {
-            if ((this.AddClientOperationCompleted == null)) {
-                this.AddClientOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddClientOperationCompleted);
-            }
-            this.InvokeAsync("AddClient", new object[] {
-                        authToken,
-                        client}, this.AddClientOperationCompleted, userState);
-        }
-        
-        private void OnAddClientOperationCompleted(object arg) {
-            if ((this.AddClientCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddClientCompleted(this, new AddClientCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteClient", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool DeleteClient(string authToken, string id_Client) {
             object[] results = this.Invoke("DeleteClient", new object[] {
                         authToken,
                         id_Client});
             return ((bool)(results[0]));
-        }
-        
-        public void DeleteClientAsync(string authToken, string id_Client) {
-            this.DeleteClientAsync(authToken, id_Client, null);
-        }
-        
-        public void DeleteClientAsync(string authToken, string id_Client, object userState) {
-            if ((this.DeleteClientOperationCompleted == null)) {
-                this.DeleteClientOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeleteClientOperationCompleted);
-            }
-            this.InvokeAsync("DeleteClient", new object[] {
-                        authToken,
-                        id_Client}, this.DeleteClientOperationCompleted, userState);
-        }
-        
-        private void OnDeleteClientOperationCompleted(object arg) {
-            if ((this.DeleteClientCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteClientCompleted(this, new DeleteClientCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangeClientFields", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3851,52 +1651,12 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void ChangeClientFieldsAsync(string authToken, ClientFields client) {
-            this.ChangeClientFieldsAsync(authToken, client, null);
-        }
-        
-        public void ChangeClientFieldsAsync(string authToken, ClientFields client, object userState) {
-            if ((this.ChangeClientFieldsOperationCompleted == null)) {
-                this.ChangeClientFieldsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnChangeClientFieldsOperationCompleted);
-            }
-            this.InvokeAsync("ChangeClientFields", new object[] {
-                        authToken,
-                        client}, this.ChangeClientFieldsOperationCompleted, userState);
-        }
-        
-        private void OnChangeClientFieldsOperationCompleted(object arg) {
-            if ((this.ChangeClientFieldsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ChangeClientFieldsCompleted(this, new ChangeClientFieldsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string AddUser(string authToken, UserFields usr) {
             object[] results = this.Invoke("AddUser", new object[] {
                         authToken,
                         usr});
             return ((string)(results[0]));
-        }
-        
-        public void AddUserAsync(string authToken, UserFields usr) {
-            this.AddUserAsync(authToken, usr, null);
-        }
-        
-        public void AddUserAsync(string authToken, UserFields usr, object userState) {
-            if ((this.AddUserOperationCompleted == null)) {
-                this.AddUserOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddUserOperationCompleted);
-            }
-            this.InvokeAsync("AddUser", new object[] {
-                        authToken,
-                        usr}, this.AddUserOperationCompleted, userState);
-        }
-        
-        private void OnAddUserOperationCompleted(object arg) {
-            if ((this.AddUserCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddUserCompleted(this, new AddUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddClientUserAndCreateCertificate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3906,26 +1666,6 @@ namespace WEB.Client.API {
                         client,
                         user});
             return ((byte[])(results[0]));
-        }
-        
-        public void AddClientUserAndCreateCertificateAsync(ClientFields client, UserFields user) {
-            this.AddClientUserAndCreateCertificateAsync(client, user, null);
-        }
-        
-        public void AddClientUserAndCreateCertificateAsync(ClientFields client, UserFields user, object userState) {
-            if ((this.AddClientUserAndCreateCertificateOperationCompleted == null)) {
-                this.AddClientUserAndCreateCertificateOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddClientUserAndCreateCertificateOperationCompleted);
-            }
-            this.InvokeAsync("AddClientUserAndCreateCertificate", new object[] {
-                        client,
-                        user}, this.AddClientUserAndCreateCertificateOperationCompleted, userState);
-        }
-        
-        private void OnAddClientUserAndCreateCertificateOperationCompleted(object arg) {
-            if ((this.AddClientUserAndCreateCertificateCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddClientUserAndCreateCertificateCompleted(this, new AddClientUserAndCreateCertificateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddClientUserAndCreateCertificateProfile", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3938,53 +1678,12 @@ namespace WEB.Client.API {
             return ((byte[])(results[0]));
         }
         
-        public void AddClientUserAndCreateCertificateProfileAsync(ClientFields client, UserFields user, string profile) {
-            this.AddClientUserAndCreateCertificateProfileAsync(client, user, profile, null);
-        }
-        
-        public void AddClientUserAndCreateCertificateProfileAsync(ClientFields client, UserFields user, string profile, object userState) {
-            if ((this.AddClientUserAndCreateCertificateProfileOperationCompleted == null)) {
-                this.AddClientUserAndCreateCertificateProfileOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddClientUserAndCreateCertificateProfileOperationCompleted);
-            }
-            this.InvokeAsync("AddClientUserAndCreateCertificateProfile", new object[] {
-                        client,
-                        user,
-                        profile}, this.AddClientUserAndCreateCertificateProfileOperationCompleted, userState);
-        }
-        
-        private void OnAddClientUserAndCreateCertificateProfileOperationCompleted(object arg) {
-            if ((this.AddClientUserAndCreateCertificateProfileCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddClientUserAndCreateCertificateProfileCompleted(this, new AddClientUserAndCreateCertificateProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddUserAndCreateCertificateRaw", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public UserRegistrationInfo AddUserAndCreateCertificateRaw(string authToken, UserFields user) {
             object[] results = this.Invoke("AddUserAndCreateCertificateRaw", new object[] {
                         authToken,
                         user});
             return ((UserRegistrationInfo)(results[0]));
-        }
-        
-        public void AddUserAndCreateCertificateRawAsync(string authToken, UserFields user) {
-            this.AddUserAndCreateCertificateRawAsync(authToken, user, null);
-        }
-        
-        public void AddUserAndCreateCertificateRawAsync(string authToken, UserFields user, object userState) {
-            if ((this.AddUserAndCreateCertificateRawOperationCompleted == null)) {
-                this.AddUserAndCreateCertificateRawOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddUserAndCreateCertificateRawOperationCompleted);
-            }
-            this.InvokeAsync("AddUserAndCreateCertificateRaw", new object[] {
-                        authToken,
-                        user}, this.AddUserAndCreateCertificateRawOperationCompleted, userState);
-        }
-        
-        private void OnAddUserAndCreateCertificateRawOperationCompleted(object arg) {
-            if ((this.AddUserAndCreateCertificateRawCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddUserAndCreateCertificateRawCompleted(this, new AddUserAndCreateCertificateRawCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -3996,27 +1695,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void DeleteUserAsync(string authToken, string id_Client, string id_User) {
-            this.DeleteUserAsync(authToken, id_Client, id_User, null);
-        }
-        
-        public void DeleteUserAsync(string authToken, string id_Client, string id_User, object userState) {
-            if ((this.DeleteUserOperationCompleted == null)) {
-                this.DeleteUserOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeleteUserOperationCompleted);
-            }
-            this.InvokeAsync("DeleteUser", new object[] {
-                        authToken,
-                        id_Client,
-                        id_User}, this.DeleteUserOperationCompleted, userState);
-        }
-        
-        private void OnDeleteUserOperationCompleted(object arg) {
-            if ((this.DeleteUserCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteUserCompleted(this, new DeleteUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangeUserFields", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ChangeUserFields(string authToken, bool adminMode, UserFields usr) {
             object[] results = this.Invoke("ChangeUserFields", new object[] {
@@ -4024,27 +1702,6 @@ namespace WEB.Client.API {
                         adminMode,
                         usr});
             return ((bool)(results[0]));
-        }
-        
-        public void ChangeUserFieldsAsync(string authToken, bool adminMode, UserFields usr) {
-            this.ChangeUserFieldsAsync(authToken, adminMode, usr, null);
-        }
-        
-        public void ChangeUserFieldsAsync(string authToken, bool adminMode, UserFields usr, object userState) {
-            if ((this.ChangeUserFieldsOperationCompleted == null)) {
-                this.ChangeUserFieldsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnChangeUserFieldsOperationCompleted);
-            }
-            this.InvokeAsync("ChangeUserFields", new object[] {
-                        authToken,
-                        adminMode,
-                        usr}, this.ChangeUserFieldsOperationCompleted, userState);
-        }
-        
-        private void OnChangeUserFieldsOperationCompleted(object arg) {
-            if ((this.ChangeUserFieldsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ChangeUserFieldsCompleted(this, new ChangeUserFieldsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddUserCertificate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4057,28 +1714,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void AddUserCertificateAsync(string authToken, string id_Client, string id_User, byte[] cert) {
-            this.AddUserCertificateAsync(authToken, id_Client, id_User, cert, null);
-        }
-        
-        public void AddUserCertificateAsync(string authToken, string id_Client, string id_User, byte[] cert, object userState) {
-            if ((this.AddUserCertificateOperationCompleted == null)) {
-                this.AddUserCertificateOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddUserCertificateOperationCompleted);
-            }
-            this.InvokeAsync("AddUserCertificate", new object[] {
-                        authToken,
-                        id_Client,
-                        id_User,
-                        cert}, this.AddUserCertificateOperationCompleted, userState);
-        }
-        
-        private void OnAddUserCertificateOperationCompleted(object arg) {
-            if ((this.AddUserCertificateCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddUserCertificateCompleted(this, new AddUserCertificateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteUserCertificate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool DeleteUserCertificate(string authToken, string id_Client, string id_User, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] cert) {
             object[] results = this.Invoke("DeleteUserCertificate", new object[] {
@@ -4087,28 +1722,6 @@ namespace WEB.Client.API {
                         id_User,
                         cert});
             return ((bool)(results[0]));
-        }
-        
-        public void DeleteUserCertificateAsync(string authToken, string id_Client, string id_User, byte[] cert) {
-            this.DeleteUserCertificateAsync(authToken, id_Client, id_User, cert, null);
-        }
-        
-        public void DeleteUserCertificateAsync(string authToken, string id_Client, string id_User, byte[] cert, object userState) {
-            if ((this.DeleteUserCertificateOperationCompleted == null)) {
-                this.DeleteUserCertificateOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeleteUserCertificateOperationCompleted);
-            }
-            this.InvokeAsync("DeleteUserCertificate", new object[] {
-                        authToken,
-                        id_Client,
-                        id_User,
-                        cert}, this.DeleteUserCertificateOperationCompleted, userState);
-        }
-        
-        private void OnDeleteUserCertificateOperationCompleted(object arg) {
-            if ((this.DeleteUserCertificateCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteUserCertificateCompleted(this, new DeleteUserCertificateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetActiveUserCertificate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4121,28 +1734,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void SetActiveUserCertificateAsync(string authToken, string id_Client, string id_User, byte[] cert) {
-            this.SetActiveUserCertificateAsync(authToken, id_Client, id_User, cert, null);
-        }
-        
-        public void SetActiveUserCertificateAsync(string authToken, string id_Client, string id_User, byte[] cert, object userState) {
-            if ((this.SetActiveUserCertificateOperationCompleted == null)) {
-                this.SetActiveUserCertificateOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetActiveUserCertificateOperationCompleted);
-            }
-            this.InvokeAsync("SetActiveUserCertificate", new object[] {
-                        authToken,
-                        id_Client,
-                        id_User,
-                        cert}, this.SetActiveUserCertificateOperationCompleted, userState);
-        }
-        
-        private void OnSetActiveUserCertificateOperationCompleted(object arg) {
-            if ((this.SetActiveUserCertificateCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetActiveUserCertificateCompleted(this, new SetActiveUserCertificateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAllUserCertificates", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public CertificateDetails[] GetAllUserCertificates(string authToken, string id_Client, string id_User) {
             object[] results = this.Invoke("GetAllUserCertificates", new object[] {
@@ -4150,27 +1741,6 @@ namespace WEB.Client.API {
                         id_Client,
                         id_User});
             return ((CertificateDetails[])(results[0]));
-        }
-        
-        public void GetAllUserCertificatesAsync(string authToken, string id_Client, string id_User) {
-            this.GetAllUserCertificatesAsync(authToken, id_Client, id_User, null);
-        }
-        
-        public void GetAllUserCertificatesAsync(string authToken, string id_Client, string id_User, object userState) {
-            if ((this.GetAllUserCertificatesOperationCompleted == null)) {
-                this.GetAllUserCertificatesOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAllUserCertificatesOperationCompleted);
-            }
-            this.InvokeAsync("GetAllUserCertificates", new object[] {
-                        authToken,
-                        id_Client,
-                        id_User}, this.GetAllUserCertificatesOperationCompleted, userState);
-        }
-        
-        private void OnGetAllUserCertificatesOperationCompleted(object arg) {
-            if ((this.GetAllUserCertificatesCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetAllUserCertificatesCompleted(this, new GetAllUserCertificatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/CheckCertificateForSignSTO", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4181,52 +1751,12 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void CheckCertificateForSignSTOAsync(string authToken, byte[] cert) {
-            this.CheckCertificateForSignSTOAsync(authToken, cert, null);
-        }
-        
-        public void CheckCertificateForSignSTOAsync(string authToken, byte[] cert, object userState) {
-            if ((this.CheckCertificateForSignSTOOperationCompleted == null)) {
-                this.CheckCertificateForSignSTOOperationCompleted = new System.Threading.SendOrPostCallback(this.OnCheckCertificateForSignSTOOperationCompleted);
-            }
-            this.InvokeAsync("CheckCertificateForSignSTO", new object[] {
-                        authToken,
-                        cert}, this.CheckCertificateForSignSTOOperationCompleted, userState);
-        }
-        
-        private void OnCheckCertificateForSignSTOOperationCompleted(object arg) {
-            if ((this.CheckCertificateForSignSTOCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.CheckCertificateForSignSTOCompleted(this, new CheckCertificateForSignSTOCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetSTOCertificateManager", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool SetSTOCertificateManager(string authToken, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] cert) {
             object[] results = this.Invoke("SetSTOCertificateManager", new object[] {
                         authToken,
                         cert});
             return ((bool)(results[0]));
-        }
-        
-        public void SetSTOCertificateManagerAsync(string authToken, byte[] cert) {
-            this.SetSTOCertificateManagerAsync(authToken, cert, null);
-        }
-        
-        public void SetSTOCertificateManagerAsync(string authToken, byte[] cert, object userState) {
-            if ((this.SetSTOCertificateManagerOperationCompleted == null)) {
-                this.SetSTOCertificateManagerOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetSTOCertificateManagerOperationCompleted);
-            }
-            this.InvokeAsync("SetSTOCertificateManager", new object[] {
-                        authToken,
-                        cert}, this.SetSTOCertificateManagerOperationCompleted, userState);
-        }
-        
-        private void OnSetSTOCertificateManagerOperationCompleted(object arg) {
-            if ((this.SetSTOCertificateManagerCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetSTOCertificateManagerCompleted(this, new SetSTOCertificateManagerCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddUserGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4237,52 +1767,12 @@ namespace WEB.Client.API {
             return ((string)(results[0]));
         }
         
-        public void AddUserGroupAsync(string authToken, Group g) {
-            this.AddUserGroupAsync(authToken, g, null);
-        }
-        
-        public void AddUserGroupAsync(string authToken, Group g, object userState) {
-            if ((this.AddUserGroupOperationCompleted == null)) {
-                this.AddUserGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddUserGroupOperationCompleted);
-            }
-            this.InvokeAsync("AddUserGroup", new object[] {
-                        authToken,
-                        g}, this.AddUserGroupOperationCompleted, userState);
-        }
-        
-        private void OnAddUserGroupOperationCompleted(object arg) {
-            if ((this.AddUserGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddUserGroupCompleted(this, new AddUserGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangeUserGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ChangeUserGroup(string authToken, Group g) {
             object[] results = this.Invoke("ChangeUserGroup", new object[] {
                         authToken,
                         g});
             return ((bool)(results[0]));
-        }
-        
-        public void ChangeUserGroupAsync(string authToken, Group g) {
-            this.ChangeUserGroupAsync(authToken, g, null);
-        }
-        
-        public void ChangeUserGroupAsync(string authToken, Group g, object userState) {
-            if ((this.ChangeUserGroupOperationCompleted == null)) {
-                this.ChangeUserGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnChangeUserGroupOperationCompleted);
-            }
-            this.InvokeAsync("ChangeUserGroup", new object[] {
-                        authToken,
-                        g}, this.ChangeUserGroupOperationCompleted, userState);
-        }
-        
-        private void OnChangeUserGroupOperationCompleted(object arg) {
-            if ((this.ChangeUserGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ChangeUserGroupCompleted(this, new ChangeUserGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteUserGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4292,27 +1782,6 @@ namespace WEB.Client.API {
                         id_Client,
                         id_Group});
             return ((bool)(results[0]));
-        }
-        
-        public void DeleteUserGroupAsync(string authToken, string id_Client, string id_Group) {
-            this.DeleteUserGroupAsync(authToken, id_Client, id_Group, null);
-        }
-        
-        public void DeleteUserGroupAsync(string authToken, string id_Client, string id_Group, object userState) {
-            if ((this.DeleteUserGroupOperationCompleted == null)) {
-                this.DeleteUserGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeleteUserGroupOperationCompleted);
-            }
-            this.InvokeAsync("DeleteUserGroup", new object[] {
-                        authToken,
-                        id_Client,
-                        id_Group}, this.DeleteUserGroupOperationCompleted, userState);
-        }
-        
-        private void OnDeleteUserGroupOperationCompleted(object arg) {
-            if ((this.DeleteUserGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteUserGroupCompleted(this, new DeleteUserGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SetUserGroups", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4325,28 +1794,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void SetUserGroupsAsync(string authToken, string id_Client, string id_User, string[] id_Groups) {
-            this.SetUserGroupsAsync(authToken, id_Client, id_User, id_Groups, null);
-        }
-        
-        public void SetUserGroupsAsync(string authToken, string id_Client, string id_User, string[] id_Groups, object userState) {
-            if ((this.SetUserGroupsOperationCompleted == null)) {
-                this.SetUserGroupsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSetUserGroupsOperationCompleted);
-            }
-            this.InvokeAsync("SetUserGroups", new object[] {
-                        authToken,
-                        id_Client,
-                        id_User,
-                        id_Groups}, this.SetUserGroupsOperationCompleted, userState);
-        }
-        
-        private void OnSetUserGroupsOperationCompleted(object arg) {
-            if ((this.SetUserGroupsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SetUserGroupsCompleted(this, new SetUserGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetMessageGroups", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MessageGroup[] GetMessageGroups(string authToken, string id_User) {
             object[] results = this.Invoke("GetMessageGroups", new object[] {
@@ -4355,52 +1802,12 @@ namespace WEB.Client.API {
             return ((MessageGroup[])(results[0]));
         }
         
-        public void GetMessageGroupsAsync(string authToken, string id_User) {
-            this.GetMessageGroupsAsync(authToken, id_User, null);
-        }
-        
-        public void GetMessageGroupsAsync(string authToken, string id_User, object userState) {
-            if ((this.GetMessageGroupsOperationCompleted == null)) {
-                this.GetMessageGroupsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetMessageGroupsOperationCompleted);
-            }
-            this.InvokeAsync("GetMessageGroups", new object[] {
-                        authToken,
-                        id_User}, this.GetMessageGroupsOperationCompleted, userState);
-        }
-        
-        private void OnGetMessageGroupsOperationCompleted(object arg) {
-            if ((this.GetMessageGroupsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetMessageGroupsCompleted(this, new GetMessageGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddMessageGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string AddMessageGroup(string authToken, MessageGroup group) {
             object[] results = this.Invoke("AddMessageGroup", new object[] {
                         authToken,
                         group});
             return ((string)(results[0]));
-        }
-        
-        public void AddMessageGroupAsync(string authToken, MessageGroup group) {
-            this.AddMessageGroupAsync(authToken, group, null);
-        }
-        
-        public void AddMessageGroupAsync(string authToken, MessageGroup group, object userState) {
-            if ((this.AddMessageGroupOperationCompleted == null)) {
-                this.AddMessageGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddMessageGroupOperationCompleted);
-            }
-            this.InvokeAsync("AddMessageGroup", new object[] {
-                        authToken,
-                        group}, this.AddMessageGroupOperationCompleted, userState);
-        }
-        
-        private void OnAddMessageGroupOperationCompleted(object arg) {
-            if ((this.AddMessageGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddMessageGroupCompleted(this, new AddMessageGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddMessageToGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4413,28 +1820,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void AddMessageToGroupAsync(string authToken, string id_User, string id_Message, string id_Group) {
-            this.AddMessageToGroupAsync(authToken, id_User, id_Message, id_Group, null);
-        }
-        
-        public void AddMessageToGroupAsync(string authToken, string id_User, string id_Message, string id_Group, object userState) {
-            if ((this.AddMessageToGroupOperationCompleted == null)) {
-                this.AddMessageToGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddMessageToGroupOperationCompleted);
-            }
-            this.InvokeAsync("AddMessageToGroup", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message,
-                        id_Group}, this.AddMessageToGroupOperationCompleted, userState);
-        }
-        
-        private void OnAddMessageToGroupOperationCompleted(object arg) {
-            if ((this.AddMessageToGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddMessageToGroupCompleted(this, new AddMessageToGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/RemoveMessageFromGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool RemoveMessageFromGroup(string authToken, string id_User, string id_Message, string id_Group) {
             object[] results = this.Invoke("RemoveMessageFromGroup", new object[] {
@@ -4445,54 +1830,12 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void RemoveMessageFromGroupAsync(string authToken, string id_User, string id_Message, string id_Group) {
-            this.RemoveMessageFromGroupAsync(authToken, id_User, id_Message, id_Group, null);
-        }
-        
-        public void RemoveMessageFromGroupAsync(string authToken, string id_User, string id_Message, string id_Group, object userState) {
-            if ((this.RemoveMessageFromGroupOperationCompleted == null)) {
-                this.RemoveMessageFromGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnRemoveMessageFromGroupOperationCompleted);
-            }
-            this.InvokeAsync("RemoveMessageFromGroup", new object[] {
-                        authToken,
-                        id_User,
-                        id_Message,
-                        id_Group}, this.RemoveMessageFromGroupOperationCompleted, userState);
-        }
-        
-        private void OnRemoveMessageFromGroupOperationCompleted(object arg) {
-            if ((this.RemoveMessageFromGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.RemoveMessageFromGroupCompleted(this, new RemoveMessageFromGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangeMessageGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ChangeMessageGroup(string authToken, MessageGroup group) {
             object[] results = this.Invoke("ChangeMessageGroup", new object[] {
                         authToken,
                         group});
             return ((bool)(results[0]));
-        }
-        
-        public void ChangeMessageGroupAsync(string authToken, MessageGroup group) {
-            this.ChangeMessageGroupAsync(authToken, group, null);
-        }
-        
-        public void ChangeMessageGroupAsync(string authToken, MessageGroup group, object userState) {
-            if ((this.ChangeMessageGroupOperationCompleted == null)) {
-                this.ChangeMessageGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnChangeMessageGroupOperationCompleted);
-            }
-            this.InvokeAsync("ChangeMessageGroup", new object[] {
-                        authToken,
-                        group}, this.ChangeMessageGroupOperationCompleted, userState);
-        }
-        
-        private void OnChangeMessageGroupOperationCompleted(object arg) {
-            if ((this.ChangeMessageGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ChangeMessageGroupCompleted(this, new ChangeMessageGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteMessageGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4504,27 +1847,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void DeleteMessageGroupAsync(string authToken, string id_User, string id_Group) {
-            this.DeleteMessageGroupAsync(authToken, id_User, id_Group, null);
-        }
-        
-        public void DeleteMessageGroupAsync(string authToken, string id_User, string id_Group, object userState) {
-            if ((this.DeleteMessageGroupOperationCompleted == null)) {
-                this.DeleteMessageGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeleteMessageGroupOperationCompleted);
-            }
-            this.InvokeAsync("DeleteMessageGroup", new object[] {
-                        authToken,
-                        id_User,
-                        id_Group}, this.DeleteMessageGroupOperationCompleted, userState);
-        }
-        
-        private void OnDeleteMessageGroupOperationCompleted(object arg) {
-            if ((this.DeleteMessageGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteMessageGroupCompleted(this, new DeleteMessageGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetContragentGroups", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ContragentGroup[] GetContragentGroups(string authToken, string id_User) {
             object[] results = this.Invoke("GetContragentGroups", new object[] {
@@ -4533,52 +1855,12 @@ namespace WEB.Client.API {
             return ((ContragentGroup[])(results[0]));
         }
         
-        public void GetContragentGroupsAsync(string authToken, string id_User) {
-            this.GetContragentGroupsAsync(authToken, id_User, null);
-        }
-        
-        public void GetContragentGroupsAsync(string authToken, string id_User, object userState) {
-            if ((this.GetContragentGroupsOperationCompleted == null)) {
-                this.GetContragentGroupsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetContragentGroupsOperationCompleted);
-            }
-            this.InvokeAsync("GetContragentGroups", new object[] {
-                        authToken,
-                        id_User}, this.GetContragentGroupsOperationCompleted, userState);
-        }
-        
-        private void OnGetContragentGroupsOperationCompleted(object arg) {
-            if ((this.GetContragentGroupsCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.GetContragentGroupsCompleted(this, new GetContragentGroupsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddContragentGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string AddContragentGroup(string authToken, ContragentGroup group) {
             object[] results = this.Invoke("AddContragentGroup", new object[] {
                         authToken,
                         group});
             return ((string)(results[0]));
-        }
-        
-        public void AddContragentGroupAsync(string authToken, ContragentGroup group) {
-            this.AddContragentGroupAsync(authToken, group, null);
-        }
-        
-        public void AddContragentGroupAsync(string authToken, ContragentGroup group, object userState) {
-            if ((this.AddContragentGroupOperationCompleted == null)) {
-                this.AddContragentGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddContragentGroupOperationCompleted);
-            }
-            this.InvokeAsync("AddContragentGroup", new object[] {
-                        authToken,
-                        group}, this.AddContragentGroupOperationCompleted, userState);
-        }
-        
-        private void OnAddContragentGroupOperationCompleted(object arg) {
-            if ((this.AddContragentGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddContragentGroupCompleted(this, new AddContragentGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddContragentToGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4591,28 +1873,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void AddContragentToGroupAsync(string authToken, string id_User, string id_Client, string id_Group) {
-            this.AddContragentToGroupAsync(authToken, id_User, id_Client, id_Group, null);
-        }
-        
-        public void AddContragentToGroupAsync(string authToken, string id_User, string id_Client, string id_Group, object userState) {
-            if ((this.AddContragentToGroupOperationCompleted == null)) {
-                this.AddContragentToGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddContragentToGroupOperationCompleted);
-            }
-            this.InvokeAsync("AddContragentToGroup", new object[] {
-                        authToken,
-                        id_User,
-                        id_Client,
-                        id_Group}, this.AddContragentToGroupOperationCompleted, userState);
-        }
-        
-        private void OnAddContragentToGroupOperationCompleted(object arg) {
-            if ((this.AddContragentToGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.AddContragentToGroupCompleted(this, new AddContragentToGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/RemoveContragentFromGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool RemoveContragentFromGroup(string authToken, string id_User, string id_Client, string id_Group) {
             object[] results = this.Invoke("RemoveContragentFromGroup", new object[] {
@@ -4623,54 +1883,12 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void RemoveContragentFromGroupAsync(string authToken, string id_User, string id_Client, string id_Group) {
-            this.RemoveContragentFromGroupAsync(authToken, id_User, id_Client, id_Group, null);
-        }
-        
-        public void RemoveContragentFromGroupAsync(string authToken, string id_User, string id_Client, string id_Group, object userState) {
-            if ((this.RemoveContragentFromGroupOperationCompleted == null)) {
-                this.RemoveContragentFromGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnRemoveContragentFromGroupOperationCompleted);
-            }
-            this.InvokeAsync("RemoveContragentFromGroup", new object[] {
-                        authToken,
-                        id_User,
-                        id_Client,
-                        id_Group}, this.RemoveContragentFromGroupOperationCompleted, userState);
-        }
-        
-        private void OnRemoveContragentFromGroupOperationCompleted(object arg) {
-            if ((this.RemoveContragentFromGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.RemoveContragentFromGroupCompleted(this, new RemoveContragentFromGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangeContragentGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ChangeContragentGroup(string authToken, ContragentGroup group) {
             object[] results = this.Invoke("ChangeContragentGroup", new object[] {
                         authToken,
                         group});
             return ((bool)(results[0]));
-        }
-        
-        public void ChangeContragentGroupAsync(string authToken, ContragentGroup group) {
-            this.ChangeContragentGroupAsync(authToken, group, null);
-        }
-        
-        public void ChangeContragentGroupAsync(string authToken, ContragentGroup group, object userState) {
-            if ((this.ChangeContragentGroupOperationCompleted == null)) {
-                this.ChangeContragentGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnChangeContragentGroupOperationCompleted);
-            }
-            this.InvokeAsync("ChangeContragentGroup", new object[] {
-                        authToken,
-                        group}, this.ChangeContragentGroupOperationCompleted, userState);
-        }
-        
-        private void OnChangeContragentGroupOperationCompleted(object arg) {
-            if ((this.ChangeContragentGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ChangeContragentGroupCompleted(this, new ChangeContragentGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteContragentGroup", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -4682,27 +1900,6 @@ namespace WEB.Client.API {
             return ((bool)(results[0]));
         }
         
-        public void DeleteContragentGroupAsync(string authToken, string id_User, string id_Group) {
-            this.DeleteContragentGroupAsync(authToken, id_User, id_Group, null);
-        }
-        
-        public void DeleteContragentGroupAsync(string authToken, string id_User, string id_Group, object userState) {
-            if ((this.DeleteContragentGroupOperationCompleted == null)) {
-                this.DeleteContragentGroupOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeleteContragentGroupOperationCompleted);
-            }
-            this.InvokeAsync("DeleteContragentGroup", new object[] {
-                        authToken,
-                        id_User,
-                        id_Group}, this.DeleteContragentGroupOperationCompleted, userState);
-        }
-        
-        private void OnDeleteContragentGroupOperationCompleted(object arg) {
-            if ((this.DeleteContragentGroupCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.DeleteContragentGroupCompleted(this, new DeleteContragentGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreContragentAddress", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool StoreContragentAddress(string authToken, string id_Client, Address address) {
             object[] results = this.Invoke("StoreContragentAddress", new object[] {
@@ -4710,27 +1907,6 @@ namespace WEB.Client.API {
                         id_Client,
                         address});
             return ((bool)(results[0]));
-        }
-        
-        public void StoreContragentAddressAsync(string authToken, string id_Client, Address address) {
-            this.StoreContragentAddressAsync(authToken, id_Client, address, null);
-        }
-        
-        public void StoreContragentAddressAsync(string authToken, string id_Client, Address address, object userState) {
-            if ((this.StoreContragentAddressOperationCompleted == null)) {
-                this.StoreContragentAddressOperationCompleted = new System.Threading.SendOrPostCallback(this.OnStoreContragentAddressOperationCompleted);
-            }
-            this.InvokeAsync("StoreContragentAddress", new object[] {
-                        authToken,
-                        id_Client,
-                        address}, this.StoreContragentAddressOperationCompleted, userState);
-        }
-        
-        private void OnStoreContragentAddressOperationCompleted(object arg) {
-            if ((this.StoreContragentAddressCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.StoreContragentAddressCompleted(this, new StoreContragentAddressCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/StoreDiadocData", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

@@ -9,7 +9,6 @@ using GALRIRIX.BLL;
 using GALRIRIX.Economic.Subjects.Smart;
 
 using GALRIRIX.Economic.Subjects.Merger;
-using static GALRIRIX.Economic.Subjects.Merger.Conflict;
 
 namespace GALRIRIX.Economic.Subjects
 {
@@ -63,7 +62,7 @@ namespace GALRIRIX.Economic.Subjects
 		/// passed to the resolver.
 		/// </summary>
 		protected void SafeUpdateMergeBasedOnNewConflict(ITransaction t,
-			DuplicatedSubjectException de, IResolver resolver)
+			DuplicatedSubjectException de, Conflict.IResolver resolver)
 		{
 			var lptype = typeof(ILegalPerson);
 			var type1 = de.m_NewSubject.Type;

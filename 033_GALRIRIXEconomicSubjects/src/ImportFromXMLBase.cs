@@ -7,7 +7,6 @@ using GALRIRIX.BLL;
 using GALRIRIX.Common;
 using GALRIRIX.Economic.Subjects;
 using GALRIRIX.Economic.Subjects.Smart;
-using static GALRIRIX.Economic.Subjects.Merger.Conflict;
 
 namespace GALRIRIX.Economic.Subjects
 {
@@ -267,7 +266,7 @@ namespace GALRIRIX.Economic.Subjects
             return res;
         }
 
-        public static Delegate_ProcessDuplicatedSubjectException_DoStop CreateProcessDuplicatedSubjectException_MergeBasedOnNew_DoStop(IResolver resolver)
+        public static Delegate_ProcessDuplicatedSubjectException_DoStop CreateProcessDuplicatedSubjectException_MergeBasedOnNew_DoStop(Merger.Conflict.IResolver resolver)
         {
             ProcessDuplicatedSubjectException_MergeBasedOnNew_DoStoper d = new ProcessDuplicatedSubjectException_MergeBasedOnNew_DoStoper(resolver);
             return d.ProcessDuplicatedSubjectException_MergeBasedOnNew_DoStop;
@@ -275,8 +274,8 @@ namespace GALRIRIX.Economic.Subjects
 
         private class ProcessDuplicatedSubjectException_MergeBasedOnNew_DoStoper
         {
-            IResolver m_Resolver;
-            internal ProcessDuplicatedSubjectException_MergeBasedOnNew_DoStoper(IResolver resolver)
+            Merger.Conflict.IResolver m_Resolver;
+            internal ProcessDuplicatedSubjectException_MergeBasedOnNew_DoStoper(Merger.Conflict.IResolver resolver)
             {
                 m_Resolver = resolver;
             }

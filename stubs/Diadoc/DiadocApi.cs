@@ -115,7 +115,7 @@ namespace Diadoc.Api
 
         Entity AddEntity(Message message, string dir, EntityType type, AttachmentType attType, string parent, string fileName, byte[] content)
         {
-            var ent = new Entity { EntityType = type, AttachmentType = attType, EntityId = Guid.NewGuid().ToString(), ParentEntityId = parent, FileName = fileName, CreationTime = DateTime.UtcNow };
+            var ent = new Entity { EntityType = type, AttachmentType = attType, EntityId = Guid.NewGuid().ToString(), ParentEntityId = parent, FileName = fileName };
             File.WriteAllBytes(Path.Combine(dir, ent.EntityId), content ?? new byte[0]);
             message.Entities.Add(ent);
             return ent;
@@ -246,12 +246,13 @@ namespace Diadoc.Api
             return new GeneratedFile { FileName = name + ".xml", Content = Encoding.GetEncoding(1251).GetBytes("<?xml version=\"1.0\" encoding=\"windows-1251\"?>" + xml) };
         }
 
-        /// <summary>The other organizations of the storage, 100 a page after the given index key.</summary>
+        /// <summary>The organizations of the storage other than the one with the given box (019 passes its own box id),
+        /// by INN, 100 a page after the given index key.</summary>
         public CounteragentList GetCounteragents(string authToken, string myOrgId, string counteragentStatus, string afterIndexKey)
         {
             CheckToken(authToken);
-            var all = Organizations().Where(o => o.OrgId != myOrgId).OrderBy(o => o.OrgId, StringComparer.Ordinal)
-                .Select(o => new Counteragent { IndexKey = o.OrgId, Organization = o, CurrentStatus = CounteragentStatus.IsMyCounteragent }).ToList();
+            var all = Organizations().Where(o => !o.Boxes.Any(b => b.BoxId == myOrgId)).OrderBy(o => o.Inn, StringComparer.Ordinal)
+                .Select(o => new Counteragent { IndexKey = o.Inn, Organization = o }).ToList();
             var res = new CounteragentList { TotalCount = all.Count };
             res.Counteragents.AddRange(all.Where(c => afterIndexKey == null || string.CompareOrdinal(c.IndexKey, afterIndexKey) > 0).Take(100));
             return res;

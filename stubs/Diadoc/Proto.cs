@@ -13,7 +13,6 @@ namespace Diadoc.Api.Proto
 
     public class Organization
     {
-        public string OrgId { get; set; }
         public string Inn { get; set; }
         public string Kpp { get; set; }
         public string FullName { get; set; }
@@ -31,7 +30,6 @@ namespace Diadoc.Api.Proto
     {
         public string IndexKey { get; set; }
         public Organization Organization { get; set; }
-        public CounteragentStatus CurrentStatus { get; set; }
     }
 
     public class CounteragentList
@@ -122,7 +120,6 @@ namespace Diadoc.Api.Proto.Events
         public AttachmentType AttachmentType { get; set; }
         public string FileName { get; set; }
         public bool NeedRecipientSignature { get; set; }
-        public System.DateTime CreationTime { get; set; }
     }
 
     public class Message

@@ -11,19 +11,12 @@ namespace Tests.Client
         [Fact]
         public void FoldersKeepTheirLettersAndContragentsForTheirOwnerOnly()
         {
-            var dir = Tests.Kernel.TestCertificates.TempDir();
-            var sender = Tests.Kernel.TestCertificates.Make(dir, "sender");
-            var recipient = Tests.Kernel.TestCertificates.Make(dir, "recipient");
-            using (var service = new ServiceStandIn(dir))
+            PostLetterTests.WithSenderAndRecipient((from, to, recipient) =>
             {
-                service.Register("c-1", "a", "u-s", "Отправитель", sender);
-                service.Register("c-2", "a", "u-r", "Получатель", recipient);
-                var from = PostLetterTests.SignIn(service, sender);
                 var msg = new MessageDetails("Тема", "Текст письма", null, null);
                 msg.To = new RecipientsInfo(new RecipientUserList { new RecipientUser("u-r") });
                 Assert.True(from.Post(msg));
 
-                var to = PostLetterTests.SignIn(service, recipient);
                 var folder = new MessageGroup { Name = "Важные" };
                 Assert.True(to.AddMessageGroup(folder));
                 Assert.True(to.AddMessageToGroup(msg.id_Message, folder.id_Group));
@@ -38,7 +31,7 @@ namespace Tests.Client
                 var details = to.GetClientDetails("c-1");
                 Assert.Equal("Отправитель", details.Name);
                 Assert.Equal(new[] { "u-s" }, details.Users.Select(u => u.id_User).ToArray());
-            }
+            });
         }
     }
 }

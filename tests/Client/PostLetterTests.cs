@@ -36,6 +36,20 @@ namespace Tests.Client
             return connection;
         }
 
+        /// <summary>The service stand-in with a sender (c-1, u-s) and a recipient (c-2, u-r), both signed in.</summary>
+        internal static void WithSenderAndRecipient(Action<NORROTO.API.Connection, NORROTO.API.Connection, X509Certificate2> test)
+        {
+            var dir = Tests.Kernel.TestCertificates.TempDir();
+            var sender = Tests.Kernel.TestCertificates.Make(dir, "sender");
+            var recipient = Tests.Kernel.TestCertificates.Make(dir, "recipient");
+            using (var service = new ServiceStandIn(dir))
+            {
+                service.Register("c-1", "a", "u-s", "Отправитель", sender);
+                service.Register("c-2", "a", "u-r", "Получатель", recipient);
+                test(SignIn(service, sender), SignIn(service, recipient), recipient);
+            }
+        }
+
         [Fact]
         public void PostedLetterIsReadByItsRecipientOnly()
         {

@@ -10,14 +10,8 @@ namespace Tests.Client
         [Fact]
         public void RecipientSignsTheServiceDocumentAndItLeavesTheListToSign()
         {
-            var dir = Tests.Kernel.TestCertificates.TempDir();
-            var sender = Tests.Kernel.TestCertificates.Make(dir, "sender");
-            var recipient = Tests.Kernel.TestCertificates.Make(dir, "recipient");
-            using (var service = new ServiceStandIn(dir))
+            PostLetterTests.WithSenderAndRecipient((from, to, recipient) =>
             {
-                service.Register("c-1", "a", "u-s", "Отправитель", sender);
-                service.Register("c-2", "a", "u-r", "Получатель", recipient);
-                var from = PostLetterTests.SignIn(service, sender);
                 var recipients = from.CreateServiceDocRecipientList(1);
                 foreach (var r in recipients)
                 {
@@ -26,7 +20,6 @@ namespace Tests.Client
                 }
                 var created = from.CreateServiceDoc("receipt", "Извещение", "Письмо получено", false, null, "w-1", "m-1", recipients, "u-s", DateTime.Now.ToString("s"));
 
-                var to = PostLetterTests.SignIn(service, recipient);
                 var toSign = to.GetServiceDocsToSignAndNotSigned();
                 Assert.Equal(new[] { created.id_ServiceDoc }, toSign.Select(d => d.id_ServiceDoc).ToArray());
                 var sdoc = to.GetServiceDocDetails(created.id_ServiceDoc);
@@ -48,7 +41,7 @@ namespace Tests.Client
                 Assert.Equal(1, to.GetServiceDocs(global::Client.Client.GetServiceDocConditions(DateTime.MinValue, "u-r", "m-1")).Count);
                 Assert.Equal(0, to.GetServiceDocs(global::Client.Client.GetServiceDocConditions(DateTime.MinValue, "u-r", "m-2")).Count);
                 Assert.Equal(0, to.GetServiceDocs(global::Client.Client.GetServiceDocConditions(DateTime.Now.AddMinutes(1), "u-r")).Count);
-            }
+            });
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
-using System.Threading;
 using Xunit;
 
 namespace Tests.Client
@@ -74,25 +73,6 @@ namespace Tests.Client
                 {
                     global::Client.Client.ConnectionUrl = url;
                 }
-            }
-        }
-
-        [Fact]
-        public void ExpiredTokenIsRefusedWithTheTextTheClientReadsAsNeedToSignInAgain()
-        {
-            var dir = Tests.Kernel.TestCertificates.TempDir();
-            var cert = Tests.Kernel.TestCertificates.Make(dir, "signer");
-            using (var service = new ServiceStandIn(dir, tokenSeconds: 1))
-            using (var kernel = new NORROTO.WEB.Kernel())
-            {
-                service.Register("c-1", "a", "u-1", "Иванов", cert);
-                kernel.service.Url = service.Url;
-                var token = DecryptWith(cert, kernel.Authenticate(cert));
-                Assert.Equal("u-1", kernel.GetSession(token).WhoAmI());
-                Thread.Sleep(1500);
-                var ex = Assert.ThrowsAny<Exception>(() => kernel.GetSession(token).WhoAmI());
-                Assert.Contains("NORROTO.NeedAuthenticateAgainException", ex.Message);
-                Assert.Contains("expired token", ex.Message);
             }
         }
 

@@ -21,10 +21,13 @@ namespace Tests.Client
         readonly string url = global::Client.Client.ConnectionUrl;
         readonly string basePathOnClient = NORROTO.Kernel.Attachment.BasePathOnClient;
         readonly string dbPath = SettingsHelper.Instance.DBPath;
+        readonly X509Certificate2 me, other;
 
         public SynchronizationTests(Tests.NHiber.HomeDatabase db)
         {
             this.db = db;
+            me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            other = Tests.Kernel.TestCertificates.Make(dir, "other");
         }
 
         public void Dispose()
@@ -50,6 +53,18 @@ namespace Tests.Client
             CurrentSender.Sender = user;
             SettingsHelper.Instance.DBPath = db.Folder;
             return user;
+        }
+
+        /// <summary>The service stand-in with me (u-ID) signed in and the other user (u-ID-to) saved as my contact.</summary>
+        void SignedInWithContact(string id, Action<ServiceStandIn, IUser, IUser> test)
+        {
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-" + id, "o", "u-" + id, "Отправитель", me);
+                service.Register("c-" + id + "-to", "o", "u-" + id + "-to", "Получатель", other);
+                test(service, SignIn(db, service, me), (IUser)global::Client.Client.SaveContact(db.Home, "u-" + id + "-to", null));
+            }
         }
 
         /// <summary>A full synchronisation on its own session, as the background thread runs it (its log in sync.log).</summary>
@@ -88,8 +103,6 @@ namespace Tests.Client
         [Fact]
         public void FullSynchronizationBringsInLettersContactsAndFoldersAndPostsTheWaitingLetter()
         {
-            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
-            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
             string source = Path.Combine(dir, "акт.txt");
             File.WriteAllText(source, "содержимое вложения");
             using (var service = new ServiceStandIn(dir))
@@ -134,8 +147,6 @@ namespace Tests.Client
         [Fact]
         public void BackgroundSynchronizationOfTheHelperBringsInTheLetterAndStops()
         {
-            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
-            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
             using (var service = new ServiceStandIn(dir))
             using (new Tests.Crypto.PersonalStore(me))
             using (var done = new System.Threading.ManualResetEvent(false))
@@ -176,17 +187,10 @@ namespace Tests.Client
         [Fact]
         public void WaitingLetterThatCannotBePostedKeepsItsReasonAndOneAlreadyOnTheServerIsNotPostedAgain()
         {
-            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
-            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
             string source = Path.Combine(dir, "акт.txt");
             File.WriteAllText(source, "содержимое");
-            using (var service = new ServiceStandIn(dir))
-            using (new Tests.Crypto.PersonalStore(me))
+            SignedInWithContact("w", (service, user, to) =>
             {
-                service.Register("c-5", "o", "u-w", "Отправитель", me);
-                service.Register("c-6", "o", "u-w-to", "Получатель", other);
-                IUser user = SignIn(db, service, me);
-                IUser to = (IUser)global::Client.Client.SaveContact(db.Home, "u-w-to", null);
                 string tmp = SettingsHelper.Instance.TmpPath;
                 IOutcoming lost = SaveOffline(db.Home, user, to, me, source, tmp);
                 Directory.Delete(Path.Combine(tmp, lost.id_SenderMessage), true);
@@ -202,23 +206,16 @@ namespace Tests.Client
                 Assert.Contains(lost.id_SenderMessage, notPosted.ErrorSynchronization);
                 var onServer = PostLetterTests.SignIn(service, other).GetMessagesToSynchronize(DateTime.MinValue, 10, 0).Cast<IMessage>();
                 Assert.Equal(new[] { posted.id_SenderMessage }, onServer.Select(m => m.id_SenderMessage).ToArray());
-            }
+            });
         }
 
         [Fact]
         public void LetterPostedOnlineIsKeptWithItsSentFileAndReadByTheRecipient()
         {
-            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
-            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
             string source = Path.Combine(dir, "договор.txt");
             File.WriteAllText(source, "текст договора");
-            using (var service = new ServiceStandIn(dir))
-            using (new Tests.Crypto.PersonalStore(me))
+            SignedInWithContact("on", (service, user, to) =>
             {
-                service.Register("c-8", "o", "u-on", "Отправитель", me);
-                service.Register("c-9", "o", "u-on-to", "Получатель", other);
-                IUser user = SignIn(db, service, me);
-                IUser to = (IUser)global::Client.Client.SaveContact(db.Home, "u-on-to", null);
                 ITransaction t = db.Home.StartTransaction();
                 IOutcoming letter = ((IAddObjectHome)db.Home).AddOutcoming(t);
                 letter.From = user;
@@ -241,7 +238,7 @@ namespace Tests.Client
                 MessageDetails.DecryptMessageFields(got, other);
                 Assert.Equal("Текст письма", got.Body);
                 Assert.Equal("u-on", got.From.id_User);
-            }
+            });
         }
     }
 }

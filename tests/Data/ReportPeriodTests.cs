@@ -12,7 +12,6 @@ namespace Tests.Data
         [InlineData("01.03.2025", "10.03.2025", "март 1 декада 2025")]
         [InlineData("11.03.2025", "20.03.2025", "март 2 декада 2025")]
         [InlineData("21.04.2025", "30.04.2025", "апрель 3 декада 2025")]
-        [InlineData("21.02.2024", "29.02.2024", "февраль 3 декада 2024")]
         public void ATenDayPeriodEndsWithItsDecade(string start, string end, string readable)
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;

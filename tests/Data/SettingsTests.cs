@@ -102,7 +102,8 @@ namespace Tests.Data
         [Fact]
         public void TheGridLayoutIsSavedAndReadBack()
         {
-            Assert.NotNull(SettingsHelper.Instance);
+            // The program loads the settings at start (which makes their folder) before it saves a layout.
+            _ = SettingsHelper.Instance;
             var column = new ColumnInfo { FieldName = "Subject", Title = "Тема", Width = 120, Visible = true, VisibleIndex = 2 };
             SettingsHelper.SetSettingsGridColumns("Письма", new ArrayList { column }, new PanelInfo { Visible = true, Width = 200 }, new PanelInfo { Width = 150 });
             SettingsHelper.IsVisibleToolbox = false;

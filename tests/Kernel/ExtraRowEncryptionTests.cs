@@ -1,8 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
 using NORROTO;
 using NORROTO.Extra;
 using NORROTO.Extra.Description;
@@ -80,6 +84,48 @@ namespace Tests.Kernel
             Assert.Throws<CanNotEncryptToClientException>(() => row.EncryptFieldsAndClearEncrypted(description, new CertificatesToEncryptTo(), toClient, null));
             Assert.Equal(3, row.Fields.Count);
             Assert.Null(row.EncryptedToClient);
+        }
+
+        /// <summary>
+        /// Index chunks saved through the WEB kernel's session (as 013's Connection.SaveExtraIndexChunks does)
+        /// reach the service with their certificate hash and encryption time.
+        /// </summary>
+        [Fact]
+        public void IndexChunksTravelWithCertificateHashAndEncryptionTime()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            string request = null;
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                var server = new Thread(() =>
+                {
+                    HttpListenerContext ctx;
+                    try { ctx = listener.GetContext(); } catch (HttpListenerException) { return; }
+                    using (var r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
+                        request = r.ReadToEnd();
+                    var bytes = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><SaveExtraIndexChunksResponse xmlns=\"http://tempuri.org/\"><SaveExtraIndexChunksResult>true</SaveExtraIndexChunksResult></SaveExtraIndexChunksResponse></soap:Body></soap:Envelope>");
+                    ctx.Response.ContentType = "text/xml; charset=utf-8";
+                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    ctx.Response.Close();
+                }) { IsBackground = true };
+                server.Start();
+                using (var kernel = new NORROTO.WEB.Kernel())
+                {
+                    kernel.service.Url = url + "NORROTO/Service.asmx";
+                    var home = (ITableHome)kernel.GetSession(new byte[] { 1 });
+                    var cset = new IndexChangeSet { id_Index = "i-1", Chunks = new IndexChunks() };
+                    cset.Chunks.Add(new IndexChunk { id_Chunk = "0", RawData = new byte[] { 1 }, id_CertificatesHash = "ab12cd34ef", TimeLastEncryption = new DateTime(2024, 5, 6, 7, 8, 9) });
+                    Assert.True(home.SaveExtraIndexChunks(home.CreateInitiator(), cset));
+                }
+                server.Join(10000);
+            }
+            Assert.Contains("<id_CertificatesHash>ab12cd34ef</id_CertificatesHash>", request);
+            Assert.Contains("<TimeLastEncryption>2024-05-06T07:08:09", request);
         }
     }
 }

@@ -32,8 +32,8 @@ namespace Tests.Service
         {
             string storage = Path.Combine(dir, "storage");
             Directory.CreateDirectory(Path.Combine(storage, "organizations"));
-            File.WriteAllText(Path.Combine(storage, "organizations", "a.json"), "{\"OrgId\":\"org-a\",\"Inn\":\"7700000001\",\"Boxes\":[{\"BoxId\":\"box-a\"}]}");
-            File.WriteAllText(Path.Combine(storage, "organizations", "b.json"), "{\"OrgId\":\"org-b\",\"Inn\":\"7700000002\",\"Boxes\":[{\"BoxId\":\"box-b\"}]}");
+            File.WriteAllText(Path.Combine(storage, "organizations", "a.json"), "{\"Inn\":\"7700000001\",\"Boxes\":[{\"BoxId\":\"box-a\"}]}");
+            File.WriteAllText(Path.Combine(storage, "organizations", "b.json"), "{\"Inn\":\"7700000002\",\"Boxes\":[{\"BoxId\":\"box-b\"}]}");
             string files = Path.Combine(dir, "files");
             Directory.CreateDirectory(files);
             byte[] content = System.Text.Encoding.UTF8.GetBytes("contract text");

@@ -1,10 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using GALRIRIX.BLL;
 using GALRIRIX.Common.UI;
+using GALRIRIX.Common.UI.Grids;
 using Xceed.Grid;
 using Xunit;
 
@@ -134,6 +136,30 @@ namespace Tests.UIBase
             Assert.True(LookUp.ShowSearch(form, null, spec, "", null, ref result, ref nested));
             Assert.Same(spec.People[3], result);
             form.Dispose();
+        }
+
+        /// <summary>The quick search of a grid (021 QuickSearchHelper) marks the rows with the text in a cell and selects the first of them.</summary>
+        [Fact]
+        public void QuickSearchSelectsTheFirstBoundRowThatMatches()
+        {
+            using (Form form = new Form())
+            {
+                GridControl grid = new GridControl();
+                grid.Dock = DockStyle.Fill;
+                grid.FixedHeaderRows.Add(new ColumnManagerRow());
+                form.Controls.Add(grid);
+                grid.DataSource = Specifier().People.Take(4).ToList();
+                form.Show();
+                Application.DoEvents();
+
+                QuickSearchHelper.QuickSearch(grid, "иванов", Color.White, Color.Yellow);
+
+                Assert.Same(grid.DataRows[1], grid.CurrentRow);
+                Assert.Equal(new object[] { grid.DataRows[1] }, new ArrayList(grid.SelectedRows).ToArray());
+                Assert.Equal(Color.Yellow, grid.DataRows[3].BackColor);
+                Assert.Equal(Color.White, grid.DataRows[2].BackColor);
+                form.Close();
+            }
         }
     }
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using GALRIRIX.Common.UI.Base;
+using GALRIRIX.Common.UI.Helpers;
 using NORROTO.UIBase;
 using Xceed.SmartUI;
 using Xceed.SmartUI.Controls.ExplorerTaskPane;
@@ -13,6 +15,17 @@ namespace Tests.UIBase
     [Collection("WinForms")]
     public class PaneHelperTests
     {
+        private class RecordingController : BaseController
+        {
+            public readonly List<string> Done = new List<string>();
+
+            public RecordingController(IView view) : base(view) { }
+
+            public override void DoCommand(string command) { Done.Add(command); }
+
+            public override bool CheckedCommand(string command) { return false; }
+        }
+
         /// <summary>
         /// A task pane group built from a controller's Action[] as the toolbox views build it: a click on a
         /// task reaches the handler with its action; separators, the More toggle, labels and actions
@@ -60,6 +73,33 @@ namespace Tests.UIBase
                 Assert.Equal(new[] { "Edit" }, clicked.ToArray());
                 form.Close();
                 PaneHelper.DisposePane(pane, handler);
+            }
+        }
+
+        /// <summary>A tool bar set up from 021's actions (ToolBarHelper): a click on a tool reaches the view's controller; a separator runs nothing.</summary>
+        [Fact]
+        public void ToolBarClickReachesTheControllerCommand()
+        {
+            BaseView view = new BaseView();
+            RecordingController controller = new RecordingController(view);
+            new BaseState(view);
+            using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+            {
+                SmartToolBar toolBar = new SmartToolBar();
+                form.Controls.Add(toolBar);
+                ToolBarHelper.SetUpToolBar(toolBar, new[]
+                {
+                    new GALRIRIX.Common.UI.Base.Action("Open", "Открыть"),
+                    new GALRIRIX.Common.UI.Base.Action("", "", "", ActionTypes.Empty),
+                    new GALRIRIX.Common.UI.Base.Action("Flag", "Отметить", "", ActionTypes.Checked),
+                }, view, typeof(PaneHelperTests));
+                form.Show();
+                foreach (SmartItem item in toolBar.Items)
+                {
+                    item.DoClick();
+                }
+                Assert.Equal(new[] { "Open", "Flag" }, controller.Done);
+                form.Close();
             }
         }
     }

@@ -326,7 +326,7 @@ namespace NORROTO.NHiber
             {
                 case CompareNumberVariants.Equal:
                     return Expression.Eq(fieldName, value);
-                // Between includes both bounds: value <= field <= value2.
+                // Interval includes both bounds: value <= field <= value2.
                 case CompareNumberVariants.Interval:
 
                     Conjunction cjan = Restrictions.Conjunction();

@@ -13,7 +13,6 @@ using NORROTO.Kernel;
 
 using NORROTO.UIBase;
 using log4net;
-using static Client.Client;
 using IUser = NORROTO.IUser;
 
 namespace Client
@@ -166,7 +165,7 @@ namespace Client
             // the previous one.
             if (em_whoAmI == null)
             {
-                em_whoAmI = GetWhoAmI(m_Home);
+                em_whoAmI = Client.GetWhoAmI(m_Home);
             }
             else                                 // если уже был, то обновляем его свойства
             {
@@ -177,14 +176,14 @@ namespace Client
                 }
                 // The as cast gives null if UpdateContact does not return an IUser, and the next
                 // line would then throw.
-                em_whoAmI = UpdateContact(m_Home, em_whoAmI) as IUser;
+                em_whoAmI = Client.UpdateContact(m_Home, em_whoAmI) as IUser;
 
                 // обновление контрагента сотрудника
                 if (DoStop = ProcessProgressDoStop(CreateStringMessage("обновляем данные абонента")))
                 {
                     return DoStop;
                 }
-                UpdateContact(m_Home, em_whoAmI.Client);
+                Client.UpdateContact(m_Home, em_whoAmI.Client);
 
                 // обновление пользователя сессии
                 em_whoAmI = m_Home.GetUserInSession(em_whoAmI);
@@ -194,7 +193,7 @@ namespace Client
                 {
                     return DoStop;
                 }
-				UpdateSystemFoldersByClientType(m_Home, em_whoAmI);
+				Client.UpdateSystemFoldersByClientType(m_Home, em_whoAmI);
             }
 
             return DoStop;
@@ -207,13 +206,13 @@ namespace Client
 		/// <returns></returns>
 		private bool CheckMessageToIdSenderMessage(NORROTO.IOutcoming letter)
         {
-            IMessageConditions msgCond = connection.CreateMessageConditions();
+            IMessageConditions msgCond = Client.connection.CreateMessageConditions();
             msgCond.id_SenderMessage = letter.id_SenderMessage;
             msgCond.ShowOutcoming = true;
             msgCond.ShowIncoming = false;
             msgCond.position = 0;
 
-            IMessageList messages = connection.GetMessages(msgCond);
+            IMessageList messages = Client.connection.GetMessages(msgCond);
 
             return messages.Count > 0;
         }
@@ -243,24 +242,24 @@ namespace Client
             Attachment.BasePathOnClient = m_TmpFolderPath;
 
             // A null result means the send failed, and exceptionClient then holds the reason.
-            messageDetails = PostPreparateMessage(pathToTemplate, m_Home, m_DBPath);
+            messageDetails = Client.PostPreparateMessage(pathToTemplate, m_Home, m_DBPath);
 
 			if (messageDetails != null)
 			{
-				SavePostOutcoming(m_Home, outcoming, messageDetails, GetPathForAttachments(false));
+				Client.SavePostOutcoming(m_Home, outcoming, messageDetails, GetPathForAttachments(false));
 				// The prepared folder is removed only after the letter is saved, so a failed send
 				// keeps it.
 				Directory.Delete(pathToTemplate, true);
 				return true;
 			}
 
-			if (!String.IsNullOrEmpty(exceptionClient))
+			if (!String.IsNullOrEmpty(Client.exceptionClient))
 			{
-			    ProcessProgressDoStop(CreateErrorMessage(exceptionClient, null));
+			    ProcessProgressDoStop(CreateErrorMessage(Client.exceptionClient, null));
 			}
 			// The error text is stored on the letter even when it is empty, so an earlier error is
 			// cleared.
-			outcoming.ErrorSynchronization = exceptionClient;
+			outcoming.ErrorSynchronization = Client.exceptionClient;
 
 			return false;
 		}
@@ -300,7 +299,7 @@ namespace Client
                     if (PostLetter(outcoming, ref DoStop))
                     {
                         // отображать initial ReplyTo оригинального письма
-                        UpdateReplyTo(m_Home, outcoming.id_ReplyTo, em_whoAmI);
+                        Client.UpdateReplyTo(m_Home, outcoming.id_ReplyTo, em_whoAmI);
                     }
 
                     // Only a stop ends the loop; a letter that fails to send does not.
@@ -337,7 +336,7 @@ namespace Client
 
                 // Cleared before each send so that an error from the previous letter is not
                 // reported again.
-                exceptionClient = null;
+                Client.exceptionClient = null;
                 noErrors = PostLetter(outcoming);
                 t.Commit();
 
@@ -402,9 +401,9 @@ namespace Client
                     // The archive flag and the note are sent before the sync date is set and
                     // committed, so a failure leaves the letter marked as changed for the next
                     // run.
-                    connection.ArchiveMessage(letter.id_Message, letter.isArchived);
+                    Client.connection.ArchiveMessage(letter.id_Message, letter.isArchived);
                     
-                    connection.StoreNoteForMessage(letter.id_Message, letter.Note);
+                    Client.connection.StoreNoteForMessage(letter.id_Message, letter.Note);
                     letter.DateLastSynchNote = DateTime.Now;
                     
                     t.Commit();
@@ -470,7 +469,7 @@ namespace Client
 
                     // The note is stored under the current user's client, so em_whoAmI must
                     // already be loaded.
-                    connection.StoreNoteForClient(em_whoAmI.Client.id_Client, em.id_Client, em.Note);
+                    Client.connection.StoreNoteForClient(em_whoAmI.Client.id_Client, em.id_Client, em.Note);
                     em.DateLastSynchNote = DateTime.Now;
                     
                     t.Commit();
@@ -572,7 +571,7 @@ namespace Client
                 // skip grows by the number of letters actually returned, so each request continues
                 // where the last one ended; countMsgAll is the server's total for the date, not
                 // the size of this portion.
-                IMessageList messages = connection.GetMessagesToSynchronizeCount(dt, sync_portion_size, skip, out countMsgAll);
+                IMessageList messages = Client.connection.GetMessagesToSynchronizeCount(dt, sync_portion_size, skip, out countMsgAll);
 
                 // maxCount keeps the first nonzero total it sees, so later portions and later
                 // passes of the outer loop do not overwrite it.
@@ -667,7 +666,7 @@ namespace Client
             }
 
             // список служебных документов по условиям получения
-            IServiceDocList serviceDocs = connection.GetServiceDocs(GetServiceDocConditions(dt, em_whoAmI.id_User));
+            IServiceDocList serviceDocs = Client.connection.GetServiceDocs(Client.GetServiceDocConditions(dt, em_whoAmI.id_User));
             // A null list counts as zero documents.
             docCount += serviceDocs == null ? 0 : serviceDocs.Count;
             if (ProcessProgressDoStop(CreateInfoCountMessage(docCount, "документ", "документа", "документов")))
@@ -688,7 +687,7 @@ namespace Client
                     break;
                 }
 
-                IServiceDocDetails sdd = connection.GetServiceDocDetails(sd.id_ServiceDoc, em_whoAmI.id_User);
+                IServiceDocDetails sdd = Client.connection.GetServiceDocDetails(sd.id_ServiceDoc, em_whoAmI.id_User);
 
                 DoStop = UpdateDocument(sdd);
                 if (DoStop)
