@@ -99,7 +99,8 @@ namespace Client
                 MiddleName = user.MiddleName,
                 Email = user.Email,
                 isAdministrator = user.isAdministrator,
-                isBlocked = user.isBlocked
+                isBlocked = user.isBlocked,
+                Client = new NORROTO.Kernel.Client { id_Client = user.Client.id_Client }
             };
             return connection.ChangeUserFields(user.id_User != connection.Permissions.id_User, fields);
         }

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Correspondence;
+using NORROTO;
+using Tests.Client;
+using Xunit;
+
+namespace Tests.Forms
+{
+    /// <summary>The user's card (018 FormUser) saved online, against the service stand-in.</summary>
+    [Collection("Home")]
+    public class UserCardTests : IDisposable
+    {
+        readonly Tests.NHiber.HomeDatabase db;
+        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
+        readonly string url = global::Client.Client.ConnectionUrl;
+        readonly string dbPath = SettingsHelper.Instance.DBPath;
+        readonly bool offline = Global.OfflineMode;
+
+        public UserCardTests(Tests.NHiber.HomeDatabase db)
+        {
+            this.db = db;
+        }
+
+        public void Dispose()
+        {
+            global::Client.Client.ConnectionUrl = url;
+            SettingsHelper.Instance.DBPath = dbPath;
+            Global.OfflineMode = offline;
+            Global.certificate = null;
+            CurrentSender.Sender = null;
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void TheCardOfTheUserIsSavedOnTheService()
+        {
+            var cert = Tests.Kernel.TestCertificates.Make(dir, "me");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(cert))
+            using (var boxes = new MessageBoxes())
+            {
+                service.Register("c-1", "o", "u-1", "Иванов", cert);
+                // The sign-in: the certificate is the sign-in window's choice (WPF, not shown under Mono);
+                // SignIn sets CurrentSender.Sender until the facade's Authenticate does it itself.
+                Global.certificate = cert;
+                IUser user = SynchronizationTests.SignIn(db, service, cert);
+                Global.OfflineMode = false;
+
+                Ui.WhenShown<FormUser>(f =>
+                {
+                    f.Find<TextBox>("txtEmail").Text = "petrov@example.org";
+                    f.Find<Button>("btnOK").PerformClick();
+                });
+                // As the main window's "my details" opens it for a user who is no administrator (ToolbarView.cs:1440).
+                using (FormUser form = new FormUser())
+                {
+                    form.DataLoad(db.Home.GetUserInSession(user));
+                    form.ReadOnly = Global.OfflineMode;
+                    form.IsMyInfo = true;
+                    form.ShowDialog();
+                }
+
+                Assert.Empty(boxes.Texts);
+                var stored = PostLetterTests.SignIn(service, cert).GetUserDetails("u-1");
+                Assert.Equal("petrov@example.org", stored.Email);
+            }
+        }
+    }
+
+    /// <summary>Answers the message boxes the program shows (Mono's MessageBoxForm) and keeps their texts.</summary>
+    sealed class MessageBoxes : IDisposable
+    {
+        static readonly FieldInfo text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
+            .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        readonly Timer timer = new Timer { Interval = 50 };
+        public readonly List<string> Texts = new List<string>();
+
+        public MessageBoxes()
+        {
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && text.DeclaringType.IsInstanceOfType(f)).ToArray())
+                {
+                    Texts.Add((string)text.GetValue(f));
+                    f.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
