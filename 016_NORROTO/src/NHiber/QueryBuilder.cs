@@ -288,8 +288,8 @@ namespace NORROTO.NHiber
             string value = valueStr.Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]");
 
             value = string.Format("{0}{1}{2}", 
-                compare == CompareStringVariants.EndWith ? string.Empty : "%", value,
-                compare == CompareStringVariants.StartWith ? string.Empty : "%");
+                compare == CompareStringVariants.StartWith ? string.Empty : "%", value,
+                compare == CompareStringVariants.EndWith ? string.Empty : "%");
 
             return new LikeExpression(fieldName, value);
         }
