@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -78,6 +79,103 @@ namespace Tests.MainWindow
             Assert.Equal("9999", portSeenByTest);
             Assert.Equal("3128", settings.ProxyPort);
             Assert.Equal("proxy.local", settings.ProxyServer);
+        }
+    }
+
+    /// <summary>
+    /// The dialog as the start-up and the menu open it (Correspondence.Views.ToolbarView.OpenSettingsConnect), over the local
+    /// database's settings.
+    /// </summary>
+    [Collection("Home")]
+    public class SettingsConnectOpenedTests : IDisposable
+    {
+        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
+        readonly string url = global::Client.Client.ConnectionUrl;
+        readonly string stored = SettingsHelper.Instance.UrlNORROTOService;
+
+        public SettingsConnectOpenedTests(Tests.NHiber.HomeDatabase db)
+        {
+        }
+
+        public void Dispose()
+        {
+            global::Client.Client.ConnectionUrl = url;
+            SettingsHelper.Instance.UrlNORROTOService = stored;
+            SettingsHelper.Instance.Save();
+            Global.certificate = null;
+            System.IO.Directory.Delete(dir, true);
+        }
+
+        static void Click(Control form, string name)
+        {
+            Tests.Forms.Ui.Find<Button>(form, name).PerformClick();
+        }
+
+        [Fact]
+        public void OkRefusesAnAddressThatIsNoHttpUrlAndKeepsTheDialogOpen()
+        {
+            string webService = string.Empty;
+            X509Certificate2 certificate = null;
+            bool openAfterRefusal = false;
+            using (var boxes = new Tests.Forms.MessageBoxes())
+            {
+                Tests.Forms.Ui.WhenShown<FormSettingsConnect>(f =>
+                {
+                    foreach (string typed in new[] { "", "127.0.0.1/NORROTO/Service.asmx", "ftp://127.0.0.1/NORROTO" })
+                    {
+                        Tests.Forms.Ui.Find<TextBox>(f, "tbService").Text = typed;
+                        Click(f, "bOk");
+                        openAfterRefusal = f.Visible && f.DialogResult == DialogResult.None;
+                    }
+                    Tests.Forms.Ui.Find<TextBox>(f, "tbService").Text = "https://service.example/NORROTO/Service.asmx";
+                    Click(f, "bOk");
+                });
+                Correspondence.Views.ToolbarView.OpenSettingsConnect(ref webService, ref certificate, IntPtr.Zero);
+                Assert.Equal(3, boxes.Texts.Count(t => t.Contains("http://")));
+            }
+            Assert.True(openAfterRefusal);
+            Assert.Equal("https://service.example/NORROTO/Service.asmx", webService);
+            Assert.Equal(webService, SettingsHelper.Instance.UrlNORROTOService);
+        }
+
+        [Fact]
+        public void CheckTestsTheTypedAddressAndAlwaysReports()
+        {
+            var cert = Tests.Kernel.TestCertificates.Make(dir, "me");
+            global::Client.Client.ConnectionUrl = "http://127.0.0.1:1/NORROTO/Service.asmx";
+            using (var service = new Tests.Client.ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(cert))
+            using (var boxes = new Tests.Forms.MessageBoxes())
+            {
+                service.Register("c-1", "o", "u-1", "Иванов", cert);
+                foreach (X509Certificate2 chosen in new[] { null, cert })
+                {
+                    string webService = global::Client.Client.ConnectionUrl;
+                    X509Certificate2 certificate = chosen;
+                    Tests.Forms.Ui.WhenShown<FormSettingsConnect>(f =>
+                    {
+                        Tests.Forms.Ui.Find<TextBox>(f, "tbService").Text = service.Url;
+                        Click(f, "bTest");
+                        Click(f, "bCancel");
+                    });
+                    Correspondence.Views.ToolbarView.OpenSettingsConnect(ref webService, ref certificate, IntPtr.Zero);
+                }
+                Assert.Equal(new[] { "Не выбран сертификат для авторизации", "Соединение установлено." }, boxes.Texts.ToArray());
+            }
+            Assert.Equal("http://127.0.0.1:1/NORROTO/Service.asmx", global::Client.Client.ConnectionUrl);
+        }
+
+        [Fact]
+        public void AboutShowsTheProgramAndItsVersion()
+        {
+            string shown = null;
+            Tests.Forms.Ui.WhenShown<About>(f =>
+            {
+                shown = Tests.Forms.Ui.Find<Label>(f, "lblProduct").Text + " " + Tests.Forms.Ui.Find<Label>(f, "lblVersion").Text;
+                Click(f, "bOk");
+            });
+            About.ShowModal(null);
+            Assert.Equal(Application.ProductName + " Версия " + Application.ProductVersion, shown);
         }
     }
 }

@@ -8,7 +8,7 @@ using NORROTO;
 namespace Correspondence
 {
 	/// <summary>
-	/// Настройка соединения с КриптоВеб сервисом: адрес сервиса, сертификат, автоматическая
+	/// Настройка соединения с сервисом: адрес сервиса, сертификат, автоматическая
 	/// аутентификация, режим "offline" и прокси-сервер.
 	/// </summary>
 	public class FormSettingsConnect : Form
@@ -41,6 +41,12 @@ namespace Correspondence
 		private Button bTest;
 		private Button bOk;
 		private Button bCancel;
+		private Label lblService;
+		private GroupBox gbProxy;
+		private Label lblServer;
+		private Label lblPort;
+		private Label lblLogin;
+		private Label lblPassword;
 
 		public FormSettingsConnect()
 		{
@@ -127,6 +133,11 @@ namespace Correspondence
 				_oldProxy = old;
 			}
 
+			if (!CheckService())
+				return;
+			// Проверяется введённый адрес; адрес клиента остаётся прежним до сохранения настроек.
+			string url = Client.Client.ConnectionUrl;
+			Client.Client.ConnectionUrl = tbService.Text.Trim();
 			bool offline = false;
 			Cursor = Cursors.WaitCursor;
 			try
@@ -135,10 +146,30 @@ namespace Correspondence
 			}
 			finally
 			{
+				Client.Client.ConnectionUrl = url;
 				Cursor = Cursors.Default;
 			}
 			if (isTestAuthenticate)
 				MessageBox.Show(this, "Соединение установлено.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// Адрес сервиса должен быть полным адресом http или https; иначе сообщение, и окно остаётся открытым.
+		/// </summary>
+		private bool CheckService()
+		{
+			Uri uri;
+			if (Uri.TryCreate(tbService.Text.Trim(), UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+				return true;
+			MessageBox.Show(this, "Укажите полный адрес сервиса, начинающийся с http:// или https://.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			tbService.Focus();
+			return false;
+		}
+
+		private void bOk_Click(object sender, EventArgs e)
+		{
+			if (!CheckService())
+				DialogResult = DialogResult.None;
 		}
 
 		private ProxyValues _oldProxy;
@@ -172,87 +203,191 @@ namespace Correspondence
 			}
 		}
 
+		#region Windows Form Designer generated code
+
 		private void InitializeComponent()
 		{
+			lblService = new Label();
 			tbService = new TextBox();
 			cbWithCertificate = new CheckBox();
 			lblCertificate = new Label();
 			cbAutoAuthenticate = new CheckBox();
 			cbOffline = new CheckBox();
+			gbProxy = new GroupBox();
 			cbProxyUse = new CheckBox();
+			lblServer = new Label();
 			tbProxyServer = new TextBox();
+			lblPort = new Label();
 			tbProxyPort = new TextBox();
 			cbProxyAutorization = new CheckBox();
+			lblLogin = new Label();
 			tbProxyLogin = new TextBox();
+			lblPassword = new Label();
 			tbProxyPassword = new TextBox();
 			bTest = new Button();
 			bOk = new Button();
 			bCancel = new Button();
-			GroupBox gbProxy = new GroupBox();
-
+			gbProxy.SuspendLayout();
 			SuspendLayout();
-			Label lblService = new Label();
-			lblService.Text = "Адрес КриптоВеб сервиса:";
-			lblService.SetBounds(12, 12, 400, 16);
-			tbService.SetBounds(12, 30, 400, 20);
+
+			lblService.Location = new Point(12, 12);
+			lblService.Name = "lblService";
+			lblService.Size = new Size(400, 16);
+			lblService.TabIndex = 0;
+			lblService.Text = "Адрес сервиса:";
+
+			tbService.Location = new Point(12, 30);
+			tbService.Name = "tbService";
+			tbService.Size = new Size(400, 20);
+			tbService.TabIndex = 1;
+
+			cbWithCertificate.Location = new Point(12, 56);
+			cbWithCertificate.Name = "cbWithCertificate";
+			cbWithCertificate.Size = new Size(400, 20);
+			cbWithCertificate.TabIndex = 2;
 			cbWithCertificate.Text = "Соединение с сертификатом";
-			cbWithCertificate.SetBounds(12, 56, 400, 20);
-			lblCertificate.SetBounds(30, 78, 382, 16);
+
+			lblCertificate.Location = new Point(30, 78);
+			lblCertificate.Name = "lblCertificate";
+			lblCertificate.Size = new Size(382, 16);
+			lblCertificate.TabIndex = 3;
+
+			cbAutoAuthenticate.Location = new Point(12, 98);
+			cbAutoAuthenticate.Name = "cbAutoAuthenticate";
+			cbAutoAuthenticate.Size = new Size(400, 20);
+			cbAutoAuthenticate.TabIndex = 4;
 			cbAutoAuthenticate.Text = "Входить автоматически";
-			cbAutoAuthenticate.SetBounds(12, 98, 400, 20);
+
+			cbOffline.Location = new Point(12, 120);
+			cbOffline.Name = "cbOffline";
+			cbOffline.Size = new Size(400, 20);
+			cbOffline.TabIndex = 5;
 			cbOffline.Text = "Режим \"offline\"";
-			cbOffline.SetBounds(12, 120, 400, 20);
 
+			gbProxy.Controls.Add(cbProxyUse);
+			gbProxy.Controls.Add(lblServer);
+			gbProxy.Controls.Add(tbProxyServer);
+			gbProxy.Controls.Add(lblPort);
+			gbProxy.Controls.Add(tbProxyPort);
+			gbProxy.Controls.Add(cbProxyAutorization);
+			gbProxy.Controls.Add(lblLogin);
+			gbProxy.Controls.Add(tbProxyLogin);
+			gbProxy.Controls.Add(lblPassword);
+			gbProxy.Controls.Add(tbProxyPassword);
+			gbProxy.Location = new Point(12, 146);
+			gbProxy.Name = "gbProxy";
+			gbProxy.Size = new Size(400, 160);
+			gbProxy.TabIndex = 6;
+			gbProxy.TabStop = false;
 			gbProxy.Text = "Прокси-сервер";
-			gbProxy.SetBounds(12, 146, 400, 160);
+
+			cbProxyUse.Location = new Point(10, 20);
+			cbProxyUse.Name = "cbProxyUse";
+			cbProxyUse.Size = new Size(380, 20);
+			cbProxyUse.TabIndex = 0;
 			cbProxyUse.Text = "Использовать прокси-сервер";
-			cbProxyUse.SetBounds(10, 20, 380, 20);
 			cbProxyUse.CheckedChanged += delegate { EnableProxy(); };
-			Label lblServer = new Label();
+
+			lblServer.Location = new Point(10, 46);
+			lblServer.Name = "lblServer";
+			lblServer.Size = new Size(60, 16);
+			lblServer.TabIndex = 1;
 			lblServer.Text = "Адрес:";
-			lblServer.SetBounds(10, 46, 60, 16);
-			tbProxyServer.SetBounds(70, 44, 200, 20);
-			Label lblPort = new Label();
+
+			tbProxyServer.Location = new Point(70, 44);
+			tbProxyServer.Name = "tbProxyServer";
+			tbProxyServer.Size = new Size(200, 20);
+			tbProxyServer.TabIndex = 2;
+
+			lblPort.Location = new Point(280, 46);
+			lblPort.Name = "lblPort";
+			lblPort.Size = new Size(40, 16);
+			lblPort.TabIndex = 3;
 			lblPort.Text = "Порт:";
-			lblPort.SetBounds(280, 46, 40, 16);
-			tbProxyPort.SetBounds(320, 44, 70, 20);
+
+			tbProxyPort.Location = new Point(320, 44);
+			tbProxyPort.Name = "tbProxyPort";
+			tbProxyPort.Size = new Size(70, 20);
+			tbProxyPort.TabIndex = 4;
+
+			cbProxyAutorization.Location = new Point(10, 72);
+			cbProxyAutorization.Name = "cbProxyAutorization";
+			cbProxyAutorization.Size = new Size(380, 20);
+			cbProxyAutorization.TabIndex = 5;
 			cbProxyAutorization.Text = "Авторизация на прокси-сервере";
-			cbProxyAutorization.SetBounds(10, 72, 380, 20);
 			cbProxyAutorization.CheckedChanged += delegate { EnableProxy(); };
-			Label lblLogin = new Label();
+
+			lblLogin.Location = new Point(10, 100);
+			lblLogin.Name = "lblLogin";
+			lblLogin.Size = new Size(60, 16);
+			lblLogin.TabIndex = 6;
 			lblLogin.Text = "Логин:";
-			lblLogin.SetBounds(10, 100, 60, 16);
-			tbProxyLogin.SetBounds(70, 98, 200, 20);
-			Label lblPassword = new Label();
+
+			tbProxyLogin.Location = new Point(70, 98);
+			tbProxyLogin.Name = "tbProxyLogin";
+			tbProxyLogin.Size = new Size(200, 20);
+			tbProxyLogin.TabIndex = 7;
+
+			lblPassword.Location = new Point(10, 126);
+			lblPassword.Name = "lblPassword";
+			lblPassword.Size = new Size(60, 16);
+			lblPassword.TabIndex = 8;
 			lblPassword.Text = "Пароль:";
-			lblPassword.SetBounds(10, 126, 60, 16);
-			tbProxyPassword.SetBounds(70, 124, 200, 20);
+
+			tbProxyPassword.Location = new Point(70, 124);
+			tbProxyPassword.Name = "tbProxyPassword";
+			tbProxyPassword.Size = new Size(200, 20);
+			tbProxyPassword.TabIndex = 9;
 			tbProxyPassword.UseSystemPasswordChar = true;
-			gbProxy.Controls.AddRange(new Control[] { cbProxyUse, lblServer, tbProxyServer, lblPort, tbProxyPort,
-				cbProxyAutorization, lblLogin, tbProxyLogin, lblPassword, tbProxyPassword });
 
+			bTest.Location = new Point(12, 318);
+			bTest.Name = "bTest";
+			bTest.Size = new Size(100, 24);
+			bTest.TabIndex = 7;
 			bTest.Text = "Проверить";
-			bTest.SetBounds(12, 318, 100, 24);
 			bTest.Click += new EventHandler(bTest_Click);
-			bOk.Text = "OK";
-			bOk.DialogResult = DialogResult.OK;
-			bOk.SetBounds(232, 318, 86, 24);
-			bCancel.Text = "Отмена";
-			bCancel.DialogResult = DialogResult.Cancel;
-			bCancel.SetBounds(326, 318, 86, 24);
 
-			Controls.AddRange(new Control[] { lblService, tbService, cbWithCertificate, lblCertificate, cbAutoAuthenticate,
-				cbOffline, gbProxy, bTest, bOk, bCancel });
+			bOk.DialogResult = DialogResult.OK;
+			bOk.Location = new Point(232, 318);
+			bOk.Name = "bOk";
+			bOk.Size = new Size(86, 24);
+			bOk.TabIndex = 8;
+			bOk.Text = "OK";
+			bOk.Click += new EventHandler(bOk_Click);
+
+			bCancel.DialogResult = DialogResult.Cancel;
+			bCancel.Location = new Point(326, 318);
+			bCancel.Name = "bCancel";
+			bCancel.Size = new Size(86, 24);
+			bCancel.TabIndex = 9;
+			bCancel.Text = "Отмена";
+
 			AcceptButton = bOk;
 			CancelButton = bCancel;
 			ClientSize = new Size(424, 354);
+			Controls.Add(lblService);
+			Controls.Add(tbService);
+			Controls.Add(cbWithCertificate);
+			Controls.Add(lblCertificate);
+			Controls.Add(cbAutoAuthenticate);
+			Controls.Add(cbOffline);
+			Controls.Add(gbProxy);
+			Controls.Add(bTest);
+			Controls.Add(bOk);
+			Controls.Add(bCancel);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;
+			Name = "FormSettingsConnect";
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
 			Text = "Настройка соединения";
+			gbProxy.ResumeLayout(false);
+			gbProxy.PerformLayout();
 			ResumeLayout(false);
+			PerformLayout();
 		}
+
+		#endregion
 	}
 }

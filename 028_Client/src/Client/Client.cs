@@ -53,19 +53,17 @@ namespace Client
         public static bool AuthenticateOnline(X509Certificate2 certificate, IWin32Window owner, ref bool offlineMode)
         {
             exceptionClient = string.Empty;
-            if (certificate == null)
-            {
-                exceptionClient = "Не выбран сертификат для авторизации";
-                return false;
-            }
             try
             {
-                if (connection.Authenticate(certificate))
+                if (certificate == null)
+                    exceptionClient = "Не выбран сертификат для авторизации";
+                else if (connection.Authenticate(certificate))
                 {
                     offlineMode = false;
                     return true;
                 }
-                exceptionClient = "Не удалось авторизоваться на сервере с сертификатом " + certificate.Subject;
+                else
+                    exceptionClient = "Не удалось авторизоваться на сервере с сертификатом " + certificate.Subject;
             }
             catch (Exception ex)
             {
