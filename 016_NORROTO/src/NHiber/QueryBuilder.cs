@@ -105,7 +105,7 @@ namespace NORROTO.NHiber
         /// sub-filters.
         /// </summary>
         private static void BuildSubFilterCriteria(DetachedCriteria criteria, SubNhFilterItem subFilter,
-            string rootPropertyName)
+            string rootPropertyName, string parentAlias = null)
         {
             string key = string.Empty;
 
@@ -149,7 +149,8 @@ namespace NORROTO.NHiber
             {
                 // A left outer join keeps root rows that have no associated row. The inner
                 // restriction still decides whether they match.
-                subCriteria = criteria.CreateCriteria(propertyName, key.ToLower(), JoinType.LeftOuterJoin);
+                // A nested association is joined from its parent's alias (NHibernate joins no dotted path).
+                subCriteria = criteria.CreateCriteria(parentAlias == null ? propertyName : parentAlias + "." + parts[0], key.ToLower(), JoinType.LeftOuterJoin);
             }
 
             // The restriction is added to the outer criteria but names the joined alias, so it is
@@ -167,7 +168,7 @@ namespace NORROTO.NHiber
             if (fieldFilter is SubFilterItem)
             {
                 SubNhFilterItem subFilter = (SubNhFilterItem)fieldFilter;
-                BuildSubFilterCriteria(criteria, subFilter, rootPropertyName);
+                BuildSubFilterCriteria(criteria, subFilter, rootPropertyName, tableName.ToLower());
             }
             else
             {

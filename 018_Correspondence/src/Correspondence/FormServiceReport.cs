@@ -69,10 +69,17 @@ namespace Correspondence
 			IUser user =
 				(IUser)NORROTO.NHiber.Home.Instance.GetUserInSession(
 					CurrentSender.Sender);
+			// The report variants are the contracts of the user's client with the services, which the
+			// service keeps: online they are brought into the local base (with the services and their
+			// receiving groups) before the local list is read.
+			IEconomicMember client = (user as IClientList).Client;
+			if (!Global.OfflineMode && Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
+				Client.Converter.ConvertAndSaveActiveServiceBox(NORROTO.NHiber.Home.Instance, client,
+					Client.Client.connection.GetContractsForClient(client.id_Client), this);
 			// The first argument is the id of the client the current sender belongs to; the second
 			// is the client whose service boxes are wanted.
 			return ServiceContractFO.GetServiceContractsForServiceBoxClient(
-				(user as IClientList).Client.id_Client
+				client.id_Client
 				, clientId);
 		}
 

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Correspondence;
+using NORROTO;
+using Tests.Client;
+using Xunit;
+
+namespace Tests.Forms
+{
+    /// <summary>A report to a supervisory body (018 FormServiceReport, "Новый отчет"), posted to the service stand-in.</summary>
+    [Collection("Home")]
+    public class ServiceReportTests : IDisposable
+    {
+        readonly Tests.NHiber.HomeDatabase db;
+        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
+        readonly string url = global::Client.Client.ConnectionUrl;
+        readonly string dbPath = SettingsHelper.Instance.DBPath;
+        readonly bool offline = Global.OfflineMode;
+
+        public ServiceReportTests(Tests.NHiber.HomeDatabase db)
+        {
+            this.db = db;
+        }
+
+        public void Dispose()
+        {
+            global::Client.Client.ConnectionUrl = url;
+            SettingsHelper.Instance.DBPath = dbPath;
+            Global.OfflineMode = offline;
+            Global.certificate = null;
+            CurrentSender.Sender = null;
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void TheReportOfTheContractedFormIsPostedToTheReceivingGroupOfTheSupervisoryBody()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var inspector = Tests.Kernel.TestCertificates.Make(dir, "inspector");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            using (var boxes = new MessageBoxes())
+            {
+                service.Register("c-org", "o", "u-org", "Ромашка", me);
+                service.Register("c-sa", "a", "u-sa", "Инспекция", inspector);
+                // The supervisory body's side, as its own program does it: its report service, the group
+                // receiving the reports, and the organisation's contract with the service.
+                var sa = PostLetterTests.SignIn(service, inspector);
+                var box = new NORROTO.Kernel.ServiceDetails { id_Client = "c-sa", Name = "Баланс", FormName = "ф. 0710001" };
+                Assert.True(sa.AddService(box));
+                var group = new NORROTO.Kernel.Group { Name = "Приём отчётов", id_ServiceBoxIn = box.id_Service, Client = new NORROTO.Kernel.Client { id_Client = "c-sa" } };
+                Assert.True(sa.AddUserGroup(group));
+                Assert.True(sa.SetUserGroups("c-sa", "u-sa", new[] { group.id_Group }));
+                Assert.True(sa.SetContractsForClient("c-org", "u-sa", new NORROTO.Kernel.ServiceContractList { new NORROTO.Kernel.ServiceContract(box.id_Service) }, null));
+
+                // The sign-in: the certificate is the sign-in window's choice (WPF, not shown under Mono);
+                // SignIn sets CurrentSender.Sender until the facade's Authenticate does it itself.
+                Global.certificate = me;
+                SynchronizationTests.SignIn(db, service, me);
+                Global.OfflineMode = false;
+                // The supervisory body as the contact lookup brings it from the service.
+                IEconomicMember body = global::Client.Converter.ConvertAndSaveEconomicMember(db.Home, global::Client.Client.connection.GetClientDetails("c-sa"), null);
+
+                string offered = null;
+                Ui.WhenShown<FormServiceReport>(f =>
+                {
+                    f.lookupToSubject.SelectedObject = body;
+                    ComboBox forms = f.Find<ComboBox>("cbServiceReport");
+                    offered = string.Join(",", forms.Items.Cast<string>());
+                    forms.SelectedIndex = 0;
+                    f.Find<TextBox>("txtContent").Text = "Баланс за год";
+                    f.Find<Button>("btnOk").PerformClick();
+                });
+                // As the main window's "Новый отчет" opens it (ReportController.DoAdd).
+                using (FormServiceReport form = new FormServiceReport())
+                {
+                    Assert.Equal(DialogResult.OK, form.ShowDialog());
+                    Assert.True(((IOutcoming)form.letter).IsPosted);
+                }
+                Assert.Equal("Баланс", offered);
+                Assert.Empty(boxes.Texts);
+
+                // The report on the service, from the organisation to the body's receiving group, under the service.
+                // That the inspector then lists it needs the stand-in to route a group to its members
+                // (GetRecipientsToPostTo gives no groups' users, a message's visibility reads no groups).
+                var sender = PostLetterTests.SignIn(service, me);
+                var posted = sender.GetMessageDetails(sender.GetMessagesToSynchronize(DateTime.MinValue, 10, 0).Cast<NORROTO.Kernel.IMessage>().Single().id_Message);
+                Assert.Equal(new object[] { "Баланс", box.id_Service, group.id_Group }, new object[] { posted.Subject, posted.id_ServiceBox, posted.To.Groups.Single().id_Group });
+            }
+        }
+    }
+}
