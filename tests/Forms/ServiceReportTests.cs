@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Correspondence;
@@ -11,27 +10,10 @@ namespace Tests.Forms
 {
     /// <summary>A report to a supervisory body (018 FormServiceReport, "Новый отчет"), posted to the service stand-in.</summary>
     [Collection("Home")]
-    public class ServiceReportTests : IDisposable
+    public class ServiceReportTests : SignedInFormTests
     {
-        readonly Tests.NHiber.HomeDatabase db;
-        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
-        readonly string url = global::Client.Client.ConnectionUrl;
-        readonly string dbPath = SettingsHelper.Instance.DBPath;
-        readonly bool offline = Global.OfflineMode;
-
-        public ServiceReportTests(Tests.NHiber.HomeDatabase db)
+        public ServiceReportTests(Tests.NHiber.HomeDatabase db) : base(db)
         {
-            this.db = db;
-        }
-
-        public void Dispose()
-        {
-            global::Client.Client.ConnectionUrl = url;
-            SettingsHelper.Instance.DBPath = dbPath;
-            Global.OfflineMode = offline;
-            Global.certificate = null;
-            CurrentSender.Sender = null;
-            try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
         [Fact]
@@ -55,11 +37,7 @@ namespace Tests.Forms
                 Assert.True(sa.SetUserGroups("c-sa", "u-sa", new[] { group.id_Group }));
                 Assert.True(sa.SetContractsForClient("c-org", "u-sa", new NORROTO.Kernel.ServiceContractList { new NORROTO.Kernel.ServiceContract(box.id_Service) }, null));
 
-                // The sign-in: the certificate is the sign-in window's choice (WPF, not shown under Mono);
-                // SignIn sets CurrentSender.Sender until the facade's Authenticate does it itself.
-                Global.certificate = me;
-                SynchronizationTests.SignIn(db, service, me);
-                Global.OfflineMode = false;
+                SignIn(service, me);
                 // The supervisory body as the contact lookup brings it from the service.
                 IEconomicMember body = global::Client.Converter.ConvertAndSaveEconomicMember(db.Home, global::Client.Client.connection.GetClientDetails("c-sa"), null);
 

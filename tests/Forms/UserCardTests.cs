@@ -11,17 +11,19 @@ using Xunit;
 
 namespace Tests.Forms
 {
-    /// <summary>The user's card (018 FormUser) saved online, against the service stand-in.</summary>
-    [Collection("Home")]
-    public class UserCardTests : IDisposable
+    /// <summary>
+    /// A form used online, by a user signed in to the service stand-in as the program signs in; what the
+    /// tests change in the program's statics is put back.
+    /// </summary>
+    public abstract class SignedInFormTests : IDisposable
     {
-        readonly Tests.NHiber.HomeDatabase db;
-        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
+        protected readonly Tests.NHiber.HomeDatabase db;
+        protected readonly string dir = Tests.Kernel.TestCertificates.TempDir();
         readonly string url = global::Client.Client.ConnectionUrl;
         readonly string dbPath = SettingsHelper.Instance.DBPath;
         readonly bool offline = Global.OfflineMode;
 
-        public UserCardTests(Tests.NHiber.HomeDatabase db)
+        protected SignedInFormTests(Tests.NHiber.HomeDatabase db)
         {
             this.db = db;
         }
@@ -36,6 +38,27 @@ namespace Tests.Forms
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
+        /// <summary>
+        /// The sign-in: the certificate is the sign-in window's choice (WPF, not shown under Mono);
+        /// SynchronizationTests.SignIn sets CurrentSender.Sender until the facade's Authenticate does it itself.
+        /// </summary>
+        internal IUser SignIn(ServiceStandIn service, System.Security.Cryptography.X509Certificates.X509Certificate2 cert)
+        {
+            Global.certificate = cert;
+            IUser user = SynchronizationTests.SignIn(db, service, cert);
+            Global.OfflineMode = false;
+            return user;
+        }
+    }
+
+    /// <summary>The user's card (018 FormUser) saved online, against the service stand-in.</summary>
+    [Collection("Home")]
+    public class UserCardTests : SignedInFormTests
+    {
+        public UserCardTests(Tests.NHiber.HomeDatabase db) : base(db)
+        {
+        }
+
         [Fact]
         public void TheCardOfTheUserIsSavedOnTheService()
         {
@@ -45,11 +68,7 @@ namespace Tests.Forms
             using (var boxes = new MessageBoxes())
             {
                 service.Register("c-1", "o", "u-1", "Иванов", cert);
-                // The sign-in: the certificate is the sign-in window's choice (WPF, not shown under Mono);
-                // SignIn sets CurrentSender.Sender until the facade's Authenticate does it itself.
-                Global.certificate = cert;
-                IUser user = SynchronizationTests.SignIn(db, service, cert);
-                Global.OfflineMode = false;
+                IUser user = SignIn(service, cert);
 
                 Ui.WhenShown<FormUser>(f =>
                 {
