@@ -11,7 +11,7 @@ using WEB.Client.API;
 
 namespace NORROTO.ServiceStandIn
 {
-    public class Operations
+    public partial class Operations
     {
         /// <summary>A token issued by Authenticate: whose it is and when it was issued.</summary>
         public class Token

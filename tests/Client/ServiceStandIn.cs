@@ -36,12 +36,15 @@ namespace Tests.Client
             return Process.Start(psi);
         }
 
-        /// <summary>Registers a user of a client with the certificate (the stand-in's own command).</summary>
-        public void Register(string id_Client, string clientType, string id_User, string name, X509Certificate2 cert)
+        /// <summary>
+        /// Registers a user of a client with the certificate (the stand-in's own command): the name's words are
+        /// the last, first and middle names; an administrator when marked.
+        /// </summary>
+        public void Register(string id_Client, string clientType, string id_User, string name, X509Certificate2 cert, bool administrator = false)
         {
             var cer = Path.Combine(Folder, id_User + ".cer");
             File.WriteAllBytes(cer, cert.RawData);
-            using (var p = Start("register \"" + Path.Combine(Folder, "storage") + "\" " + id_Client + " " + clientType + " " + id_User + " \"" + name + "\" \"" + cer + "\"", false))
+            using (var p = Start("register \"" + Path.Combine(Folder, "storage") + "\" " + id_Client + " " + clientType + " " + id_User + " \"" + name + "\" \"" + cer + "\"" + (administrator ? " admin" : ""), false))
             {
                 p.WaitForExit();
                 if (p.ExitCode != 0) throw new InvalidOperationException("register failed");

@@ -367,7 +367,7 @@ namespace GALRIRIX.Client.UI
                 Alert.Warning(this, "Укажите наименование филиала");
                 return;
             }
-            IRussianAddress address = lbFilials.SelectedIndex < 0 ? new NORROTO.NHiber.RussianAddress() : (IRussianAddress)listFilials[lbFilials.SelectedIndex];
+            IRussianAddress address = lbFilials.SelectedIndex < 0 ? new NORROTO.NHiber.RussianAddress { addressType = NORROTO.NHiber.RussianAddress.address_type_Filial } : (IRussianAddress)listFilials[lbFilials.SelectedIndex];
             address.Filial = txtFilial.Text;
             addressFilial.DataSave(address);
             if (saveAddressFilial != null)

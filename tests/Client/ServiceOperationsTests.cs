@@ -1,0 +1,186 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Correspondence;
+using NORROTO;
+using Tests.Forms;
+using Xunit;
+using IUser = NORROTO.IUser;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// The service stand-in's address book, contragent card, service boxes, contracts, user groups and letters,
+    /// reached through the program's forms and facade.
+    /// </summary>
+    [Collection("Home")]
+    public class ServiceOperationsTests : IDisposable
+    {
+        readonly Tests.NHiber.HomeDatabase db;
+        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
+        readonly string url = global::Client.Client.ConnectionUrl;
+        readonly string dbPath = SettingsHelper.Instance.DBPath;
+
+        public ServiceOperationsTests(Tests.NHiber.HomeDatabase db)
+        {
+            this.db = db;
+        }
+
+        public void Dispose()
+        {
+            global::Client.Client.ConnectionUrl = url;
+            SettingsHelper.Instance.DBPath = dbPath;
+            CurrentSender.Sender = null;
+            Global.certificate = null;
+            try { System.IO.Directory.Delete(dir, true); } catch (System.IO.IOException) { }
+        }
+
+        static void Click(Control link)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
+        }
+
+        static void LinkClick(LinkLabel link)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
+        /// <summary>The next message box (a confirmation) is answered Yes.</summary>
+        static void AnswerYes()
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name.Contains("MessageBox"));
+                if (box == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                box.DialogResult = DialogResult.Yes;
+            };
+            timer.Start();
+        }
+
+        /// <summary>Signs in as the program does at start, with the certificate chosen in its settings.</summary>
+        IUser SignIn(ServiceStandIn service, System.Security.Cryptography.X509Certificates.X509Certificate2 cert)
+        {
+            IUser user = SynchronizationTests.SignIn(db, service, cert);
+            SettingsHelper.Instance.Certificate = cert.ToString();
+            return user;
+        }
+
+        [Fact]
+        public void TheAddressBooksAddMakesTheContragentACorrespondentAndTheCardDeletesABranchAddress()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-book", "o", "u-book", "Иванов Иван Иванович", me, true);
+                service.Register("c-found", "o", "u-found", "Петров Пётр", other);
+                IUser user = SignIn(service, me);
+                Assert.Equal("Иванов", user.LastName);
+                Assert.Equal("Иван", user.FirstName);
+                Assert.Equal("Иванович", user.MiddleName);
+                Assert.True(user.isAdministrator);
+
+                NORROTO.Kernel.IGroupList groups;
+                NORROTO.Kernel.IUserList users;
+                int count;
+                global::Client.Client.connection.GetCorrespondentsCount(out groups, out users, "Петров", 0, 10, out count);
+                Assert.Equal(0, count);
+
+                // the contact lookup's search on the service (ContactSearchSpecifier.SearchRemote), then what
+                // ContactController.PickNewClient does with the contragent chosen
+                int found = 0;
+                var hit = global::Client.Client.GetClients("Петров", "", "", 0, 10, ref found).Single();
+                IEconomicMember contragent = global::Client.Converter.ConvertCorespondendToEconomicMember(global::Client.Client.connection.GetClientDetails(hit.id_Client), true);
+                Assert.True(global::Client.Client.connection.AddClientToAddressBook(contragent.id_Client));
+                global::Client.Client.connection.GetCorrespondentsCount(out groups, out users, "Петров", 0, 10, out count);
+                Assert.Equal(1, count);
+                Assert.Equal("u-found", users.Single().id_User);
+
+                // the own card: a branch address is saved on the service, then deleted
+                using (FormClient form = new FormClient())
+                {
+                    form.DataLoad(user.Client);
+                    form.Show();
+                    form.Find<TextBox>("txtFilial").Text = "Склад";
+                    LinkClick(form.Find<LinkLabel>("lnkSaveFilial"));
+                    ListBox filials = form.Find<ListBox>("lbFilials");
+                    Assert.Equal(1, filials.Items.Count);
+                    Assert.Single(global::Client.Client.connection.GetClientDetails("c-book").Addresses);
+
+                    filials.SelectedIndex = 0;
+                    AnswerYes();
+                    LinkClick(form.Find<LinkLabel>("lnkDeleteFilial"));
+                    Assert.Equal(0, filials.Items.Count);
+                    Assert.Empty(global::Client.Client.connection.GetClientDetails("c-book").Addresses);
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void TheOperatorsCardAddsAServiceBoxItsFormChangesItAndAContractIsSetForIt()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "operator");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-op", "s", "u-op", "Сидоров Сидор", me, true);
+                IUser user = SignIn(service, me);
+                using (FormClient form = new FormClient())
+                {
+                    form.DataLoad(user.Client);
+                    form.Show();
+                    Ui.WhenShown<FormServiceBox>(f =>
+                    {
+                        f.Find<TextBox>("txtName").Text = "Отчетность";
+                        f.Find<TextBox>("txtDescription").Text = "Квартальная";
+                        f.Find<Button>("btnOK").PerformClick();
+                    });
+                    Click(form.Find<LinkLabel>("lnkAddServiceBox"));
+                    var listed = global::Client.Client.GetServiceBox("c-op", null).Single();
+                    Assert.Equal("Отчетность", listed.Name);
+                    IServiceBox box = db.Home.FindDuplicateServiceBox(listed.id_Service);
+                    Assert.Equal("Квартальная", box.Description);
+
+                    using (FormServiceBox edit = new FormServiceBox())
+                    {
+                        edit.certificate = Global.certificate;
+                        edit.DataLoad(box);
+                        edit.Show();
+                        edit.Find<TextBox>("txtName").Text = "Отчетность за год";
+                        edit.Find<Button>("btnOK").PerformClick();
+                        edit.Close();
+                    }
+                    Assert.Equal("Отчетность за год", global::Client.Client.connection.GetServiceDetails(listed.id_Service).Name);
+
+                    // the contracts' dialog lists the box; switched off, the contract is set on the service
+                    Ui.WhenShown<FormActiveServiceContracts>(f =>
+                    {
+                        TreeView tree = f.Find<TreeView>("tree");
+                        tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text.StartsWith("Отчетность за год"));
+                        Ui.WhenShown<FormServiceContract>(c =>
+                        {
+                            Click(c.Find<CheckBox>("cbIsActive")); // off: finishes today
+                            c.Find<TextBox>("txtDateStart").Text = GALRIRIX.Common.StringUtil.FormatDate(DateTime.Today.AddDays(-1));
+                            c.Find<Button>("btnOk").PerformClick();
+                        });
+                        f.Find<Button>("btnEdit").PerformClick();
+                        f.Find<Button>("btnOk").PerformClick();
+                    });
+                    Click(form.Find<LinkLabel>("lnkEditContracts"));
+                    var contract = global::Client.Client.connection.GetContractsForClient("c-op").Single();
+                    Assert.Equal(listed.id_Service, contract.id_Service);
+                    Assert.True(contract.isBlocked);
+                    Assert.Equal(DateTime.Today.AddDays(-1), contract.DateStart);
+                    form.Close();
+                }
+            }
+        }
+    }
+}
