@@ -182,5 +182,39 @@ namespace Tests.Client
                 }
             }
         }
+
+        [Fact]
+        public void TheAdministratorsNewGroupTakesItsMemberOnTheServiceAndIsDeletedThere()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "admin");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-grp", "o", "u-grp", "Кузнецов Павел", me, true);
+                IUser user = SignIn(service, me);
+                var connection = global::Client.Client.connection;
+
+                // what FormUserGroup's OK does for a new group with the user in it (the form is a WPF host,
+                // which Mono can't load)
+                GALRIRIX.BLL.ITransaction t = db.Home.StartTransaction();
+                IGroup group = NORROTO.NHiber.Home.Instance.AddGroup(t);
+                group.Client = db.Home.GetContactInSession(user.Client);
+                group.GroupName = "Бухгалтерия";
+                Assert.True(global::Client.Client.SaveInServerUserGroup(group, true));
+                Assert.True(connection.SetGroupUsers("c-grp", group.id_Group, new[] { "u-grp" }));
+                t.Commit();
+                Assert.Equal(new[] { group.id_Group }, connection.GetUserDetails("u-grp").id_Groups);
+
+                // what the card's Удалить does (FormClient.ButtonDeleteUserGroup_Click): the card of this session
+                // doesn't list a group added after its client was loaded
+                Assert.True(connection.DeleteUserGroup("c-grp", group.id_Group));
+                Assert.False(connection.DeleteUserGroup("c-grp", group.id_Group));
+                NORROTO.Kernel.IGroupConditions ofClient = connection.CreateGroupConditions();
+                ofClient.id_Client = "c-grp";
+                Assert.Empty(connection.GetGroups(ofClient).Cast<NORROTO.Kernel.IGroup>());
+                Assert.Empty(connection.GetUserDetails("u-grp").id_Groups);
+                Assert.Equal(me.RawData, connection.GetAllUserCertificates("c-grp", "u-grp").Cast<NORROTO.Kernel.ICertificateDetails>().Single(c => c.isActive).RawData);
+            }
+        }
     }
 }
