@@ -34,6 +34,8 @@ namespace Tests.Client
             CurrentSender.Sender = null;
             Global.certificate = null;
             try { System.IO.Directory.Delete(dir, true); } catch (System.IO.IOException) { }
+            foreach (string org in new[] { "svcops-a.json", "svcops-b.json" })
+                System.IO.File.Delete(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Diadoc", new Uri(Diadoc.Api.DiadocConnectionAuthInfo.DiadocUrl).Host, "organizations", org));
         }
 
         static void Click(Control link)
@@ -214,6 +216,56 @@ namespace Tests.Client
                 Assert.Empty(connection.GetGroups(ofClient).Cast<NORROTO.Kernel.IGroup>());
                 Assert.Empty(connection.GetUserDetails("u-grp").id_Groups);
                 Assert.Equal(me.RawData, connection.GetAllUserCertificates("c-grp", "u-grp").Cast<NORROTO.Kernel.ICertificateDetails>().Single(c => c.isActive).RawData);
+            }
+        }
+
+        [Fact]
+        public void TheInvoiceLetterPostedToDiadocLeavesItsDiadocIdsOnTheService()
+        {
+            var me = Tests.Kernel.TestCertificates.Make(dir, "me");
+            var other = Tests.Kernel.TestCertificates.Make(dir, "other");
+            string source = System.IO.Path.Combine(dir, "счет.txt");
+            System.IO.File.WriteAllText(source, "счет-фактура");
+            // the Diadoc stand-in's organizations, where it keeps them for the program's Diadoc URL
+            string organizations = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Diadoc", new Uri(Diadoc.Api.DiadocConnectionAuthInfo.DiadocUrl).Host, "organizations");
+            System.IO.Directory.CreateDirectory(organizations);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(organizations, "svcops-a.json"), "{\"OrgId\":\"org-a\",\"Inn\":\"7700000011\",\"Boxes\":[{\"BoxId\":\"box-a\"}]}");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(organizations, "svcops-b.json"), "{\"OrgId\":\"org-b\",\"Inn\":\"7700000012\",\"Boxes\":[{\"BoxId\":\"box-b\"}]}");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-dd", "o", "u-dd", "Отправитель", me);
+                service.Register("c-dd-to", "o", "u-dd-to", "Получатель", other);
+                IUser user = SignIn(service, me);
+                IUser to = (IUser)global::Client.Client.SaveContact(db.Home, "u-dd-to", null);
+                GALRIRIX.BLL.ITransaction t = db.Home.StartTransaction();
+                user.Client.StartEdit(t);
+                user.Client.INN = "7700000011";
+                to.Client.StartEdit(t);
+                to.Client.INN = "7700000012";
+                t.Commit();
+                string error = null;
+                global::Client.Client.TryToGetDiadocClientInfo(db.Home, user, me.RawData, user.Client, ref error);
+                global::Client.Client.TryToGetDiadocClientInfo(db.Home, user, me.RawData, to.Client, ref error);
+                Assert.Null(error);
+
+                t = db.Home.StartTransaction();
+                IOutcoming letter = ((IAddObjectHome)db.Home).AddOutcoming(t);
+                letter.From = user;
+                letter.Subject = "Счет-фактура";
+                letter.Content = "Текст письма";
+                letter.AddRecipient(to, db.Home);
+                IAttachment att = letter.AddAttachment(db.Home);
+                att.Name = "счет";
+                att.FileName = source;
+                Assert.True(global::Client.Client.PostOutcomingToDiadoc(letter, db.Folder, System.IO.Path.Combine(dir, "out"), me), global::Client.Client.exceptionClient);
+                t.Commit();
+
+                // the recipient reads the letter with its Diadoc message and attachment
+                var got = (WEB.Client.API.MessageDetails)PostLetterTests.SignIn(service, other).GetMessageDetails(letter.id_Message);
+                Assert.Equal(letter.id_Diadoc, got.id_Diadoc);
+                Assert.Equal(letter.Attachments.Single().id_Diadoc, got.Attachments.Single().id_Diadoc);
+                Assert.NotNull(got.id_Diadoc);
             }
         }
     }
