@@ -155,7 +155,8 @@ namespace NORROTO.ServiceStandIn
         static bool IsRecipient(UserDetails user, Message m)
         {
             return m.To != null && ((m.To.Users != null && m.To.Users.Any(r => r.id_User == user.id_User))
-                || (m.To.Clients != null && user.Client != null && m.To.Clients.Any(c => c.id_Client == user.Client.id_Client)));
+                || (m.To.Clients != null && user.Client != null && m.To.Clients.Any(c => c.id_Client == user.Client.id_Client))
+                || (m.To.Groups != null && user.id_Groups != null && m.To.Groups.Any(g => user.id_Groups.Contains(g.id_Group))));
         }
 
         MessageDetails Visible(UserDetails user, string id_Message)

@@ -60,11 +60,8 @@ namespace Tests.Forms
                 Assert.Equal("Баланс", offered);
                 Assert.Empty(boxes.Texts);
 
-                // The report on the service, from the organisation to the body's receiving group, under the service.
-                // That the inspector then lists it needs the stand-in to route a group to its members
-                // (GetRecipientsToPostTo gives no groups' users, a message's visibility reads no groups).
-                var sender = PostLetterTests.SignIn(service, me);
-                var posted = sender.GetMessageDetails(sender.GetMessagesToSynchronize(DateTime.MinValue, 10, 0).Cast<NORROTO.Kernel.IMessage>().Single().id_Message);
+                // The report as the body's inspector receives it: from the organisation to the receiving group, under the service.
+                var posted = sa.GetMessageDetails(sa.GetMessagesToSynchronize(DateTime.MinValue, 10, 0).Cast<NORROTO.Kernel.IMessage>().Single().id_Message);
                 Assert.Equal(new object[] { "Баланс", box.id_Service, group.id_Group }, new object[] { posted.Subject, posted.id_ServiceBox, posted.To.Groups.Single().id_Group });
             }
         }
