@@ -21,7 +21,7 @@ namespace Tests.MainWindow
     /// section), in its own application domain, over a test database. Each call drives one page's
     /// controller and reports what the page then shows.
     /// </summary>
-    public class MainWindowRunner : MarshalByRefObject
+    public class MainWindowRunner : MarshalByRefObject, IWindowRunner
     {
         private HomeDatabase db;
         private IHome home;
@@ -34,9 +34,14 @@ namespace Tests.MainWindow
             home = db.Home;
             me = HomeTests.AddUser(home, "me");
             IUser sender = HomeTests.AddUser(home, "sender");
-            CurrentSender.Sender = me;
-            // Archiving offline: the change stays local until the next synchronization.
-            Global.OfflineMode = true;
+            // Signed in offline (the service out of reach) with the certificate the database holds for
+            // me: archiving stays local until the next synchronization.
+            var certificate = Tests.Kernel.TestCertificates.Make(db.Folder, "me");
+            global::Client.Converter.ConvertAndSaveCertificate(home, certificate, me, false, null);
+            global::Client.Client.ConnectionUrl = "http://127.0.0.1:1/NORROTO/Service.asmx";
+            IUser signedIn;
+            if (!global::Client.Client.Authenticate(home, certificate, null, out signedIn, out Global.OfflineMode))
+                throw new InvalidOperationException(global::Client.Client.exceptionClient);
             ITransaction t = home.StartTransaction();
             foreach (string name in new[] { "Ромашка", "Василёк", "Астра" })
             {
@@ -362,31 +367,46 @@ namespace Tests.MainWindow
         }
     }
 
+    /// <summary>What a runner does in its domain: the start, with its trace, and the stop.</summary>
+    public interface IWindowRunner
+    {
+        string Start();
+        void Stop();
+    }
+
     /// <summary>The runner's application domain, with the program's uiprocess section in its configuration.</summary>
-    public sealed class MainWindowDomain : IDisposable
+    public class MainWindowDomain<TRunner> : IDisposable where TRunner : MarshalByRefObject, IWindowRunner
     {
         private readonly string dir;
         private readonly AppDomain domain;
-        public readonly MainWindowRunner Runner;
+        public readonly TRunner Runner;
         public readonly string Started;
 
         public MainWindowDomain()
         {
             dir = Path.Combine(Path.GetTempPath(), "mainwin-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            string bin = Path.GetDirectoryName(typeof(MainWindowRunner).Assembly.Location);
+            string bin = Path.GetDirectoryName(typeof(TRunner).Assembly.Location);
             string program = File.ReadAllText(Directory.GetFiles(bin, "NORROTO.*.config").First(f => !f.Contains("Crypto")));
             string section = Regex.Match(program, "<section name=\"uiprocess\"[^>]*/>").Value;
             string uiprocess = Regex.Match(program, "<uiprocess>.*?</uiprocess>", RegexOptions.Singleline).Value;
             string config = Path.Combine(dir, "app.config");
-            string own = File.ReadAllText(typeof(MainWindowRunner).Assembly.Location + ".config");
+            string own = File.ReadAllText(typeof(TRunner).Assembly.Location + ".config");
             File.WriteAllText(config, own.Replace("<configuration>", "<configuration><configSections>" + section + "</configSections>" + uiprocess));
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = bin;
             setup.ConfigurationFile = config;
             domain = AppDomain.CreateDomain("mainwindow", null, setup);
-            Runner = (MainWindowRunner)domain.CreateInstanceAndUnwrap(typeof(MainWindowRunner).Assembly.FullName, typeof(MainWindowRunner).FullName);
+            // The uiprocess section is read before the sign-in reads the web client's settings: Mono's
+            // settings provider then turns the domain's configuration to the test runner's own .exe.config.
+            domain.DoCallBack(ReadUIProcessSection);
+            Runner = (TRunner)domain.CreateInstanceAndUnwrap(typeof(TRunner).Assembly.FullName, typeof(TRunner).FullName);
             Started = Runner.Start();
+        }
+
+        private static void ReadUIProcessSection()
+        {
+            GALRIRIX.UIProcess.Config.MetadataUIConfigReader.Instance.GetStartTaskName();
         }
 
         public void Dispose()
@@ -401,6 +421,10 @@ namespace Tests.MainWindow
                 Directory.Delete(dir, true);
             }
         }
+    }
+
+    public sealed class MainWindowDomain : MainWindowDomain<MainWindowRunner>
+    {
     }
 
     [Collection("WinForms")]

@@ -30,7 +30,7 @@ namespace Correspondence
         /// Read once when the type is first used; this needs the main window to already exist and
         /// be a WinForms Form, otherwise the cast or the Icon access fails.
         /// </summary>
-        private static Icon mainIcon = ((Form) Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle)).Icon;
+        private static Icon mainIcon = ((Form) NORROTOBaseController.MainForm).Icon;
         /// <summary>
         /// Delay in milliseconds before an automatic search runs.
         /// </summary>
@@ -465,7 +465,7 @@ namespace Correspondence
         {
             bool isGroupSearch = this.searchColumn == "isUserGroup";
             System.Collections.IList list = new System.Collections.ArrayList();
-            Form owner = (Form) Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+            Form owner = (Form) NORROTOBaseController.MainForm;
             if (this.isShowClient && Client.Client.AuthenticateOnline(Global.certificate, owner, ref Global.OfflineMode))
             {
                 list = this.SearchRemote(isGroupSearch, PortionSize, Position, ref Count);

@@ -19,7 +19,8 @@ namespace Client
 
         /// <summary>
         /// Signs in with the certificate and brings the user into the local database. When the service
-        /// can't be reached, the user whose certificate the database holds works offline.
+        /// can't be reached, the user whose certificate the database holds works offline. The signed-in
+        /// user becomes the current sender.
         /// </summary>
         public static bool Authenticate(IHome home, X509Certificate2 certificate, IWin32Window owner, out IUser user, out bool offlineMode)
         {
@@ -30,12 +31,14 @@ namespace Client
                 user = Converter.ConvertAndSaveUser(home, connection.GetUserDetails(connection.Permissions.id_User), owner);
                 if (user != null)
                     Converter.ConvertAndSaveCertificate(home, certificate, user, false, owner);
-                return user != null;
             }
-            if (!offlineMode)
-                return false;
-            ICertificate local = home.FindDuplicateCertificate(certificate);
-            user = local == null ? null : local.User;
+            else if (offlineMode)
+            {
+                ICertificate local = home.FindDuplicateCertificate(certificate);
+                user = local == null ? null : local.User;
+            }
+            if (user != null)
+                CurrentSender.Sender = user;
             return user != null;
         }
 

@@ -335,8 +335,8 @@ namespace NORROTO
 				handlerToInformAboutSynchronization();
 
 			// These run on the timer's thread-pool thread, so Windows Forms handlers must marshal
-			// to the UI thread themselves.
-			foreach (AfterSynchronization ats in handlersAfterSynchronization)
+			// to the UI thread themselves. A handler may remove itself, so a copy is walked.
+			foreach (AfterSynchronization ats in new List<AfterSynchronization>(handlersAfterSynchronization))
 				ats();
 		}
 

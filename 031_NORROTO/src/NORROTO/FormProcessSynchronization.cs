@@ -220,6 +220,7 @@ namespace NORROTO
             // requested.
             btnStopSynchronization.Enabled = (helper.ProcessRunning && (!helper.StopProcess));
             helper.RemoveProcessProgressHandler(ProcessProgressHandler);
+            helper.RemoveHandlerAfterSynchronization(AfterSynchronizationHandler);
         }
 
         #region Windows Form Designer implementation

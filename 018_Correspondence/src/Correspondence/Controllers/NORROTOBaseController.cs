@@ -108,9 +108,10 @@ namespace Correspondence.Controllers
 		{
             get
             {
-                // Resolves to null when the process has no main window handle or the handle is not
-                // a managed control, so callers must check for null.
-                return Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                // Where the process gives no main window handle (under Mono it is always 0), the main
+                // window is the main task's form; a handle that is not a managed control gives null.
+                IntPtr handle = Process.GetCurrentProcess().MainWindowHandle;
+                return handle == IntPtr.Zero ? GALRIRIX.UIProcess.Tasks.TaskNavigator.AppContext.MainForm : Control.FromHandle(handle);
             }
 		}
 

@@ -1413,6 +1413,13 @@ namespace Correspondence.Views
 
         public void RefreshAll()
         {
+            if( InvokeRequired )
+            {
+                // After a synchronization the call arrives from the synchronization thread; the
+                // list, the folders and the sections are refreshed on the view's thread.
+                Invoke( new MethodInvoker( RefreshAll ) );
+                return;
+            }
             RefreshState();
             RefreshFolders();
             UpdateSections();
