@@ -56,7 +56,10 @@ namespace Tests.MainWindow
             return "! " + e.GetType().Name + " " + e.StackTrace.Split('\n')[0];
         }
 
-        /// <summary>The start; its trace ends with the exception of a failing step.</summary>
+        /// <summary>
+        /// The start: the main window's page, the current sender, and the synchronisation log's first line
+        /// (its user); a failing step ends the trace with its exception.
+        /// </summary>
         public string Start()
         {
             // The user's settings folder, with the database the user chose: a copy of the shipped one.
@@ -260,13 +263,13 @@ namespace Tests.MainWindow
         }
 
         [Fact]
-        public void TheSignedInUserIsTheSenderAndTheSynchronizationRunsAsThem()
+        public void TheSignedInUserIsTheSenderAndTheStartGoesOnToTheSynchronization()
         {
             Assert.Equal("ContactPage|u-me|Пользователь -", start.Started);
         }
 
         [Fact]
-        public void TheMainWindowOwnsTheConnectionSettingsAndTheContactLookup()
+        public void TheMainWindowOpensTheConnectionSettingsAndTheContactLookup()
         {
             Assert.Equal("Настройка соединения;|Выбор получателя;", start.Runner.MainWindowDialogs());
         }
