@@ -50,7 +50,6 @@ namespace Tests.Client
             IUser user;
             bool offline;
             Assert.True(global::Client.Client.Authenticate(db.Home, cert, null, out user, out offline), global::Client.Client.exceptionClient);
-            CurrentSender.Sender = user;
             SettingsHelper.Instance.DBPath = db.Folder;
             return user;
         }
