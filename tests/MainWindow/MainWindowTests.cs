@@ -21,7 +21,7 @@ namespace Tests.MainWindow
     /// section), in its own application domain, over a test database. Each call drives one page's
     /// controller and reports what the page then shows.
     /// </summary>
-    public class MainWindowRunner : MarshalByRefObject
+    public partial class MainWindowRunner : MarshalByRefObject
     {
         private HomeDatabase db;
         private IHome home;

@@ -13,5 +13,11 @@ namespace NORROTO.Mock
 		{ set; get; }
 		public Image Image
 		{ set; get; }
+
+		/// <summary>The text of the row: both lines.</summary>
+		public override string ToString()
+		{
+			return (LineFirst + " " + LineSecond).Trim();
+		}
 	}
 }

@@ -27,10 +27,10 @@ namespace Correspondence
         private IEconomicMember client;
         private IGroupBase parentObject;
         /// <summary>
-        /// Read once when the type is first used; this needs the main window to already exist and
-        /// be a WinForms Form, otherwise the cast or the Icon access fails.
+        /// Read once when the type is first used, from the main window; null (the default icon)
+        /// where the process has no main window handle (Mono).
         /// </summary>
-        private static Icon mainIcon = ((Form) Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle)).Icon;
+        private static Icon mainIcon = ((Form) Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle))?.Icon;
         /// <summary>
         /// Delay in milliseconds before an automatic search runs.
         /// </summary>

@@ -2,6 +2,7 @@ using NORROTO;
 using System;
 using System.Drawing;
 using System.Collections;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GALRIRIX.Commons;
@@ -151,7 +152,7 @@ namespace Correspondence
 
 		}
 		/// <summary>
-		/// Rebuilds the column list and the combo items from _gridInfo. Only columns marked
+		/// Rebuilds the column list (in the order of VisibleIndex) and the combo items from _gridInfo. Only columns marked
 		/// isShowInToolGrid appear. Other columns are never touched by fillConfig, so they keep
 		/// their current settings.
 		/// </summary>
@@ -163,7 +164,7 @@ namespace Correspondence
 			_arrayCombo.Add("");
 			list.Items.Clear();
 			Xceed.SmartUI.Controls.CheckedListBox.CheckedListBoxItem item = null;
-			foreach (ColumnInfo cfg in _gridInfo.Columns)
+			foreach (ColumnInfo cfg in _gridInfo.Columns.Cast<ColumnInfo>().OrderBy(c => c.VisibleIndex))
 			{
 				if (cfg.isShowInToolGrid)
 				{
@@ -174,9 +175,11 @@ namespace Correspondence
 					_arrayCombo.Add(cfg);
 				}
 			}
-			// Only comboBoxG1 is filled directly. The other combos get their items through
+			// Only comboBoxG1 and comboBoxS1 are filled directly (the first sort level keeps the
+			// list's sort order without a grouping). The other combos get their items through
 			// CorrectComboBox when the level above changes.
 			this.comboBoxG1.Items.AddRange(_arrayCombo.ToArray());
+			this.comboBoxS1.Items.AddRange(_arrayCombo.ToArray());
 			ColumnInfo cgg;
 
 			if (_gridInfo.GroupedColumns.Count > 0)

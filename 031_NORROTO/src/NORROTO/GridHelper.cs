@@ -1,6 +1,7 @@
 namespace NORROTO
 {
     using System.Collections;
+    using System.Linq;
     using Xceed.Grid;
 
     /// <summary>
@@ -19,8 +20,9 @@ namespace NORROTO
         }
 
         /// <summary>
-        /// The grid gets one column per ColumnInfo, in the given order, bound by field name to the
-        /// items of list. Columns the items have beyond those stay hidden.
+        /// The grid gets one column per ColumnInfo, in the order of their VisibleIndex, bound by
+        /// field name to the items of list, grouped by the grouped columns. Columns the items have
+        /// beyond those stay hidden.
         /// </summary>
         public static void SetUpGrid(GridControl grid, GridInfo gridInfo, IList list)
         {
@@ -38,8 +40,12 @@ namespace NORROTO
                 column.Visible = gridInfo.GetColumnByName(column.FieldName) != null;
             }
 
+            grid.GroupTemplates.Clear();
+            foreach (ColumnInfo ci in gridInfo.GroupedColumns)
+                grid.GroupTemplates.Add(new Group(ci.FieldName));
+
             int index = 0;
-            foreach (ColumnInfo ci in gridInfo.Columns)
+            foreach (ColumnInfo ci in gridInfo.Columns.Cast<ColumnInfo>().OrderBy(c => c.VisibleIndex))
             {
                 Column column = grid.Columns[ci.FieldName];
                 column.Title = ci.Title;
@@ -51,11 +57,8 @@ namespace NORROTO
                     column.FormatSpecifier = ci.FormatSpecifier;
                 if (ci.Width > 0)
                     column.Width = ci.Width;
-                if (ci.SortDirection != string.Empty)
-                {
-                    column.SortIndex = ci.SortIndex;
-                    column.SortDirection = ci.IsSortedAscending() ? SortDirection.Ascending : SortDirection.Descending;
-                }
+                column.SortIndex = ci.SortIndex;
+                column.SortDirection = ci.SortDirection == string.Empty ? SortDirection.None : ci.IsSortedAscending() ? SortDirection.Ascending : SortDirection.Descending;
             }
         }
 

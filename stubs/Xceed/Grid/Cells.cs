@@ -153,13 +153,22 @@ namespace Xceed.Grid
 			return Convert.ToString(value, CultureInfo.CurrentCulture);
 		}
 
+		private ICellViewer CellViewer
+		{
+			get { return this.ParentColumn != null ? this.ParentColumn.CellViewer : null; }
+		}
+
 		public int GetFittedWidth()
 		{
+			if (this.CellViewer != null)
+				return this.CellViewer.GetFittedWidth(this);
 			return TextRenderer.MeasureText(GetTextToPaint(), this.Font).Width + 6;
 		}
 
 		public int GetFittedHeight()
 		{
+			if (this.CellViewer != null)
+				return this.CellViewer.GetFittedHeight(this, m_row != null ? m_row.AutoHeightMode : AutoHeightMode.None);
 			int width = this.ParentColumn != null ? Math.Max(1, this.ParentColumn.Width - 4) : 100;
 			TextFormatFlags flags = TextFormatFlags.WordBreak;
 			return TextRenderer.MeasureText(GetTextToPaint(), this.Font, new Size(width, int.MaxValue), flags).Height + 5;
@@ -167,6 +176,11 @@ namespace Xceed.Grid
 
 		protected override void PaintForeground(GridPaintEventArgs e)
 		{
+			if (this.CellViewer != null && this.CellViewer.PaintCellValue(e, this))
+			{
+				PaintGridLines(e);
+				return;
+			}
 			Rectangle r = Rectangle.Inflate(e.ClientRectangle, -2, 0);
 			TextFormatFlags flags = TextFormatFlags.NoPrefix;
 			GridControl grid = this.GridControl;

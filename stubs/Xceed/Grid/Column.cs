@@ -1,5 +1,5 @@
 // Stand-in for Xceed Grid for .NET (commercial library, not served by any registry):
-// a grid column (field, title, width, order, sorting, alignment).
+// a grid column (field, title, width, order, sorting, alignment, cell viewer).
 using System;
 using System.ComponentModel;
 
@@ -23,6 +23,7 @@ namespace Xceed.Grid
 		private HorizontalAlignment m_horizontalAlignment = HorizontalAlignment.None;
 		private string m_formatSpecifier = string.Empty;
 		private object m_tag;
+		private ICellViewer m_cellViewer;
 
 		public event EventHandler WidthChanged;
 		public event EventHandler VisibleChanged;
@@ -193,6 +194,13 @@ namespace Xceed.Grid
 		{
 			get { return m_formatSpecifier; }
 			set { m_formatSpecifier = value; Invalidate(); }
+		}
+
+		/// <summary>Paints the column's cells and gives their fitted size in place of the cell's text (null: the text).</summary>
+		public ICellViewer CellViewer
+		{
+			get { return m_cellViewer; }
+			set { m_cellViewer = value; Changed(); }
 		}
 
 		public object Tag

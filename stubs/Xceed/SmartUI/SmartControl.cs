@@ -112,7 +112,7 @@ namespace Xceed.SmartUI
 			return item.Measure(g);
 		}
 
-		/// <summary>Places the items in a row from the left; items that fit their height fill the bar.</summary>
+		/// <summary>Places the items in a row from the left, within the bar's height; items that fit their height fill the bar.</summary>
 		internal virtual void LayoutItems(Graphics g)
 		{
 			Margins m = m_items.Margins;
@@ -126,7 +126,7 @@ namespace Xceed.SmartUI
 					continue;
 				}
 				Size size = MeasureItem(item, g);
-				int h = item.FitHeightToLayout || height == 0 ? Math.Max(height, size.Height) : size.Height;
+				int h = height == 0 ? size.Height : item.FitHeightToLayout ? height : Math.Min(height, size.Height);
 				int y = m.Top + Math.Max(0, (height - h) / 2);
 				item.SetBounds(new Rectangle(x, y, size.Width, h));
 				x += size.Width + m_items.InnerMargins.Left + m_items.InnerMargins.Right;
@@ -172,7 +172,9 @@ namespace Xceed.SmartUI
 			System.Drawing.Drawing2D.GraphicsState state = g.Save();
 			try
 			{
+				// The item paints in its own coordinates: its top left corner is (0, 0).
 				g.SetClip(item.m_bounds, System.Drawing.Drawing2D.CombineMode.Intersect);
+				g.TranslateTransform(item.m_bounds.X, item.m_bounds.Y);
 				item.Render(g, new SmartPaint(g, this, item));
 			}
 			finally

@@ -46,7 +46,7 @@ namespace Xceed.SmartUI
 			get { return m_graphics; }
 		}
 
-		/// <summary>Where the item is painted, in the coordinates of its control.</summary>
+		/// <summary>Where the item is painted, in its own coordinates (the graphics start at its top left corner).</summary>
 		public Rectangle Bounds
 		{
 			get { return m_bounds; }
@@ -499,7 +499,7 @@ namespace Xceed.SmartUI
 
 		internal void Render(Graphics graphics, SmartPaint smartPaint)
 		{
-			SmartItemPaintEventArgs e = new SmartItemPaintEventArgs(graphics, m_bounds, this, smartPaint);
+			SmartItemPaintEventArgs e = new SmartItemPaintEventArgs(graphics, new Rectangle(Point.Empty, m_bounds.Size), this, smartPaint);
 			PaintBackground(e);
 			PaintForeground(e);
 			if (Paint != null)

@@ -63,6 +63,26 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
 				y += 8;
 			}
 			this.AutoScrollMinSize = new Size(0, y - AutoScrollPosition.Y);
+			// A control put on the pane over a task (a group's tool bar) is hidden while no shown
+			// task holds it (its group collapsed); the task's painting shows it again.
+			foreach (Control control in this.Controls)
+			{
+				if (control.Visible && !OverShownTask(control.Bounds))
+					control.Visible = false;
+			}
+		}
+
+		private bool OverShownTask(Rectangle bounds)
+		{
+			foreach (SmartItem item in this.Items)
+			{
+				foreach (SmartItem task in item.Items)
+				{
+					if (item.Visible && task.Visible && !task.m_bounds.IsEmpty && task.m_bounds.IntersectsWith(bounds))
+						return true;
+				}
+			}
+			return false;
 		}
 
 		internal override SmartItem ItemAt(Point p)
@@ -161,12 +181,17 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
 			get { return false; }
 		}
 
+		private Rectangle LocalTitleBounds
+		{
+			get { return new Rectangle(TitleBounds.X - m_bounds.X, TitleBounds.Y - m_bounds.Y, TitleBounds.Width, TitleBounds.Height); }
+		}
+
 		protected override void PaintBackground(SmartItemPaintEventArgs e)
 		{
 			Rectangle b = e.Bounds;
 			e.Graphics.FillRectangle(SystemBrushes.Window, b);
 			e.Graphics.DrawRectangle(SystemPens.ControlDark, b.X, b.Y, Math.Max(0, b.Width - 1), Math.Max(0, b.Height - 1));
-			Rectangle t = this.TitleBounds;
+			Rectangle t = LocalTitleBounds;
 			using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(
 				new Rectangle(t.X, t.Y, Math.Max(1, t.Width), Math.Max(1, t.Height)), SystemColors.Window, SystemColors.InactiveCaption, 0f))
 				e.Graphics.FillRectangle(brush, t);
@@ -174,7 +199,7 @@ namespace Xceed.SmartUI.Controls.ExplorerTaskPane
 
 		protected override void PaintForeground(SmartItemPaintEventArgs e)
 		{
-			Rectangle t = this.TitleBounds;
+			Rectangle t = LocalTitleBounds;
 			int x = t.X + 4;
 			if (this.Image != null)
 			{

@@ -279,6 +279,13 @@ namespace Correspondence.Views
 			items = list;
 
 			GridHelper.SetUpGrid(grid, state.GridInfo, new TypedListWrapper(list, RowType));
+			// Столбцы GridObject (две строки текста и картинка) рисует MyCellViewer.
+			foreach (Column column in grid.Columns)
+			{
+				System.Reflection.PropertyInfo property = RowType.GetProperty(column.FieldName);
+				if (property != null && property.PropertyType == typeof(NORROTO.Mock.GridObject) && column.CellViewer == null)
+					column.CellViewer = new MyCellViewer();
+			}
 			pager.ItemsCount = count;
 			pager.RefreshPages();
 			// Строки, выделенные до обновления и оставшиеся в списке, остаются выделенными.

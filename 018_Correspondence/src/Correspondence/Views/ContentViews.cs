@@ -17,6 +17,12 @@ namespace Correspondence.Views
 	/// </summary>
 	public abstract class LetterListContentView : BaseContentView
 	{
+		protected LetterListContentView()
+		{
+			// Строки писем высотой по ячейкам MyCellViewer (две строки текста).
+			Grid.DataRowTemplate.AutoHeightMode = Xceed.Grid.AutoHeightMode.Always;
+		}
+
 		/// <summary>Системная папка, вложенные папки которой показаны на верхнем уровне (null - папки без родителя).</summary>
 		protected virtual string RootGroupType
 		{

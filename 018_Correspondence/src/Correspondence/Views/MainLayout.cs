@@ -28,6 +28,12 @@ namespace Correspondence.Views
 			InitializeComponent();
 		}
 
+		/// <summary>Главное окно открывается развёрнутым.</summary>
+		public override void ConfigureForm(Form form)
+		{
+			form.WindowState = FormWindowState.Maximized;
+		}
+
 		/// <summary>
 		/// Контроллер по имени; тот же экземпляр, что получили представления страниц.
 		/// </summary>
