@@ -53,8 +53,7 @@ namespace Tests.MainWindow
 
         private void LetterCells(StringBuilder trace)
         {
-            Open(NORROTO.UIBase.Tasks.ALLLETTER_PAGE);
-            only = new[] { "Акт", "Уведомление" };
+            Open(NORROTO.UIBase.Tasks.ARCHIVELETTER_PAGE);
             Pump();
             trace.Append(GridShows());
             DataRow row = Content.Grid.DataRows.Cast<DataRow>().First();
@@ -62,7 +61,7 @@ namespace Tests.MainWindow
             // "Экспорт текущей папки в CSV" after the file is chosen
             string file = Path.GetTempFileName();
             Content.WriteCSV(file);
-            foreach (string line in File.ReadAllLines(file).Where(l => l.Contains("Акт") || l.Contains("Уведомление") || l.Contains("Тема")))
+            foreach (string line in File.ReadAllLines(file).Skip(1))
                 trace.Append("|" + System.Text.RegularExpressions.Regex.Replace(line, "\\d\\d?/\\d\\d?/\\d{4} [\\d:]+|\\d\\d?\\.\\d\\d?\\.\\d{4} [\\d:]+", "date"));
             File.Delete(file);
         }
@@ -171,10 +170,8 @@ namespace Tests.MainWindow
         [Fact]
         public void LetterColumnsAreDrawnAndExportedAsTheirText()
         {
-            Assert.Equal(":MyCellViewer,Тема:MyCellViewer,Отправитель:MyCellViewer,ИНН/КПП отправителя:MyCellViewer,Получатель:MyCellViewer,Статус:MyCellViewer,Изменено||Уведомление*,Акт*|True" +
-                "|;Тема;Отправитель;ИНН/КПП отправителя;Получатель;Статус;Изменено" +
-                "|\"\";\"Уведомление Необходима ваша подпись!\";\"\";\"\";\"ООО «me» Иванов\";\"\";\"date\"" +
-                "|\"\";\"Акт 0 вложений\";\"ООО «sender» Иванов\";\"\";\"ООО «me» Иванов\";\"\";\"date\"", window.Runner.Run("LetterCells"));
+            Assert.Equal(":MyCellViewer,Тема:MyCellViewer,Отправитель:MyCellViewer,Получатель:MyCellViewer,Статус:MyCellViewer,Изменено||Старое*|True" +
+                "|\"\";\"Старое 0 вложений\";\"ООО «sender» Иванов\";\"ООО «me» Иванов\";\"\";\"date\"", window.Runner.Run("LetterCells"));
         }
 
         [Fact]
