@@ -154,6 +154,12 @@ namespace Tests.MainWindow
                 Descendants(f).OfType<Button>().First(b => b.Name == "bOK").PerformClick();
             });
             trace.Append("|" + State.NameGroup + ":" + GridShows());
+            Do(c, "GroupingRow", f =>
+            {
+                Descendants(f).OfType<Button>().First(b => b.Name == "buttonClear").PerformClick();
+                Descendants(f).OfType<Button>().First(b => b.Name == "bOK").PerformClick();
+            });
+            trace.Append("|" + State.NameGroup + ":" + GridShows());
         }
     }
 
@@ -197,7 +203,8 @@ namespace Tests.MainWindow
         {
             Assert.Equal(":MyCellViewer,Тема:MyCellViewer,Отправитель:MyCellViewer,Статус:MyCellViewer,Изменено||Уведомление*,Акт*" +
                 "|:MyCellViewer,Отправитель:MyCellViewer,Тема:MyCellViewer,Изменено||Уведомление*,Акт*" +
-                "|Отправитель::MyCellViewer,Отправитель:MyCellViewer,Тема:MyCellViewer,Изменено|NameFromForGrid|Акт*,Уведомление*", window.Runner.Run("ColumnsAndGrouping"));
+                "|Отправитель::MyCellViewer,Отправитель:MyCellViewer,Тема:MyCellViewer,Изменено|NameFromForGrid|Акт*,Уведомление*" +
+                "|::MyCellViewer,Отправитель:MyCellViewer,Тема:MyCellViewer,Изменено||Уведомление*,Акт*", window.Runner.Run("ColumnsAndGrouping"));
         }
     }
 }

@@ -335,6 +335,7 @@ namespace Correspondence
 		private void Init_Handlers()
 		{
 			bOK.Click += new EventHandler(this.click_ButtonOK);
+			buttonClear.Click += new EventHandler(this.click_ButtonClear);
 			buttonUp.Click += new System.EventHandler(this.click_ButtonUp);
 			buttonDown.Click += new System.EventHandler(this.click_ButtonDown);
 			list.SelectedItemChanged += new EventHandler(this.list_SelectedItemChanged);
@@ -366,6 +367,14 @@ namespace Correspondence
 		{
 			fillConfig();
 			Close();
+		}
+		/// <summary>
+		/// "Снять группировку": the first level goes back to the blank entry, which clears the
+		/// levels below it.
+		/// </summary>
+		private void click_ButtonClear(object sender, System.EventArgs e)
+		{
+			comboBoxG1.SelectedIndex = 0;
 		}
 		private void list_SelectedItemChanged(object sender, System.EventArgs e)
 		{
