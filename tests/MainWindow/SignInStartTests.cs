@@ -265,7 +265,7 @@ namespace Tests.MainWindow
         [Fact]
         public void TheSignedInUserIsTheSenderAndTheStartGoesOnToTheSynchronization()
         {
-            Assert.Equal("ContactPage|u-me|Пользователь -", start.Started);
+            Assert.Equal("ContactPage|u-me|Пользователь - Иванов", start.Started);
         }
 
         [Fact]
