@@ -15,17 +15,18 @@ namespace Tests.Filters
     public class TemplateFilterTests
     {
         private readonly IHome home;
+        private readonly string folder;
 
         public TemplateFilterTests(Tests.NHiber.HomeDatabase db)
         {
             home = db.Home;
+            folder = db.Folder;
         }
 
         [Fact]
         public void TheSubjectAskedAtUseListsTheLettersItBeginsWith()
         {
-            IUser sender = Tests.NHiber.HomeTests.AddUser(home, "template");
-            CurrentSender.Sender = sender;
+            IUser sender = Tests.NHiber.HomeTests.SignInOffline(home, Tests.NHiber.HomeTests.AddUser(home, "template"), folder, out _);
             ITransaction t = home.StartTransaction();
             foreach (string s in new[] { "Акт сверки", "Счёт", "Подписан акт", "Akt latin" })
             {

@@ -62,10 +62,9 @@ namespace Tests.Forms
         [Fact]
         public void TheCardSavesTheRequisitesAndTheNoteOfTheSubscriber()
         {
-            IUser user = Tests.NHiber.HomeTests.AddUser(db.Home, "card");
             bool offline = Global.OfflineMode;
-            CurrentSender.Sender = user;
-            Global.OfflineMode = true;
+            string url = global::Client.Client.ConnectionUrl;
+            IUser user = Tests.NHiber.HomeTests.SignInOffline(db.Home, Tests.NHiber.HomeTests.AddUser(db.Home, "card"), db.Folder, out Global.OfflineMode);
             try
             {
                 using (FormClient form = new FormClient())
@@ -82,6 +81,7 @@ namespace Tests.Forms
             finally
             {
                 Global.OfflineMode = offline;
+                global::Client.Client.ConnectionUrl = url;
                 CurrentSender.Sender = null;
             }
 

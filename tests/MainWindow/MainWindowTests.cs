@@ -32,16 +32,10 @@ namespace Tests.MainWindow
         {
             db = new HomeDatabase();
             home = db.Home;
-            me = HomeTests.AddUser(home, "me");
-            IUser sender = HomeTests.AddUser(home, "sender");
             // Signed in offline (the service out of reach) with the certificate the database holds for
             // me: archiving stays local until the next synchronization.
-            var certificate = Tests.Kernel.TestCertificates.Make(db.Folder, "me");
-            global::Client.Converter.ConvertAndSaveCertificate(home, certificate, me, false, null);
-            global::Client.Client.ConnectionUrl = "http://127.0.0.1:1/NORROTO/Service.asmx";
-            IUser signedIn;
-            if (!global::Client.Client.Authenticate(home, certificate, null, out signedIn, out Global.OfflineMode))
-                throw new InvalidOperationException(global::Client.Client.exceptionClient);
+            me = HomeTests.SignInOffline(home, HomeTests.AddUser(home, "me"), db.Folder, out Global.OfflineMode);
+            IUser sender = HomeTests.AddUser(home, "sender");
             ITransaction t = home.StartTransaction();
             foreach (string name in new[] { "Ромашка", "Василёк", "Астра" })
             {

@@ -13,17 +13,18 @@ namespace Tests.NHiber
     public class FilterHomeTests
     {
         private readonly IHome home;
+        private readonly string folder;
 
         public FilterHomeTests(HomeDatabase db)
         {
             home = db.Home;
+            folder = db.Folder;
         }
 
         [Fact]
         public void ListsAPageOfTheLettersAUserFilterSelects()
         {
-            IUser sender = HomeTests.AddUser(home, "filter");
-            CurrentSender.Sender = sender;
+            IUser sender = HomeTests.SignInOffline(home, HomeTests.AddUser(home, "filter"), folder, out _);
             ITransaction t = home.StartTransaction();
             foreach (string subject in new[] { "Отчёт за 1 квартал", "Счёт", "Отчёт за 2 Квартал", "Акт", "квартальный отчёт" })
             {
@@ -51,8 +52,7 @@ namespace Tests.NHiber
         [InlineData(CompareNumberVariants.LessOrEqual, "0 1")]
         public void ComparesNumbersTheWayTheVariantSays(CompareNumberVariants compare, string expected)
         {
-            IUser sender = HomeTests.AddUser(home, "numbers-" + compare);
-            CurrentSender.Sender = sender;
+            IUser sender = HomeTests.SignInOffline(home, HomeTests.AddUser(home, "numbers-" + compare), folder, out _);
             ITransaction t = home.StartTransaction();
             for (int type = 0; type < 3; type++)
             {

@@ -12,10 +12,12 @@ namespace Tests.NHiber
     public class HomeTests
     {
         private readonly IHome home;
+        private readonly string folder;
 
         public HomeTests(HomeDatabase db)
         {
             home = db.Home;
+            folder = db.Folder;
         }
 
         /// <summary>A contragent with a user, in the home's session.</summary>
@@ -31,6 +33,20 @@ namespace Tests.NHiber
             user.Client = lp;
             t.Commit();
             return user;
+        }
+
+        /// <summary>
+        /// The user signed in through the facade as the program signs in, offline: the database holds a test
+        /// certificate of his, and nothing listens at the service's address (left so for the caller to restore).
+        /// </summary>
+        internal static IUser SignInOffline(IHome home, IUser user, string folder, out bool offlineMode)
+        {
+            var certificate = Tests.Kernel.TestCertificates.Make(folder, user.id_User);
+            global::Client.Converter.ConvertAndSaveCertificate(home, certificate, user, false, null);
+            global::Client.Client.ConnectionUrl = "http://127.0.0.1:1/NORROTO/Service.asmx";
+            IUser signedIn;
+            Assert.True(global::Client.Client.Authenticate(home, certificate, null, out signedIn, out offlineMode), global::Client.Client.exceptionClient);
+            return signedIn;
         }
 
         [Fact]
@@ -69,9 +85,8 @@ namespace Tests.NHiber
         [Fact]
         public void SavesAndReadsBackALetterWithRecipientsAndAttachments()
         {
-            IUser sender = AddUser(home, "sender");
+            IUser sender = SignInOffline(home, AddUser(home, "sender"), folder, out _);
             IUser recipient = AddUser(home, "recipient");
-            CurrentSender.Sender = sender;
             ITransaction t = home.StartTransaction();
             IOutcoming letter = home.AddOutcoming(t);
             letter.From = sender;

@@ -95,8 +95,7 @@ namespace Tests.NHiber
         public void ExportsLettersToCsvKeepingTheColumnsOfALetterWithoutSender()
         {
             IHome home = db.Home;
-            IUser sender = HomeTests.AddUser(home, "csv");
-            CurrentSender.Sender = sender;
+            IUser sender = HomeTests.SignInOffline(home, HomeTests.AddUser(home, "csv"), db.Folder, out _);
             ITransaction t = home.StartTransaction();
             IOutcoming signed = home.AddOutcoming(t);
             signed.From = sender;
