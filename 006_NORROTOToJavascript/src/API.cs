@@ -710,12 +710,12 @@ namespace NORROTO.ToJavascript
         {
             if (string.IsNullOrEmpty(dirPathForPreparedMessage)) throw new NORROTOException("Не указана папка с подготовленным сообщением");
             string[] partsName = filename.Split('\\');
-            filename = System.IO.Path.Combine(dirPathForPreparedMessage, Path.GetFileName(filename));
+            filename = System.IO.Path.Combine(dirPathForPreparedMessage, filename.Substring(filename.LastIndexOfAny(new[] { '\\', '/', ':' }) + 1));
 
             log.DebugFormat("DoEncrypt={1}, filename=\"{0}\"", filename, DoEncrypt);
             if (!DoEncrypt)
             {
-                if (0 < partsName.Length && ":" == partsName[partsName.Length - 1])
+                if (0 < partsName.Length && partsName[partsName.Length - 1].StartsWith(":"))
                 {
                     System.IO.File.WriteAllBytes(filename, Convert.FromBase64String(content));
                 }
@@ -1470,7 +1470,14 @@ namespace NORROTO.ToJavascript
                 );
                 sn = StoreName.My;
             }
-            cert.FriendlyName = cert.GetNameInfo(X509NameType.SimpleName, false);
+            try
+            {
+                cert.FriendlyName = cert.GetNameInfo(X509NameType.SimpleName, false);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono on Unix keeps no friendly name.
+            }
 
             if (Cryptography.CheckCertificateInstalled(cert, sn, StoreLocation.CurrentUser, true)) return true;
 
@@ -2143,6 +2150,7 @@ namespace NORROTO.ToJavascript
         public string GetExtraRows(string sconditions)
         {
             JavaScriptSerializer deserializer = new JavaScriptSerializer() { MaxJsonLength = 999999999 };
+            deserializer.RegisterConverters(new JavaScriptConverter[] { new ConditionJavaScriptConvertor() });
             IRowConditions conditions = deserializer.Deserialize<global::WEB.Client.API.RowConditions>(sconditions);
             IRowSet res = connection.GetExtraRows(conditions);
             return deserializer.Serialize(res);
@@ -2161,6 +2169,7 @@ namespace NORROTO.ToJavascript
         {
             JavaScriptSerializer deserializer = new JavaScriptSerializer();
             deserializer.MaxJsonLength = 999999999;
+            deserializer.RegisterConverters(new JavaScriptConverter[] { new ConditionJavaScriptConvertor() });
             IRowConditions conditions = deserializer.Deserialize<global::WEB.Client.API.RowConditions>(sconditions);
             log.DebugFormat("table:\"{0}\"", conditions.Table.Name);
             int maxCount = -1;
@@ -2212,6 +2221,40 @@ namespace NORROTO.ToJavascript
                     row.id_Row = v.ToString();
                 }
                 return row;
+            }
+
+            public override IDictionary<string, object> Serialize(object obj, JavaScriptSerializer serializer)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// A condition of the page's row conditions. Mono's JavaScriptSerializer makes no list of a class derived
+        /// from List (its Comparisions), so they are read as an array.
+        /// </summary>
+        class ConditionJavaScriptConvertor : JavaScriptConverter
+        {
+            public override IEnumerable<Type> SupportedTypes
+            {
+                get
+                {
+                    return new Type[] { typeof(global::WEB.Client.API.Condition) };
+                }
+            }
+
+            public override object Deserialize(IDictionary<string, object> d, Type type, JavaScriptSerializer serializer)
+            {
+                var condition = new global::WEB.Client.API.Condition();
+                object v;
+                if (d.TryGetValue("Name", out v))
+                    condition.Name = (string)v;
+                if (d.TryGetValue("Comparisions", out v))
+                {
+                    condition.Comparisions = new NORROTO.Kernel.CustomFilter.ComparisionList();
+                    condition.Comparisions.AddRange(serializer.ConvertToType<NORROTO.Kernel.CustomFilter.Comparision[]>(v));
+                }
+                return condition;
             }
 
             public override IDictionary<string, object> Serialize(object obj, JavaScriptSerializer serializer)
