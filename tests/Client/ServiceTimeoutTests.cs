@@ -26,6 +26,7 @@ namespace Tests.Client
         {
             global::Client.Client.ConnectionUrl = url;
             NORROTO.Kernel.Attachment.BasePathOnClient = basePathOnClient;
+            CurrentSender.Sender = null;
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
