@@ -67,6 +67,7 @@ namespace Tests.Client
         /// <summary>Signs in as the program does at start, with the certificate chosen in its settings.</summary>
         IUser SignIn(ServiceStandIn service, System.Security.Cryptography.X509Certificates.X509Certificate2 cert)
         {
+            Global.certificate = cert; // the sign-in window's choice
             IUser user = SynchronizationTests.SignIn(db, service, cert);
             SettingsHelper.Instance.Certificate = cert.ToString();
             return user;
