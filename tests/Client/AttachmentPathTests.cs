@@ -53,17 +53,8 @@ namespace Tests.Client
                 sender.PrepMessage(msg, true);
                 Assert.True(sender.Post(msg));
 
-                // Sign-in as SynchronizationTests does it (the facade's sign-in does not set the current sender yet).
                 IUser user = SynchronizationTests.SignIn(db, service, me);
-                var home = new NORROTO.NHiber.HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
-                var sync = new global::Client.Synchronization(home, false, db.Folder, null, null);
-                sync.em_whoAmI = home.GetUserInSession(user);
-                sync.m_FilesFolderPath = SettingsHelper.Instance.FilesPath;
-                sync.m_TmpFolderPath = SettingsHelper.Instance.TmpPath;
-                string log = Path.Combine(dir, "sync.log");
-                using (sync.m_Writer = new NORROTOProcessWriter(log, false, System.Text.Encoding.UTF8))
-                    sync.Do();
-                Assert.False(sync.ProcessFinishWithError, File.ReadAllText(log));
+                Assert.False(SynchronizationTests.Synchronize(db, dir, user, false).ProcessFinishWithError, File.ReadAllText(Path.Combine(dir, "sync.log")));
 
                 db.Home.Flush();
                 ILetter incoming = db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user);

@@ -69,6 +69,11 @@ namespace Tests.Client
         /// <summary>A full synchronisation on its own session, as the background thread runs it (its log in sync.log).</summary>
         global::Client.Synchronization Synchronize(IUser user, bool updateAll)
         {
+            return Synchronize(db, dir, user, updateAll);
+        }
+
+        internal static global::Client.Synchronization Synchronize(Tests.NHiber.HomeDatabase db, string dir, IUser user, bool updateAll)
+        {
             var home = new HomeShort("JetDB", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db.File);
             var sync = new global::Client.Synchronization(home, updateAll, db.Folder, null, null);
             sync.em_whoAmI = home.GetUserInSession(user);
