@@ -39,8 +39,8 @@ namespace Tests.Forms
         }
 
         /// <summary>
-        /// The sign-in: the certificate is the sign-in window's choice (WPF, not shown under Mono);
-        /// SynchronizationTests.SignIn sets CurrentSender.Sender until the facade's Authenticate does it itself.
+        /// The sign-in: the certificate is the sign-in window's choice (WPF, not shown under Mono); the facade's
+        /// Authenticate makes the user the current sender.
         /// </summary>
         internal IUser SignIn(ServiceStandIn service, System.Security.Cryptography.X509Certificates.X509Certificate2 cert)
         {
