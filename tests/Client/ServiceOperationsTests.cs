@@ -15,25 +15,15 @@ namespace Tests.Client
     /// reached through the program's forms and facade.
     /// </summary>
     [Collection("Home")]
-    public class ServiceOperationsTests : IDisposable
+    public class ServiceOperationsTests : SignedInFormTests
     {
-        readonly Tests.NHiber.HomeDatabase db;
-        readonly string dir = Tests.Kernel.TestCertificates.TempDir();
-        readonly string url = global::Client.Client.ConnectionUrl;
-        readonly string dbPath = SettingsHelper.Instance.DBPath;
-
-        public ServiceOperationsTests(Tests.NHiber.HomeDatabase db)
+        public ServiceOperationsTests(Tests.NHiber.HomeDatabase db) : base(db)
         {
-            this.db = db;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            global::Client.Client.ConnectionUrl = url;
-            SettingsHelper.Instance.DBPath = dbPath;
-            CurrentSender.Sender = null;
-            Global.certificate = null;
-            try { System.IO.Directory.Delete(dir, true); } catch (System.IO.IOException) { }
+            base.Dispose();
             foreach (string org in new[] { "svcops-a.json", "svcops-b.json" })
                 System.IO.File.Delete(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Diadoc", new Uri(Diadoc.Api.DiadocConnectionAuthInfo.DiadocUrl).Host, "organizations", org));
         }
@@ -65,10 +55,9 @@ namespace Tests.Client
         }
 
         /// <summary>Signs in as the program does at start, with the certificate chosen in its settings.</summary>
-        IUser SignIn(ServiceStandIn service, System.Security.Cryptography.X509Certificates.X509Certificate2 cert)
+        new IUser SignIn(ServiceStandIn service, System.Security.Cryptography.X509Certificates.X509Certificate2 cert)
         {
-            Global.certificate = cert; // the sign-in window's choice
-            IUser user = SynchronizationTests.SignIn(db, service, cert);
+            IUser user = base.SignIn(service, cert);
             SettingsHelper.Instance.Certificate = cert.ToString();
             return user;
         }

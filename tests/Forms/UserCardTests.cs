@@ -28,7 +28,7 @@ namespace Tests.Forms
             this.db = db;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             global::Client.Client.ConnectionUrl = url;
             SettingsHelper.Instance.DBPath = dbPath;
