@@ -102,27 +102,11 @@ namespace Tests.MainWindow
                 f.DialogResult = DialogResult.Cancel;
             });
             // Вид - Настройка разбиения на страницы: the pager options
-            SmartItem item = AllItems(Descendants(Layout).OfType<SmartControl>().SelectMany(b => b.Items.Cast<SmartItem>()))
-                .First(i => i.Text == "Настройка разбиения на страницы");
-            Timer cancel = new Timer();
-            cancel.Interval = 50;
-            cancel.Tick += delegate
+            Click("Настройка разбиения на страницы", f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal && f.Visible).ToArray())
-                {
-                    trace.Append("|" + f.Text);
-                    f.DialogResult = DialogResult.Cancel;
-                }
-            };
-            cancel.Start();
-            try
-            {
-                item.DoClick();
-            }
-            finally
-            {
-                cancel.Dispose();
-            }
+                trace.Append("|" + f.Text);
+                f.DialogResult = DialogResult.Cancel;
+            });
         }
 
         private void ColumnsAndGrouping(StringBuilder trace)

@@ -157,6 +157,19 @@ namespace Tests.MainWindow
         /// </summary>
         private void Do(NORROTOBaseController controller, string command, Action<Form> dialog = null)
         {
+            Answer(() => controller.DoCommand(command), dialog);
+        }
+
+        /// <summary>Clicks the window's menu or toolbar item with this text, as Do answers its dialogs.</summary>
+        private void Click(string text, Action<Form> dialog = null)
+        {
+            Xceed.SmartUI.SmartItem item = AllItems(Descendants(Layout).OfType<Xceed.SmartUI.SmartControl>().SelectMany(b => b.Items.Cast<Xceed.SmartUI.SmartItem>()))
+                .First(i => i.Text == text);
+            Answer(item.DoClick, dialog);
+        }
+
+        private void Answer(Action run, Action<Form> dialog)
+        {
             Timer answer = new Timer();
             answer.Interval = 50;
             answer.Tick += delegate
@@ -177,7 +190,7 @@ namespace Tests.MainWindow
             answer.Start();
             try
             {
-                controller.DoCommand(command);
+                run();
             }
             finally
             {
@@ -222,8 +235,15 @@ namespace Tests.MainWindow
             FilterField("Наименование:").VirtualTextBox.Text = "";
             c.DoCommand("FilterCancel");
             int portion = BaseContentView.LastPagingPortionSize;
-            BaseContentView.LastPagingPortionSize = 2;
-            State.PagingEnabled = true;
+            // Вид: "Настройка разбиения на страницы" answered with 2 rows, then paging off and on again
+            Click("Настройка разбиения на страницы", f =>
+            {
+                Descendants(f).OfType<CheckBox>().First().Checked = false;
+                Descendants(f).OfType<TextBox>().First().Text = "2";
+                Descendants(f).OfType<Button>().First(b => b.Name == "bOK").PerformClick();
+            });
+            Click("Разбивать список на страницы");
+            Click("Разбивать список на страницы");
             trace.Append("|" + Rows());
             // the pager's "next page" link under the list
             LinkLabel next = Descendants(Content).OfType<LinkLabel>().First(l => l.Text == ">" && l.Visible);
@@ -432,7 +452,7 @@ namespace Tests.MainWindow
         }
 
         [Fact]
-        public void ContactPageSortsFiltersAndOpensAFolder()
+        public void ContactPageSortsFiltersPagesAndOpensAFolder()
         {
             Assert.Equal("MainLayout:ContactPage", window.Started);
             Assert.Equal("Адресная книга:me,sender,Астра,Василёк,Ромашка|Ромашка,Василёк,Астра,sender,me|Василёк|Ромашка,Василёк:Астра,sender|5|FalseTrue:TrueRight|[Друзья],Ромашка,Василёк,Астра,sender,me|Друзья:Астра|",

@@ -143,6 +143,10 @@ namespace Correspondence
                 // outside 0..int.MaxValue.
                 this.portionSize = StringUtil.ParseInt(this.txtCount.Text);
                 this.fitPortionSizeToWindow = this.chkFitToWindow.Checked;
+                if (this.fitPortionSizeToWindow)
+                    BaseContentView.LastPagingPortionSizeFitWindow = this.portionSize;
+                else
+                    BaseContentView.LastPagingPortionSize = this.portionSize;
                 base.DialogResult = DialogResult.OK;
             }
         }
