@@ -41,6 +41,13 @@ namespace Tests.MainWindow
             }
         }
 
+        /// <summary>Clicks the window's menu or toolbar item with this text, as Do answers its dialogs.</summary>
+        private void Click(string text, Action<Form> dialog = null)
+        {
+            SmartItem item = AllItems(Descendants(Layout).OfType<SmartControl>().SelectMany(b => b.Items.Cast<SmartItem>())).First(i => i.Text == text);
+            Answer(item.DoClick, dialog);
+        }
+
         /// <summary>Visible columns (title:viewer), the group headers and the rows as the grid orders them.</summary>
         private string GridShows()
         {

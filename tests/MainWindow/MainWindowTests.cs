@@ -160,14 +160,6 @@ namespace Tests.MainWindow
             Answer(() => controller.DoCommand(command), dialog);
         }
 
-        /// <summary>Clicks the window's menu or toolbar item with this text, as Do answers its dialogs.</summary>
-        private void Click(string text, Action<Form> dialog = null)
-        {
-            Xceed.SmartUI.SmartItem item = AllItems(Descendants(Layout).OfType<Xceed.SmartUI.SmartControl>().SelectMany(b => b.Items.Cast<Xceed.SmartUI.SmartItem>()))
-                .First(i => i.Text == text);
-            Answer(item.DoClick, dialog);
-        }
-
         private void Answer(Action run, Action<Form> dialog)
         {
             Timer answer = new Timer();
