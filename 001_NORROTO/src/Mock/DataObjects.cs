@@ -312,7 +312,7 @@ namespace NORROTO.Mock
                 if (From == null)
                 {
                     if (Subject == null || Subject == string.Empty)
-                        return !DateOutcoming.HasValue;
+                        return !DateOutcoming.HasValue || DateOutcoming.Value == DateTime.MinValue;
                 }
 
                 return false;
