@@ -66,6 +66,10 @@ namespace NORROTO
             {
                 return encryptedFileName + ".decrypted";
             }
+            else if (cnt == 3)
+            {
+                return encryptedFileName.Substring(0, encryptedFileName.Length - names[cnt - 1].Length - 1);
+            }
             else
             {
                 var fn = encryptedFileName.Substring(0, encryptedFileName.Length - names[cnt - 1].Length - 1 - names[cnt - 2].Length - 1);

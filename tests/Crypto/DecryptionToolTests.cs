@@ -81,6 +81,12 @@ namespace Tests.Crypto
             Assert.Equal("содержимое акта", File.ReadAllText(Path.Combine(tmp, "акт.pdf")));
             Assert.Contains("открываю расшифрованный файл", output);
 
+            // Only the encryption extension after the document's own: the document keeps its extension.
+            string single = Path.Combine(dir, "счёт.pdf.p7m");
+            Cryptography.Instance.SignAndEncryptFile(plain, single, sender, new X509Certificate2Collection(reader));
+            Tool(single);
+            Assert.Equal("содержимое акта", File.ReadAllText(Path.Combine(tmp, "счёт.pdf")));
+
             // Not encrypted to a key of the store: CRYPT_E_NO_DECRYPT_CERT, nothing written.
             output = Tool(foreign);
             Assert.False(File.Exists(Path.Combine(tmp, "чужой.pdf")));
