@@ -185,7 +185,7 @@ namespace NORROTO.ToJavascript
         void IDisposable.Dispose()
         {
             // Disposing a handler that never got a URL takes no lock and does nothing. Disposing
-            // it twice would lower the shared count twice, because parent_api_instance is kept
+            // it twice lowers the shared count only once, because parent_api_instance is cleared
             // after release.
             HandleApiMethodCall
                 (() => CallLockedApiForUlrMutexIf
@@ -209,6 +209,7 @@ namespace NORROTO.ToJavascript
                                           disposableApi.Dispose();
                                       }
                                   }
+                                  parent_api_instance = null;
                               }
                     )
                 );
