@@ -20,7 +20,7 @@ namespace NORROTO.ToJavascript
 
 		[ return: MarshalAs(UnmanagedType.I4)]
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-		int GetSecuritySite([Out] System.IntPtr pSite);
+		int GetSecuritySite([Out] out System.IntPtr pSite);
 
 		/// <summary>
 		/// The zone number for the URL is written into pdwZone.
@@ -42,7 +42,7 @@ namespace NORROTO.ToJavascript
 
 		[ return: MarshalAs(UnmanagedType.I4)]
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-		int QueryCustomPolicy( [In] [MarshalAs(UnmanagedType.LPWStr)] string pwszUrl, ref System.Guid guidKey, ref byte ppPolicy, ref uint pcbPolicy, ref byte pContext, uint cbContext, uint dwReserved);
+		int QueryCustomPolicy( [In] [MarshalAs(UnmanagedType.LPWStr)] string pwszUrl, ref System.Guid guidKey, out System.IntPtr ppPolicy, ref uint pcbPolicy, ref byte pContext, uint cbContext, uint dwReserved);
 
 		[ return: MarshalAs(UnmanagedType.I4)]
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
