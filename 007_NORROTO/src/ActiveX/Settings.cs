@@ -92,6 +92,8 @@ namespace NORROTO.ActiveX
 			Expect100Continue = true;
 			PreAuthenticate = false;
 			UseEmbeddedXpsViewer = false;
+			TimeoutSeconds = DefaultTimeoutSeconds;
+			PortionSize = DefaultMaxLoadPortionSize;
 		}
 
 		public static Settings SafeReadFromXmlFile(string xml_file_name)
