@@ -122,6 +122,8 @@ namespace Tests.Crypto
 
             string text = action == "TraceSystem" ? File.ReadAllText(Path.Combine(tmp, "norroto_activex_sysinfo.txt")) : output;
             Assert.Contains("ActiveX version", text);
+            // Without the trusted zone keys (no Internet Explorer) the report still reaches its end.
+            Assert.Matches("can not open subkey|Security_HKLM_only", text);
         }
 
         [Theory]

@@ -305,13 +305,21 @@ namespace NORROTO.ActiveX {
             // The trusted zone key is read for the current user and then for the local machine.
             // Both are opened read-only.
             using (RegistryKey k = Registry.CurrentUser.OpenSubKey(txtRegIESettingsTrustedZone, RegistryKeyPermissionCheck.ReadSubTree)) {
-                TraceZoneSettings(writer, k);
+                if (k == null) {
+                    writer.WriteLine("    absent");
+                } else {
+                    TraceZoneSettings(writer, k);
+                }
             }
 
             writer.WriteLine();
             writer.WriteLine("  security settings for trusted zone of LocalMachine:");
             using (RegistryKey k = Registry.LocalMachine.OpenSubKey(txtRegIESettingsTrustedZone, RegistryKeyPermissionCheck.ReadSubTree)) {
-                TraceZoneSettings(writer, k);
+                if (k == null) {
+                    writer.WriteLine("    absent");
+                } else {
+                    TraceZoneSettings(writer, k);
+                }
             }
 
             // The HKLM-only policy flag decides whether the per-user zone settings printed above
