@@ -294,6 +294,8 @@ namespace NORROTO.API
         /// </summary>
         internal void Commit()
         {
+            foreach (Handle h in m_NodeBuffer.Keys)
+                h.isNew = false;
             m_NodeBuffer.Clear();
         }
     }
