@@ -397,7 +397,7 @@ namespace NORROTO.API
             else
             {
                 this.Info.CurrentMilestounNumber = rowsToInsert.Count * partPortionInsert + 
-                    (rowsToInsert.Count - countChanges - 1) * partPortionUpdateIndexes + (Info.CurrentMilestounNumber * partPortionUpdateIndexes / Info.FinalMilestounNumber);
+                    (rowsToInsert.Count - countChanges - 1) * partPortionUpdateIndexes + (0 == Info.FinalMilestounNumber ? 0 : Info.CurrentMilestounNumber * partPortionUpdateIndexes / Info.FinalMilestounNumber);
             }
 
         }
@@ -556,7 +556,7 @@ namespace NORROTO.API
                         StartIndexRevision = index.Revision;
                     }
 
-                    if (StartIndexRevision >= StartTableRevision)
+                    if (index.Revision >= StartTableRevision)
                     {
                         FinishSuccessful("Индекс обновлён до целевой Revision..");
                     }

@@ -119,6 +119,55 @@ namespace Tests.ActiveX
             return (bool)info["IsFinished"] && (bool)info["IsSuccessful"];
         }
 
+        [Fact]
+        public void IndexBroughtUpForUseReachesItsTargetWhileRowsAreAdded()
+        {
+            using (var service = Service())
+            {
+                var page = new NORROTO.ActiveX2();
+                page.SetServiceApiUrl(service.Url);
+                try
+                {
+                    page.Authenticate(cert.Thumbprint);
+                    page.SetComfortPortionOfTheProcessMaxDuration(0);
+                    page.InsertExtraRow(Row(null, "1500"));
+                    string started = page.ExtraIndex_UpdateForUsing(Json.Serialize(Table), "Сумма");
+                    // Another page adds rows before the next portion.
+                    for (int i = 0; i < 3; i++)
+                        page.InsertExtraRow(Row(null, "2000"));
+
+                    Assert.True(Finish(page, started));
+                }
+                finally
+                {
+                    page.StopAsyncThread();
+                }
+            }
+        }
+
+        /// <summary>A re-encrypted row keeps matching the recoding query (its stored hash is cut to 10 characters), so the process pages past it.</summary>
+        [Fact]
+        public void RecryptingTheTableEndsAndKeepsItsRowsReadable()
+        {
+            using (var service = Service())
+            {
+                var page = new NORROTO.ActiveX2();
+                page.SetServiceApiUrl(service.Url);
+                try
+                {
+                    page.Authenticate(cert.Thumbprint);
+                    string id = page.InsertExtraRow(Row(null, "1500"));
+
+                    Assert.True(Finish(page, page.RecryptExtraTable(Json.Serialize(Table))));
+                    Assert.Equal(new[] { "Д-17", "1500" }, Values(Json.DeserializeObject(page.GetExtraRowDetails(RowIdentity(id)))));
+                }
+                finally
+                {
+                    page.StopAsyncThread();
+                }
+            }
+        }
+
         static string AmountIs(string amount)
         {
             return Json.Serialize(new { Table, CustomConditions = new[] { new { Name = "Сумма", Comparisions = new[] { new { Method = "Equal", Values = new[] { amount } } } } } });
