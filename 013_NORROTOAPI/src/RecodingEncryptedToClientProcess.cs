@@ -98,8 +98,12 @@ namespace NORROTO.API
 
             IRowSet outRows = GetRows_WhereCertificateHashNotEqualCurrent(connection, position);
             // The position advances by the rows fetched, so the next portion skips them whether or
-            // not their update succeeded; a failed fetch leaves it unchanged.
+            // not their update succeeded; a failed fetch ends the run unsuccessful.
             position += (outRows?.Count).GetValueOrDefault();
+            if (outRows == null) {
+                FinishUnSuccessful("Ошибка при получении записей, которые требуется перешифровать");
+                return;
+            }
             // While any row portion is non-empty, index recoding is skipped, so indexes are
             // handled only after rows run out.
             IsProcessRecodedRows = outRows != null && outRows.Count > 0;
@@ -129,8 +133,7 @@ namespace NORROTO.API
             catch (Exception e) {
                 Info.WriteToLog("Ошибка при получении записей, которые требуется перешифровать: {0}", e.Message);
                 log.Error("", e);
-                // Returning null makes the caller treat this portion as empty and move on to
-                // indexes.
+                // Returning null makes the caller end the run unsuccessful.
                 return null;
             }
         }
@@ -196,8 +199,12 @@ namespace NORROTO.API
             // marks the whole index as an error.
             Info.IsSuccessful = true;
             IIndexChunks chunks = GetIndexChunksByIndex(connection, initiator, index);
-            // A null chunk set from a failed fetch and an empty set both skip counting, but the
-            // index is still marked as done.
+            if (chunks == null) {
+                recodedIndexError++;
+                FinishUnSuccessful("Ошибка при получении записей из ExtraIndexChunk");
+                return;
+            }
+            // An empty chunk set skips counting, but the index is still marked as done.
             if (chunks != null && chunks.Count > 0) {
                 Info.WriteToLog("Перешифровываем записи таблицы ExtraIndexChunk, связанные с индексом {0} c id_IndexContract\"{1}\"", index.id_Index, index.id_IndexContract);
                 RecodeIndexChunk(connection, initiator, chunks, certsToClient, curDate);
