@@ -94,9 +94,8 @@ namespace NORROTO.Extra
                 using (TextWriter tw = new StreamWriter(ms))
                 {
                     ToTextWriter(tw);
-                    // GetBuffer returns the whole internal buffer, which can be longer than the
-                    // data written, followed by zero bytes.
-                    return ms.GetBuffer();
+                    // ToArray returns only the bytes written to the stream.
+                    return ms.ToArray();
                 }
             }
         }
