@@ -267,7 +267,7 @@ namespace NORROTO.Kernel
             }
             else
             {
-                using (FileStream fs = new FileStream(fname, FileMode.Open))
+                using (FileStream fs = new FileStream(fname, FileMode.Open, FileAccess.Read, FileShare.Read))
                 using (HashAlgorithm hashAlg = MD5.Create())
                 {
                     ra.Length = fs.Length;
@@ -287,7 +287,7 @@ namespace NORROTO.Kernel
         static public byte[] LoadContent(String fname, long position, int portionSize)
         {
             byte[] portion = null;
-            using (FileStream fa = new FileStream(fname, FileMode.Open))
+            using (FileStream fa = new FileStream(fname, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 long Remained = fa.Length - position;
                 if (Remained > 0)
