@@ -203,7 +203,7 @@ namespace NORROTO.Kernel
 
                         disp.serializer.Serialize(w, this);
                         w.Flush();
-                        var resultBytes = ms.GetBuffer();
+                        var resultBytes = ms.ToArray();
                         return resultBytes;
                     }
                 }
@@ -552,6 +552,7 @@ namespace NORROTO.Kernel
 
             SignedCms signedCms = new SignedCms();
             signedCms.Decode(decryptedBytes);
+            signedCms.CheckSignature(true);
 
             MessageEncryptedFields decryptedFields = MessageEncryptedFields.ReadFromBytes(signedCms.ContentInfo.Content);
 
