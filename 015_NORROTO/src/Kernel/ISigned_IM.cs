@@ -66,6 +66,7 @@ namespace NORROTO.Kernel
       bool result = false;
       var signs = sdoc.Signatures;
       foreach (var g in groups) {
+        result = false;
         foreach (var id_user in g.id_Users) {
           if (result = sdoc.Есть_подпись_пользователя(id_user))
             break;
