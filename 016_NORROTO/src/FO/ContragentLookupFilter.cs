@@ -140,9 +140,12 @@ namespace NORROTO.FO
 
         public override object Clone()
         {
-            // Only the spec and IsFilled are set here. The selected values are not copied by this
-            // method.
-            return new ContragentLookupFilter(FieldSpec) { IsFilled = base.IsFilled };
+            // The copy is built from the same data that serialization writes, so the spec,
+            // IsFilled and the selected values are carried over.
+            StreamingContext context = new StreamingContext(StreamingContextStates.Clone);
+            SerializationInfo info = new SerializationInfo(typeof(ContragentLookupFilter), new FormatterConverter());
+            GetObjectData(info, context);
+            return new ContragentLookupFilter(info, context) { IsFilled = base.IsFilled };
         }
 
         #region Serialization
