@@ -71,5 +71,36 @@ namespace Tests.NHiber
 
             Assert.Equal(expected, string.Join(" ", found.Cast<IReport>().Select(r => r.ReportType).OrderBy(n => n)));
         }
+
+        [Fact]
+        public void ACopiedContactFilterFindsANameWithABracket()
+        {
+            ITransaction t = home.StartTransaction();
+            ILegalPerson contact = home.AddLegalPerson(t);
+            contact.Name = "Ромашка [Юг]";
+            contact.id_Client = "client-bracket";
+            t.Commit();
+            home.Flush();
+
+            NamedCustomDBFilter stored = new NamedCustomDBFilter(ContragentFO.F, "");
+            stored.FieldFilters.Add(ContragentFO.ff_namelp.CreateField(CompareStringVariants.Equal, "Ромашка [Юг]"));
+            // As the list's controller applies a filter: a copy.
+            IList found = ((IFilterHome)home).GetContragents(new QuerySpecificator(new NamedCustomDBFilter(stored)));
+
+            Assert.Equal("client-bracket", ((IEconomicMember)Assert.Single(found)).id_Client);
+        }
+
+        [Fact]
+        public void ListsTheFoldersUnderAnOutgoingFolderWhenNoLetterFolderIsGiven()
+        {
+            IUser user = HomeTests.SignInOffline(home, HomeTests.AddUser(home, "upper"), folder, out _);
+            HomeTests.AddFolders(home, user);
+            home.Flush();
+            ILetterGroup outgoing = home.GetLetterGroupsByIdUser(((NORROTO.NHiber.IUserProxy)user).UserId).Cast<ILetterGroup>().Single(g => g.ParentGroup == null);
+
+            IList found = LetterGroupFO.GetUpperLevelOutcomingGroup(outgoing, null);
+
+            Assert.Equal("Очень важное", ((ILetterGroup)Assert.Single(found)).GroupName);
+        }
     }
 }

@@ -449,13 +449,17 @@ namespace NORROTO.FO
         }
 
         /// <summary>
-        /// Each helper returns null when its group is null. With both groups null, NHibernate gets
-        /// Or(null, null) and the query cannot be built, so callers should supply at least one
-        /// group.
+        /// Each helper returns null when its group is null. A null branch is skipped, and with both
+        /// groups null no restriction is added.
         /// </summary>
         public  void PrepareCriteria(DetachedCriteria criteria, string parentAlias)
         {
-            criteria.Add(Restrictions.Or(CriteriaOutcomingParentGroup(), CriteriaLetterParentGroup()));
+            ICriterion outcoming = CriteriaOutcomingParentGroup();
+            ICriterion letter = CriteriaLetterParentGroup();
+            if (outcoming != null && letter != null)
+                criteria.Add(Restrictions.Or(outcoming, letter));
+            else if (outcoming != null || letter != null)
+                criteria.Add(outcoming ?? letter);
         }
 
         private ICriterion CriteriaOutcomingParentGroup()
@@ -644,12 +648,17 @@ namespace NORROTO.FO
         }
 
         /// <summary>
-        /// Both helpers return null when their group is null, so at least one of incomingGroup or
-        /// letterGroup must be set.
+        /// Both helpers return null when their group is null. A null branch is skipped, and with
+        /// both groups null no restriction is added.
         /// </summary>
         public void PrepareCriteria(DetachedCriteria criteria, string parentAlias)
         {
-            criteria.Add(Restrictions.Or(CriteriaOutcomingParentGroup(), CriteriaLetterParentGroup()));
+            ICriterion incoming = CriteriaOutcomingParentGroup();
+            ICriterion letter = CriteriaLetterParentGroup();
+            if (incoming != null && letter != null)
+                criteria.Add(Restrictions.Or(incoming, letter));
+            else if (incoming != null || letter != null)
+                criteria.Add(incoming ?? letter);
         }
 
         private ICriterion CriteriaOutcomingParentGroup()
