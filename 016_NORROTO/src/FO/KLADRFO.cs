@@ -124,17 +124,15 @@ namespace NORROTO.FO
 
 		private static bool FindCashedByName(IKLADR item)
 		{
-			// The cached item's name is upper-cased while _cashedName is used as passed, so a
-			// caller whose name is not upper-case never gets a cache hit and always falls through
-			// to the database.
-			return item.Name.ToUpper() == _cashedName;
+			// Names are compared without regard to case.
+			return string.Compare(item.Name, _cashedName, true) == 0;
 		}
 
 		private static bool FindCashedByNameAndCode(IKLADR item)
 		{
 			// Substring throws ArgumentOutOfRangeException if the item's code is shorter than
 			// _cashedCode.
-			return item.Name.ToUpper() == _cashedName && item.Code.Substring(0, _cashedCode.Length) == _cashedCode;
+			return string.Compare(item.Name, _cashedName, true) == 0 && item.Code.Substring(0, _cashedCode.Length) == _cashedCode;
 		}
 
 		private static bool FindCashedByCode(IKLADR item)
