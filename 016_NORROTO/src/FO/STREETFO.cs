@@ -82,12 +82,11 @@ namespace NORROTO.FO
         /// Find predicate that reads its search values from the static fields set by
         /// GetStreetByNameAndCode, so calls from more than one thread can mix their values. The
         /// name is compared upper-cased against the stored name as given, so a mixed-case name
-        /// finds no cached entry. Substring throws if a cached code is shorter than the code
-        /// prefix.
+        /// finds no cached entry. A cached code shorter than the code prefix does not match.
         /// </summary>
         private static bool FindCashedByNameAndCode(ISTREET item)
         {
-            return item.Name.ToUpper() == _cashedName && item.Code.Substring(0, _cashedCode.Length) == _cashedCode;
+            return item.Name.ToUpper() == _cashedName && item.Code.StartsWith(_cashedCode, StringComparison.Ordinal);
         }
 
         /// <summary>
