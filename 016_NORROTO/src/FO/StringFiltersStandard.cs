@@ -227,9 +227,9 @@ namespace NORROTO.FO
 
         public override object Clone()
         {
-            // Copying through the ValueToCompareWith setter stores the escaped getter value. Each
-            // clone adds another escape, so "[" becomes "[[]" and then "[[[]]".
-            return new OrStringFilter(this.FieldSpec) { CompareStringVariant = this.CompareStringVariant, ValueToCompareWith = this.ValueToCompareWith, IsFilled = this.IsFilled };
+            // The raw stored value is copied through the ValueToCompareWith setter, so the clone
+            // holds the same unescaped text as the original.
+            return new OrStringFilter(this.FieldSpec) { CompareStringVariant = this.CompareStringVariant, ValueToCompareWith = this._ValueToCompareWith, IsFilled = this.IsFilled };
         }
         public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
