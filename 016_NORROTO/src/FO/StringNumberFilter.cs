@@ -147,7 +147,7 @@ namespace NORROTO.FO
         /// <summary>
         /// ORs together one starts-with term for each olength from 10 minus the value length down
         /// to 0. A 3-character value gives 8 terms (i = 0..7, olength 7..0). For a value longer
-        /// than 10 characters the loop runs no times, and criterion is still null when it is added.
+        /// than 10 characters the loop runs no times, and a plain starts-with term is added instead.
         /// </summary>
         private void PrepareStartWithCriteria(DetachedCriteria criteria)
         {
@@ -165,6 +165,10 @@ namespace NORROTO.FO
                 {
                     criterion = GetOrCriterion(olength, criterion);
                 }
+            }
+            if (criterion == null)
+            {
+                criterion = Restrictions.Like(FieldSpec.ColumnNumber, ValueToCompareWith, MatchMode.Start);
             }
             criteria.Add(criterion);
         }
