@@ -117,8 +117,8 @@ namespace NORROTO.NHiber
                     return String.Empty;
             }
             // Only the first value is accepted: once NameTo is set, later values are ignored. A
-            // null first value throws on Trim.
-            set { this._NameTo = (this._NameTo == null ? value.Trim() : this._NameTo); }
+            // null value is kept as null and reads as an empty string.
+            set { this._NameTo = (this._NameTo == null ? (value == null ? null : value.Trim()) : this._NameTo); }
         }
 
 
