@@ -65,6 +65,7 @@ namespace NORROTO.NHiber.FO
 					{
 						strm.Position = 0;
 						System.Runtime.Serialization.Formatters.Soap.SoapFormatter soapFormatter = new System.Runtime.Serialization.Formatters.Soap.SoapFormatter();
+						soapFormatter.Binder = new FilterBinder();
 						return new CustomDBFilter(filterSpec) { FieldFilters = (ArrayList)soapFormatter.Deserialize(strm) };
 					}
 					return null;
@@ -78,6 +79,45 @@ namespace NORROTO.NHiber.FO
 				{
 					strm.Close();
 				}
+			}
+		}
+
+		private sealed class FilterBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, false);
+				if (type == null || !IsAllowed(type))
+					throw new System.Runtime.Serialization.SerializationException("Type not allowed in filter: " + typeName);
+				return type;
+			}
+
+			private static bool IsAllowed(Type type)
+			{
+				if (type.IsArray)
+					return IsAllowed(type.GetElementType());
+				if (type.IsGenericType)
+				{
+					Type def = type.GetGenericTypeDefinition();
+					if (def != typeof(Nullable<>) && def != typeof(System.Collections.Generic.List<>) && !IsAppAssembly(def))
+						return false;
+					foreach (Type arg in type.GetGenericArguments())
+						if (!IsAllowed(arg))
+							return false;
+					return true;
+				}
+				if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+					|| type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid) || type == typeof(ArrayList))
+					return true;
+				return IsAppAssembly(type);
+			}
+
+			private static bool IsAppAssembly(Type type)
+			{
+				if (type.Assembly == typeof(CustomDBFilter).Assembly || type.Assembly == typeof(FilterItemsSpecs).Assembly)
+					return true;
+				string name = type.Assembly.GetName().Name;
+				return name.StartsWith("GALRIRIX.") || name.StartsWith("NORROTO.");
 			}
 		}
 	}
