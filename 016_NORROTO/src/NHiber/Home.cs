@@ -571,9 +571,9 @@ namespace NORROTO.NHiber
         }
 
         /// <summary>
-        /// Returns only the count of incoming letters marked as updated; em is not used. Unlike
-        /// GetLettersCount, the update condition is added to f itself, so a filter passed in by the
-        /// caller grows by one condition on every call.
+        /// Returns only the count of incoming letters marked as updated; em is not used. As in
+        /// GetLettersCount, the update condition is added to a copy of f, so the caller's filter
+        /// is not changed.
         /// </summary>
         public int GetIncomingUpdatedCount(IUser em, GALRIRIX.Filters.Interface.NamedCustomDBFilter f)
         {
@@ -584,14 +584,15 @@ namespace NORROTO.NHiber
                 // A newly created default filter is first set up by the incoming filter object.
                 NORROTO.FO.IncomingFO.Instance.SetFilter(f);
             }
-            f.FieldFilters.Add(NORROTO.FO.IncomingFO.ff_update.CreateField(true, true));
-            QuerySpecificator spec = new QuerySpecificator(f);
+            GALRIRIX.Filters.Interface.CustomDBFilter lf = new GALRIRIX.Filters.Interface.NamedCustomDBFilter(f);
+            lf.FieldFilters.Add(NORROTO.FO.IncomingFO.ff_update.CreateField(true, true));
+            QuerySpecificator spec = new QuerySpecificator(lf);
             GetList(spec, ref count, true, typeof(Letter), "Letter", "LetterId");
             return count;
         }
 
         /// <summary>
-        /// Same as GetIncomingUpdatedCount but over all letters; f is changed in the same way.
+        /// Same as GetIncomingUpdatedCount but over all letters; f is copied in the same way.
         /// </summary>
         public int GetAllLetterUpdatedCount(IUser em, GALRIRIX.Filters.Interface.NamedCustomDBFilter f)
         {
@@ -601,8 +602,9 @@ namespace NORROTO.NHiber
                 f = new GALRIRIX.Filters.Interface.NamedCustomDBFilter(NORROTO.FO.AllLetterFO.F);
                 NORROTO.FO.AllLetterFO.Instance.SetFilter(f);
             }
-            f.FieldFilters.Add(NORROTO.FO.AllLetterFO.ff_update.CreateField(true, true));
-            QuerySpecificator spec = new QuerySpecificator(f);
+            GALRIRIX.Filters.Interface.CustomDBFilter lf = new GALRIRIX.Filters.Interface.NamedCustomDBFilter(f);
+            lf.FieldFilters.Add(NORROTO.FO.AllLetterFO.ff_update.CreateField(true, true));
+            QuerySpecificator spec = new QuerySpecificator(lf);
             GetList(spec, ref count, true, typeof(Letter), "Letter", "LetterId");
             return count;
         }
@@ -619,8 +621,9 @@ namespace NORROTO.NHiber
                 f = new GALRIRIX.Filters.Interface.NamedCustomDBFilter(NORROTO.FO.ReportFO.F);
                 NORROTO.FO.ReportFO.Instance.SetFilter(f);
             }
-            f.FieldFilters.Add(NORROTO.FO.ReportFO.ff_update.CreateField(true, true));
-            QuerySpecificator spec = new QuerySpecificator(f);
+            GALRIRIX.Filters.Interface.CustomDBFilter lf = new GALRIRIX.Filters.Interface.NamedCustomDBFilter(f);
+            lf.FieldFilters.Add(NORROTO.FO.ReportFO.ff_update.CreateField(true, true));
+            QuerySpecificator spec = new QuerySpecificator(lf);
             GetList(spec, ref count, true, typeof(Letter), "Letter", "LetterId");
             return count;
         }
