@@ -69,7 +69,9 @@ namespace NORROTO.NHiber
                 // is used instead.
                 if (command.IndexOf(" count(*) ") > 0)
                 {
-                    k = command.ToLower().IndexOf(" from ", k = k + 1);
+                    int next = command.ToLower().IndexOf(" from ", k + 1);
+                    if (next > 0)
+                        k = next;
                 }
                 // 6 is the length of " from ", so the parentheses are placed right after it.
                 command = command.Insert(k + 6, closings);
