@@ -40,8 +40,8 @@ namespace NORROTO.NHiber
         }
 
         /// <summary>
-        /// Exceptions are passed to DeleteException.SafeProcess and not rethrown, so callers cannot
-        /// tell that a commit failed.
+        /// Exceptions are passed to DeleteException.SafeProcess, which always rethrows them, so
+        /// callers can tell that a commit failed.
         /// </summary>
         public void Commit()
         {
