@@ -24,9 +24,9 @@ namespace WEB.Client.API {
         }
         
         public System.Collections.Generic.IEnumerator<NORROTO.Kernel.IAttachment> GetEnumerator() {
-            // OfType needs a non-null source and drops null elements, so it can yield fewer items
-            // than Count.
-            return m_Attachments.OfType<NORROTO.Kernel.IAttachment>().GetEnumerator();
+            // A null array yields nothing, as Count reports 0; OfType drops null elements, so it can
+            // yield fewer items than Count.
+            return (m_Attachments ?? new Attachment[0]).OfType<NORROTO.Kernel.IAttachment>().GetEnumerator();
         }
         #endregion
         
