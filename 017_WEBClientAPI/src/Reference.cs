@@ -846,7 +846,7 @@ namespace WEB.Client.API {
         {
             if ((this.Signatures != null))
             {
-                return m_SignatureList.FindForUser(id_user);
+                return ((SignatureList)((NORROTO.Kernel.ISigned)this).Signatures).FindForUser(id_user);
             }
             return null;
         }
@@ -869,7 +869,7 @@ namespace WEB.Client.API {
         {
             get
             {
-                return Recipients.FirstOrDefault(r => r.ToSign && ((Signatures == null) || (m_SignatureList.FindForUser(r.id_User)==null))) != null;
+                return Recipients.FirstOrDefault(r => r.ToSign && ((Signatures == null) || (((SignatureList)((NORROTO.Kernel.ISigned)this).Signatures).FindForUser(r.id_User)==null))) != null;
             }
         }
         #endregion IReactionServiceDoc
@@ -979,8 +979,8 @@ public partial class ClientConditions : FilteredListQueryConditions, NORROTO.Ker
 
     NORROTO.Kernel.IClientFields NORROTO.Kernel.IClientConditions.DuplicateOf 
     { 
-        get;
-        set;
+        get => DuplicateOf;
+        set => DuplicateOf = (ClientFields)value;
     }
 
     public ClientConditions() {
