@@ -87,14 +87,14 @@ namespace App.Navigation
 		}
 
 		/// <summary>
-		/// A replaced item is reported as ItemAdded at its index. Identity is compared, so
+		/// A replaced item is reported as ItemChanged at its index. Identity is compared, so
 		/// assigning the same reference raises nothing.
 		/// </summary>
 		protected override void OnSetComplete(int index, object oldValue, object newValue)
 		{
 			if ( oldValue != newValue ) {
 				OnListChanged( 
-					new ListChangedEventArgs( ListChangedType.ItemAdded, index ));
+					new ListChangedEventArgs( ListChangedType.ItemChanged, index ));
 			}
 		}
 
