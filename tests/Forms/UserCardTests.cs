@@ -91,6 +91,38 @@ namespace Tests.Forms
         }
     }
 
+    /// <summary>The subscriber's card (018 FormClient) online: the contracts its editor lists.</summary>
+    [Collection("Home")]
+    public class SubscriberCardTests : SignedInFormTests
+    {
+        public SubscriberCardTests(Tests.NHiber.HomeDatabase db) : base(db)
+        {
+        }
+
+        [Fact]
+        public void TheContractsEditorListsEachServiceAndEachSystemServiceOnce()
+        {
+            var cert = Tests.Kernel.TestCertificates.Make(dir, "me");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(cert))
+            {
+                service.Register("c-1", "o", "u-1", "Иванов", cert);
+                var sa = PostLetterTests.SignIn(service, cert);
+                foreach (string name in new[] { "Баланс", "Отчётность" })
+                    Assert.True(sa.AddService(new NORROTO.Kernel.ServiceDetails { id_Client = "c-1", Name = name }));
+                IUser user = SignIn(service, cert);
+
+                using (FormClient form = new FormClient())
+                {
+                    form.DataLoad(user.Client);
+                    // As the card's "edit contracts" fills its editor (FormClient.toolStripEditServiceContracts_Click).
+                    Assert.Equal(new[] { "Баланс", "Отчётность", "Доставка простых писем" },
+                        form.GetAllServiceContracts().Cast<IServiceContract>().Select(c => c.ServiceBox.Name));
+                }
+            }
+        }
+    }
+
     /// <summary>Answers the message boxes the program shows (Mono's MessageBoxForm) and keeps their texts.</summary>
     sealed class MessageBoxes : IDisposable
     {

@@ -204,10 +204,9 @@ namespace Correspondence
                     duplicateServiceContract.Client = this.client;
                 }
                 serviceContracts.Add(duplicateServiceContract);
-                // Runs once per service inside the loop, so the system contracts are added to the
-                // same list on every pass.
-                Client.Client.GetSystemServiceContracts(this.client, serviceContracts);
             }
+            // Runs once after the loop, so the system contracts are added to the list a single time.
+            Client.Client.GetSystemServiceContracts(this.client, serviceContracts);
             return serviceContracts;
         }
 
@@ -249,10 +248,9 @@ namespace Correspondence
                         if (address != null)
                         {
                             ((IDeleteable) address).Delete(transaction);
+                            // Null entries are skipped, both locally and on the server.
+                            Client.Client.connection.ClearContragentAddress(this.client.id_Client, address.id_Address);
                         }
-                        // Runs even for a null entry, where reading id_Address throws and the
-                        // catch rolls back the deletes already made.
-                        Client.Client.connection.ClearContragentAddress(this.client.id_Client, address.id_Address);
                     }
                     transaction.Commit();
                     this.client = Client.Client.UpdateContact(NORROTO.NHiber.Home.Instance, this.client, this) as IEconomicMember;
@@ -346,6 +344,7 @@ namespace Correspondence
             }
             catch (Exception exception)
             {
+                Alert.Error(this, "Ошибка при сохранении данных абонента", exception);
                 if (transaction != null)
                 {
                     transaction.Rollback();
