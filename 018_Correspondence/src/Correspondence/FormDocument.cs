@@ -78,6 +78,7 @@ namespace Correspondence
                     }
                     catch (Exception exception)
                     {
+                        transaction.Rollback();
                         this.log.Error("Ошибка при обновлении служебного документа", exception);
                         Alert.Error(this, "Ошибка при обновлении служебного документа", exception);
                     }
