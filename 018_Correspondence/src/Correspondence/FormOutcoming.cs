@@ -287,10 +287,10 @@ namespace Correspondence
             {
                 Cursor = Cursors.Default;
                 _tran.Rollback();                
-                // Any exception thrown after AddOutcoming leaves letter set, so its fields can be
-                // logged here.
+                // On a fresh form an exception from AddOutcoming itself leaves letter null, so its
+                // fields are logged only when it is set.
                 log.Error(string.Format("Ошибка при создании нового сообщения \"{0}\" ({1}) для \"{2}\"", 
-                    letter.Subject, letter.id_Message, letter.NamesTo), exc);
+                    letter != null ? letter.Subject : null, letter != null ? letter.id_Message : null, letter != null ? letter.NamesTo : null), exc);
                 Alert.Error(this, "Ошибка при создании нового сообщения", exc);
             }
             finally
