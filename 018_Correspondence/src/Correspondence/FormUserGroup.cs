@@ -200,11 +200,13 @@ namespace Correspondence
 					{
 						Alert.Warning(this, "Сохранение группы пользователей завершилось неудачно");
 						tran.Rollback();
+						if (IsNewGroup) _Group = null;
 					}
 				}
 				else
 				{
 					tran.Rollback();
+					if (IsNewGroup) _Group = null;
 				}
 			}
 			catch (Exception ex)
@@ -217,6 +219,7 @@ namespace Correspondence
 				// reads it.
 				_log.Error(String.Format("Не удалось сохранить группу пользователей \"{0}\" ({1})", _Group.GroupName, _Group.id_Group), ex);
 				Alert.Error(this, "Не удалось сохранить группу пользователей", ex);
+				if (IsNewGroup) _Group = null;
 			}
 		}
 
