@@ -245,9 +245,8 @@ namespace Correspondence
                 position = 0;                
             } else
             {
-                // Otherwise the page is recomputed from position and portionSize, not
-                // pageItemsCount, so the two sizes must agree for CurrentPage to stick.
-                currentPage = position / portionSize + 1;
+                // Otherwise the page is recomputed from position and pageItemsCount.
+                currentPage = position / pageItemsCount + 1;
             }
 
             PagerControl.ClearPages();
@@ -432,10 +431,12 @@ namespace Correspondence
                         pageItemsCount = (int)form.PortionSize;
                     }
 
-                    // The handler runs with null sender and args before the pages are rebuilt, and
-                    // throws when no handler is attached.
-                    OnPageChange.Invoke(null, null);
+                    // The handler, if attached, runs after the pages are rebuilt.
                     RefreshPages();
+                    if (OnPageChange != null)
+                    {
+                        OnPageChange.Invoke(this, EventArgs.Empty);
+                    }
                 }
             }
         }
