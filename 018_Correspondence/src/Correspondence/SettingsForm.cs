@@ -1318,6 +1318,7 @@ internal class SettingsForm : Form
 			{
 				Alert.Error( this, "Ошибка при сохранении настроек", ex );
 			}
+			return;
 		}
 
 		this.DialogResult = DialogResult.OK;
