@@ -46,6 +46,41 @@ namespace Tests.MainWindow
         private void AllLetterFolder(System.Text.StringBuilder trace) { UseLetterFolder(trace, NORROTO.UIBase.Tasks.ALLLETTER_PAGE, "Договор"); }
         private void ArchiveLetterFolder(System.Text.StringBuilder trace) { UseLetterFolder(trace, NORROTO.UIBase.Tasks.ARCHIVELETTER_PAGE, "Старое"); }
         private void ReportFolder(System.Text.StringBuilder trace) { UseLetterFolder(trace, NORROTO.UIBase.Tasks.REPORT_PAGE, "Отчёт"); }
+
+        /// <summary>
+        /// On the archive page, with the folder tree shown: inside an open folder a subfolder is made, its row
+        /// is chosen and "Удалить папку" run: the subfolder goes, the folder that was open stays.
+        /// </summary>
+        private void ArchiveSubFolderDeleted(System.Text.StringBuilder trace)
+        {
+            global::Client.Client.UpdateSystemFoldersByClientType(home, me);
+            NORROTOListController c = Open(NORROTO.UIBase.Tasks.ARCHIVELETTER_PAGE);
+            State.CurrentGroup = null;
+            State.RaiseViewCommand("GotoFolder");
+            marks = false;
+            only = new[] { "[Внешняя]", "[Внутренняя]" };
+            foreach (string name in new[] { "Внешняя", "Внутренняя" })
+            {
+                folder = name;
+                Do(c, "AddGroup", f =>
+                {
+                    Descendants(f).OfType<TextBox>().First(t => t.Name == "txtName").Text = name;
+                    Descendants(f).OfType<Button>().First(b => b.Name == "btnOk").PerformClick();
+                });
+                c.DoCommand("Refresh");
+                trace.Append(State.NameGroup + ":" + Rows() + "|");
+                Select("[" + name + "]");
+                if (name == "Внешняя")
+                    c.DoDefaultCommand(NORROTO.UIBase.DefaultCommand.Open);
+            }
+            Do(c, "DeleteGroup");
+            folder = "Внешняя";
+            trace.Append(State.NameGroup + ":" + Rows());
+            Select("[" + folder + "]");
+            c.DoDefaultCommand(NORROTO.UIBase.DefaultCommand.Open);
+            folder = "Внутренняя";
+            trace.Append("|" + State.NameGroup + ":" + Rows());
+        }
     }
 
     /// <summary>Each letter page that offers folders: the folder made there is listed, takes a letter and gives it back.</summary>
@@ -68,6 +103,12 @@ namespace Tests.MainWindow
         public void LetterPageCreatesListsAndFillsAFolder(string page, string trace)
         {
             Assert.Equal(trace, window.Runner.Run(page));
+        }
+
+        [Fact]
+        public void TheChosenFolderRowIsDeletedNotTheOpenFolder()
+        {
+            Assert.Equal(":[Внешняя]|Внешняя:[Внутренняя]|:[Внешняя]|Внешняя:", window.Runner.Run("ArchiveSubFolderDeleted"));
         }
     }
 }

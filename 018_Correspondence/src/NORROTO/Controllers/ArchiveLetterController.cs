@@ -181,7 +181,7 @@ namespace NORROTO.Controllers
 		public override bool IsCommandEnabled(string command)
 		{
 			// For folder commands a selected folder row wins over the open folder. This holds
-			// whatever the group-view setting, unlike the Group property used by DoCommand.
+			// whatever the group-view setting, and DoCommand resolves the folder the same way.
 			IGroupBase group = MyState.CurrentLetter != null && MyState.CurrentLetter.IsGroup ? MyState.CurrentLetter as IGroupBase : MyState.CurrentGroup;
 			bool hasSelection = MyState.CurrentSelection.Count == 1 && MyState.CurrentLetter != null && !MyState.CurrentLetter.IsGroup;
 			bool oneOrMoreSelected = MyState.CurrentSelection.Count > 0 && IsIncludeGroups();
@@ -244,10 +244,10 @@ namespace NORROTO.Controllers
 					DoAddGroup(false);
 					break;
 				case ArchiveLetterCommands.CommandEditGroup:
-					DoEditGroup(Group);
+					DoEditGroup(MyState.CurrentLetter != null && MyState.CurrentLetter.IsGroup ? MyState.CurrentLetter as IGroupBase : MyState.CurrentGroup);
 					break;
 				case ArchiveLetterCommands.CommandDeleteGroup:
-					DoDeleteGroup(Group);
+					DoDeleteGroup(MyState.CurrentLetter != null && MyState.CurrentLetter.IsGroup ? MyState.CurrentLetter as IGroupBase : MyState.CurrentGroup);
 					break;
 				case ArchiveLetterCommands.CommandCopyToGroup:
 					DoCopyToGroup();
