@@ -349,6 +349,37 @@ namespace Tests.MainWindow
             trace.Append("|" + Rows());
         }
 
+        /// <summary>
+        /// The sort settings hold an entry for the incoming page only; the contact page is then sorted by
+        /// default all the same (Сортировка по умолчанию).
+        /// </summary>
+        private void ContactPageDefaultSort(System.Text.StringBuilder trace)
+        {
+            ISettings settings = home.LastSettings;
+            string saved = settings.SortOrder;
+            NORROTO.NHiber.SettingsSortOrder order = new NORROTO.NHiber.SettingsSortOrder();
+            order.Pages.Add(new NORROTO.NHiber.PageSortOrder { Name = "Входящие", CanBeSorted = true });
+            ITransaction t = home.StartTransaction();
+            ((GALRIRIX.BLL.IEditable)settings).StartEdit(t);
+            settings.SortOrder = order.ToXmlString();
+            t.Commit();
+            try
+            {
+                NORROTOListController c = Open(NORROTO.UIBase.Tasks.CONTACT_PAGE);
+                State.CurrentGroup = null;
+                State.RaiseViewCommand("GotoFolder");
+                c.DoCommand("SortDefault");
+                trace.Append(State.Title + ":" + Rows());
+            }
+            finally
+            {
+                t = home.StartTransaction();
+                ((GALRIRIX.BLL.IEditable)settings).StartEdit(t);
+                settings.SortOrder = saved;
+                t.Commit();
+            }
+        }
+
         /// <summary>Runs a page scenario; a failing step ends the trace with the exception.</summary>
         public string Run(string page)
         {
@@ -449,6 +480,12 @@ namespace Tests.MainWindow
             Assert.Equal("MainLayout:ContactPage", window.Started);
             Assert.Equal("Адресная книга:me,sender,Астра,Василёк,Ромашка|Ромашка,Василёк,Астра,sender,me|Василёк|Ромашка,Василёк:Астра,sender|5|FalseTrue:TrueRight|[Друзья],Ромашка,Василёк,Астра,sender,me|Друзья:Астра|",
                 window.Runner.Run("ContactPage"));
+        }
+
+        [Fact]
+        public void ContactPageSortsByDefaultWhenTheSortSettingsNameOnlyAnotherPage()
+        {
+            Assert.Equal("Адресная книга:me,sender,Ромашка,Василёк,Астра", window.Runner.Run("ContactPageDefaultSort"));
         }
 
         [Fact]

@@ -254,10 +254,14 @@ namespace NORROTO.Controllers
             // each FieldName in the grid, since the result is used without a null check.
             if (sortOrder.Pages.Count > 0)
             {
-                IList columns = sortOrder.GetPageToName(MyState.Title).SortOrderColumnInfos;
-                foreach (SortOrderColumnInfo item in columns)
+                IPageSortOrder pageSortOrder = sortOrder.GetPageToName(MyState.Title);
+                if (pageSortOrder != null)
                 {
-                    UpdateColumnSort(item);
+                    IList columns = pageSortOrder.SortOrderColumnInfos;
+                    foreach (SortOrderColumnInfo item in columns)
+                    {
+                        UpdateColumnSort(item);
+                    }
                 }
             }
         }
@@ -880,7 +884,7 @@ namespace NORROTO.Controllers
             if (filters != null) count = filters.Count;
 
             ICollection uf = UserFilterInstance.GetNamedCustomDBFilters(CurrentControllerTypeName);
-            count += uf.Count;
+            if (uf != null) count += uf.Count;
 
             // Returns null, not an empty array, when there are no filters at all; callers must
             // check for null.
@@ -897,6 +901,7 @@ namespace NORROTO.Controllers
                     colectionFilter[i++] = item;
                 }
             }
+            if (uf != null)
             foreach (NamedCustomDBFilter item in uf)
             {
                 // User filters are copied so edits to the returned array do not change the stored
@@ -1271,9 +1276,9 @@ namespace NORROTO.Controllers
         {
             var rez = MyState.CurrentGroup;
 
-            // With no folder open, the root group of the current page type is used as the parent
-            // for a new subfolder; other page types give null.
-            if (rez == null)
+            // With no folder open and a sender set, the root group of the current page type is used
+            // as the parent for a new subfolder; other page types give null.
+            if (rez == null && CurrentSender.Sender != null)
             {
                 var userId = ((IUserProxy)CurrentSender.Sender).UserId;
                 if (MyState is IncomingState)
