@@ -252,7 +252,7 @@ namespace GALRIRIX.Common.Controls
         txtIndex.Text = address.ZipCode;
         txtCity.Text = address.City;
         txtAddr.Text = address.AddressLine;
-        switch (this._mode)
+        switch (mode)
         {
           case AddressPickerMode.TextBoxMode:
             textBoxRegion.Text = address.Province;
