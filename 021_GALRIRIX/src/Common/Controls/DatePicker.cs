@@ -173,7 +173,7 @@ namespace GALRIRIX.Common.Controls
 
     protected override void Dispose(bool disposing)
     {
-      base.Dispose(false);
+      base.Dispose(disposing);
     }
 
 
