@@ -101,8 +101,7 @@ namespace GALRIRIX.Common.DataMap
         {
             FieldInfo[] fis = t.GetFields();
             
-            // The counter also counts the value__ field that GetFields returns first, so i - 1
-            // maps the match back to a GetValues index.
+            // The counter also counts the value__ field that GetFields returns first.
             int i =0;
             foreach (FieldInfo fi in fis)
             {
@@ -111,9 +110,9 @@ namespace GALRIRIX.Common.DataMap
 
                 if (attributes.Length > 0 && attributes[0].Description ==description)
                 {
-                    // GetValues is ordered by underlying value while GetFields follows declaration
-                    // order, so the index matches only when both orders agree.
-                    return System.Enum.GetValues(t).GetValue(i - 1);
+                    // The value is read from the matching field itself, so declaration order does
+                    // not matter.
+                    return fi.GetValue(null);
                 }
                 i++;
             }
