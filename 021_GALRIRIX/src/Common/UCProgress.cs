@@ -334,6 +334,9 @@ namespace GALRIRIX.Common
       //обнуляем все независимо от сценария использования
       m_PressedPause = m_PressedStop = m_Closing = false;
       btnPause.Text = "Приостановить";
+      DateTime begin = DateTime.Now;
+      textBoxBeginDate.Text = begin.ToLongTimeString();
+      m_RestTimeCalculator = new RestTimeCalculator(begin);
       btnPause.Enabled = true;
 
       if (isLazyProcess)
@@ -354,12 +357,12 @@ namespace GALRIRIX.Common
     }
 
     /// <summary>
-    /// Only makes Close visible and does not move Pause and Finish, unlike ShowCloseButton.
+    /// Makes Close visible and moves Pause and Finish back beside it through ShowCloseButton.
     /// </summary>
     public static UCProgress CreateWithCloseButton()
     {
       UCProgress Result = new UCProgress();
-      Result.btnClose.Visible = true;
+      Result.ShowCloseButton();
 
       return Result;
     }
@@ -523,6 +526,13 @@ namespace GALRIRIX.Common
     {
       if (mutexLog != null)
       {
+        if (InvokeRequired)
+        {
+          Invoke(new LogMessageCtrlDelegate(LogMessageCtrl), new object[] {
+            txtLog, message, prefix, force_refresh
+          });
+          return;
+        }
         // WaitOne and ReleaseMutex are not in try/finally, so an exception from the locked call
         // leaves the mutex owned by this thread.
         mutexLog.WaitOne();
@@ -625,6 +635,11 @@ namespace GALRIRIX.Common
 
     private void OnStartProcess()
     {
+      if (InvokeRequired)
+      {
+        Invoke(new VoidDelegate(OnStartProcess));
+        return;
+      }
       btnClose.Enabled = false;
       if (m_StartEvent != null)
         m_StartEvent();
@@ -673,8 +688,8 @@ namespace GALRIRIX.Common
     }
 
     /// <summary>
-    /// Runs on the worker thread; OnStartProcess and the Start and Stop events fire there too, not
-    /// on the UI thread.
+    /// Runs on the worker thread; OnStartProcess and the Start and Stop events are passed to the
+    /// UI thread.
     /// </summary>
     public void ThreadProc()
     {
