@@ -114,7 +114,7 @@ namespace GALRIRIX.Common.UI.Helpers
                     }
 
                     // If no image is found, the item keeps its default look.
-                    image = ImageHelper.LoadImageFromResurce(imageResurce, action.ImageName);
+                    image = imageResurce != null ? ImageHelper.LoadImageFromResurce(imageResurce, action.ImageName) : null;
                     if (image != null)
                     {
                         item.Image = image;
