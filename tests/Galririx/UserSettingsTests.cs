@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using GALRIRIX.Common.USettings;
 using GALRIRIX.Commons.Grid;
@@ -54,6 +56,46 @@ namespace Tests.Galririx
             }
             finally
             {
+                UserSettings.DefPath = oldPath;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// A settings file that fails to load after its rows are read (two templates with one key) is
+        /// kept as .err and replaced, once, by an empty one.
+        /// </summary>
+        [Fact]
+        public void BrokenSettingsFileIsReplacedOnceByAnEmptyOne()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "us-" + Guid.NewGuid().ToString("N"));
+            string oldPath = UserSettings.DefPath;
+            UserSettings.DefPath = dir;
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "settings.xml");
+            string row = "<DGridSettings><key>Letters.user.Мой</key><grid>Letters</grid><user>user</user><name>Мой</name><isDefault>false</isDefault></DGridSettings>";
+            File.WriteAllText(file, "<DSSettings xmlns=\"http://tempuri.org/DSSettings.xsd\">" + row + row + "</DSSettings>", Encoding.Default);
+            int warnings = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.OfType<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (box == null) return;
+                // a second warning means the same file is read again: a folder in its place ends the loop
+                if (++warnings > 1) Directory.CreateDirectory(file);
+                box.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            try
+            {
+                UserSettings.Instance.Reload();
+                Assert.Equal(1, warnings);
+                Assert.True(File.Exists(file + ".err"));
+                Assert.Null(UserSettings.Instance.GetGridSettings("Letters", "user", "Мой"));
+            }
+            finally
+            {
+                timer.Dispose();
                 UserSettings.DefPath = oldPath;
                 Directory.Delete(dir, true);
             }

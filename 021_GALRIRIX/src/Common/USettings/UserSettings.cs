@@ -125,6 +125,7 @@ namespace GALRIRIX.Common.USettings
 				File.Delete(FullPath);
 
 				Alert.Warning(null, "Произошла ошибка при чтении настроек разделов.\nБудут использованы предопределенные настройки.");
+				_ds = new DSSettings();
 				CreateFile();
 				Load();
 			}
