@@ -12,7 +12,7 @@ namespace Tests.Galririx
         [InlineData("INN", "7707083894", false), InlineData("INN", "F7707083893", true)]
         [InlineData("INN", "500100732259", true), InlineData("INN", "500100732258", false), InlineData("INN", "12345", false)]
         [InlineData("OGRN", "1027700132195", true), InlineData("OGRN", "1027700132194", false)]
-        [InlineData("SNILS", "112-233-445 95", true), InlineData("SNILS", "11223344596", false)]
+        [InlineData("SNILS", "112-233-445 95", true), InlineData("SNILS", "11223344596", false), InlineData("SNILS", "112-233-445 95.", false)]
         [InlineData("PostIndex", "123456", true), InlineData("PostIndex", "12345", false)]
         [InlineData("BankAccount", "40702810900000000001", true), InlineData("BankAccount", "4070281090000000000", false)]
         [InlineData("Date", "31.12.2020", true), InlineData("Date", "31.13.2020", false)]

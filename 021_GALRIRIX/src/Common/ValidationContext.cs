@@ -732,7 +732,7 @@ namespace GALRIRIX.Common
 			if (ctl.Text == string.Empty)
 				return;
 			string snils = ctl.Text;
-			Regex re = new Regex(@"(^\d{11}$)|(\d{3}-\d{3}-\d{3} \d{2})");
+			Regex re = new Regex(@"(^\d{11}$)|(^\d{3}-\d{3}-\d{3} \d{2}$)");
 			if (!re.IsMatch(snils))
 			{
 				MarkError(ctl, "Неправильный формат СНИЛС ПФР");
