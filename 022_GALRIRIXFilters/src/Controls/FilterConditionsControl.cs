@@ -181,6 +181,10 @@ namespace GALRIRIX.Filters.Controls
 			{
 				EmptyConditions();
 			}
+			else
+			{
+				ConditionsExist();
+			}
 				textBoxFilterName.Text = m_CurrentFilter.Name;
 			this.Visible=true;
 			this.Focus();
@@ -315,8 +319,7 @@ namespace GALRIRIX.Filters.Controls
 			this.gridFilterValues.ScrollBars = Xceed.Grid.GridScrollBars.Vertical;
 			this.gridFilterValues.SelectionMode = System.Windows.Forms.SelectionMode.One;
 			this.gridFilterValues.Size = new System.Drawing.Size(480, 287);
-			this.gridFilterValues.SortedColumns.AddRange(new Xceed.Grid.Column[] {
-																					 this.colFieldName});
+			this.gridFilterValues.SortedColumns.AddRange(new Xceed.Grid.Column[] {});
 			this.gridFilterValues.TabIndex = 5;
 			this.gridFilterValues.Title = "";
 			this.gridFilterValues.TreeLineColor = System.Drawing.SystemColors.ControlDark;
@@ -325,7 +328,7 @@ namespace GALRIRIX.Filters.Controls
 			// 
 			// colFieldName
 			// 
-			this.colFieldName.SortDirection = Xceed.Grid.SortDirection.Ascending;
+			this.colFieldName.SortDirection = Xceed.Grid.SortDirection.None;
 			this.colFieldName.Title = "Поле";
 			this.colFieldName.VisibleIndex = 1;
 			this.colFieldName.Width = 257;
@@ -583,7 +586,7 @@ namespace GALRIRIX.Filters.Controls
 					return UserFilter.AddFilter(UserFilterType, m_CurrentFilter);
 				case FilterAction.CloneFilter:
 					m_CurrentFilter.Name = textBoxFilterName.Text;
-					return UserFilter.ChangeFilter(UserFilterType, m_CurrentFilter);
+					return UserFilter.AddFilter(UserFilterType, m_CurrentFilter);
 				default:
 					return false;
 			}
