@@ -166,6 +166,11 @@ namespace GALRIRIX.Filters.Dialogs
 		{
 			m_IngoredFilterNodeTags.Clear();
 
+			if (m_Filter == null)
+			{
+				return;
+			}
+
 			string selecteditemid = this.m_ModifyFilterItem == null ? string.Empty : this.m_ModifyFilterItem.id;
 
 			foreach (CustomFilterItem item in m_Filter.FieldFilters)
@@ -239,9 +244,9 @@ namespace GALRIRIX.Filters.Dialogs
 
 			// IndexOf yields -1 when the id is not among the offered tags, which clears the
 			// selection.
-			this.cmbConditionSpecificator.SelectedIndex = this.m_FilterNodeTags.IndexOf(node);
+			this.cmbConditionSpecificator.SelectedIndex = node == null ? -1 : this.m_FilterNodeTags.IndexOf(node);
 
-			this.m_ModifyFilterWrapper = node.wrapper;
+			this.m_ModifyFilterWrapper = node == null ? null : node.wrapper;
 
 			IFieldValueEditor editor = this.m_ModifyFilterItem.Specification.CreateEditor(this.m_Home);
 			
@@ -289,6 +294,7 @@ namespace GALRIRIX.Filters.Dialogs
 					if (!m_Validator.Validated)
 					{
 						Alert.Warning((IWin32Window)this, "Некоторые поля содержат некорректные значения.");
+						this.DialogResult = DialogResult.None;
 						return;
 					}
 
@@ -578,9 +584,9 @@ namespace GALRIRIX.Filters.Dialogs
 		{
 			this.AddCondition();
 
-			// The button's DialogResult is OK; when no condition was produced the result becomes
-			// No instead.
-			if (m_FilterItem == null)
+			// The button's DialogResult is OK; when no condition was produced and the dialog is
+			// closing, the result becomes No instead.
+			if (m_FilterItem == null && this.DialogResult != DialogResult.None)
 			{
 				this.DialogResult = DialogResult.No;
 			}
