@@ -43,14 +43,14 @@ namespace GALRIRIX.BLL
                 for (int i = 1; i < joinCount; i++)
                 {
                     parenStr+="(";
-                    iPos = command.IndexOf(testStr,iPos);
+                    iPos = command.IndexOf(testStr, iPos, StringComparison.CurrentCultureIgnoreCase);
                     if (i != 1)
                     {
                         command=command.Insert(iPos,")");
                     }
                     iPos+=2;
                 }
-                command = command.Insert(command.IndexOf(testStr,iPos), ")");
+                command = command.Insert(command.IndexOf(testStr, iPos, StringComparison.CurrentCultureIgnoreCase), ")");
                 iPos=command.IndexOf(" from ", StringComparison.CurrentCultureIgnoreCase);
                 // In a count(*) query the first " from " belongs to an inner select, so the
                 // parentheses go after the second one.
