@@ -121,6 +121,27 @@ namespace Tests.UIBase
         }
 
         /// <summary>
+        /// A pager at its default sizes (20 records a page, portion 50) goes to page 2 and reports the
+        /// change once.
+        /// </summary>
+        [Fact]
+        public void PagerAtItsDefaultSizesGoesToTheNextPage()
+        {
+            PagerCtl ctl = new PagerCtl();
+            PagerControlSpecifier pager = ctl.PagerSpecifier;
+            int changes = 0;
+            pager.OnPageChange += delegate { changes++; };
+            pager.ItemsCount = 45;
+            pager.RefreshPages();
+
+            pager.GoToNextPage();
+            Assert.Equal(2, pager.CurrentPage);
+            Assert.Equal(20, pager.Position);
+            Assert.Equal(1, changes);
+            ctl.Dispose();
+        }
+
+        /// <summary>
         /// The object the caller passes in is the row current once the list is loaded, so OK at once
         /// returns it.
         /// </summary>

@@ -261,8 +261,7 @@ namespace GALRIRIX.Common.UI
 					{
 						_currentPage = value;
 						// Position is kept in step with the page as a zero-based record offset.
-						// RefreshPages turns it back into a page number using _portionSize, not
-						// _pageItemsCount.
+						// RefreshPages turns it back into a page number using _pageItemsCount.
 						_position = CurrentItem - 1;
 						_currentPageChanged = true;
 						this.RefreshPages();
@@ -300,14 +299,14 @@ namespace GALRIRIX.Common.UI
 
 			object itemIndex = null;
 
+			this._currentPage = this._position / this._pageItemsCount + 1;
 			//обновление страниц, когда номер текущей страницы превышает общее количество страниц
 			if ( this._currentPage > pagesCount )
 			{
 				this._currentPage = pagesCount;
+				this._position = CurrentItem - 1;
 				this._currentPageChanged = true;
 			}
-			else
-				this._currentPage = this._position / this._portionSize + 1;
 
 			PagerControl.BeginInit();
 			PagerControl.ClearPages();
@@ -506,10 +505,11 @@ namespace GALRIRIX.Common.UI
 						this._portionSize = form.PortionSize;
 						this._pageItemsCount = form.PortionSize;
 					}
-					// Subscribers are notified before the refresh and with null arguments, unlike
+					// Subscribers are notified after the refresh and with null arguments, unlike
 					// the event raised inside RefreshPages.
-					OnPageChange( null, null );
 					RefreshPages();
+					if ( OnPageChange != null )
+						OnPageChange( null, null );
 				}
 			}
 		}
@@ -615,7 +615,11 @@ namespace GALRIRIX.Common.UI
 			}
 			foreach ( Control ctl in controlsToDelete )
 			{
+				System.Drawing.Font font = ctl.Font != pnlPages.Font ? ctl.Font : null;
 				pnlPages.Controls.Remove( ctl );
+				ctl.Dispose();
+				if ( font != null )
+					font.Dispose();
 			}
 		}
 
