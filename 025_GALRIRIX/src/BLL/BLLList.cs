@@ -313,7 +313,11 @@ namespace GALRIRIX.BLL
             // its NotifyDelete can remove it from here.
             BaseWrapper bw = o as BaseWrapper;
             bw.link(this);
-            base.Add(o);
+            int whichIndex = base.Add(o);
+            if (ListChangedEvent != null)
+            {
+                ListChangedEvent(this, new ListChangedEventArgs(ListChangedType.ItemAdded, whichIndex));
+            }
         }
 
         #endregion
