@@ -53,7 +53,7 @@ namespace GALRIRIX.Filters.Common.Zip
 				zs.Finish();
 				zs.Close();
 				ms.Close();
-                return ms.GetBuffer();
+                return ms.ToArray();
 			}
 			catch(Exception e)
 			{
