@@ -119,7 +119,12 @@ namespace GALRIRIX.Filters.Controls
 						memberToShow = _metainfo.LookupSpec.GetMemberToShowInList(minfo);
 						// Each entry keeps the original list element as Id, and the getter passes
 						// it back to the spec.
-						comboBoxName.Items.Add(new LookupItem(minfo, memberToShow.ToString()));
+						LookupItem added = new LookupItem(minfo, memberToShow.ToString());
+						comboBoxName.Items.Add(added);
+						if(item.CustomFieldId != null && comboBoxName.SelectedItem == liAny && added.Text == item.Title)
+						{
+							comboBoxName.SelectedItem = added;
+						}
 					}
 				}
 			}
