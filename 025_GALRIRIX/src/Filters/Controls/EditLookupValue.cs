@@ -86,6 +86,7 @@ namespace GALRIRIX.Filters.Controls
 			this.listLookupValues.Sorted = true;
 			this.listLookupValues.TabIndex = 0;
 			this.listLookupValues.SelectedValueChanged += new System.EventHandler(this.listLookupValues_SelectedValueChanged) ;
+			this.listLookupValues.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listLookupValues_ItemCheck) ;
 			// 
 			// EditLookupValue
 			// 
@@ -101,6 +102,13 @@ namespace GALRIRIX.Filters.Controls
 		private void listLookupValues_SelectedValueChanged(object sender, System.EventArgs e)
 		{
 			if (FilterChanged != null) FilterChanged (true);
+		}
+
+		private void listLookupValues_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
+		{
+			// ItemCheck fires before the new state is applied, so raise afterwards.
+			if (IsHandleCreated)
+				BeginInvoke (new System.EventHandler(this.listLookupValues_SelectedValueChanged), new object[] { this, EventArgs.Empty });
 		}
 
 		public IFilterItem FilterItem
