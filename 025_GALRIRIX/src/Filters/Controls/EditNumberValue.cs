@@ -89,6 +89,7 @@ namespace GALRIRIX.Filters.Controls
 			this.txtValue.Size = new System.Drawing.Size(90, 21);
 			this.txtValue.TabIndex = 2;
 			this.txtValue.Text = "";
+			this.txtValue.TextChanged += new System.EventHandler(this.txtValue_TextChanged);
 			// 
 			// txtValue2
 			// 
@@ -98,6 +99,7 @@ namespace GALRIRIX.Filters.Controls
 			this.txtValue2.Size = new System.Drawing.Size(90, 21);
 			this.txtValue2.TabIndex = 3;
 			this.txtValue2.Text = "";
+			this.txtValue2.TextChanged += new System.EventHandler(this.txtValue2_TextChanged);
 			// 
 			// label1
 			// 
