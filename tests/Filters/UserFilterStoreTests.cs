@@ -122,6 +122,27 @@ namespace Tests.Filters
         }
 
         /// <summary>
+        /// A filter with a ready-made condition switched on (a simple text filter) is saved and loads
+        /// back with that condition.
+        /// </summary>
+        [Fact]
+        public void FilterWithAReadyMadeConditionLoadsBack()
+        {
+            store.FillStreamFromUserFilterFile();
+            FilterItemsNhSpecs letter = new FilterItemsNhSpecs("Letter");
+            NamedCustomDBFilter urgent = new NamedCustomDBFilter(letter, "Срочные");
+            SimpleTextFilter condition = (SimpleTextFilter)new SimpleTextFSpec(letter, null, "Срочные", "Letter.Urgent=1").CreateField();
+            condition.ValueToCompareWith = true;
+            urgent.FieldFilters.Add(condition);
+            store.AddFilter("Letters", urgent);
+            store.SaveUserFilterFile();
+
+            Assert.Equal(0, Warnings(() => store.FillStreamFromUserFilterFile()));
+            NamedCustomDBFilter l = (NamedCustomDBFilter)Assert.Single(store.GetNamedCustomDBFilters("Letters"));
+            Assert.Equal("(Letter.Urgent=1)", PersonModel.Where(l));
+        }
+
+        /// <summary>
         /// Runs load and closes each warning it shows (a failed load warns), counting them.
         /// </summary>
         static int Warnings(Action load)

@@ -217,8 +217,8 @@ namespace GALRIRIX.Filters.Interface
 		{
             FFilterItemSpec filtSpec = (FFilterItemSpec)FieldSpec;
 			// таблица поля
-            text.Append("(").Append(filtSpec.TableName).Append(".").Append(filtSpec.FieldName).Append(" is ");
-            text.Append("null)");
+            text.Append("cast((case when (").Append(filtSpec.TableName).Append(".").Append(filtSpec.FieldName).Append(" is ");
+            text.Append("null) then 1 else 0 end) as bit)");
 			// условие 
             text.Append(" = ");
 			text.Append(filtSpec.ParamName).Append(number);
@@ -260,10 +260,10 @@ namespace GALRIRIX.Filters.Interface
         {
             FFilterItemSpec filtSpec = (FFilterItemSpec)FieldSpec;
             // таблица поля
-            text.Append("(");
+            text.Append("cast((case when (");
             text.Append(filtSpec.TableName).Append(".").Append(filtSpec.FieldName);
             text.Append(" is not null");
-            text.Append(")");
+            text.Append(") then 1 else 0 end) as bit)");
             // условие 
             text.Append(" = ");
             text.Append(filtSpec.ParamName).Append(number);
@@ -371,6 +371,10 @@ namespace GALRIRIX.Filters.Interface
             newFilter.ValueToCompareWith=this.ValueToCompareWith;
 			return newFilter;
 		}
+        protected LinkIsExistFilter(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
     }
 	/// <summary>
 	/// Inserts a fixed condition from the spec when true.
@@ -400,6 +404,10 @@ namespace GALRIRIX.Filters.Interface
             SimpleTextFilter newFilter = new SimpleTextFilter(newSpec, IsFilled);
             newFilter.ValueToCompareWith = this.ValueToCompareWith;
             return newFilter;
+        }
+        protected SimpleTextFilter(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
         }
     }
 	
