@@ -180,9 +180,10 @@ namespace GALRIRIX.Filters.UserDefined
         {
             try
             {
-                m_MemoryStream = new MemoryStream();
+                MemoryStream ms = new MemoryStream();
                 SoapFormatter sf = new SoapFormatter();
-                sf.Serialize(m_MemoryStream, m_UserFilters);
+                sf.Serialize(ms, m_UserFilters);
+                m_MemoryStream = ms;
             }
             catch (Exception exc)
             {
@@ -239,7 +240,10 @@ namespace GALRIRIX.Filters.UserDefined
             FileStream fs = null;
             try
             {
-                Serialize();
+                MemoryStream ms = new MemoryStream();
+                SoapFormatter sf = new SoapFormatter();
+                sf.Serialize(ms, m_UserFilters);
+                m_MemoryStream = ms;
                 fs = new FileStream(UserFilterFileName, FileMode.Create);
                 fs.Write(m_MemoryStream.ToArray(), 0, (int)m_MemoryStream.Length);
             }
