@@ -253,11 +253,21 @@ namespace KLADR
             
             // All selected objects are deleted in one transaction and committed together.
             GALRIRIX.BLL.ITransaction tr = ((GALRIRIX.BLL.IHome)NORROTO.NHiber.Home.Instance).StartTransaction();
-            foreach (object index in rows)
+            try
             {
-                int i = Conversions.ToInteger(index);
-                deleteObj = (GALRIRIX.BLL.IDeleteable)list[i];
-                deleteObj.Delete(tr);
+                foreach (object index in rows)
+                {
+                    int i = Conversions.ToInteger(index);
+                    deleteObj = (GALRIRIX.BLL.IDeleteable)list[i];
+                    deleteObj.Delete(tr);
+                }
+            }
+            catch
+            {
+                tr.Rollback();
+                grid.EndInit();
+                DataLoad(_reference, _addHandler, _editHandler);
+                throw;
             }
 
             grid.EndInit();
