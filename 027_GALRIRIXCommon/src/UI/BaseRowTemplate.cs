@@ -63,8 +63,8 @@ namespace GALRIRIX.Common.UI
             Initialize();
             base.PaintForeground(e);
 
-            // Runs on every paint of a selected row; m_Controller must be set here or this throws.
-            if (m_Row.IsSelected)
+            // Runs on every paint of a selected row that has a controller.
+            if (m_Row.IsSelected && m_Controller != null)
             {
                 m_Controller.State.RaiseCurrentRowsChangedonPaint();
             }
