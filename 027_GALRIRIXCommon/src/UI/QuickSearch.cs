@@ -57,6 +57,7 @@ namespace GALRIRIX.Common.UI
             // cell bounds. Handlers are added again on every search, so they pile up.
             m_ColumnManager = m_GridControl.FixedHeaderRows[0] as ColumnManagerRow;
 
+            if (m_ColumnManager != null)
             foreach (ColumnManagerCell cell in m_ColumnManager.Cells)
             {
                 cell.Click += m_CancelSearch;
