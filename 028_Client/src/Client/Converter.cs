@@ -213,8 +213,8 @@ namespace Client
 			return null;
 		}
 		/// <summary>
-		/// Returns null for null input. The certificates are saved against the result, which may be
-		/// null when the client save failed.
+		/// Returns null for null input. The certificates are saved against the result; none are
+		/// saved when it is null because the client save failed.
 		/// </summary>
 		public static IUser ConvertAndSaveUser( IHomeBase home, IUserDetails userDetail, IWin32Window owner )
 		{
@@ -744,7 +744,7 @@ namespace Client
 			{
 				IUserDetails item = Client.connection.GetUserDetails(us.id_User);
 				if( item == null )
-					return;
+					continue;
 				// The given groups list overrides the user's own group ids when its user is
 				// matched into the client's groups.
 				IUser user = ConvertCorespondendToUser( item, home.GetContactInSession( client ), us.id_Groups );
@@ -1073,7 +1073,7 @@ namespace Client
 		public static void ConvertAndSaveCertificate( IHomeBase home, byte[] active_rawdata, byte[] diadoc_rawdata, IUser user, IWin32Window owner )
 		{
 			log.Error( "ConvertAndSaveCertificate active and diadoc {" );
-			if( active_rawdata == null || active_rawdata.Length == 0 )
+			if( user == null || active_rawdata == null || active_rawdata.Length == 0 )
 				return;
 
 			ConvertAndSaveCertificate( home, active_rawdata, user, false, owner );
@@ -1117,6 +1117,8 @@ namespace Client
 			log.Error( "ConvertAndSaveCertificate {" );
 
 			ICertificate itemNew = null;
+			if( user == null )
+				return;
 			// The duplicate lookup happens before the transaction starts, so the found row is
 			// modified without StartEdit.
 			ICertificate cur = home.FindDuplicateCertificate( cert );
