@@ -149,6 +149,37 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void IncomingLetterKeepsEachAttachmentWhenOneFileNameEndsAnother()
+        {
+            string data = Path.Combine(dir, "data.txt"), a = Path.Combine(dir, "a.txt");
+            File.WriteAllText(data, "данные");
+            File.WriteAllText(a, "другое");
+            using (var service = new ServiceStandIn(dir))
+            using (new Tests.Crypto.PersonalStore(me))
+            {
+                service.Register("c-n1", "o", "u-names", "Получатель", me);
+                service.Register("c-n2", "o", "u-names-other", "Отправитель", other);
+                var msg = new MessageDetails("Два вложения", "Текст", null, null);
+                msg.To = new RecipientsInfo(new RecipientUserList { new RecipientUser("u-names") });
+                msg.Attachments = new AttachmentList {
+                    new AbsAttachment(new FileInfo(data)) { Name = "data", IsEncrypt = true },
+                    new AbsAttachment(new FileInfo(a)) { Name = "a", IsEncrypt = true } };
+                NORROTO.Kernel.Attachment.BasePathOnClient = Path.Combine(dir, "out");
+                Directory.CreateDirectory(NORROTO.Kernel.Attachment.BasePathOnClient);
+                var sender = PostLetterTests.SignIn(service, other);
+                sender.PrepMessage(msg, true);
+                Assert.True(sender.Post(msg));
+
+                IUser user = SignIn(db, service, me);
+                Assert.False(Synchronize(user, false).ProcessFinishWithError, File.ReadAllText(Path.Combine(dir, "sync.log")));
+
+                db.Home.Flush();
+                ILetter incoming = db.Home.FindDuplicateLetter(msg.id_Message, (string)null, NORROTO.NHiber.Letter.letterType_Incoming, user);
+                Assert.Equal(new[] { "a", "data" }, incoming.Attachments.Select(x => x.Name).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
         public void BackgroundSynchronizationOfTheHelperBringsInTheLetterAndStops()
         {
             using (var service = new ServiceStandIn(dir))

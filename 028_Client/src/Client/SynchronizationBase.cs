@@ -715,8 +715,9 @@ namespace Client
 				else
 				{
 					t.Rollback();
-					messageForLog = PrepareMessageForDocument(doc, createDoc, false,
-						docDetails.id_Message);
+					messageForLog = string.Format("Служебный документ не был {0} : {1} - сообщение {2}",
+						createDoc ? "добавлен" : "обновлен",
+						docDetails.Subject, docDetails.id_Message);
 				}
 				DoStop = ProcessProgressDoStop(CreateStringMessage(messageForLog));
 				return false;
@@ -934,10 +935,11 @@ namespace Client
 				long readFileBytes = 0;
                 int portionSize;
 				string attachmentFilePath = Path.Combine(pathForAttachment, attachment.FileName);
+				string errorBefore = saveWithError;
 				if (!IsPathInsideFolder(attachmentFilePath, pathForAttachment))
 				{
-					// saveWithError builds up across all attachments. Once it is not empty, every
-					// later attachment stops after its first portion and skips the hash check.
+					// saveWithError builds up across all attachments. Each file only reacts to
+					// text added while that file is handled.
 					saveWithError += string.Format("Недопустимое имя файла вложения \"{0}\"", attachment.FileName);
 					log.Error(string.Format("Недопустимое имя файла вложения \"{0}\" для сообщения {1}",
 							attachment.FileName, id_Message));
@@ -960,16 +962,16 @@ namespace Client
                     SaveAttachmentPortion(id_Message, attachment.FileName, AttachmentNumber, pathForAttachment,
 							readFileBytes, portionSize,
 							ref saveWithError);
-					// Any error, including one from an earlier file, ends this file's loop, so a
+					// An error in this file ends this file's loop, so a
 					// broken stream is never checked against its hash.
-					if (!string.IsNullOrEmpty(saveWithError))
+					if (saveWithError != errorBefore)
 					{
 						break;
 					}
 					positionFile = readFileBytes + portionSize;
 				} while (positionFile < fileSize);
 
-				if (string.IsNullOrEmpty(saveWithError))
+				if (saveWithError == errorBefore)
 				{
                     CheckUploadFile(id_Message, AttachmentNumber, attachmentFilePath, ref saveWithError);
 				}
@@ -1150,6 +1152,7 @@ namespace Client
                 // they are. An empty array removes every old member.
                 if (listIdMessages == null)
                 {
+                    t.Rollback();
                     return ProcessProgressDoStop(CreateStringMessage("обновили успешно"));
                 }
 
@@ -1191,6 +1194,7 @@ namespace Client
                 "Ошибка при обновлении содержимого папки сообщений  \"{0}\" ({1})", 
                     group.GroupName, group.id_Group);
                 log.Error(mess, ex);
+                t.Rollback();
                 ProcessProgressDoStop(CreateErrorMessage(mess, ex));
                 return ProcessProgressDoStop(CreateStringMessage("папка не была обновлена"));
             }
@@ -1345,6 +1349,7 @@ namespace Client
 
                 if (listIdClients == null)
                 {
+                    t.Rollback();
                     return ProcessProgressDoStop(CreateStringMessage("обновили успешно"));
                 }
 
@@ -1380,6 +1385,7 @@ namespace Client
                 "Ошибка при обновлении содержимого папки абонентов \"{0}\" ({1})",
                     group.GroupName, group.id_Group);
                 log.Error(mess, ex);
+                t.Rollback();
                 ProcessProgressDoStop(CreateErrorMessage(mess, ex));
                 return ProcessProgressDoStop(CreateStringMessage("папка не была обновлена"));
             }
@@ -2076,9 +2082,8 @@ namespace Client
 				bool contains = false;
 				foreach (NORROTO.IAttachment atch in letter.Attachments)
 				{
-					// A match is by substring of the stored path, so "a.pdf" also matches
-					// "data.pdf" already on the letter.
-					if (atch.FileName.Contains(attachment.FileName))
+					// A match is by the file name part of the stored path.
+					if (Path.GetFileName(atch.FileName) == attachment.FileName)
 					{
 						contains = true;
 						saveAttachment = atch;
@@ -3229,6 +3234,7 @@ namespace Client
 					return false;
 				}
 				//проверяем что пользователи, прописанные в сообщении на диске, существуют
+				if (message.To.Users != null)
 				foreach (RecipientUser user in message.To.Users)
 				{
 					IUser userInSynch = m_Home.FindDuplicateUser(user.id_User);
@@ -3246,6 +3252,7 @@ namespace Client
 							string.Format("{0}, {1}", recipientsName, userInSynch.GlobalName);
 				}
 				//проверяем что группы-получатели, прописанные в сообщении, существуют				
+				if (message.To.Groups != null)
 				foreach (RecipientGroup group in message.To.Groups)
 				{
 					IGroup groupInSynch = m_Home.FindDuplicateGroup(group.id_Group, null);
