@@ -147,6 +147,10 @@ namespace Client
             {
                 return result;
             }
+            if (letterForPost == null)
+            {
+                return false;
+            }
             foreach (IOutcoming outcoming in letterForPost)
             {
                 if (this.ProcessProgressDoStop(base.CreateStringMessage(string.Format("сохраняем исходящее: тема - {0} получатели - {1}", outcoming.Subject, outcoming.NamesRecipients))))
@@ -410,7 +414,7 @@ namespace Client
                 this.maxCount = (info.Documents != null) ? (this.maxCount + info.Documents.Count) : this.maxCount;
                 // A true result means stop. Because of the short-circuit, documents are saved only
                 // when saving the message was not stopped, and the first stop ends the whole loop.
-                if ((flag = this.SaveMessage(info.MessageDetails, userFrom, this.userRecipients)) || (flag = this.SaveDocument(info.Documents)))
+                if ((flag = this.SaveMessage(info.MessageDetails, userFrom, this.userRecipients)) || ((info.Documents != null) && (flag = this.SaveDocument(info.Documents))))
                 {
                     break;
                 }
