@@ -67,5 +67,16 @@ namespace Tests.Client
                 Assert.Equal(sent, File.ReadAllBytes(Path.Combine(settings.PathForAttachments, "b1.bin")));
             }
         }
+
+        [Fact]
+        public void SignatureOfAnAttachmentIsSavedUnderTheInitialsTheSignerHas()
+        {
+            // The signer has a last name only, no first or middle name.
+            IUser signer = Tests.NHiber.HomeTests.AddUser(db.Home, "sig-no-initials");
+            var signature = new NORROTO.Mock.Signature { UserId = ((NORROTO.NHiber.IUserProxy)signer).UserId, RawData = new byte[] { 1, 2, 3 } };
+            string file = LoadDataLetter.LoadSignature(signature, dir, new NORROTO.NHiber.Attachment { Name = "акт сверки" }, null);
+            Assert.Equal(Path.Combine(dir, "акт_сверки_Иванов__.txt.sig"), file);
+            Assert.Equal("AQID", File.ReadAllText(file));
+        }
     }
 }

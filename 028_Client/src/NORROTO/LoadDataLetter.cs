@@ -241,10 +241,12 @@ namespace NORROTO
         public static string LoadSignature(NORROTO.ISignature sign, string filesFolderPath, object doc, IWin32Window owner)
         {
             NORROTO.IUser user = ((NORROTO.IGetInSessionHome)NORROTO.NHiber.Home.Instance).GetUserInSession(sign.UserId);
-            // A missing user gives a fixed name; a user with an empty first or middle name makes
-            // the index [0] throw.
+            // A missing user gives a fixed name; an empty first or middle name contributes no
+            // initial.
             string userName = null == user ? "СОС" :
-                string.Format("{0}_{1}_{2}", user.LastName, user.FirstName[0], user.MiddleName[0]);
+                string.Format("{0}_{1}_{2}", user.LastName,
+                    string.IsNullOrEmpty(user.FirstName) ? "" : user.FirstName.Substring(0, 1),
+                    string.IsNullOrEmpty(user.MiddleName) ? "" : user.MiddleName.Substring(0, 1));
             // If doc matches none of the three types the name stays empty and the path becomes the
             // folder itself.
             string signFileName = string.Empty;
