@@ -278,7 +278,7 @@ namespace GALRIRIX.Merger
 			int filterNum = 1;
 			// Upper-case without the dot, to match Extension, which the spec constructor stores
 			// upper-case.
-			string currentExt = txtFilePath.Text == "" ? "" : Path.GetExtension(txtFilePath.Text).TrimStart('.').ToUpper();
+			string currentExt = txtFilePath.Text == "" || txtFilePath.Text.IndexOfAny(Path.GetInvalidPathChars()) >= 0 ? "" : Path.GetExtension(txtFilePath.Text).TrimStart('.').ToUpper();
 
 			foreach(ImportFileTypeSpecification t in m_PossibleFileTypes)
 			{
@@ -315,7 +315,15 @@ namespace GALRIRIX.Merger
 		{
 			// Picks the first spec whose extension matches. An unknown or empty extension leaves
 			// the current file type selected.
-			string currentExt = txtFilePath.Text == "" ? "" : Path.GetExtension(txtFilePath.Text).TrimStart('.').ToUpper();
+			string currentExt;
+			try
+			{
+				currentExt = txtFilePath.Text == "" ? "" : Path.GetExtension(txtFilePath.Text).TrimStart('.').ToUpper();
+			}
+			catch(ArgumentException)
+			{
+				return;
+			}
 
 			foreach(ImportFileTypeSpecification t in m_PossibleFileTypes)
 			{
