@@ -902,7 +902,13 @@ namespace GALRIRIX.Common.UI
 			}
 			else
 			{
-				AutoSearchPause = int.Parse(txtPause.Text);
+				int pause;
+				if (!int.TryParse(txtPause.Text, out pause))
+				{
+					txtPause.Focus();
+					return;
+				}
+				AutoSearchPause = pause;
 			}
 
 			DialogResult = DialogResult.OK;

@@ -182,5 +182,21 @@ namespace Tests.UIBase
                 form.Close();
             }
         }
+
+        /// <summary>OK in the search options with a pause that is not a number keeps the dialog open.</summary>
+        [Fact]
+        public void OptionsStayOpenOnAPauseThatIsNotANumber()
+        {
+            using (LookUpOptions form = new LookUpOptions())
+            {
+                form.AutoSearchPause = 500;
+                form.Show();
+                Find<TextBox>(form, "txtPause").Text = "пол секунды";
+                Find<Button>(form, "btnOk").PerformClick();
+                Assert.True(form.Visible);
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.Equal(500, form.AutoSearchPause);
+            }
+        }
     }
 }
