@@ -143,6 +143,11 @@ namespace GALRIRIX.FormInvoice.UI
         protected string GenerateFileName()
         {
             string error = null;
+            if (this.user_to == null)
+            {
+                Alert.Warning(this, "Отправка счет-фактуры невозможна!\r\nПокупатель не найден");
+                return string.Empty;
+            }
             // Both lookups use the sender's user and share one error variable, which is checked
             // once after both calls. user_to must already be set by GetUserBuyer.
             this.from_idFnsParticipant = this.delegateGetIdFnsParticipant(this.user_from, this.user_from.Client, ref error);
