@@ -53,6 +53,8 @@ namespace GALRIRIX.ServiceReport.UI
 		public void InitValidation()
 		{
 			cbServiceReport.SelectedValueChanged += new EventHandler(Something_Changed);
+			cbReportType.SelectedIndexChanged += new EventHandler(Something_Changed);
+			txtCorrectionNumber.TextChanged += new EventHandler(Something_Changed);
 
 			m_Validator = new ValidationContext();
 			m_Validator.Initialize();
@@ -134,6 +136,8 @@ namespace GALRIRIX.ServiceReport.UI
 			m_Validator.StartValidation();
             m_Validator.ValidateIf(this.cbServiceReport, this.cbServiceReport.SelectedItem == null, "Вариант отчета не выбран");
             m_Validator.ValidateDate(this.txtSubPeriod);
+            int correctionNumber;
+            m_Validator.ValidateIf(this.txtCorrectionNumber, this.cbReportType.Text != "Первичный" && !string.IsNullOrEmpty(this.txtCorrectionNumber.Text) && !int.TryParse(this.txtCorrectionNumber.Text, out correctionNumber), "Номер корректировки должен быть числом");
 			btnOk.Enabled = m_Validator.Validated;
 		}
 
