@@ -67,6 +67,7 @@ namespace GALRIRIX.User.UI
 			// The controls are created here, so events can only be wired after this call.
 			InitializeComponent ();
 			txtEmail.TextChanged += new EventHandler (SomethingChanged);
+			txtIdDiadoc.TextChanged += new EventHandler (SomethingChanged);
 			chbAdmin.CheckedChanged += new EventHandler (SomethingChanged);
 			lbGroups.SelectedIndexChanged +=	new EventHandler (lbGroups_SelectedIndexChanged);
 			lnkDelete.Click +=	new EventHandler (lnkDelete_Clicked);
