@@ -312,6 +312,7 @@ namespace NORROTO
             // DataLoad moves the selection to the root, so the previous selection is read before
             // the rebuild.
             selectedNode = tree.SelectedNode;
+            string selectedPath = selectedNode != null ? selectedNode.FullPath : null;
             // Letters that are not workflow owners go under "Подчиненные" and owners go under
             // "Связанные". A letter without id_Message has no sub-letters (null).
             if (subletters == null)
@@ -319,8 +320,33 @@ namespace NORROTO
             var protocols = subletters.Where(l => !l.IsWorkflowOwner);
             var replies = subletters.Where(l => l.IsWorkflowOwner);
             DataLoad(signers, signatures, attachments, documents, protocols, replies);
-            tree.SelectedNode = selectedNode;
+            selectedNode = FindNodeByPath(tree.Nodes, selectedPath);
+            if (selectedNode != null)
+            {
+                tree.SelectedNode = selectedNode;
+            }
 
+        }
+
+        private TreeNode FindNodeByPath(TreeNodeCollection nodes, string path)
+        {
+            if (path == null)
+            {
+                return null;
+            }
+            foreach (TreeNode node in nodes)
+            {
+                if (node.FullPath == path)
+                {
+                    return node;
+                }
+                TreeNode found = FindNodeByPath(node.Nodes, path);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         private void tree_DoubleClick(object sender, EventArgs e)
