@@ -62,7 +62,7 @@ namespace NORROTO
 				this.timer.Start();
 			}
 			// In show-only mode the dialog closes itself after 3 seconds. If both conditions hold
-			// the second timer replaces the first reference, so the first keeps running.
+			// the second timer replaces the first reference; the first is stopped via its Tick sender.
 			if (this.btnOK.Visibility == System.Windows.Visibility.Hidden)
 			{
 				this.timer = new System.Windows.Forms.Timer();
@@ -124,7 +124,12 @@ namespace NORROTO
 		{
 			// Stops the startup timer so the settings dialog opens only once when reached via
 			// Tick.
-			if (this.timer != null)
+			System.Windows.Forms.Timer tickTimer = sender as System.Windows.Forms.Timer;
+			if (tickTimer != null)
+			{
+				tickTimer.Stop();
+			}
+			else if (this.timer != null)
 			{
 				this.timer.Stop();
 			}
@@ -145,6 +150,7 @@ namespace NORROTO
 					}
 				}
 			}
+			this.ValidateControls();
 		}
 
 		/// <summary>
