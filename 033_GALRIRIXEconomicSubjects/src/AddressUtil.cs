@@ -67,22 +67,22 @@ namespace GALRIRIX.Economic.Subjects
 				{
 					if("ZipCode" == reader.Name)
 					{
-						if(reader.Read() && reader.NodeType == XmlNodeType.Text)
+						if(!reader.IsEmptyElement && reader.Read() && reader.NodeType == XmlNodeType.Text)
 							adr.ZipCode = reader.Value;
 					}
 					else if("Province" == reader.Name)
 					{
-						if(reader.Read() && reader.NodeType == XmlNodeType.Text)
+						if(!reader.IsEmptyElement && reader.Read() && reader.NodeType == XmlNodeType.Text)
 							adr.Province = reader.Value;
 					}
 					else if("City" == reader.Name)
 					{
-						if(reader.Read() && reader.NodeType == XmlNodeType.Text)
+						if(!reader.IsEmptyElement && reader.Read() && reader.NodeType == XmlNodeType.Text)
 							adr.City = reader.Value;
 					}
 					else if("AddressLine" == reader.Name)
 					{
-						if(reader.Read() && reader.NodeType == XmlNodeType.Text)
+						if(!reader.IsEmptyElement && reader.Read() && reader.NodeType == XmlNodeType.Text)
 							adr.AddressLine = reader.Value;
 					}
 				}
