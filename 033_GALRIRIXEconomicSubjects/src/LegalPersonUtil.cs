@@ -108,7 +108,7 @@ namespace GALRIRIX.Economic.Subjects
                 {
                     if (("Note" == reader.Name))
                     {
-                        if (reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                        if (!reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                         {
                             lp.Note = reader.Value;
                         }
@@ -116,7 +116,7 @@ namespace GALRIRIX.Economic.Subjects
                     }
                     if (("Name" == reader.Name))
                     {
-                        if (reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                        if (!reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                         {
                             lp.Name = reader.Value;
                         }
@@ -124,7 +124,7 @@ namespace GALRIRIX.Economic.Subjects
                     }
                     if (("ShortName" == reader.Name))
                     {
-                        if (reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                        if (!reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                         {
                             lp.ShortName = reader.Value;
                         }
@@ -147,7 +147,7 @@ namespace GALRIRIX.Economic.Subjects
                         AddressUtil.ReadFromXml(reader, fa.RealAddress, "AddressFact");
                         continue;
                     }
-                    if ("Email" == reader.Name && reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                    if ("Email" == reader.Name && !reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                     {
                         lp.Email = reader.Value;
                         continue;
