@@ -130,17 +130,17 @@ namespace GALRIRIX.Economic.Subjects
                 {
                     if (("Note" == reader.Name))
                     {
-                        if (reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                        if (!reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                         {
                             np.Note = reader.Value;
                         }
                         // continue stops the Note node from being tested against the later names.
-                        // The reader has already moved past its start tag.
+                        // The reader has moved past its start tag unless the element is empty.
                         continue;
                     }
                     if (("FirstName" == reader.Name))
                     {
-                        if (reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                        if (!reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                         {
                             np.FirstName = reader.Value;
                         }
@@ -148,7 +148,7 @@ namespace GALRIRIX.Economic.Subjects
                     }
                     if (("MiddleName" == reader.Name))
                     {
-                        if (reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                        if (!reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                         {
                             np.MiddleName = reader.Value;
                         }
@@ -156,7 +156,7 @@ namespace GALRIRIX.Economic.Subjects
                     }
                     if (("LastName" == reader.Name))
                     {
-                        if (reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                        if (!reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                         {
                             np.LastName = reader.Value;
                         }
@@ -183,7 +183,7 @@ namespace GALRIRIX.Economic.Subjects
                     }
                     // Email has no continue, but it is the last check, so flow simply goes on to
                     // the next node.
-                    if ("Email" == reader.Name && reader.Read() && (reader.NodeType == XmlNodeType.Text))
+                    if ("Email" == reader.Name && !reader.IsEmptyElement && reader.Read() && (reader.NodeType == XmlNodeType.Text))
                     {
                         np.Email = reader.Value;
                     }

@@ -89,6 +89,24 @@ namespace Tests.Subjects
         }
 
         [Fact]
+        public void XmlStringImportReadsThePersonAfterEmptyElements()
+        {
+            var home = new Mock.Home();
+            new ImporterFromXMLString(new Smart.Home(home),
+                "<EconomicMembers>" +
+                "<NaturalPerson><LastName>Петров</LastName><MiddleName/><FirstName>Пётр</FirstName><Email/></NaturalPerson>" +
+                "<LegalPerson><Name>ООО Лютик</Name><ShortName/><Note/><Email>l@l.ru</Email>" +
+                "<Address><ZipCode/><City>Тула</City></Address></LegalPerson>" +
+                "</EconomicMembers>").Do();
+
+            Assert.Equal(2, home.Subjects.Count);
+            Assert.Equal("Пётр", ((INaturalPerson)home.Subjects[0]).FirstName);
+            var lp = (Mock.LegalPerson)home.Subjects[1];
+            Assert.Equal("l@l.ru", lp.Email);
+            Assert.Equal("Тула", lp.LegalAddress.City);
+        }
+
+        [Fact]
         public void CsvImportReadsLegalAddressesAndRegistersDuplicates()
         {
             var home = HomeWithRomashka();
