@@ -135,13 +135,11 @@ namespace GALRIRIX.Economic.Subjects.Smart
 
             ITransaction galririx_t = null;
 
-            // Each subject leaves the buffer before it is copied; if a duplicate throws, the
-            // subjects already taken out are lost and the rest stay staged.
-            while (list.Count > 0)
+            // Subjects stay in the buffer while they are copied; if a duplicate throws, only it
+            // leaves the buffer and the others stay staged.
+            for (int i = 0; i < list.Count; i++)
             {
-                ISubject s = (ISubject)list[0];
-
-                list.RemoveAt(0);
+                ISubject s = (ISubject)list[i];
 
                 AddSubject(s, ref galririx_t);
             }
@@ -187,6 +185,7 @@ namespace GALRIRIX.Economic.Subjects.Smart
             {
                 already_exist_exception.m_NewSubject = em;
                 already_exist_exception.m_OldSubject = dup;
+                home.buffer_home.Subjects.Remove(em);
                 // The inner transaction is rolled back first, so nothing copied earlier in this
                 // commit is kept in original_home.
                 if (t != null)
