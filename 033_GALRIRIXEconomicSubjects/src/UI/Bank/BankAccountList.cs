@@ -328,8 +328,8 @@ namespace GALRIRIX.Economic.Subjects.UI.Bank
             if (dr != null)
             {
                 int idx = dr.Index;
-                // This assumes the grid rows keep the order of the bound list.
-                BankAccountRow ba_row = (BankAccountRow)((IList)gridBankAccount.DataSource)[idx];
+                // The source item is taken from the row itself, so sorting does not matter.
+                BankAccountRow ba_row = (BankAccountRow)dr.SourceObject;
                 // The main reference is cleared before the delete so it never points at a removed
                 // account. DataLoad's first-account rule is not applied here, so no account is
                 // main until the next load.
@@ -358,7 +358,7 @@ namespace GALRIRIX.Economic.Subjects.UI.Bank
             if (dr != null)
             {
                 int idx = dr.Index;
-                BankAccountRow ba_row = (BankAccountRow)((IList)gridBankAccount.DataSource)[idx];
+                BankAccountRow ba_row = (BankAccountRow)dr.SourceObject;
                 _accounted.MainBankAccount = ba_row.bank_account;
                 // The row count is unchanged, so idx still addresses the same row after the
                 // refill.
@@ -391,6 +391,8 @@ namespace GALRIRIX.Economic.Subjects.UI.Bank
 
         private void gridBankAccount_Resize(object sender, System.EventArgs e)
         {
+            if (_accounted == null)
+                return;
             ChangeColumnsWidthByGridWidth();
         }
 
