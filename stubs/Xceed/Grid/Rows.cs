@@ -321,6 +321,12 @@ namespace Xceed.Grid
 			get { return m_template; }
 		}
 
+		/// <summary>The item of the grid's data source that this row shows.</summary>
+		public object SourceObject
+		{
+			get { return m_dataItem; }
+		}
+
 		public override bool CanBeSelected
 		{
 			get { return true; }

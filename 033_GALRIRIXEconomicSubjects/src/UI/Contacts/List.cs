@@ -102,8 +102,10 @@ public class List : System.Windows.Forms.UserControl
 		// With an empty source the columns are dropped, and SetupColumns below recreates both with
 		// their setup.
 		if(ds.Count == 0) gridContact.Columns.Clear();
-		foreach(DataCell cell in gridContact.DataRowTemplate.Cells)
+		foreach(DataCell cell in gridContact.DataRowTemplate.Cells) {
+			cell.DoubleClick -= new System.EventHandler(this.gridContact_DoubleClick);
 			cell.DoubleClick += new System.EventHandler(this.gridContact_DoubleClick);
+		}
 
 		SetupColumns();
 		ChangeColumnsWidthByGridWidth();
@@ -133,9 +135,9 @@ public class List : System.Windows.Forms.UserControl
 		Xceed.Grid.DataRow CurrentRow = (Xceed.Grid.DataRow)gridContact.CurrentRow;
 		if(CurrentRow != null) {
 			int idx = CurrentRow.Index;
-			// The grid row index is used as a position in the data source list, so rows must stay
-			// in list order.
-			ContactInfoRow row = (ContactInfoRow)(gridContact.DataSource as IList)[idx];
+			// The contact is taken from the object the grid row is bound to, so the row order does
+			// not matter.
+			ContactInfoRow row = (ContactInfoRow)CurrentRow.SourceObject;
 
 			GALRIRIX.Economic.Subjects.UI.Contact.Properties f = new GALRIRIX.Economic.Subjects.UI.Contact.Properties();
 			f.DataLoad(row.contact_info, _types);
@@ -242,7 +244,7 @@ public class List : System.Windows.Forms.UserControl
 		Xceed.Grid.DataRow CurrentRow = (Xceed.Grid.DataRow)gridContact.CurrentRow;
 		if(CurrentRow != null) {
 			int idx = CurrentRow.Index;
-			ContactInfoRow row = (ContactInfoRow)(gridContact.DataSource as IList)[idx];
+			ContactInfoRow row = (ContactInfoRow)CurrentRow.SourceObject;
 			row.contact_info.Delete();
 			FillGrid();
 			if(gridContact.DataRows.Count != 0) {
