@@ -62,6 +62,24 @@ namespace Tests.Subjects
         }
 
         [Fact]
+        public void TaxInfoPickerKeepsACodeThatIsNotInItsList()
+        {
+            var lp = new Mock.LegalPerson("ООО Ромашка", "Ромашка");
+            lp.OKFS = "99";
+            lp.OKOPF = "98";
+            using (var picker = new RussianTaxInfoPicker())
+            {
+                picker.Init_OKFS_OKOPF_lists(new[] { new Mock.OwnershipForm("16", "Частная") }, new[] { new Mock.OrganizationalForm("65", "ООО") });
+                picker.DataLoad(lp);
+
+                var saved = new Mock.LegalPerson();
+                picker.DataSave(saved);
+                Assert.Equal("99", saved.OKFS);
+                Assert.Equal("98", saved.OKOPF);
+            }
+        }
+
+        [Fact]
         public void SubjectEditorLoadsAndSavesASubject()
         {
             var lp = new Mock.LegalPerson("ООО Ромашка", "Ромашка");

@@ -344,6 +344,8 @@ namespace GALRIRIX.Economic.Subjects.UI
 		private void cbOkfs_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			object item = cbOkfs.SelectedItem;
+			if(item == null)
+				return;
 			// Only the first item is a string. Every other item is cast to the list's interface.
 			// The new code fires txtOkfs_TextChanged, which selects the same item again, so the
 			// index stays put.
@@ -353,6 +355,8 @@ namespace GALRIRIX.Economic.Subjects.UI
 		private void cbOkopf_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			object item = cbOkopf.SelectedItem;
+			if(item == null)
+				return;
 			txtOkopf.Text = (item as string == string.Empty) ? "" : ((IOrganizationalForm)item).OKOPF;
 		}
 
@@ -368,7 +372,7 @@ namespace GALRIRIX.Economic.Subjects.UI
 				}
 			}
 			// No form has this code, which includes a code still being typed, so no name is shown.
-			cbOkfs.Text = string.Empty;
+			cbOkfs.SelectedIndex = -1;
 		}
 
 		private void txtOkopf_TextChanged(object sender, System.EventArgs e)
@@ -382,7 +386,7 @@ namespace GALRIRIX.Economic.Subjects.UI
 					return;
 				}
 			}
-			cbOkopf.Text = string.Empty;
+			cbOkopf.SelectedIndex = -1;
 		}
 
 		/// <summary>
