@@ -139,8 +139,9 @@ namespace NORROTO.Kernel
 
         /// <summary>
         /// Strips the encryption suffix from a file name. Examples: "a.pdf.p7s.p7m" gives "a.pdf",
-        /// matched without regard to case; "a.b.c" drops the last two tokens and gives "a"; a name
-        /// with fewer than three dot-separated tokens, such as "a.p7m", gains ".decrypted".
+        /// matched without regard to case; "a.b.c" drops the last token and gives "a.b"; with more
+        /// tokens the last two are dropped; a name with fewer than three dot-separated tokens,
+        /// such as "a.p7m", gains ".decrypted".
         /// </summary>
         public static string BuildDecryptedFileName(string encryptedFileName)
         {
@@ -152,6 +153,9 @@ namespace NORROTO.Kernel
 
             if (L < 3)
                 return encryptedFileName + ".decrypted";
+
+            if (L == 3)
+                return encryptedFileName.Substring(0, encryptedFileName.Length - tokens[L - 1].Length - 1);
 
             return encryptedFileName.Substring(0, encryptedFileName.Length - tokens[L - 1].Length - 1 - tokens[L - 2].Length - 1);
         }
