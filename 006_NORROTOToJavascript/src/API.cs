@@ -440,7 +440,7 @@ namespace NORROTO.ToJavascript
             System.Text.Encoding encoding = null;
             try
             {
-                using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (XmlTextReader xtr = new XmlTextReader(fs))
                     {
