@@ -17,7 +17,7 @@ namespace NORROTO.FO
 {
     /// <summary>
     /// Spec for limiting rows to the current sender. With the three-argument constructor the table
-    /// stays null, and GetMandatoryTables then throws NullReferenceException.
+    /// stays null, and GetMandatoryTables then adds no table.
     /// </summary>
     [Serializable]
     public class CurrentSenderSpec : FilterItemSpec
@@ -54,7 +54,8 @@ namespace NORROTO.FO
 
         public override void GetMandatoryTables(Hashtable TableNames)
         {
-            table.GetTables(TableNames);
+            if (table != null)
+                table.GetTables(TableNames);
         }
 
         public override string Title
