@@ -23,7 +23,7 @@ namespace NORROTO.FO
         string title = string.Empty;
         string parentObject = string.Empty;
         /// <summary>
-        /// This constructor leaves table null, so GetMandatoryTables on this spec throws.
+        /// This constructor leaves table null, so GetMandatoryTables on this spec adds no table.
         /// </summary>
         public LetterGroupTypeSpec(FilterItemsSpecs specs, string title)
             : base(specs)
@@ -49,7 +49,8 @@ namespace NORROTO.FO
 
         public override void GetMandatoryTables(Hashtable TableNames)
         {
-            table.GetTables(TableNames);
+            if (table != null)
+                table.GetTables(TableNames);
         }
 
         public override string Title
