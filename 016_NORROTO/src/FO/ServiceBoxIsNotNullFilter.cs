@@ -17,7 +17,7 @@ namespace NORROTO.FO
 {
     /// <summary>
     /// Spec for testing whether the service mailbox column is set. With the three-argument
-    /// constructor the table stays null, and GetMandatoryTables then throws NullReferenceException.
+    /// constructor the table stays null, and GetMandatoryTables then adds no table.
     /// </summary>
     [Serializable]
     public class ServiceBoxIsNotNullSpec : FilterItemSpec
@@ -60,7 +60,8 @@ namespace NORROTO.FO
 
         public override void GetMandatoryTables(Hashtable TableNames)
         {
-            table.GetTables(TableNames);
+            if (table != null)
+                table.GetTables(TableNames);
         }
 
         public override string Title
