@@ -59,7 +59,8 @@ namespace NORROTO.FO
 
         public override void GetMandatoryTables(Hashtable TableNames)
         {
-            table.GetTables(TableNames);
+            if (table != null)
+                table.GetTables(TableNames);
         }
 
         public override string Title
