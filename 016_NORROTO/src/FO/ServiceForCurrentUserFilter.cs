@@ -43,12 +43,12 @@ namespace NORROTO.FO
         }
 
         /// <summary>
-        /// Throws when the spec was built without a table, since table is read without a null
-        /// check.
+        /// Adds nothing when the spec was built without a table.
         /// </summary>
         public override void GetMandatoryTables(Hashtable TableNames)
         {
-            table.GetTables(TableNames);
+            if (table != null)
+                table.GetTables(TableNames);
         }
 
         public override string Title
