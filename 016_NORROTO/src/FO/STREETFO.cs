@@ -80,13 +80,13 @@ namespace NORROTO.FO
 
         /// <summary>
         /// Find predicate that reads its search values from the static fields set by
-        /// GetStreetByNameAndCode, so calls from more than one thread can mix their values. The
-        /// name is compared upper-cased against the stored name as given, so a mixed-case name
-        /// finds no cached entry. A cached code shorter than the code prefix does not match.
+        /// GetStreetByNameAndCode, so calls from more than one thread can mix their values. Names
+        /// are compared without regard to case. A cached code shorter than the code prefix does
+        /// not match.
         /// </summary>
         private static bool FindCashedByNameAndCode(ISTREET item)
         {
-            return item.Name.ToUpper() == _cashedName && item.Code.StartsWith(_cashedCode, StringComparison.Ordinal);
+            return string.Compare(item.Name, _cashedName, true) == 0 && item.Code.StartsWith(_cashedCode, StringComparison.Ordinal);
         }
 
         /// <summary>
