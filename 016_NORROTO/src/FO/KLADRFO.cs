@@ -130,16 +130,14 @@ namespace NORROTO.FO
 
 		private static bool FindCashedByNameAndCode(IKLADR item)
 		{
-			// Substring throws ArgumentOutOfRangeException if the item's code is shorter than
-			// _cashedCode.
-			return string.Compare(item.Name, _cashedName, true) == 0 && item.Code.Substring(0, _cashedCode.Length) == _cashedCode;
+			return string.Compare(item.Name, _cashedName, true) == 0 && item.Code.StartsWith(_cashedCode, StringComparison.Ordinal);
 		}
 
 		private static bool FindCashedByCode(IKLADR item)
 		{
 			// A prefix match, so for GetRegionByCode the full thirteen-character code has to equal
 			// the cached region's code.
-			return item.Code.Substring(0, _cashedCode.Length) == _cashedCode;
+			return item.Code.StartsWith(_cashedCode, StringComparison.Ordinal);
 		}
 
 		private static bool FindCashedByIndex(IKLADR item)
