@@ -213,7 +213,7 @@ namespace NORROTO.FO
         public override object Clone()
         {
             // The clone shares the same FieldSpec instance.
-            return new StringNumberFilter(FieldSpec) { CompareStringVariant = this.CompareStringVariant, ValueToCompareWith = this.ValueToCompareWith, IsFilled = base.IsFilled };
+            return new StringNumberFilter(FieldSpec) { CompareStringVariant = this.CompareStringVariant, ValueToCompareWith = this._ValueToCompareWith, IsFilled = base.IsFilled };
         }
 
         public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
