@@ -312,7 +312,7 @@ namespace NORROTO.FO
 		{
 			NameForListFilter fil = new NameForListFilter(this.FieldSpec);
 			fil.CompareStringVariant = this.CompareStringVariant;
-			fil.ValueToCompareWith = this.ValueToCompareWith;
+			fil.ValueToCompareWith = this._ValueToCompareWith;
 			fil.IsFilled = this.IsFilled;
 			return fil;
 		}
