@@ -353,6 +353,8 @@ namespace Client
 				foreach( NORROTO.Kernel.IUser user in list )
 				{
 					IUserDetails userDetail = Client.connection.GetUserDetails( user.id_User );
+					if( userDetail == null )
+						continue;
 					IUser us = ConvertCorespondendToUser( userDetail, client, null );
 					us = SaveUser( home, us, itemNew, client, owner );
 					ConvertAndSaveCertificate( home, userDetail.ActiveCertificateRawData, userDetail.DiadocCertificateRawData, us, owner );
