@@ -248,13 +248,15 @@ namespace ZipArchive
                 MessageDetails messageDetails = new MessageDetails(msg.Subject, msg.Body, msg.Attachments, msg.id_Reaction, msg.id_MethodOfDeliveryMessages);
                 Envelope.CopyFromTo(msg, messageDetails);
                 // Recipient users and groups are copied one by one into the new record's To lists.
-                // msg.To and both of its lists must be non-null here.
+                // msg.To must be non-null here; a null list of it is skipped.
                 messageDetails.To = new RecipientsInfo { Users = new RecipientUserList(), Groups = new RecipientGroupList() };
+                if (msg.To.Users != null)
                 foreach (IRecipientUser user in msg.To.Users)
                 {
                     messageDetails.To.Users.Add(new RecipientUser(user));
                 }
                 messageDetails.Activated = msg.Activated;
+                if (msg.To.Groups != null)
                 foreach (IRecipientGroup @group in msg.To.Groups)
                 {
                     messageDetails.To.Groups.Add(new RecipientGroup(@group));
