@@ -106,6 +106,7 @@ namespace GALRIRIX.Commons.Grid
             }
             m_ColumnManager = m_GridControl.FixedHeaderRows[0] as ColumnManagerRow;
 
+            if (m_ColumnManager != null)
             foreach (ColumnManagerCell cell in m_ColumnManager.Cells)
             {
                 // Each call adds these handlers again, so repeated searches stack subscriptions;
