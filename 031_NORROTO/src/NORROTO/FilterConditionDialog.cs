@@ -214,8 +214,8 @@ namespace NORROTO
 			
 			// Setting the index fires the selection handler, which builds a blank editor. The code
 			// below replaces it with an editor bound to the existing item.
-			this.cmbConditionSpecificator.SelectedIndex = filterNodeTags.IndexOf(nt);
-			this.modifyFilterWrapper = nt.wrapper;
+			this.cmbConditionSpecificator.SelectedIndex = nt == null ? -1 : filterNodeTags.IndexOf(nt);
+			this.modifyFilterWrapper = nt == null ? null : nt.wrapper;
 			
 
 			IFieldValueEditor fve = modifyFilterItem.Specification.CreateEditor(home);
@@ -249,11 +249,11 @@ namespace NORROTO
 				fve = this.pnlFilterValueEditor.Controls[0] as IFieldValueEditor;
 				if (fve != null)
 				{
-					// On failed validation filterItem is left as it was, and the click handler
-					// then changes the result from OK to No.
+					// On failed validation filterItem is left as it was and the dialog stays open.
 					if (!validator.Validated)
 					{
 						Alert.Warning(this,"Некоторые поля содержат некорректные значения.");
+						this.DialogResult=DialogResult.None;
 						return;
 					}
 					// Works on a clone, so the item shown in the editor is not changed in place.
@@ -405,8 +405,8 @@ namespace NORROTO
 			
 			AddCondition();
 			// The button's own DialogResult is OK, so the dialog closes with OK unless no item was
-			// built. Callers read CurrentFilterItem.
-			if(filterItem==null)
+			// built or the values are invalid. Callers read CurrentFilterItem.
+			if(filterItem==null && this.DialogResult!=DialogResult.None)
 				this.DialogResult=DialogResult.No;
 		}
 
