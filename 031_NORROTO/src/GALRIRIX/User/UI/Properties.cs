@@ -240,9 +240,7 @@ namespace GALRIRIX.User.UI
 			}
 
 			Xceed.Grid.DataRow dataRow = gridCertificate.CurrentRow as Xceed.Grid.DataRow;
-			// The grid row index is used as an index into the bound list, so this holds only while
-			// rows keep the order of listCert.
-			Certificate cert = (Certificate)(gridCertificate.DataSource as System.Collections.IList) [dataRow.Index];
+			Certificate cert = (Certificate)dataRow.SourceObject;
 			
 			X509Certificate2UI.DisplayCertificate (cert.Cert, this.Handle);
 		}
