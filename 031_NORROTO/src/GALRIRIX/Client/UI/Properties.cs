@@ -180,7 +180,7 @@ namespace GALRIRIX.Client.UI
             get
             {
                 Xceed.Grid.DataRow row = gridUsers.CurrentRow as Xceed.Grid.DataRow;
-                return row == null ? null : listUsers[row.Index];
+                return row == null ? null : (IUser)row.SourceObject;
             }
         }
 
