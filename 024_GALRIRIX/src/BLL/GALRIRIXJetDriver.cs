@@ -56,7 +56,9 @@ namespace GALRIRIX.BLL
                 // parentheses go after the second one.
                 if (command.IndexOf(" count(*) ", StringComparison.CurrentCultureIgnoreCase) > 0)
                 {
-                    iPos = command.IndexOf(" from ", iPos = iPos + 1, StringComparison.CurrentCultureIgnoreCase);
+                    int next = command.IndexOf(" from ", iPos + 1, StringComparison.CurrentCultureIgnoreCase);
+                    if (next > 0)
+                        iPos = next;
                 }
                 // 6 is the length of " from ", so the parentheses are inserted just after it.
                 command = command.Insert(iPos+6, parenStr);
