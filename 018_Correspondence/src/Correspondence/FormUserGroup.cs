@@ -215,9 +215,9 @@ namespace Correspondence
 				{
 					tran.Rollback();
 				}
-				// If AddGroup itself threw, _Group can still be null here when the log message
-				// reads it.
-				_log.Error(String.Format("Не удалось сохранить группу пользователей \"{0}\" ({1})", _Group.GroupName, _Group.id_Group), ex);
+				// If AddGroup itself threw, _Group is still null here, so its fields are logged only
+				// when it is set.
+				_log.Error(String.Format("Не удалось сохранить группу пользователей \"{0}\" ({1})", _Group != null ? _Group.GroupName : null, _Group != null ? _Group.id_Group : null), ex);
 				Alert.Error(this, "Не удалось сохранить группу пользователей", ex);
 				if (IsNewGroup) _Group = null;
 			}
