@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests.ActiveX
 {
-    /// <summary>Issue 20: the script API's certificate install and base64 attachments under Mono.</summary>
+    /// <summary>The script API's certificate install and base64 attachments under Mono.</summary>
     [Collection("WinForms")]
     public class Base64AttachmentTests : IDisposable, IClassFixture<ScriptApiTests.PageCertificate>
     {

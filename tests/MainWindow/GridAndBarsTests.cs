@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Tests.MainWindow
 {
-    /// <summary>What the main window's grids, bars and dialogs show (issue 17), on the runner of MainWindowTests.</summary>
+    /// <summary>What the main window's grids, bars and dialogs show, on the runner of MainWindowTests.</summary>
     public partial class MainWindowRunner
     {
         /// <summary>Lets the window lay out and paint.</summary>
