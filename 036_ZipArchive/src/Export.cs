@@ -17,7 +17,7 @@ namespace ZipArchive
         //---------------------------------------------------------------------
         public delegate IClientDetails GetClientDetails(string id_Client);
         //---------------------------------------------------------------------
-        public delegate IGroup GetGroupDetails(string id_Client);
+        public delegate IGroup GetGroupDetails(string id_Group);
         //---------------------------------------------------------------------
         public delegate void SaveAttachment(string id_Message, int num, string path);
         //---------------------------------------------------------------------

@@ -100,10 +100,10 @@ namespace NORROTO.FO
             IFilterItem ffClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_Client, true);
             f.FieldFilters.Add(ff_Client.Wrap(ffClient));
 
-            IFilterItem ffServklientice = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_ServiceBoxClient, true);
+            IFilterItem ffServiceBoxClient = ContragentFO.ff_idclient.CreateField(CompareStringVariants.Equal, id_ServiceBoxClient, true);
             // Two levels of wrapping: contract to ServiceBox, then ServiceBox to its Client, then
             // the client id condition.
-            f.FieldFilters.Add(ff_Service.Wrap(ServiceBoxFO.ff_Client.Wrap(ffServklientice)));
+            f.FieldFilters.Add(ff_Service.Wrap(ServiceBoxFO.ff_Client.Wrap(ffServiceBoxClient)));
             return f;
         }
 
