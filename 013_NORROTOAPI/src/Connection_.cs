@@ -1425,7 +1425,7 @@ namespace NORROTO.API
 			{//уже из нашего каталога
 			  attachment.FileName=attachment.FileName.Substring(1);
 			  var nFullFileName=System.IO.Path.Combine(dir,attachment.FileName);
-			  ((NORROTO.Kernel.AbsAttachment)attachment).FullFileName=nFullFileName;
+			  attachment.FullFileName=nFullFileName;
 			  return;
 			}
 			System.IO.FileInfo fi=new System.IO.FileInfo(attachment.FullFileName);

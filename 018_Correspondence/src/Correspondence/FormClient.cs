@@ -240,7 +240,7 @@ namespace Correspondence
             if (Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode))
             {
                 IHome instance = NORROTO.NHiber.Home.Instance;
-                ITransaction transaction = ((IHome) instance).StartTransaction();
+                ITransaction transaction = instance.StartTransaction();
                 try
                 {
                     foreach (IRussianAddress address in al)

@@ -485,8 +485,7 @@ namespace GALRIRIX.BLL
 
         private static ICriterion BuildNullExpression(NullFieldFilter fieldFilter, string fieldName)
         {
-            NullFieldFilter filter = (NullFieldFilter)fieldFilter;
-            if (filter.ValueToCompareWith)
+            if (fieldFilter.ValueToCompareWith)
                 return new NullExpression(fieldName);
             else
                 return new NotNullExpression(fieldName);
