@@ -44,7 +44,7 @@ namespace NORROTO.ToJavascript
         NORROTO.ActiveX.Base m_SettingsBase = new NORROTO.ActiveX.Base();
         private static int m_id_NewInstance = 0;
         private int m_id_Instance;
-        public int m_MaxLoadPortionSize = 1048576;
+        public int m_MaxLoadPortionSize = NORROTO.ActiveX.Settings.DefaultMaxLoadPortionSize;
 
         //время, за которое должен быть отрендерен xaml-отчет
         private TimeSpan max_time_to_render_xaml = new TimeSpan(0, 0, 30); //30 секунд

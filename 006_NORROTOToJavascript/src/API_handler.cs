@@ -84,7 +84,7 @@ namespace NORROTO.ToJavascript
         /// that uses this name shares one lock. The dictionary it guards is static and is only
         /// visible inside this process.
         /// </summary>
-        private static Mutex m_ApiForUlrMutex = new Mutex(false, "NORROTO.ApiForUrl");
+        private static Mutex m_ApiForUlrMutex = new Mutex(false, txtApiForUlrMutexName);
         const string txtApiForUlrMutexName = "NORROTO.ApiForUrl";
 
         /// <summary>

@@ -3935,7 +3935,7 @@ namespace NORROTO.API
 		/// <summary> 
 		/// Межпроцессный мютекс для длительных процессов
 		/// </summary>
-		static System.Threading.Mutex m_LongProcessMutex=new System.Threading.Mutex(false, "NORROTO.LongProcess");
+		static System.Threading.Mutex m_LongProcessMutex=new System.Threading.Mutex(false, txtLongProcessMutexName);
 		const string txtLongProcessMutexName="NORROTO.LongProcess";
 		const int PauseToWaitForLongProcessMutex=30000;
 

@@ -91,8 +91,8 @@ namespace NORROTO.ActiveX
 			}
 			// A zero or missing value shows the defaults: 100 seconds and 1024*1024 = 1048576
 			// bytes.
-			txtTimeout.Text = s == null || s.TimeoutSeconds == 0 ? "100" : s.TimeoutSeconds.ToString();
-			txtPortionSize.Text = s == null || s.PortionSize == 0 ? (1024*1024).ToString() : s.PortionSize.ToString();
+			txtTimeout.Text = s == null || s.TimeoutSeconds == 0 ? Settings.DefaultTimeoutSeconds.ToString() : s.TimeoutSeconds.ToString();
+			txtPortionSize.Text = s == null || s.PortionSize == 0 ? Settings.DefaultMaxLoadPortionSize.ToString() : s.PortionSize.ToString();
 
 			ValidateControls();
 		}
@@ -124,8 +124,8 @@ namespace NORROTO.ActiveX
 				// Text that fails to parse falls back to 100 and 1048576. Any parsed int is kept
 				// as is, so "0" is stored as 0 and shows as the default on the next load.
 				int timeoutSeconds, portionSize;
-				s.TimeoutSeconds = int.TryParse(txtTimeout.Text, out timeoutSeconds) ? timeoutSeconds : 100;
-				s.PortionSize = int.TryParse(txtPortionSize.Text, out portionSize) ? portionSize : 1024*1024;
+				s.TimeoutSeconds = int.TryParse(txtTimeout.Text, out timeoutSeconds) ? timeoutSeconds : Settings.DefaultTimeoutSeconds;
+				s.PortionSize = int.TryParse(txtPortionSize.Text, out portionSize) ? portionSize : Settings.DefaultMaxLoadPortionSize;
 			}
 		}
 
