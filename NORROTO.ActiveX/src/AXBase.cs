@@ -32,7 +32,7 @@ namespace NORROTO
             NORROTO.ToJavascript.API_handler.log.Error("~AXBase");
         }
 
-        // The CodeBase written is that of the assembly whose class is registered (004 or 008-011).
+        // The CodeBase written is that of the assembly whose class is registered (NORROTO.ActiveX or NORROTO.ActiveX2 to NORROTO.ActiveX5).
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected static void RegisterClass(string key)
         {

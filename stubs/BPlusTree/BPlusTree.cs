@@ -1,5 +1,5 @@
 // Stand-in for CSharpTest.Net.BPlusTree, which no registry serves: a B+tree whose nodes live in
-// the node storage the caller hands it (INodeStorage), with only the members 013 calls.
+// the node storage the caller hands it (INodeStorage), with only the members NORROTO.API calls.
 using System;
 using System.Collections.Generic;
 using System.IO;

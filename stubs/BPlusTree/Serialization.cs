@@ -1,5 +1,5 @@
 // Stand-in for CSharpTest.Net.BPlusTree (serialization part), which no registry serves:
-// only the members that 013 (BTreeNodeStore, Connection) calls.
+// only the members that NORROTO.API (BTreeNodeStore, Connection) calls.
 using System;
 using System.IO;
 using System.Text;

@@ -1,5 +1,5 @@
 // Stand-in for the Diadoc SDK (DiadocSDK), which no registry serves: DiadocApi with the members
-// 019 calls. It talks to no server: it keeps organizations, boxes and messages as JSON files in a
+// Diadoc.Api calls. It talks to no server: it keeps organizations, boxes and messages as JSON files in a
 // local folder (the base URL when it is a local path or file: URI, else a folder per host under
 // the user's local application data).
 using System;
@@ -246,7 +246,7 @@ namespace Diadoc.Api
             return new GeneratedFile { FileName = name + ".xml", Content = Encoding.GetEncoding(1251).GetBytes("<?xml version=\"1.0\" encoding=\"windows-1251\"?>" + xml) };
         }
 
-        /// <summary>The organizations of the storage other than the one with the given box (019 passes its own box id),
+        /// <summary>The organizations of the storage other than the one with the given box (Diadoc.Api passes its own box id),
         /// by INN, 100 a page after the given index key.</summary>
         public CounteragentList GetCounteragents(string authToken, string myOrgId, string counteragentStatus, string afterIndexKey)
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Diadoc SDK (DiadocSDK), which no registry serves: the protocol types with the
-// members that 019 (DiadocConnection) uses.
+// members that Diadoc.Api (DiadocConnection) uses.
 using System.Collections.Generic;
 using System.Net;
 

@@ -1,5 +1,5 @@
 // Stand-in for System.Data.OleDb with the Jet 4.0 provider (Mono has no OleDb, and there is no Jet here):
-// the members that 002 HomeUpdate, 021 DBConverters and 026 call, over the same database file as the
+// the members that NORROTO.Update HomeUpdate, GALRIRIX DBConverters and KLADR call, over the same database file as the
 // NHibernate.JetDriver stand-in, an SQLite database (its .mdb name kept) opened through Mono.Data.Sqlite.
 // Compiled as source into each project that uses OleDb, where it takes the place of the framework's types.
 // As with Jet: a missing file is an error (not a new database), integers come back as Int32, and every

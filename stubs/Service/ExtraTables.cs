@@ -1,4 +1,4 @@
-// Stand-in for the correspondence web service: the extra tables (the script API's rows, 006 through 013),
+// Stand-in for the correspondence web service: the extra tables (the script API's rows, NORROTO.ToJavascript through NORROTO.API),
 // with the proxy's signatures, over the folder storage. A table is defined by the stand-in's command
 //   mono NORROTO.ServiceStandIn.exe table <storage folder> <description .xml>
 // (a WEB.Client.API.TableDescr as XmlSerializer writes it). Each client keeps its own rows of a table; every

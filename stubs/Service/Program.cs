@@ -1,4 +1,4 @@
-// Stand-in for the correspondence web service: a program that answers the SOAP 1.1 operations of 017's
+// Stand-in for the correspondence web service: a program that answers the SOAP 1.1 operations of WEB.Client's
 // proxy on http://127.0.0.1:<port>/ from a storage folder.
 // Start:    mono NORROTO.ServiceStandIn.exe <port> <storage folder> [token age in seconds]
 // Register: mono NORROTO.ServiceStandIn.exe register <storage folder> <id_Client> <client type> <id_User> <user name> <certificate .cer> [admin]

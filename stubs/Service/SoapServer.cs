@@ -1,6 +1,6 @@
 // Stand-in for the correspondence web service: the SOAP 1.1 transport.
 // The request and response bodies are read and written with XmlSerializer from the member lists of
-// 017's proxy (WEB.Client.API.Service), so both ends share one set of wire types.
+// WEB.Client's proxy (WEB.Client.API.Service), so both ends share one set of wire types.
 using System;
 using System.Collections.Generic;
 using System.IO;

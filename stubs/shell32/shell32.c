@@ -1,5 +1,5 @@
 /*
- * Stand-in for Windows shell32.dll: only SHGetFileInfo, as 031 ShellIcon calls it for the
+ * Stand-in for Windows shell32.dll: only SHGetFileInfo, as Forms ShellIcon calls it for the
  * attachment list (the file's icon and type name). The icon is a blank image in the form Mono's
  * System.Drawing takes for an HICON (a libgdiplus bitmap, what Bitmap.GetHicon gives), 16x16 or
  * 32x32; the type name is the one Windows gives a type no program has registered: Файл "EXT".

@@ -1,5 +1,5 @@
 /*
- * Stand-in for Windows uxtheme.dll: only SetWindowTheme, which 031's trees call to get the
+ * Stand-in for Windows uxtheme.dll: only SetWindowTheme, which Forms's trees call to get the
  * Explorer look. Mono draws its own controls, so there is no theme to set: it succeeds (S_OK).
  */
 #include <stdint.h>

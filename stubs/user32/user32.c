@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Windows user32.dll and gdi32.dll calls of 018's splash background
+ * Stand-in for the Windows user32.dll and gdi32.dll calls of Correspondence's splash background
  * (PerPixelAlphaForm: a layered window showing a bitmap with per-pixel alpha). X11 under Mono has
  * no layered windows, so the bitmap is not composed onto the screen: the device contexts are plain
  * handles, UpdateLayeredWindow succeeds without drawing, and DeleteObject frees the bitmap that

@@ -41,7 +41,7 @@ namespace Tests.ActiveX
             var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
             try
             {
-                // 007's InstallCertConfirm, named as its type is hidden here (CS0434, see SettingsFormTests).
+                // NORROTO.ActiveX.Common's InstallCertConfirm, named as its type is hidden here (CS0434, see SettingsFormTests).
                 string shown = null;
                 Ui.WhenShown<Form>(f => { shown = f.GetType().Name; f.Find<Button>("btnYes").PerformClick(); });
                 Assert.True(page.InstallCertificateFromBase64(Convert.ToBase64String(ca.RawData), "root"));

@@ -13,7 +13,7 @@ namespace Tests.ActiveX
     /// </summary>
     public class SettingsFormTests
     {
-        // 007's namespace NORROTO.ActiveX is hidden here by 004's class NORROTO.ActiveX (CS0434): its types are taken by name.
+        // NORROTO.ActiveX.Common's namespace NORROTO.ActiveX is hidden here by NORROTO.ActiveX's class NORROTO.ActiveX (CS0434): its types are taken by name.
         static object New(string type) { return Activator.CreateInstance(Type.GetType("NORROTO.ActiveX." + type + ", NORROTO.ActiveX.Common", true)); }
 
         [Fact]

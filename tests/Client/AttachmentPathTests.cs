@@ -7,7 +7,7 @@ using IUser = NORROTO.IUser;
 
 namespace Tests.Client
 {
-    /// <summary>The attachment folders of 028 and 016 built for the platform they run on.</summary>
+    /// <summary>The attachment folders of Client and NORROTO.NHiber built for the platform they run on.</summary>
     [Collection("Home")]
     public class AttachmentPathTests : System.IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Client
 {
-    /// <summary>A letter with an attachment, prepared and posted through 013's connection to the service stand-in, read by its recipient.</summary>
+    /// <summary>A letter with an attachment, prepared and posted through NORROTO.API's connection to the service stand-in, read by its recipient.</summary>
     public class PostLetterTests : IDisposable
     {
         readonly string dir = Tests.Kernel.TestCertificates.TempDir();

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests.Client
 {
-    /// <summary>A service document to sign: created for its recipient, signed through 013's PostSignature, kept as signed by the service stand-in.</summary>
+    /// <summary>A service document to sign: created for its recipient, signed through NORROTO.API's PostSignature, kept as signed by the service stand-in.</summary>
     public class ServiceDocTests
     {
         [Fact]

@@ -12,7 +12,7 @@ using ITransaction = GALRIRIX.BLL.ITransaction;
 
 namespace Tests.Client
 {
-    /// <summary>The synchronisation of 028 against the service stand-in, into the tests' local database.</summary>
+    /// <summary>The synchronisation of Client against the service stand-in, into the tests' local database.</summary>
     [Collection("Home")]
     public class SynchronizationTests : IDisposable
     {

@@ -81,7 +81,7 @@ namespace Tests.Filters
 
     /// <summary>
     /// A user filter of several conditions over the DataMap model of a small SQLite database:
-    /// the SQL text with its parameters (025) and the NHibernate criteria (024 QueryBuilder).
+    /// the SQL text with its parameters (GALRIRIX.Filters) and the NHibernate criteria (GALRIRIX.Paging QueryBuilder).
     /// </summary>
     public class FilterQueryTests : IDisposable
     {

@@ -46,7 +46,7 @@ namespace Tests.Filters
             store.FillStreamFromUserFilterFile();
             Assert.Equal(0, store.FilterCount("Letters"));
 
-            // Specs as the program's lists declare them (016 FO): a sub-filter and a subclass list.
+            // Specs as the program's lists declare them (NORROTO.NHiber FO): a sub-filter and a subclass list.
             FilterItemsNhSpecs person = new FilterItemsNhSpecs("Person");
             SFNhISpec name = new SFNhISpec(person, "Name", "Фамилия", SqlDbType.NVarChar, ":");
             NFNhISpec age = new NFNhISpec(person, "Age", "Возраст", SqlDbType.Int, NFISpec.NFISubFormat.Integer);

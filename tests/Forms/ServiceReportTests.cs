@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.Forms
 {
-    /// <summary>A report to a supervisory body (018 FormServiceReport, "Новый отчет"), posted to the service stand-in.</summary>
+    /// <summary>A report to a supervisory body (Correspondence FormServiceReport, "Новый отчет"), posted to the service stand-in.</summary>
     [Collection("Home")]
     public class ServiceReportTests : SignedInFormTests
     {

@@ -51,7 +51,7 @@ namespace Tests.Forms
         }
     }
 
-    /// <summary>The user's card (018 FormUser) saved online, against the service stand-in.</summary>
+    /// <summary>The user's card (Correspondence FormUser) saved online, against the service stand-in.</summary>
     [Collection("Home")]
     public class UserCardTests : SignedInFormTests
     {
@@ -91,7 +91,7 @@ namespace Tests.Forms
         }
     }
 
-    /// <summary>The subscriber's card (018 FormClient) online: the contracts its editor lists.</summary>
+    /// <summary>The subscriber's card (Correspondence FormClient) online: the contracts its editor lists.</summary>
     [Collection("Home")]
     public class SubscriberCardTests : SignedInFormTests
     {

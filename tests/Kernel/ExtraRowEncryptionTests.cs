@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests.Kernel
 {
     /// <summary>
-    /// Extra-table rows as Connection.InsertExtraRow (013) encrypts them: the fields the table
+    /// Extra-table rows as Connection.InsertExtraRow (NORROTO.API) encrypts them: the fields the table
     /// description marks are packed, encrypted to the client's and the supplier's certificates
     /// and the client ones removed from the plain fields.
     /// </summary>
@@ -87,7 +87,7 @@ namespace Tests.Kernel
         }
 
         /// <summary>
-        /// Index chunks saved through the WEB kernel's session (as 013's Connection.SaveExtraIndexChunks does)
+        /// Index chunks saved through the WEB kernel's session (as NORROTO.API's Connection.SaveExtraIndexChunks does)
         /// reach the service with their certificate hash and encryption time.
         /// </summary>
         [Fact]

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.Kernel
 {
     /// <summary>
-    /// The message preparation that Connection.PrepMessage (013) joins from these parts: fields
+    /// The message preparation that Connection.PrepMessage (NORROTO.API) joins from these parts: fields
     /// signed and encrypted into EncryptedPackage, attachments into *.p7s.p7m, $$message.xml
     /// written; then read back with the recipient's key.
     /// </summary>

@@ -9,7 +9,7 @@ using ZipImport = ZipArchive.Import;
 
 namespace Tests.Kernel
 {
-    using Client = NORROTO.Kernel.Client; // the namespace of 028 (Client) hides the using above
+    using Client = NORROTO.Kernel.Client; // the namespace Client hides the using above
     /// <summary>
     /// The offline exchange archive: a user's messages and service documents exported to a zip
     /// (with the host's delegates giving users, clients, groups and attachment files) and read

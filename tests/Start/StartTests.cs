@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests.Start
 {
     /// <summary>
-    /// NORROTO.exe (003) run as the program, from the tests' folder (with its config and the shipped
+    /// NORROTO.exe run as the program, from the tests' folder (with its config and the shipped
     /// database): its own HOME (settings and log under ~/.config/SelnoRia/NORROTO), a PATH with a
     /// notepad.exe that writes down its arguments, the tests' display. The windows it shows are read
     /// from the X server (xwininfo). Under Mono the start-up ends at the sign-in, a WPF window.

@@ -22,7 +22,7 @@ namespace Tests.UIBase
         }
 
         /// <summary>
-        /// A specifier as 018's ContactSearchSpecifier is: pages of a list found by the mask in the chosen column.
+        /// A specifier as Correspondence's ContactSearchSpecifier is: pages of a list found by the mask in the chosen column.
         /// </summary>
         class PersonSpecifier : ILookUpSpecifier
         {
@@ -159,7 +159,7 @@ namespace Tests.UIBase
             form.Dispose();
         }
 
-        /// <summary>The quick search of a grid (021 QuickSearchHelper) marks the rows with the text in a cell and selects the first of them.</summary>
+        /// <summary>The quick search of a grid (GALRIRIX QuickSearchHelper) marks the rows with the text in a cell and selects the first of them.</summary>
         [Fact]
         public void QuickSearchSelectsTheFirstBoundRowThatMatches()
         {

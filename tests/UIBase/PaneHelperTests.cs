@@ -76,7 +76,7 @@ namespace Tests.UIBase
             }
         }
 
-        /// <summary>A tool bar set up from 021's actions (ToolBarHelper): a click on a tool reaches the view's controller; a separator runs nothing.</summary>
+        /// <summary>A tool bar set up from GALRIRIX's actions (ToolBarHelper): a click on a tool reaches the view's controller; a separator runs nothing.</summary>
         [Fact]
         public void ToolBarClickReachesTheControllerCommand()
         {
