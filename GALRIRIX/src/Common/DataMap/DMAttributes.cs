@@ -101,8 +101,6 @@ namespace GALRIRIX.Common.DataMap
         {
             FieldInfo[] fis = t.GetFields();
             
-            // The counter also counts the value__ field that GetFields returns first.
-            int i =0;
             foreach (FieldInfo fi in fis)
             {
 
@@ -114,7 +112,6 @@ namespace GALRIRIX.Common.DataMap
                     // not matter.
                     return fi.GetValue(null);
                 }
-                i++;
             }
             // A boxed int -1 is returned when nothing matches, not an enum value.
             return -1;
