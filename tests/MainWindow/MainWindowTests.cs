@@ -357,12 +357,16 @@ namespace Tests.MainWindow
         {
             ISettings settings = home.LastSettings;
             string saved = settings.SortOrder;
+            Action<string> store = xml =>
+            {
+                ITransaction t = home.StartTransaction();
+                ((GALRIRIX.BLL.IEditable)settings).StartEdit(t);
+                settings.SortOrder = xml;
+                t.Commit();
+            };
             NORROTO.NHiber.SettingsSortOrder order = new NORROTO.NHiber.SettingsSortOrder();
             order.Pages.Add(new NORROTO.NHiber.PageSortOrder { Name = "Входящие", CanBeSorted = true });
-            ITransaction t = home.StartTransaction();
-            ((GALRIRIX.BLL.IEditable)settings).StartEdit(t);
-            settings.SortOrder = order.ToXmlString();
-            t.Commit();
+            store(order.ToXmlString());
             try
             {
                 NORROTOListController c = Open(NORROTO.UIBase.Tasks.CONTACT_PAGE);
@@ -373,10 +377,7 @@ namespace Tests.MainWindow
             }
             finally
             {
-                t = home.StartTransaction();
-                ((GALRIRIX.BLL.IEditable)settings).StartEdit(t);
-                settings.SortOrder = saved;
-                t.Commit();
+                store(saved);
             }
         }
 

@@ -150,20 +150,15 @@ namespace NORROTO.Controllers
 			}
 		}
 
+		/// <summary>
+		/// The folder that folder commands act on: a selected folder row wins over the open folder, whatever the
+		/// group-view setting.
+		/// </summary>
 		IGroupBase Group
 		{
 			get
 			{
-				if (SettingsHelper.IsVisibleGroupView)
-				{
-					return MyState.CurrentGroup;
-				}
-				else
-				{
-					if (MyState.CurrentLetter == null || !MyState.CurrentLetter.IsGroup)
-						return null;
-					return MyState.CurrentLetter as ILetterGroup;
-				}
+				return MyState.CurrentLetter != null && MyState.CurrentLetter.IsGroup ? MyState.CurrentLetter as IGroupBase : MyState.CurrentGroup;
 			}
 		}
 
@@ -180,9 +175,7 @@ namespace NORROTO.Controllers
 
 		public override bool IsCommandEnabled(string command)
 		{
-			// For folder commands a selected folder row wins over the open folder. This holds
-			// whatever the group-view setting, and DoCommand resolves the folder the same way.
-			IGroupBase group = MyState.CurrentLetter != null && MyState.CurrentLetter.IsGroup ? MyState.CurrentLetter as IGroupBase : MyState.CurrentGroup;
+			IGroupBase group = Group;
 			bool hasSelection = MyState.CurrentSelection.Count == 1 && MyState.CurrentLetter != null && !MyState.CurrentLetter.IsGroup;
 			bool oneOrMoreSelected = MyState.CurrentSelection.Count > 0 && IsIncludeGroups();
 			bool hasGroupSelection = group != null;
@@ -244,10 +237,10 @@ namespace NORROTO.Controllers
 					DoAddGroup(false);
 					break;
 				case ArchiveLetterCommands.CommandEditGroup:
-					DoEditGroup(MyState.CurrentLetter != null && MyState.CurrentLetter.IsGroup ? MyState.CurrentLetter as IGroupBase : MyState.CurrentGroup);
+					DoEditGroup(Group);
 					break;
 				case ArchiveLetterCommands.CommandDeleteGroup:
-					DoDeleteGroup(MyState.CurrentLetter != null && MyState.CurrentLetter.IsGroup ? MyState.CurrentLetter as IGroupBase : MyState.CurrentGroup);
+					DoDeleteGroup(Group);
 					break;
 				case ArchiveLetterCommands.CommandCopyToGroup:
 					DoCopyToGroup();
