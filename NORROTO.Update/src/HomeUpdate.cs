@@ -421,13 +421,13 @@ namespace NORROTO
         {
             string query1 = @"
 select count(*) from LetterGroup gr1 inner join LetterGroup gr2 on gr1.ParentGroup = gr2.LetterGroupId
-where (gr1.TypeGroup = '' or gr1.TypeGroup is null) and gr1.isLocalGroup = -1 and gr2.TypeGroup is not null;";
+where (gr1.TypeGroup = '' or gr1.TypeGroup is null) and gr1.isLocalGroup = -1 and gr2.TypeGroup is not null and gr2.TypeGroup <> '';";
 
             string query2 = @"
 update LetterGroup gr1 
 inner join LetterGroup gr2 on gr1.ParentGroup = gr2.LetterGroupId
 set gr1.TypeGroup = gr2.TypeGroup 
-where (gr1.TypeGroup = '' or gr1.TypeGroup is null) and gr1.isLocalGroup = -1 and gr2.TypeGroup is not null;";
+where (gr1.TypeGroup = '' or gr1.TypeGroup is null) and gr1.isLocalGroup = -1 and gr2.TypeGroup is not null and gr2.TypeGroup <> '';";
 
             // Each update copies TypeGroup one level down from the parent group, so it loops until
             // no empty local group under a typed parent remains. If the update keeps failing while

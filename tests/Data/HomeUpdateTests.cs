@@ -73,6 +73,19 @@ namespace Tests.Data
         }
 
         [Fact]
+        public void TheFixBeforeStep59EndsWhenALocalGroupAndItsParentHaveAnEmptyType()
+        {
+            string file = MakeDatabase(58);
+            var hu = new HomeUpdate(file);
+            hu.DoSQLCommand("CREATE TABLE LetterGroup (LetterGroupId TEXT, ParentGroup TEXT, TypeGroup TEXT, isLocalGroup INT)");
+            hu.DoSQLCommand("INSERT INTO LetterGroup VALUES ('parent', NULL, '', -1), ('child', 'parent', '', -1)");
+
+            var upgrade = System.Threading.Tasks.Task.Run(() => hu.UpdateDatabase("NORROTO.exe"));
+
+            Assert.True(upgrade.Wait(TimeSpan.FromSeconds(60)));
+        }
+
+        [Fact]
         public void TheShippedWorkingDatabaseIsAtTheProgramVersion()
         {
             string file = Path.Combine(dir, "NORROTO.mdb");
