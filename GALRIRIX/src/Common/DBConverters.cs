@@ -29,13 +29,27 @@ namespace GALRIRIX.Common
       }
       return ret;
     }
+    /// <summary>
+    /// The "?" placeholders are positional: each whole parameter name in the clause becomes "?", and sqlparams is put
+    /// in the order of the placeholders (a name used twice is listed twice), as ConvertSQLParametersToOdbc binds them.
+    /// </summary>
     public static string ConvertSQLWhereToOdbc(string where, ArrayList sqlparams)
     {
-      string ret = where;
-      foreach (SqlParameter sqlprm in sqlparams)
+      ArrayList ordered = new ArrayList();
+      string ret = System.Text.RegularExpressions.Regex.Replace(where, @"@[\w@$#]+", delegate(System.Text.RegularExpressions.Match m)
       {
-        ret = ret.Replace(sqlprm.ParameterName.ToString(), "?");
-      }
+        foreach (SqlParameter sqlprm in sqlparams)
+        {
+          if (sqlprm.ParameterName.TrimStart('@') == m.Value.Substring(1))
+          {
+            ordered.Add(sqlprm);
+            return "?";
+          }
+        }
+        return m.Value;
+      });
+      sqlparams.Clear();
+      sqlparams.AddRange(ordered);
       return ret;
     }
     public static OleDbParameter ConvertSQLParameterToOleDb(SqlParameter sqlprm)
