@@ -176,6 +176,10 @@ namespace NORROTO {
           if (null != progress)
             progress(fileSize, remaining);
         }
+        // Native code calls the delegate and reads the certificates' data up to the final update,
+        // so neither may be collected before here.
+        GC.KeepAlive(streamInfo.pfnStreamOutput);
+        GC.KeepAlive(rawChainCertificates);
       } finally {
         // Every handle and allocation is released here whether or not signing succeeded, and each
         // is checked first because the failure may come before it was created.
