@@ -45,5 +45,29 @@ namespace Tests.Filters
             Assert.Equal(new object[] { CompareNumberVariants.More, 40m, CompareStringVariants.Equal, "Тверь" },
                 new object[] { age.CompareNumberVariant, age.ValueToCompareWith, city.CompareStringVariant, city.ValueToCompareWith });
         }
+
+        /// <summary>
+        /// An unfilled condition whose specification offers no value editor still gets its panel,
+        /// and Apply keeps the condition as it was.
+        /// </summary>
+        [Fact]
+        public void TemplateDialogTakesAnUnfilledConditionWithoutEditor()
+        {
+            PersonModel m = new PersonModel();
+            NamedCustomDBFilter f = m.NameAndAge();
+            CustomFilterItem synchError = (CustomFilterItem)new NORROTO.FO.LetterWithErrorSynchSpec(m.Specs, "С ошибкой").CreateField();
+            synchError.IsFilled = false;
+            f.FieldFilters.Add(synchError);
+
+            using (FilterTemplateDialog dialog = new FilterTemplateDialog(new FilterTemplateDialogArguments(f, null)))
+            {
+                Assert.Single(dialog.Controls.OfType<FilterConditionControl>());
+                dialog.Show();
+                ((Button)Find(dialog, "buttonApplyFilter")).PerformClick();
+                dialog.Close();
+            }
+
+            Assert.Same(synchError, f.FieldFilters[2]);
+        }
     }
 }

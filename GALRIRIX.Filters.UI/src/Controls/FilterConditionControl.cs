@@ -84,24 +84,28 @@ namespace GALRIRIX.Filters.Controls
 		{
 			// The editor's item is cloned, so the returned item is a separate object. When the
 			// node tag has a wrapper, its result must be a CustomFilterItem or the cast throws.
-			FilterItem = (IFilterItem)((ICloneable)m_Editor.FilterItem).Clone();
+			// Without an editor the item is returned as it was.
+			if(m_Editor != null)
+			{
+				FilterItem = (IFilterItem)((ICloneable)m_Editor.FilterItem).Clone();
 				if(m_NodeTag.wrapper != null)
 				{
 					FilterItem = (CustomFilterItem)m_NodeTag.wrapper.Wrap(FilterItem);
 				}
+			}
 			return FilterItem;
 		}
 		private int LoadEditor(Point location, int width)
 		{
 
 			m_Editor = FilterItem.Specification.CreateEditor(m_Home);
-			m_Editor.FilterItemSpec = FilterItem.Specification;
-			// A SubFilterItem is edited through its Original item, not the wrapper itself.
-			m_Editor.FilterItem = (FilterItem is SubFilterItem)?(FilterItem as SubFilterItem).Original:FilterItem;
     		
 			int heightchanged = 10;
 			if (m_Editor != null)
 			{
+				m_Editor.FilterItemSpec = FilterItem.Specification;
+				// A SubFilterItem is edited through its Original item, not the wrapper itself.
+				m_Editor.FilterItem = (FilterItem is SubFilterItem)?(FilterItem as SubFilterItem).Original:FilterItem;
 				UserControl useredit = m_Editor as UserControl;
 				useredit.Dock = DockStyle.Fill;
 				useredit.Location = location;
