@@ -102,5 +102,19 @@ namespace Tests.Subjects
                 Assert.Single(saved.BankAccounts);
             }
         }
+
+        [Fact]
+        public void NumberingSettingsRejectsALastNumberThatIsNotANumber()
+        {
+            using (var settings = new NumberingSettings())
+            {
+                settings.Controls.Find("txtLastNumber", true)[0].Text = "12а";
+                var validator = new GALRIRIX.Common.ValidationContext();
+                validator.Initialize();
+                validator.StartValidation();
+                settings.ValidateControls(validator);
+                Assert.False(validator.Validated);
+            }
+        }
     }
 }

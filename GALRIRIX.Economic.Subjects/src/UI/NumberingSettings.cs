@@ -220,10 +220,11 @@ namespace GALRIRIX.Economic.Subjects.UI
 
 		public void ValidateControls(ValidationContext validator)
 		{
-			// Only checks that the fields are filled in; it does not check that the number is an
-			// integer.
+			// Checks that the fields are filled in and that the number is an integer DataSave can
+			// parse.
 			validator.ValidateRequired(txtTemplate);
             validator.ValidateRequired(txtLastNumber);
+            validator.ValidateInteger(txtLastNumber);
 		}
 
 		public void InitializeValidation(EventHandler handler)
