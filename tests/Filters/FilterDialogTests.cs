@@ -69,5 +69,19 @@ namespace Tests.Filters
 
             Assert.Same(synchError, f.FieldFilters[2]);
         }
+
+        /// <summary>
+        /// The condition dialog opens a condition whose specification offers no value editor, with an empty panel.
+        /// </summary>
+        [Fact]
+        public void ConditionDialogOpensAConditionWithoutEditor()
+        {
+            PersonModel m = new PersonModel();
+            NamedCustomDBFilter f = m.NameAndAge();
+            f.FieldFilters.Add(new NORROTO.FO.LetterWithErrorSynchSpec(m.Specs, "С ошибкой").CreateField());
+
+            using (FilterConditionDialog dialog = new FilterConditionDialog(f, 2, null, true))
+                Assert.Empty(Find(dialog, "pnlFilterValueEditor").Controls);
+        }
     }
 }

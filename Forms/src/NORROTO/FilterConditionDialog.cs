@@ -219,12 +219,12 @@ namespace NORROTO
 			
 
 			IFieldValueEditor fve = modifyFilterItem.Specification.CreateEditor(home);
-			fve.FilterItemSpec = modifyFilterItem.Specification;
-			fve.FilterItem = 
-				(modifyFilterItem is SubFilterItem) ? ((SubFilterItem)modifyFilterItem).Original : modifyFilterItem;
 
 			if (fve != null)
 			{
+				fve.FilterItemSpec = modifyFilterItem.Specification;
+				fve.FilterItem = 
+					(modifyFilterItem is SubFilterItem) ? ((SubFilterItem)modifyFilterItem).Original : modifyFilterItem;
 				UserControl uc = fve as UserControl;
 				uc.Dock = DockStyle.Fill;
 				fve.FilterChanged += new OnModify(OnChangeFilterCondtion);
@@ -381,10 +381,10 @@ namespace NORROTO
 				{
 					this.modifyFilterWrapper = ni.wrapper;
 					fve = ni.ItemSpec.CreateEditor(home);
-					fve.FilterItemSpec = ni.ItemSpec;
-					fve.FilterItem = ni.ItemSpec.CreateField();
 					if (fve != null)
 					{
+						fve.FilterItemSpec = ni.ItemSpec;
+						fve.FilterItem = ni.ItemSpec.CreateField();
 						UserControl uc = fve as UserControl;
 						uc.Dock = DockStyle.Fill;
 						this.pnlFilterValueEditor.Controls.Add(uc);

@@ -249,15 +249,15 @@ namespace GALRIRIX.Filters.Dialogs
 			this.m_ModifyFilterWrapper = node == null ? null : node.wrapper;
 
 			IFieldValueEditor editor = this.m_ModifyFilterItem.Specification.CreateEditor(this.m_Home);
-			
-			editor.FilterItemSpec = this.m_ModifyFilterItem.Specification;
-			// For a SubFilterItem, the editor works on its Original rather than on the wrapper
-			// item.
-			editor.FilterItem = !(this.m_ModifyFilterItem is SubFilterItem) ? 
-				this.m_ModifyFilterItem : (this.m_ModifyFilterItem as SubFilterItem).Original;
 
 			if (editor != null)
 			{
+				editor.FilterItemSpec = this.m_ModifyFilterItem.Specification;
+				// For a SubFilterItem, the editor works on its Original rather than on the wrapper
+				// item.
+				editor.FilterItem = !(this.m_ModifyFilterItem is SubFilterItem) ? 
+					this.m_ModifyFilterItem : (this.m_ModifyFilterItem as SubFilterItem).Original;
+
 				System.Windows.Forms.UserControl user = editor as System.Windows.Forms.UserControl;
 
 				user.Dock = DockStyle.Fill;
@@ -553,12 +553,12 @@ namespace GALRIRIX.Filters.Dialogs
 				this.m_ModifyFilterWrapper = node_tag.wrapper;
 
 				editor = node_tag.ItemSpec.CreateEditor(this.m_Home);
-				
-				editor.FilterItemSpec = node_tag.ItemSpec;
-				editor.FilterItem = node_tag.ItemSpec.CreateField();
 
 				if (editor != null)
 				{
+					editor.FilterItemSpec = node_tag.ItemSpec;
+					editor.FilterItem = node_tag.ItemSpec.CreateField();
+
 					System.Windows.Forms.UserControl user = editor as System.Windows.Forms.UserControl;
 
 					user.Dock = DockStyle.Fill;
