@@ -476,8 +476,8 @@ namespace NORROTO
         private static bool Run(string[] args)
         {
             // Waits on the shared initialisation mutex before anything else. It is released in
-            // StartApplication only after the database check and sign-in, so a second process
-            // blocks here until the first has finished that stage.
+            // StartApplication only after the database check and sign-in (or when this process
+            // stops below), so a second process blocks here until the first has finished that stage.
             if (!Global.m_mutexInitializeHome.WaitOne())
             {
                 log.Debug("can not lock mutex!");
@@ -488,11 +488,13 @@ namespace NORROTO
             // returns without starting its own UI.
             if (SingleInstanceHelper.ActivatePrevInstance("АРМ Криптовеб"))
             {
+                Global.m_mutexInitializeHome.ReleaseMutex();
                 return false;
             }
 
             if (!ProcessArguments(args))
             {
+                Global.m_mutexInitializeHome.ReleaseMutex();
                 return false;
             }
 

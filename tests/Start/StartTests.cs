@@ -162,6 +162,22 @@ namespace Tests.Start
         }
 
         [Fact]
+        public void A_second_instance_gives_the_start_up_lock_back()
+        {
+            // the first instance (this thread) is running; the second, on another thread, stops at it
+            Assert.False(GALRIRIX.Common.Sys.SingleInstanceHelper.ActivatePrevInstance("АРМ Криптовеб"));
+            var run = typeof(NORROTO.EntryPoint).GetMethod("Run", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            bool started = true;
+            var second = new Thread(() => started = (bool)run.Invoke(null, new object[] { new string[0] }));
+            second.Start();
+            second.Join();
+            Assert.False(started);
+            GALRIRIX.Common.Sys.SingleInstanceHelper.ReleaseInstance();
+            Assert.True(NORROTO.Global.m_mutexInitializeHome.WaitOne(0));
+            NORROTO.Global.m_mutexInitializeHome.ReleaseMutex();
+        }
+
+        [Fact]
         public void Choose_and_open_db_asks_for_a_database_next_to_the_current_one()
         {
             StoreSettings();
