@@ -2678,7 +2678,7 @@ namespace NORROTO.API
 		/// <param name="note"></param>
 		public void StoreNoteForMessage(string id_User,string id_Message,string note)
 		{
-			((NORROTO.Kernel.IMessageHome)session).StoreNoteForMessage(WhereAmI().id_User,id_Message,note);
+			((NORROTO.Kernel.IMessageHome)session).StoreNoteForMessage(id_User,id_Message,note);
 		}
 
 

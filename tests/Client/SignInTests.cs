@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using Xunit;
@@ -74,6 +77,34 @@ namespace Tests.Client
                     global::Client.Client.ConnectionUrl = url;
                 }
             }
+        }
+
+        /// <summary>A kernel whose sessions are the signed-in user u-1 and write down the message note they are to store.</summary>
+        class NoteKernel : RealProxy, IRemotingTypeInfo
+        {
+            public object[] Stored;
+            public NoteKernel() : base(typeof(NORROTO.IKernel)) { }
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type type, object o) { return true; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object result = call.MethodName == "GetSession" ? GetTransparentProxy()
+                    : call.MethodName == "WhereAmI" ? Tests.Forms.Entity.Of<NORROTO.Kernel.IUser>("id_User", "u-1") : null;
+                if (call.MethodName == "StoreNoteForMessage")
+                    Stored = call.Args;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void NoteForMessageIsStoredForTheUserGiven()
+        {
+            var kernel = new NoteKernel();
+            var connection = new NORROTO.API.Connection((NORROTO.IKernel)kernel.GetTransparentProxy()) { m_AuthorizedToken = new byte[] { 1 } };
+            connection.StoreNoteForMessage("u-2", "m-1", "Заметка");
+            Assert.Equal(new object[] { "u-2", "m-1", "Заметка" }, kernel.Stored);
         }
 
         [Fact]
