@@ -149,7 +149,11 @@ namespace Tests.Start
         {
             Start("-open_log_file");
             Assert.True(process.WaitForExit(60000));
-            Assert.Equal(Path.Combine(settings, "NORROTO.log") + "\n", File.ReadAllText(Path.Combine(dir, "notepad.args")));
+            // notepad is started, not waited for, so it may write its arguments after the program has ended
+            string args = Path.Combine(dir, "notepad.args");
+            for (int i = 0; i < 60 && !(File.Exists(args) && File.ReadAllText(args).EndsWith("\n")); i++)
+                Thread.Sleep(500);
+            Assert.Equal(Path.Combine(settings, "NORROTO.log") + "\n", File.ReadAllText(args));
         }
 
         [Fact]
