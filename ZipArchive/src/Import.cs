@@ -112,7 +112,7 @@ namespace ZipArchive
                     ClientInfo client = new ClientInfo();
                     client.id_Client = ReadIdFromFile(Directory.GetFiles(folder.FullName));
                     string[] foldersClient = Directory.GetDirectories(folder.FullName);
-                    // A client with no subfolders keeps m_Users null, and its Count then throws.
+                    // A client with no subfolders keeps its empty m_Users, so it has no users.
                     if (foldersClient.Length != 0)
                     {
                         client.m_Users = ReadUsers(foldersClient);
@@ -466,7 +466,7 @@ namespace ZipArchive
     {
         //---------------------------------------------------------------------
         private string _id_Client;
-        public UserInfo[] m_Users;
+        public UserInfo[] m_Users = new UserInfo[0];
         //---------------------------------------------------------------------
         public string id_Client
         {
@@ -483,8 +483,7 @@ namespace ZipArchive
         {
             get
             {
-                // This throws when m_Users is null, which happens for a client folder with no
-                // subfolders.
+                // Null slots are counted, and a client folder with no subfolders counts 0.
                 return m_Users.Length;
             }
         }

@@ -83,5 +83,19 @@ namespace Tests.Kernel
             Assert.Equal("вложение 0", File.ReadAllText(Path.Combine(m.PathFolderAttachments, "файл0.txt")));
             Assert.False(Directory.Exists(Path.Combine(dir, "stage", "zip")));
         }
+
+        [Fact]
+        public void ClientWithoutUsersHasNoUsers()
+        {
+            string stage = Path.Combine(dir, "stage");
+            ZipExport.ZipCurrentClient(ref stage, "c1");
+            string zip = Path.Combine(dir, "обмен.zip");
+            ZipArchive.ZipArchive.DoExport(zip, Path.Combine(dir, "stage"));
+
+            var client = ZipImport.DoImport(zip, Path.Combine(dir, "out")).Single();
+            Assert.Equal("c1", client.id_Client);
+            Assert.Equal(0, client.Count);
+            Assert.Empty(client);
+        }
     }
 }
