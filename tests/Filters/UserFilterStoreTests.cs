@@ -143,6 +143,24 @@ namespace Tests.Filters
         }
 
         /// <summary>
+        /// A saved list holding an object that is not a filter is not loaded: the load warns and the
+        /// default (empty) filters are set.
+        /// </summary>
+        [Fact]
+        public void ListHoldingAnObjectThatIsNoFilterIsNotLoaded()
+        {
+            Hashtable saved = new Hashtable();
+            saved.Add("Letters", new ArrayList { new System.Drawing.Point(1, 2) });
+            MemoryStream ms = new MemoryStream();
+            new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Serialize(ms, saved);
+
+            bool loaded = true;
+            Assert.Equal(1, Warnings(() => loaded = store.FillStreamFromBytes(ms.ToArray())));
+            Assert.False(loaded);
+            Assert.Equal(0, store.FilterCount("Letters"));
+        }
+
+        /// <summary>
         /// Runs load and closes each warning it shows (a failed load warns), counting them.
         /// </summary>
         static int Warnings(Action load)

@@ -214,6 +214,7 @@ namespace GALRIRIX.Filters.UserDefined
                 {
                     m_MemoryStream.Position = 0;
                     SoapFormatter sf = new SoapFormatter();
+                    sf.Binder = new UserFilterBinder();
                     m_UserFilters = (Hashtable)sf.Deserialize(m_MemoryStream);
                     return true;
                 }
@@ -372,6 +373,34 @@ namespace GALRIRIX.Filters.UserDefined
             Serialize();
             if (UserFilterFile.Exists)
                 SaveUserFilterFile();
+        }
+
+        /// <summary>
+        /// Только типы фильтров программы и простые значения, из которых они состоят.
+        /// </summary>
+        private sealed class UserFilterBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type == null || !IsAllowed(type))
+                    throw new System.Runtime.Serialization.SerializationException("Type not allowed in user filters: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+                    || type == typeof(TimeSpan) || type == typeof(Guid) || type == typeof(ArrayList) || type == typeof(Hashtable))
+                    return true;
+                // Тип сущности подфильтра (SubNhFilterItem) сохраняется через UnitySerializationHolder.
+                if (type.FullName == "System.UnitySerializationHolder")
+                    return true;
+                string name = type.Assembly.GetName().Name;
+                return name.StartsWith("GALRIRIX") || name.StartsWith("NORROTO");
+            }
         }
     }
 }
