@@ -437,16 +437,23 @@ namespace Client
 
             // Recipients that cannot be found are reported through progress messages. The import
             // stops only if the user chooses to stop at one of those messages.
-            this.GetRecipientList(messageDetails.To, ref flag);
+            IList<ILetterRecipient> list = this.GetRecipientList(messageDetails.To, ref flag);
 
             if (flag)
             {
                 return flag;
             }
 
+            foreach (ILetterRecipient recipient in list)
+            {
+                str = string.IsNullOrEmpty(str) ? recipient.GlobalName : string.Format("{0}, {1}", str, recipient.GlobalName);
+            }
             // The sender text is empty when no sender could be saved.
             messageDetails.TextFrom = (userFrom == null) ? string.Empty : userFrom.GlobalName;
             messageDetails.TextTo = str;
+            bool isincoming = this.em_whoAmI.id_User != messageDetails.From.id_User;
+            ILetter letter = base.FindDuplicateLetter(messageDetails, isincoming);
+            flag = base.UpdateLetter(messageDetails, isincoming, letter == null, letter, userFrom, list, this.SaveSignatureList(messageDetails.Signatures));
             this.read_count++;
             if (flag)
             {
