@@ -392,7 +392,7 @@ namespace GALRIRIX.Filters.UserDefined
             {
                 if (type.IsArray)
                     return IsAllowed(type.GetElementType());
-                if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+                if (type.IsPrimitive || type.IsEnum || type == typeof(object) || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
                     || type == typeof(TimeSpan) || type == typeof(Guid) || type == typeof(ArrayList) || type == typeof(Hashtable))
                     return true;
                 // Тип сущности подфильтра (SubNhFilterItem) сохраняется через UnitySerializationHolder.
