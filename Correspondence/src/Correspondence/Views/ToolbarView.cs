@@ -1131,7 +1131,7 @@ namespace Correspondence.Views
             // Reauthenticates when the certificate changed or a test authentication ran in the
             // dialog. Equals also covers the case where either certificate is null.
             if( !object.Equals( tmpCertificate, Global.certificate ) || testAthenticate )
-                SelectPrimaryCert( Global.certificate );
+                SelectPrimaryCert( tmpCertificate );
 
             RefreshState();
             RefreshFolders();
