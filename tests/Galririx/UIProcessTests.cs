@@ -88,13 +88,35 @@ namespace Tests.Galririx
                 TaskNavigator.StopMainTask();
             }
         }
+
+        /// <summary>The main task started again while its window is open: the new window replaces the old one.</summary>
+        public string Reopen()
+        {
+            TaskNavigator.RunMainTask();
+            Form first = TaskNavigator.AppContext.MainForm;
+            try
+            {
+                TaskNavigator.StartTask(UipTasks.MAIN);
+                FormView form = (FormView)TaskNavigator.AppContext.MainForm;
+                return string.Format("{0}:{1}:{2}", ReferenceEquals(first, form), first.Visible, form.ActiveLayout.ActivePage);
+            }
+            catch (UIException e)
+            {
+                return "! " + e.InnerException.Message;
+            }
+            finally
+            {
+                TaskNavigator.AppContext.MainForm.Close();
+                TaskNavigator.StopMainTask();
+            }
+        }
     }
 
     [Collection("WinForms")]
     public class UIProcessTests
     {
-        [Fact]
-        public void MainTaskStartsFromConfigAndNavigatesBackAndForward()
+        /// <summary>Runs the step on a runner in its own application domain, whose .config carries the uiprocess section.</summary>
+        private static string RunInDomain(Func<UipRunner, string> step)
         {
             string dir = Path.Combine(Path.GetTempPath(), "uip-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -110,15 +132,26 @@ namespace Tests.Galririx
             AppDomain domain = AppDomain.CreateDomain("uiprocess", null, setup);
             try
             {
-                UipRunner runner = (UipRunner)domain.CreateInstanceAndUnwrap(typeof(UipRunner).Assembly.FullName, typeof(UipRunner).FullName);
-                Assert.Equal("UipPanelLayout:UipFirst:UipFirstView:UipFirstState|UipSecond:UipSecondView:arg|UipFirst:True|UipSecond:True",
-                    runner.Run());
+                return step((UipRunner)domain.CreateInstanceAndUnwrap(typeof(UipRunner).Assembly.FullName, typeof(UipRunner).FullName));
             }
             finally
             {
                 AppDomain.Unload(domain);
                 Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void MainTaskStartsFromConfigAndNavigatesBackAndForward()
+        {
+            Assert.Equal("UipPanelLayout:UipFirst:UipFirstView:UipFirstState|UipSecond:UipSecondView:arg|UipFirst:True|UipSecond:True",
+                RunInDomain(runner => runner.Run()));
+        }
+
+        [Fact]
+        public void MainTaskStartedAgainWhileOpenReplacesItsWindow()
+        {
+            Assert.Equal("False:False:UipFirst", RunInDomain(runner => runner.Reopen()));
         }
     }
 }

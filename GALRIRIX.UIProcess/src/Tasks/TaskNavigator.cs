@@ -88,7 +88,10 @@ namespace GALRIRIX.UIProcess.Tasks
             {
                 // The task goes into the cache before its form is built, because the layout is
                 // initialised against it; closing the form removes it again through OnClosed.
+                // A task of the same name still open gives up its name entry (the new task has no
+                // states yet, so only the name is removed); its states stay until its form closes.
                 Task task = new Task(taskName, taskVO.StartPage, arguments);
+                StateCache.RemoveTaskFromCache(task);
                 StateCache.PutTaskInCache(task);
 
                 FormView view = CreateForm(task, taskVO.Layout, parent);
