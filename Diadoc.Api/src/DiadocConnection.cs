@@ -1121,8 +1121,9 @@ namespace Diadoc.Api
                 {
                     logInfoLoop.Error = e;                    
                     logInfoLoop.ReadableError = "Ошибка при получении списка контрагентов из Диадок";
-                    // On failure, logInfo holds only the entries of pages that succeeded. The
-                    // failing page's entry is not added to it.
+                    // On failure, logInfo holds the entries of the pages that succeeded and,
+                    // last, the failing page's entry.
+                    listLogInfo.Add(logInfoLoop);
                     logInfo = listLogInfo.ToArray();
                     return null;
                 }

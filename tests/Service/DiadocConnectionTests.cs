@@ -64,6 +64,17 @@ namespace Tests.Service
         }
 
         [Fact]
+        public void FailedCounteragentPageIsLogged()
+        {
+            Directory.CreateDirectory(dir); // a storage without organizations: the service fails the page request
+            var conn = new DiadocConnection(new DiadocApi(DiadocConnectionAuthInfo.ApiClientId, dir, null), null);
+            conn.CurrentCertificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(MakeCertificate(dir));
+            Assert.True(conn.Authenticate());
+            Assert.Null(conn.GetCounteragents("box-a"));
+            Assert.NotNull(Assert.Single(conn.logInfo).Error);
+        }
+
+        [Fact]
         public void MissingSignatureStopsThePreparation()
         {
             Directory.CreateDirectory(dir);
