@@ -407,8 +407,7 @@ namespace Diadoc.Api
             var xmldoc = new XmlDocumentAttachment();
             xmldoc.Comment = att.Note;
             var cont = this.SignedContentOfFile(Path.Combine(pathAttachments, att.FileName), sign.RawData);
-            // If the file cannot be read or signed, the attachment is silently left out of the
-            // message. The message can therefore carry fewer documents than the attachment list.
+            // If the file cannot be read or signed, the preparation stops with an exception.
             if (cont != null)
             {
                 xmldoc.SignedContent = cont;
@@ -454,7 +453,7 @@ namespace Diadoc.Api
             {
                 log.ErrorFormat("Ошибка при подписании вложения {0}", file);
                 log.Error(ex);
-                return null;
+                throw new NORROTOException(string.Format("Ошибка при подписании вложения {0}", file), ex);
             }
 
         }

@@ -75,6 +75,16 @@ namespace Tests.Service
         }
 
         [Fact]
+        public void MissingAttachmentFileStopsThePreparation()
+        {
+            Directory.CreateDirectory(dir);
+            var conn = new DiadocConnection(null, null);
+            var atts = new AttachmentList { new NORROTO.Kernel.Attachment { Name = "contract", FileName = "contract.txt", AttachmentType = "n" } };
+            var sigs = new SignatureList { new MessageSignature { Signer = new Signer { id_User = "u-1" }, AttachmentNumber = 0, RawData = new byte[] { 5, 6, 7 } } };
+            Assert.Throws<NORROTO.NORROTOException>(() => conn.PrepMessage("box-a", "box-b", atts, sigs, dir, "u-1"));
+        }
+
+        [Fact]
         public void MissingSignatureStopsThePreparation()
         {
             Directory.CreateDirectory(dir);
