@@ -165,11 +165,13 @@ namespace NORROTO {
         // that reaches the end. For 2,500,000 bytes the blocks are 1,024,000, 1,024,000 and then
         // 452,000 marked final. Empty input never enters the loop.
         for (; remaining > 0; ) {
-          inFile.Read(fileData, 0, last);
-          if (!WinApi.CryptMsgUpdate(hCryptMsg, ptr, last, remaining <= last)) {
+          int read = inFile.Read(fileData, 0, last);
+          if (read == 0)
+            throw new EndOfStreamException();
+          if (!WinApi.CryptMsgUpdate(hCryptMsg, ptr, read, remaining <= read)) {
             throw CreateException("CryptMsgUpdate error #");
           }
-          remaining -= last;
+          remaining -= read;
           if (remaining < last)
             last = (int)remaining;
           // Progress is reported after each block with the bytes still left.
