@@ -38,7 +38,7 @@ namespace NORROTO.ToJavascript
 		/// </summary>
 		[ return: MarshalAs(UnmanagedType.I4)]
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-		int ProcessUrlAction( [In] [MarshalAs(UnmanagedType.LPWStr)] string pwszUrl, uint dwAction, out byte pPolicy, uint cbPolicy, byte pContext, uint cbContext, uint dwFlags, uint dwReserved);
+		int ProcessUrlAction( [In] [MarshalAs(UnmanagedType.LPWStr)] string pwszUrl, uint dwAction, [Out] [MarshalAs(UnmanagedType.LPArray)] byte[] pPolicy, uint cbPolicy, byte pContext, uint cbContext, uint dwFlags, uint dwReserved);
 
 		[ return: MarshalAs(UnmanagedType.I4)]
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
