@@ -3526,7 +3526,7 @@ namespace NORROTO.API
 				NORROTO.Extra.IRow prev_row=GetPrevExtraRowDetails(initiator,CreateRowIdentity(row));
 				log.DebugFormat("(null==prev_row)={0}",null==prev_row);
 				log.DebugFormat("prev_row.Revision={0}",prev_row.Revision);
-				var prev_field=prev_row.Fields.First((NORROTO.Extra.IField f)=>index.Name==f.Name);
+				var prev_field=prev_row.Fields.FirstOrDefault((NORROTO.Extra.IField f)=>index.Name==f.Name);
 				var prev_field_value=(null==prev_field)?null:((null==prev_field.Value)?null:prev_field.Value.ToString());
 				// A deleted row only removes its previous value; nothing is inserted.
 				if (row.isDeleted)
@@ -3534,7 +3534,7 @@ namespace NORROTO.API
 					DeleteFromBTree(tree,prev_field_value, row.id_Row);
 					return;
 				}
-				var field1=row.Fields.First((NORROTO.Extra.IField f)=>index.Name==f.Name);
+				var field1=row.Fields.FirstOrDefault((NORROTO.Extra.IField f)=>index.Name==f.Name);
 				var field_value1=(null==field1)?null:((null==field1.Value)?null:field1.Value.ToString());
 				// If the indexed value did not change, the tree is left alone, so other revisions
 				// of the row do not move its entry.

@@ -202,5 +202,29 @@ namespace Tests.ActiveX
                 }
             }
         }
+
+        [Fact]
+        public void IndexTakesTheAmountOfARowAddedWithoutIt()
+        {
+            using (var service = Service())
+            {
+                var page = new NORROTO.ActiveX2();
+                page.SetServiceApiUrl(service.Url);
+                try
+                {
+                    page.Authenticate(cert.Thumbprint);
+                    var inserted = (IDictionary<string, object>)Json.DeserializeObject(page.InsertExtraRowProcess(Json.Serialize(new { row = new { Table, Fields = new[] { new { Name = "Номер", Value = "Д-17" } } } })));
+                    string id = (string)inserted["InitialFunctionResult"];
+                    Assert.True(Finish(page, Json.Serialize(inserted)));
+
+                    Assert.True(Finish(page, page.UpdateExtraRowProcess(Row(id, "2000"))));
+                    Assert.Equal(id, ((IDictionary<string, object>)((object[])Json.DeserializeObject(page.GetExtraRows(AmountIs("2000")))).Single())["id_Row"]);
+                }
+                finally
+                {
+                    page.StopAsyncThread();
+                }
+            }
+        }
     }
 }
