@@ -3,7 +3,8 @@
  * (PerPixelAlphaForm: a layered window showing a bitmap with per-pixel alpha). X11 under Mono has
  * no layered windows, so the bitmap is not composed onto the screen: the device contexts are plain
  * handles, UpdateLayeredWindow succeeds without drawing, and DeleteObject frees the bitmap that
- * Bitmap.GetHbitmap made (a libgdiplus image under Mono).
+ * Bitmap.GetHbitmap made (a libgdiplus image under Mono). DestroyIcon (Forms' ShellIcon) frees the icon
+ * that the shell32 stand-in's SHGetFileInfo made, also a libgdiplus image.
  */
 #include <stdint.h>
 #include <stdlib.h>
@@ -57,6 +58,11 @@ void *SelectObject(void *hdc, void *obj)
 int DeleteObject(void *obj)
 {
     return obj != NULL && GdipDisposeImage(obj) == 0;
+}
+
+int DestroyIcon(void *icon)
+{
+    return icon != NULL && GdipDisposeImage(icon) == 0;
 }
 
 int UpdateLayeredWindow(void *hwnd, void *hdcDst, POINT *pptDst, SIZE *psize, void *hdcSrc, POINT *pptSrc,

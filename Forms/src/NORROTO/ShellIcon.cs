@@ -15,7 +15,9 @@ namespace NORROTO
                 (uint)Marshal.SizeOf(shinfo),
                 Win32.SHGFI_ICON | Win32.SHGFI_SMALLICON);
 
-            return Icon.FromHandle(shinfo.hIcon);
+            Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+            Win32.DestroyIcon(shinfo.hIcon);
+            return icon;
         }
 
         public static Icon GetLargeIcon(string fileName)
@@ -25,7 +27,9 @@ namespace NORROTO
                 (uint)Marshal.SizeOf(shinfo),
                 Win32.SHGFI_ICON | Win32.SHGFI_LARGEICON);
 
-            return Icon.FromHandle(shinfo.hIcon);
+            Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+            Win32.DestroyIcon(shinfo.hIcon);
+            return icon;
         }
 
         public static string GetTypeFile(string fileName)
@@ -55,6 +59,9 @@ namespace NORROTO
                 ref SHFILEINFO psfi,
                 uint cbSizeFileInfo,
                 uint uFlags);
+
+            [DllImport("user32.dll")]
+            public static extern bool DestroyIcon(IntPtr hIcon);
         }
 
         /// <summary>
