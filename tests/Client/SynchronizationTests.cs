@@ -220,6 +220,18 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void HelperTakesAUserWithoutLastEditDates()
+        {
+            SignedInWithContact("nd", (service, user, to) =>
+            {
+                user.DateLastEditedLetter = null;
+                user.DateLastEditedDocument = null;
+                try { SynchronizationHelper.Instance.WhoAmI = user; }
+                finally { SynchronizationHelper.Dispose(); }
+            });
+        }
+
+        [Fact]
         public void WaitingLetterThatCannotBePostedKeepsItsReasonAndOneAlreadyOnTheServerIsNotPostedAgain()
         {
             string source = Path.Combine(dir, "акт.txt");

@@ -89,9 +89,8 @@ namespace NORROTO
 				_WhoAmI = value;
 				if (writer != null)
 					WriteWhoAmI();
-				// .Value throws InvalidOperationException if either of the user's dates is null.
-				SetDateSynchronization(_WhoAmI.DateLastEditedLetter.Value, 
-										_WhoAmI.DateLastEditedDocument.Value);
+				SetDateSynchronization(_WhoAmI.DateLastEditedLetter, 
+										_WhoAmI.DateLastEditedDocument);
 			}
 		}
 		public DateTime? DateCurrentSynchronization
@@ -404,8 +403,8 @@ namespace NORROTO
 			// The user returned by the run replaces the one set by the caller, and the next run
 			// starts from that user's last edit dates.
 			_WhoAmI = process.em_whoAmI;
-			SetDateSynchronization(_WhoAmI.DateLastEditedLetter.Value, 
-									_WhoAmI.DateLastEditedDocument.Value);
+			SetDateSynchronization(_WhoAmI.DateLastEditedLetter, 
+									_WhoAmI.DateLastEditedDocument);
 			if (timerNextSynchronization != null)
 				timerNextSynchronization.Change(Timeout * 60000, Timeout * 60000);
 		}
