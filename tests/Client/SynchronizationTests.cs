@@ -232,6 +232,13 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void HelperStopsBeforeAnySynchronizationHasRun()
+        {
+            try { SynchronizationHelper.Instance.DoStopProcess(false); }
+            finally { SynchronizationHelper.Dispose(); }
+        }
+
+        [Fact]
         public void WaitingLetterThatCannotBePostedKeepsItsReasonAndOneAlreadyOnTheServerIsNotPostedAgain()
         {
             string source = Path.Combine(dir, "акт.txt");

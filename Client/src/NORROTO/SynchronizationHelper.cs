@@ -430,7 +430,8 @@ namespace NORROTO
 		public void DoStopProcess(bool WaitStoped)
 		{
 			WriteToLogFile("-------- Останавливаем процесс синхронизации --------");
-			process.DoStopProcess = true;
+			if (process != null)
+				process.DoStopProcess = true;
 
 			if (WaitStoped)
 				CheckSynchronizationProcessRuning();
