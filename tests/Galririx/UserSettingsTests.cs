@@ -62,6 +62,33 @@ namespace Tests.Galririx
         }
 
         /// <summary>
+        /// A template kept over a save and edited after it is written by the next save.
+        /// </summary>
+        [Fact]
+        public void TemplateEditedAfterASaveIsWrittenByTheNextSave()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "us-" + Guid.NewGuid().ToString("N"));
+            string oldPath = UserSettings.DefPath;
+            UserSettings.DefPath = dir;
+            try
+            {
+                UserSettings.Instance.Reload();
+                GridSettings template = UserSettings.Instance.NewGridSettings("Letters", "user", "Мой", false);
+                UserSettings.Instance.Save();
+                template.AddColumnSettings("Subject").Visible = true;
+                UserSettings.Instance.Save();
+
+                UserSettings.Instance.Reload();
+                Assert.Equal(1, UserSettings.Instance.GetGridSettings("Letters", "user", "Мой").Columns.Count);
+            }
+            finally
+            {
+                UserSettings.DefPath = oldPath;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
         /// A settings file that fails to load after its rows are read (two templates with one key) is
         /// kept as .err and replaced, once, by an empty one.
         /// </summary>

@@ -159,10 +159,6 @@ namespace GALRIRIX.Common.USettings
 			{
 				_Log.Error(e);
 			}
-			
-			// Save ends by reloading, so every settings object handed out earlier now points to
-			// the old DataSet.
-			Reload();
 		}
 
 		/// <summary>
