@@ -13,7 +13,6 @@ using GALRIRIX.Filters.Interface;
 using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Criterion;
-using NHibernate.Driver;
 using Xunit;
 
 namespace Tests.Filters
@@ -30,16 +29,6 @@ namespace Tests.Filters
         public virtual string Name { get; set; }
         public virtual int Age { get; set; }
         public virtual Address Address { get; set; }
-    }
-
-    public class MonoSqliteDriver : ReflectionBasedDriver
-    {
-        public MonoSqliteDriver()
-            : base("Mono.Data.Sqlite", "Mono.Data.Sqlite", "Mono.Data.Sqlite.SqliteConnection", "Mono.Data.Sqlite.SqliteCommand") { }
-        public override bool UseNamedPrefixInSql { get { return true; } }
-        public override bool UseNamedPrefixInParameter { get { return true; } }
-        public override string NamedPrefix { get { return "@"; } }
-        public override bool SupportsMultipleOpenReaders { get { return false; } }
     }
 
     /// <summary>
@@ -80,7 +69,7 @@ namespace Tests.Filters
     }
 
     /// <summary>
-    /// A user filter of several conditions over the DataMap model of a small SQLite database:
+    /// A user filter of several conditions over the DataMap model of a small SQLite database (through the program's Jet driver):
     /// the SQL text with its parameters (GALRIRIX.Filters) and the NHibernate criteria (GALRIRIX.Paging QueryBuilder).
     /// </summary>
     public class FilterQueryTests : IDisposable
@@ -101,7 +90,7 @@ namespace Tests.Filters
         public FilterQueryTests()
         {
             Configuration cfg = new Configuration();
-            cfg.SetProperty(NHibernate.Cfg.Environment.ConnectionDriver, typeof(MonoSqliteDriver).AssemblyQualifiedName);
+            cfg.SetProperty(NHibernate.Cfg.Environment.ConnectionDriver, typeof(NHibernate.JetDriver.JetDriver).AssemblyQualifiedName);
             cfg.SetProperty(NHibernate.Cfg.Environment.Dialect, typeof(NHibernate.Dialect.SQLiteDialect).AssemblyQualifiedName);
             cfg.SetProperty(NHibernate.Cfg.Environment.ConnectionString, "Data Source=" + dbFile + ";Version=3");
             cfg.AddXmlString(Mapping);
@@ -199,6 +188,23 @@ namespace Tests.Filters
             NamedCustomDBFilter f = NameAndAge();
             f.FieldFilters.Add(city.CreateField(CompareStringVariants.Equal, "Тверь", true));
             Assert.Equal(new[] { "Ивашов" }, Select(f));
+        }
+
+        /// <summary>
+        /// A "contains" text with an underscore finds the names that hold it, the underscore taken as itself.
+        /// </summary>
+        [Fact]
+        public void ContainsTextWithAnUnderscoreSelectsTheNamesHoldingIt()
+        {
+            using (ISession s = factory.OpenSession())
+            using (var t = s.BeginTransaction())
+            {
+                s.Save(new Person { Id = 5, Name = "Ив_анов", Age = 30, Address = s.Load<Address>(1) });
+                t.Commit();
+            }
+            CustomDBFilter f = new CustomDBFilter(specs);
+            f.FieldFilters.Add(name.CreateField(CompareStringVariants.Like, "_а", true));
+            Assert.Equal(new[] { "Ив_анов" }, Select(f));
         }
 
         [Theory]

@@ -359,16 +359,12 @@ namespace GALRIRIX.BLL
         {
             if (compare == CompareStringVariants.Equal)
                 return Restrictions.Eq(fieldName, valueStr);
-            // Escapes a literal % in the bracket syntax used by SQL Server and Jet LIKE.
-            string checkedStr = valueStr.Replace("%", "[%]");
+            // Escapes a literal % and _ in the bracket syntax used by SQL Server and Jet LIKE.
+            string checkedStr = valueStr.Replace("%", "[%]").Replace("_", "[_]");
             string value = string.Format("{0}{1}{2}",
                     (compare == CompareStringVariants.StartWith ? string.Empty : "%"),
                     checkedStr,
                     (compare == CompareStringVariants.EndWith ? string.Empty : "%"));
-            // If the value contains "_", the added wildcards are trimmed, so the pattern is no
-            // longer a contains, begins-with or ends-with match.
-            if (value.Contains("_"))
-                value = value.Trim('%');
             return new LikeExpression(fieldName, value);
         }
 
