@@ -142,6 +142,20 @@ namespace Tests.UIBase
         }
 
         /// <summary>
+        /// The page links control set to show a single page still lays out its arrows and pages.
+        /// </summary>
+        [Fact]
+        public void PageLinksSetToOneVisiblePageStillShowTheirLinks()
+        {
+            using (GALRIRIX.Paging.Controls.PagerControl pager = new GALRIRIX.Paging.Controls.PagerControl())
+            {
+                pager.ItemsCount = 200;
+                pager.VisiblePagesCount = 1;
+                Assert.Equal("← 1 2 3 ... 10 →", string.Join(" ", pager.Controls.OfType<LinkLabel>().OrderBy(l => l.TabIndex).Select(l => l.Text.Trim())));
+            }
+        }
+
+        /// <summary>
         /// The object the caller passes in is the row current once the list is loaded, so OK at once
         /// returns it.
         /// </summary>

@@ -171,6 +171,9 @@ namespace GALRIRIX.Paging.Controls
 			{
 				if (value > 0)
 				{
+					// The layout takes at least seven links: both arrows, the first and the last
+					// page, both ellipses and one page between them.
+					value = Math.Max(value, 7);
 					if (this._visiblePagesCount != (((value & 1) == 0) ? (value + 1) : value))
 					{
 						this._visiblePagesCount = ((value & 1) == 0) ? (value + 1) : value;
