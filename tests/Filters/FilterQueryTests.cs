@@ -207,6 +207,23 @@ namespace Tests.Filters
             Assert.Equal(new[] { "Ив_анов" }, Select(f));
         }
 
+        /// <summary>
+        /// A "contains" text with a bracket finds the names that hold it as written.
+        /// </summary>
+        [Fact]
+        public void ContainsTextWithABracketSelectsTheNamesHoldingIt()
+        {
+            using (ISession s = factory.OpenSession())
+            using (var t = s.BeginTransaction())
+            {
+                s.Save(new Person { Id = 5, Name = "Ив[а]нов", Age = 30, Address = s.Load<Address>(1) });
+                t.Commit();
+            }
+            CustomDBFilter f = new CustomDBFilter(specs);
+            f.FieldFilters.Add(name.CreateField(CompareStringVariants.Like, "в[а]н", true));
+            Assert.Equal(new[] { "Ив[а]нов" }, Select(f));
+        }
+
         [Theory]
         [InlineData(CompareNumberVariants.Equal, 45, 0, "Иванов")]
         [InlineData(CompareNumberVariants.Less, 45, 0, "Иванова")]

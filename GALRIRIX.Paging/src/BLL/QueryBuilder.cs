@@ -359,8 +359,9 @@ namespace GALRIRIX.BLL
         {
             if (compare == CompareStringVariants.Equal)
                 return Restrictions.Eq(fieldName, valueStr);
-            // Escapes a literal % and _ in the bracket syntax used by SQL Server and Jet LIKE.
-            string checkedStr = valueStr.Replace("%", "[%]").Replace("_", "[_]");
+            // Escapes a literal [, % and _ in the bracket syntax used by SQL Server and Jet LIKE;
+            // the [ goes first so the brackets added after it are not escaped again.
+            string checkedStr = valueStr.Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]");
             string value = string.Format("{0}{1}{2}",
                     (compare == CompareStringVariants.StartWith ? string.Empty : "%"),
                     checkedStr,
