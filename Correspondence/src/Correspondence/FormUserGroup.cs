@@ -185,16 +185,18 @@ namespace Correspondence
 				}
 				DataSave(_Group);
 				SaveUsers();
-				// Offline, local changes are always rolled back. Online, they are committed only
-				// when login, the group save and the member save all succeed, so local and server
-				// data stay in step.
+				// Offline, local changes are always rolled back. Online, they are committed when
+				// login and the group save succeed, since the server then keeps the group; a failed
+				// member save is reported.
 				if (!Global.OfflineMode)
 				{
 					if (Client.Client.AuthenticateOnline(Global.certificate, this, ref Global.OfflineMode) 
-						&& Client.Client.SaveInServerUserGroup(_Group, IsNewGroup) 
-						&& Client.Client.connection.SetGroupUsers(_Group.Client.id_Client, _Group.id_Group, GetUsersID()))
+						&& Client.Client.SaveInServerUserGroup(_Group, IsNewGroup))
 					{
+						bool usersSaved = Client.Client.connection.SetGroupUsers(_Group.Client.id_Client, _Group.id_Group, GetUsersID());
 						tran.Commit();
+						if (!usersSaved)
+							Alert.Warning(this, "Сохранение группы пользователей завершилось неудачно");
 					}
 					else
 					{
