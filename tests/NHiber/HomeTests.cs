@@ -152,5 +152,20 @@ namespace Tests.NHiber
             Assert.Equal("AB12", ((ICertificate)home.GetUserCertificates(user)[0]).Thumbprint);
             Assert.Equal("/tmp/scan", home.LastSettings.PathForScanning);
         }
+
+        [Fact]
+        public void SubjectSearchAfterASearchWithAnotherClientIdFindsTheSubject()
+        {
+            ITransaction t = home.StartTransaction();
+            ILegalPerson lp = home.AddLegalPerson(t);
+            lp.Name = "ООО «Вектор»";
+            lp.ShortName = "Вектор";
+            lp.id_Client = "client-vector";
+            t.Commit();
+            home.Flush();
+
+            home.FindDuplicate(lp, "client-other");
+            Assert.NotNull(((GALRIRIX.Economic.Subjects.IHome)home).FindDuplicate(lp));
+        }
     }
 }

@@ -550,7 +550,7 @@ namespace NORROTO.NHiber
         /// <summary>
         /// With no subject, the search is by id_Client only. If the id is also empty, there is no
         /// condition at all and the first contact found is returned. With a subject, the id is
-        /// stored in _id_Client and the subject is matched.
+        /// stored in _id_Client for this one search and the subject is matched.
         /// </summary>
         public ISubject FindDuplicate(ISubject em, string id_Client)
         {
@@ -570,7 +570,14 @@ namespace NORROTO.NHiber
                 return null;
             }
             _id_Client = id_Client;
-            return FindDuplicate(em);
+            try
+            {
+                return FindDuplicate(em);
+            }
+            finally
+            {
+                _id_Client = string.Empty;
+            }
         }
 
         public IClientGroup FindDuplicateClientGroup(string id_group, string id_parentgroup, IUser user)
