@@ -167,5 +167,20 @@ namespace Tests.NHiber
             home.FindDuplicate(lp, "client-other");
             Assert.NotNull(((GALRIRIX.Economic.Subjects.IHome)home).FindDuplicate(lp));
         }
+
+        [Fact]
+        public void PersonWithoutMiddleNameIsCheckedByInitials()
+        {
+            var person = new GALRIRIX.Economic.Subjects.Mock.NaturalPerson("Павел", null, "Петров");
+            home.UseInitialForDuplicates = true;
+            try
+            {
+                Assert.Null(((GALRIRIX.Economic.Subjects.IHome)home).FindDuplicate(person));
+            }
+            finally
+            {
+                home.UseInitialForDuplicates = false;
+            }
+        }
     }
 }

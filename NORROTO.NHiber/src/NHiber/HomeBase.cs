@@ -1038,8 +1038,7 @@ namespace NORROTO.NHiber
                     GALRIRIX.Economic.Subjects.INaturalPerson np = (GALRIRIX.Economic.Subjects.INaturalPerson)em;
                     crit = this.get_session.CreateCriteria(typeof(NORROTO.NHiber.NaturalPerson));
                     // With initials enabled, "Ivan" matches any first name that starts with "I".
-                    // Null names throw on Length.
-                    if (this._UseInitialForDuplicates && np.FirstName.Length >= 1)
+                    if (this._UseInitialForDuplicates && !string.IsNullOrEmpty(np.FirstName))
                     {
                         crit.Add(Expression.Like("FirstName", np.FirstName[0].ToString(), MatchMode.Start));
                     }
@@ -1047,7 +1046,7 @@ namespace NORROTO.NHiber
                     {
                         crit.Add(Expression.Eq("FirstName", np.FirstName));
                     }
-                    if (this._UseInitialForDuplicates && np.MiddleName.Length >= 1)
+                    if (this._UseInitialForDuplicates && !string.IsNullOrEmpty(np.MiddleName))
                     {
                         crit.Add(Expression.Like("MiddleName", np.MiddleName[0].ToString(), MatchMode.Start));
                     }
