@@ -149,6 +149,9 @@ namespace Correspondence
             {
                 if (value > 0)
                 {
+                    // The layout takes at least seven slots: both buttons, the first and the last
+                    // page, both "…" and one page between them.
+                    value = Math.Max(value, 7);
                     // For example 10 becomes 11. Setting the value that rounds to the current one
                     // does nothing.
                     if (visiblePagesCount != ((value & 1 ) == 0 ? value + 1 : value))

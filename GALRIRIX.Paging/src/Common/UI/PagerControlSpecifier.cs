@@ -217,6 +217,9 @@ namespace GALRIRIX.Common.UI
 			{
 				if ( value > 0 )
 				{
+					// The layout takes at least seven links: both arrows, the first and the last
+					// page, both ellipses and one page between them.
+					value = Math.Max( value, 7 );
 					// Even values are rounded up to the next odd number so the current page can
 					// sit in the middle. For example, 10 becomes 11, and setting 10 when 11 is
 					// stored does not refresh.
