@@ -191,37 +191,22 @@ namespace Tests.Filters
         }
 
         /// <summary>
-        /// A "contains" text with an underscore finds the names that hold it, the underscore taken as itself.
+        /// A "contains" text with an underscore or a bracket finds the names that hold it as written.
         /// </summary>
-        [Fact]
-        public void ContainsTextWithAnUnderscoreSelectsTheNamesHoldingIt()
+        [Theory]
+        [InlineData("Ив_анов", "_а")]
+        [InlineData("Ив[а]нов", "в[а]н")]
+        public void ContainsTextWithALikeCharacterSelectsTheNamesHoldingIt(string stored, string text)
         {
             using (ISession s = factory.OpenSession())
             using (var t = s.BeginTransaction())
             {
-                s.Save(new Person { Id = 5, Name = "Ив_анов", Age = 30, Address = s.Load<Address>(1) });
+                s.Save(new Person { Id = 5, Name = stored, Age = 30, Address = s.Load<Address>(1) });
                 t.Commit();
             }
             CustomDBFilter f = new CustomDBFilter(specs);
-            f.FieldFilters.Add(name.CreateField(CompareStringVariants.Like, "_а", true));
-            Assert.Equal(new[] { "Ив_анов" }, Select(f));
-        }
-
-        /// <summary>
-        /// A "contains" text with a bracket finds the names that hold it as written.
-        /// </summary>
-        [Fact]
-        public void ContainsTextWithABracketSelectsTheNamesHoldingIt()
-        {
-            using (ISession s = factory.OpenSession())
-            using (var t = s.BeginTransaction())
-            {
-                s.Save(new Person { Id = 5, Name = "Ив[а]нов", Age = 30, Address = s.Load<Address>(1) });
-                t.Commit();
-            }
-            CustomDBFilter f = new CustomDBFilter(specs);
-            f.FieldFilters.Add(name.CreateField(CompareStringVariants.Like, "в[а]н", true));
-            Assert.Equal(new[] { "Ив[а]нов" }, Select(f));
+            f.FieldFilters.Add(name.CreateField(CompareStringVariants.Like, text, true));
+            Assert.Equal(new[] { stored }, Select(f));
         }
 
         [Theory]
